@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class AnnouncementModel
+{
+    public NoticeJsonData curdata;
+    public GameObject obj;
+}

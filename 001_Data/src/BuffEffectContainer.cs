@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class BuffEffectContainer
+{
+    public UBuffContainer mBuff;
+    public GameObject mEffect;
+    public GameObject mRootPos;
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+using Message;
+
+public class CReportData : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,5 @@
+public delegate void VideoEnd();
+
+public delegate void VideoReady();
+
+public delegate void resUpdateCallBack();

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class NewbieBuffCtr : Controller<NewbieBuffCtr>{
+    public NewbieBuffView view;
+
+    
+}

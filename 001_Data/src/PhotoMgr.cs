@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class PhotoMgr : SingletonTemplate<PhotoMgr>
+{
+	public void UnityGetXiangChe(){}
+}

@@ -1,0 +1,6 @@
+using Message;
+
+public class RankModel
+{
+    public ResRank rankInfo;
+}

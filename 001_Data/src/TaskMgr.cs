@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class TaskMgr : MonoBehaviour
+{
+
+    void Start()
+    {
+
+    }
+
+
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,59 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Data.Beans;
+using UnityEngine.EventSystems;
+using UnityEngine.Events;
+
+public class UnionCityCellComponent:ComponentEx {
+    public Text ui_UnionName;
+    public Text ui_CityType;
+    public Text ui_StarName;
+    public Text ui_CoordTxt;
+    public Text ui_UnderLine;
+    private Message.TerritoryInfo _info;
+    #region override
+    public override void DoStart(UnityEngine.GameObject go, params object[] param) {
+        this.AutoSetGoProperty(this, go, param);
+    }
+    public override void origin_Start(params object[] data)
+	{
+		base.origin_Start(data);
+		if(data!=null && data.Length>0 && data[0] is Message.TerritoryInfo)
+		{
+			Message.TerritoryInfo info = data[0] as Message.TerritoryInfo;
+			initData(info);
+		}
+	}
+	#endregion
+    public void initData(Message.TerritoryInfo info) {
+        if (info == null) {
+            return;
+        }
+        _info = info;
+        t_npcCityInfoBean npcBean = BeanFactory.getNPCCityInfoBeanById(info.tileId);
+        ui_UnionName.text = npcBean == null ? string.Empty : npcBean.name;
+        t_landNameBean anyway = BeanFactory.getLandNameBeanById(info.type);
+        ui_CityType.text = anyway == null ? string.Empty : anyway.name;
+        t_starDesBean starBean = BeanFactory.getStarDesBean(info.starId);
+        ui_StarName.text = starBean == null ? string.Empty : starBean.name;
+        ui_CoordTxt.text = info.point.x + "," + info.point.y;
+        ToolsEx.CreateTxtLink(ui_CoordTxt, ui_UnderLine, onPointClick);
+    }
+    public void onPointClick() {
+        SingletonEx<CommonCtr>.Singleton.ShowThirdView<string>(
+            BeanFactory.getLanguageContent(20001), // 标题
+            string.Format(BeanFactory.getLanguageContent(10085), _info.point.x + string.Empty, _info.point.y + string.Empty), //内容
+            PopupBtnType.SingleBtn, // 弹出框类型
+            null, // 左按钮回调 
+            moveToPos, // 右按钮回调
+            null, //倒计时-到时回调
+            null, // 倒计时文字
+            null );// 取消回调
+    }
+    private void moveToPos() {
+        SingletonEx<UnionPowerCtr>.Singleton.closeView();
+        SingletonEx<UnionMainCtr>.Singleton.closeView();
+        Vector2 coordinate = new Vector2(_info.point.x, _info.point.y);
+        RegionMapManager.Singleton.toPositionToCoordinateAndShowTileMenu(coordinate);
+    }
+}

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+using Message;
+
+public class UnionWaijiaoModel
+{
+    public List<RelationshipInfo> infoList;
+	
+	public UnionWaijiaoModel ()
+	{
+	}
+}

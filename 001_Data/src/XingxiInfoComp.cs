@@ -1,0 +1,20 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Events;
+using DG.Tweening;
+using Message;
+using Common.Utils;
+using Client.Utils;
+using Data;
+using Data.Beans;
+using Data.Containers;
+
+public class XingxiInfoComp:ComponentEx{
+    public XingxiInfoComp():base() {
+
+    }
+
+    public void DoStart(GameObject go) {
+        this.AutoSetGoProperty(this, go);
+    }
+}

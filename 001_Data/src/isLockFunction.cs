@@ -1,0 +1,8 @@
+using UnityEngine;
+using Common;
+
+[System.Serializable]
+public class isLockFunction
+{
+    public int isLock;
+}
