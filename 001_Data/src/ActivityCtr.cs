@@ -1,8 +1,6 @@
 using UnityEngine;
 using Message;
-using Config;
 using Data.Containers;
-using Child.Shop;
 using UnityEngine.Assertions;
 using Data.Beans;
 using Data;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Machine;
 using System;
 using Message;
 using System.Collections.Generic;
@@ -7,7 +6,6 @@ using Data.Beans;
 using Random = UnityEngine.Random;
 using UnityEngine.EventSystems;
 using Data.Containers;
-using Data.Framework.Boo.Kernel.Data;
 using UnityEngine.UI;
 using Time = UnityEngine.Time;
 

@@ -4,8 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using Data.Beans;
-using GalaxyLayer;
-using ZUIFramework;
 
 public class AwardInfoCellComp:ComponentEx {
     public Image ui_AwardIcon;

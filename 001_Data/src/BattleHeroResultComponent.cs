@@ -93,7 +93,7 @@ public class AwardCellComponent : ComponentEx
     {
         this.AutoSetGoProperty(this, go);
         t_propBean prop = BeanFactory.getPropBean(itemInfo.id);
-        t_iconnameBean icon = BeanFactory.getIconNameBeanById( prop.icon );
+        t_iconListBean icon = BeanFactory.getIconNameBeanById( prop.icon );
         SingletonTemplate<Res>.Singleton.SetImageSprite( this.ui_AwardIconImage , icon.pic );
         this.ui_AwardNumText.text = "+ " + itemInfo.count;
         ZUITools.FixTextBoundsToItsContent(ui_AwardNumText , true);

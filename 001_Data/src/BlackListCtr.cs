@@ -1,7 +1,6 @@
 using UnityEngine;
 using Message;
 using Data.Beans;
-using Common.Base;
 using UnityEngine.Events;
 
 /// <summary>

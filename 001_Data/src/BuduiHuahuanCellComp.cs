@@ -3,7 +3,6 @@ using Message;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using Game;
 using System;
 
 public class BuduiHuahuanCellComp : ComponentEx

@@ -1,7 +1,6 @@
 using Message;
 using UnityEngine;
 using UnityEngine.UI;
-using Game;
 
 public class BuduiHuhuanHeroComp : ComponentEx
 {

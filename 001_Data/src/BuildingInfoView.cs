@@ -1,12 +1,10 @@
 using System;
-using GameData.Domain;
 using System.Collections.Generic;
 using Data.Beans;
 using UnityEngine;
 using Message;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using Battle.Domain;
 public class BuildingInfoView : UIView
 {
 	public List<TimeCellComponent> timeCells;

@@ -1,8 +1,6 @@
-using Client;
 using Data.Beans;
 using DG.Tweening;
 using Message;
-using node;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,11 +1,8 @@
 using System.Collections.Generic;
-using Client.UI.Chat;
 using DG.Tweening;
 using JsonFx.Json;
-using MToolsEx;
 using UnityEngine;
 using UnityEngine.UI;
-using Renbebex;
 
 public class ChatView : UIView
 {

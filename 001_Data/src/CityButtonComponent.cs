@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using Data.Beans;
 using Message;
 using Data;
-using Frozen;
 
 public class CityButtonComponent : ComponentEx
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Data.Beans;
-using Data.Lang;
 
 public class CityView : UIView
 {

@@ -6,7 +6,6 @@ using UnityEngine.UI;
 using Message;
 using UnityEngine.EventSystems;
 using UnityEngine.Events;
-using LorneVia.GameCore;
 
 public class CommonCtr : Controller<CommonCtr>
 {

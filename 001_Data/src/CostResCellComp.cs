@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
 using Message;
-using ccU3DEngine;
 
 public class CostResCellComp : ComponentEx {
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using ccU3DEngine;
 using DG.Tweening;
 using Message;
 

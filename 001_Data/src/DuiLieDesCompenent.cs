@@ -1,5 +1,4 @@
 using UnityEngine;
-using Frozen;
 using UnityEngine.UI;
 using Data;
 using Data.Beans;

@@ -1,8 +1,8 @@
+using Data.Beans;
 using UnityEngine;
 using UnityEngine.UI;
 using Message;
 using Data;
-using Frozen;
 
 public class DuilieCellComponent : ComponentEx
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.Events;
-using ccU3DEngine;
 
 public class FunctionGroup {
     private Dictionary<int, UnityAction> funList;

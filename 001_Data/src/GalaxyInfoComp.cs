@@ -5,7 +5,6 @@ using UnityEngine.UI;
 using UnityEngine.Events;
 using Message;
 using Data.Beans;
-using ZNet.Data;
 
 public class GalaxyInfoComp : ComponentEx
 {

@@ -155,6 +155,11 @@ public enum UIEventType
 	OnUp = 4,
 	OnSelect = 5,
 	OnUpdateSelect = 6,
+	MzMyMonyChange = 7300001,
+	FXJieGo4CilckSelf = 7300002,
+	ConfigCheckUpdate = 7300003,
+	ResourceUpdate = 7300004,
+	ZDownInitCompoment = 7300005,
 }
 
 public enum UILayer

@@ -1,7 +1,4 @@
 using DG.Tweening;
-using PCPlatform;
-using sys;
-using SysUtils;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

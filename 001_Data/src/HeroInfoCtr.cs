@@ -5,7 +5,6 @@ using UnityEngine.Networking;
 using UnityEngine.SceneManagement;
 using DG.Tweening;
 using Data.Beans;
-using ZyUI;
 
 public class HeroInfoModel{
 	public object herosList;

@@ -1,4 +1,3 @@
-using ZyUI;
 using UnityEngine;
 using UnityEngine.UI;
 using Message;

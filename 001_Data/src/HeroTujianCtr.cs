@@ -1,5 +1,4 @@
 using UnityEngine;
-using ZyUI;
 using System.Collections.Generic;
 using Data.Beans;
 

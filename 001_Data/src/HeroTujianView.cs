@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ZyUI;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -111,7 +111,7 @@ public class ImgFont : BaseBehaviour, IRecyclable
 				return;
 			}
 			img.SetNativeSize();
-			go.transform.SetParent(TransformExt, false);
+			go.transform.SetParent(transform, false);
 			if (atlas_name == "EVDATO_Font")
 			{
 				if (i == 0)
@@ -207,7 +207,7 @@ public class ImgFont : BaseBehaviour, IRecyclable
                 return;
 			}
 			img.SetNativeSize();
-			go2.transform.SetParent(TransformExt, false);
+			go2.transform.SetParent(transform, false);
 			lX += mSizes[i].x * 0.5f;
 			img.rectTransform.localPosition = new Vector3(lX, 0, 0);
 			img.rectTransform.localScale = new Vector3(mScale, mScale, 1);

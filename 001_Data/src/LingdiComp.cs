@@ -2,9 +2,7 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using Message;
-using Proto;
 using Data.Beans;
-using Data.Enums;
 
 public class LingdiComp : ComponentEx
 {

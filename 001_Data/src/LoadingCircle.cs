@@ -1,7 +1,5 @@
-using LorneVia.Common;
 
 using UnityEngine;
-using LorneVia.GameCore;
 
 public class LoadingCircle 
 {

@@ -1,5 +1,3 @@
-using DataResource;
-using Msg.ClientMessage;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,5 @@
 using Message;
 using UnityEngine;
-using GameStateOpt;
 using System.Security.Cryptography;
 using UnityEngine.UI;
 

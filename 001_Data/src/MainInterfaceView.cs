@@ -6,11 +6,8 @@ using UnityEngine.Events;
 using Message;
 using Data.Beans;
 using Data.Containers;
-using useroperator;
-using datas;
 using DG.Tweening;
 using DG.Tweening.Core;
-using Table_TailEnum;
 
 
 public partial class MainInterfaceView :ComponentEx

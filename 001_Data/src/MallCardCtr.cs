@@ -1,5 +1,4 @@
 using UnityEngine;
-using Data.RMessage;
 
 public class MallCardCtr : Controller<MallCardCtr> {
 

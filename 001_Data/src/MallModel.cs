@@ -1,5 +1,4 @@
 using UnityEngine;
-using Data.PayBean;
 using Message;
 using Data.Beans;
 

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Data.Beans;
-using static Message;
+using Message;
 using UnityEngine.Events;
 /*
  * 农场建造界面

@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Message;
 using Data.Beans;
-using SGF.UI;
 
 public class MapTileEvtComp : ComponentEx {
 

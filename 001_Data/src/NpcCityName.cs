@@ -4,9 +4,7 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using Message;
-using Client.Utils;
 using Data.Beans;
-using Common.Utils;
 
 public class NpcCityName : ComponentEx
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using DataCenter2;
-using MilitaryAttache;
 
 public class PVP3_Enter : ProcBase
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using DataCenter2;
-using MilitaryAttache;
 using Data.Beans;
 using UnityEngine.Events;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using DataCenter2;
 using System.Collections.Generic;
-using MilitaryAttache;
 using Data.Beans;
 
 public class PVP3_ShowStartFight : ProcBase

@@ -1,6 +1,5 @@
 using UnityEngine;
 using DataCenter2;
-using MilitaryAttache;
 using LitJson;
 
 public class PVP3_buildingBuff : ProcBase

@@ -1,3 +1,4 @@
+using Data.Beans;
 using Data;
 using Message;
 using UnityEngine;

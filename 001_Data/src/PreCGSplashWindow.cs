@@ -22,7 +22,7 @@ public class PreCGSplashWindow : SplashWindow
 
     protected override void cacheComponents()
     {
-        mCanvasGroup = TransformExt.GetComponent<CanvasGroup>();
+        mCanvasGroup = transform.GetComponent<CanvasGroup>();
     }
 
     public void startFadeOut()

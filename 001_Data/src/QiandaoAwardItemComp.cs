@@ -1,5 +1,4 @@
 using System;
-using Config;
 using Data.Beans;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,6 +1,5 @@
 using Data.Beans;
 using DG.Tweening;
-using SDKAgent;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

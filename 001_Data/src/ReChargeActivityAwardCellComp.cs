@@ -4,7 +4,6 @@ using UnityEngine;
 using Data.Beans;
 using DG.Tweening;
 using UnityEngine.UI;
-using ProtoMsg;
 using UnityEngine.Events;
 
 public class ReChargeActivityAwardCellComp : ComponentEx

@@ -7,7 +7,6 @@ using UnityEngine;
 using Data.Beans;
 using DG.Tweening;
 using UnityEngine.UI;
-using ProtoMsg;
 using UnityEngine.Events;
 using Data;
 

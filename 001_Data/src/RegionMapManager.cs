@@ -7,7 +7,6 @@ using Data.Beans;
 using Message;
 using UnityEngine;
 using UnityEngine.Events;
-using Message.Core;
 
 public delegate void DragTileHandle(MapTile item);
 

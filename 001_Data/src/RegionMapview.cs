@@ -1,17 +1,11 @@
-using App;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using UIViewData;
-using ClientServiceData;
-using GateServerData;
 using LitJson;
-using Assets.Scripts.Model;
 using ArrayList = System.Collections.ArrayList;
 using FullInspector;
-using async;
 using UnityEngine.UI;
 using DG.Tweening;
 

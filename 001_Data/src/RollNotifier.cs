@@ -34,7 +34,7 @@ public class RollNotifier : BaseWindowBehavior
     public override void onWinOpen()
     {
         base.onWinOpen();
-        TransformExt.SetSiblingIndex(0);
+        transform.SetSiblingIndex(0);
         instance = this;
         mNormalQueue = new Queue<string>();
         mSystemQueue = new Queue<string>();

@@ -1,5 +1,5 @@
 using UnityEngine;
-using System.Collections.Generic; using ZFS2X;
+using System.Collections.Generic;
 
 public class SamplePool
 {

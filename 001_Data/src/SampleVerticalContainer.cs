@@ -1,6 +1,5 @@
 using UnityEngine;
-using System.Collections.Generic; using ZFS2X;
-using ZUI;
+using System.Collections.Generic;
 
 public class SampleVerticalContainer : SampleContainer
 {

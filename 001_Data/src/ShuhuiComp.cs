@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Message;
 using UnityEngine.UI;
 using UnityEngine.Events;
-using ccU3DEngine;
 
 public class ShuhuiComp : ComponentEx {
 

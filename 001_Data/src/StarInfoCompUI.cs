@@ -1,11 +1,9 @@
 using System;
-using Module.Log;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
 using Message;
 using Data.Beans;
-using Common.ExtendComponent;
 
 
 public class StarInfoComp : ComponentEx

@@ -1,3 +1,4 @@
+using Data.Beans;
 using System;
 using System.Collections.Generic;
 using Message;

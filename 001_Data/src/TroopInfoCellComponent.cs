@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using Message;
 using Data.Beans;
 using Data;
-using Frozen;
 
 public class TroopInfoCellComponent : ComponentEx
 {

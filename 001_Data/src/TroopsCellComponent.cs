@@ -1,3 +1,4 @@
+using Data.Beans;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;

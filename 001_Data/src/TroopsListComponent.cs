@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Data.Beans;
 using Message;
 using Data;
-using Frozen;
 
 public class TroopsListComponent: ComponentEx
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using talleTix;
 using Message;
 using Data.Beans;
 

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.Events;
 using Message;
-using CrossThreadQueue;
 
 //军团界面
 

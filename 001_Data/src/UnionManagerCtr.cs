@@ -2,7 +2,6 @@ using Data.Beans;
 using UnityEngine;
 using UnityEngine.UI;
 using Message;
-using CrossThreadQueue;
 /// <summary>
 /// 军团-的管理界面，需在 军团 已加入的情况下开启
 /// </summary>

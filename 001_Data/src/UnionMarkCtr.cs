@@ -1,6 +1,5 @@
 using UnityEngine;
 using Data.Beans;
-using Net;
 using Message;
 
 public class UnionMarkCtr : Controller<UnionMarkCtr> {

@@ -1,9 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Message;
-using Client.Utils;
 using Data.Beans;
-using Common.Utils;
 using Data;
 
 public class UnionMarkPosComp : ComponentEx

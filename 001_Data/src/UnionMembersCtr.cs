@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using Data.Beans;
 using System.Collections.Generic;
-using Net;
 using Message;
 
 public class UnionMembersCtr : Controller<UnionMembersCtr> {

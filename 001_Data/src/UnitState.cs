@@ -1,5 +1,4 @@
 using System;
-using GameLogicCore;
 using UnityEngine;
 
 public class UnitState : State<Unit>

@@ -1,4 +1,3 @@
-using GameLogicCore;
 using UnityEngine;
 
 

@@ -1,9 +1,5 @@
 using System.Collections.Generic;
-using GameLogicCore;
 using UnityEngine;
-using Game.UI;
-using Game;
-using DataCfg = Data.Formulas;
 using Message;
 
 public class UnitStateMachine

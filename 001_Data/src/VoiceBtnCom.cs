@@ -1,10 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using ThirdParty.Tools;
 using UnityEngine.EventSystems;
-using ZNet.Data;
-using Dxx.Util;
 using Data.Beans;
 using UnityEngine.Events;
 

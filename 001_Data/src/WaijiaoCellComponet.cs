@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using SPacket;
 using UnityEngine.Events;
 using Message;
 

@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Config;
-using Child.HeroView;
 using Message;
 using Data.Beans;
 using Data.Containers;

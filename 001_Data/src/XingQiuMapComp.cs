@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
-using Common.Utils;
 using DG.Tweening;
 
 public class XingQiuMapComp : MonoBehaviour, IPointerClickHandler, IEventSystemHandler, IDragHandler,IBeginDragHandler,IEndDragHandler

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using UnityEngine.Events;
 using DG.Tweening;
 using Message;
-using Client.Utils;
 
 public class XingqiuNameComp:ComponentEx {
     public Text ui_StarText;

@@ -3,8 +3,6 @@ using UnityEngine.UI;
 using UnityEngine.Events;
 using DG.Tweening;
 using Message;
-using Common.Utils;
-using Client.Utils;
 using Data;
 using Data.Beans;
 using Data.Containers;

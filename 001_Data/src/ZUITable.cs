@@ -1,4 +1,4 @@
-using System.Collections.Generic; using ZFS2X;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;

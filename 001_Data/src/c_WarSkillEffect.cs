@@ -4,9 +4,6 @@ using UnityEngine;
 using Data.Beans;
 using Message;
 using System.Collections.Generic;
-using Data.Formulas;
-using Data.Configs;
-using Game.UI;
 //战场上回合制的效果来源包含两种方式。
 //1:技能。技能里包含技能构建的战场上所有的回合制效果。单有效的技能会被保存在技能缓存里。
 //2:BUFF效果 技能构成的效果缓存。如果是一个BUFF的话这里的效果缓存就是BUFF的效果集合。数据库BUFF和技能构成的数据库BUFF有区别。

@@ -1,0 +1,23 @@
+namespace Data.Beans
+{
+	public class t_account_whitelistBean
+	{	
+		private int m_t_id;
+			
+		public t_account_whitelistBean(){}
+
+		public int t_id
+		{
+			set { m_t_id = value; }
+			get { return m_t_id; }
+		}
+
+		public void LoadData(DataInputStream dis)
+		{
+			if (dis != null)
+			{
+				m_t_id = dis.ReadInt();
+			}
+		}
+	}
+}

@@ -1,0 +1,59 @@
+using System;
+using System.Collections.Generic;
+using Data.Beans;
+
+namespace Data.Containers
+{
+    public class t_random_eventContainer
+    {
+        /** bean列表 **/
+        private List<t_random_eventBean> list = new List<t_random_eventBean>();
+        /** 以配置id为索引对象bean map **/
+        private Dictionary<int, t_random_eventBean> map = new Dictionary<int, t_random_eventBean>();
+
+        public List<t_random_eventBean> getList()
+        {
+            return list;
+        }
+
+        public Dictionary<int, t_random_eventBean> getMap()
+        {
+            return map;
+        }
+
+        /// <summary>
+        /// 从二进制文件载入
+        /// </summary>
+        public void loadDataFromBin()
+        {
+            list.Clear();
+            map.Clear();
+
+            System.IO.Stream stream = SingletonTemplate<ConfLoader>.Singleton.getStreamByteName(typeof(t_random_eventBean).Name + ".bytes");
+            if (stream != null)
+            {
+                DataInputStream dis = new DataInputStream(stream);
+                try
+                {
+                    while (dis.Available() != 0)
+                    {
+                        t_random_eventBean p = new t_random_eventBean();
+                        p.LoadData(dis);
+                        list.Add(p);
+                        map.Add(p.t_id, p);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    Logger.err("import data error: " + ex.ToString());
+                }
+                dis.Close();
+                stream.Dispose();
+            }
+            else
+            {
+                Logger.err("找不到配置数据：" + typeof(t_random_eventBean).Name + ".bytes");
+            }
+        }
+    }
+}

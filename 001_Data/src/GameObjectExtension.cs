@@ -1,0 +1,65 @@
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+/// <summary>
+/// GameObject 扩展
+/// </summary>
+public static class GameObjectExtension
+{
+    static ConditionalWeakTable<GameObject, string> mResNames = new ConditionalWeakTable<GameObject, string>();
+
+    public static T getComponent<T>(this GameObject go) where T : Component
+    {
+        return go.GetComponent<T>();
+    }
+
+    public static T getOrAddComponent<T>(this GameObject go) where T : Component
+    {
+        T comp = go.GetComponent<T>();
+        if (comp == null)
+        {
+            comp = go.AddComponent<T>();
+        }
+        return comp;
+    }
+
+    /// <summary>
+    /// 设置自身及所有子节点的层
+    /// </summary>
+    public static void setLayer(this GameObject go, string layerName)
+    {
+        setLayer(go.transform, LayerMask.NameToLayer(layerName));
+    }
+
+    static void setLayer(Transform t, int layer)
+    {
+        t.gameObject.layer = layer;
+        foreach (Transform child in t)
+        {
+            setLayer(child, layer);
+        }
+    }
+
+    /// <summary>
+    /// 记下对象来自哪个资源（对象池按它归类）
+    /// </summary>
+    public static void setResName(this GameObject go, string resName)
+    {
+        mResNames.AddOrUpdate(go, resName);
+    }
+
+    public static string getResName(this GameObject go)
+    {
+        string resName;
+        return mResNames.TryGetValue(go, out resName) ? resName : go.name;
+    }
+
+    /// <summary>
+    /// 放回 MonoObjectPool
+    /// </summary>
+    public static void recycle(this GameObject go)
+    {
+        SingletonBehaviour<MonoObjectPool>.Singleton.recycle(go);
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+using ProtoBuf;
+
+namespace Message
+{
+	[ProtoContract(Name=@"pbItemType")]
+	public enum pbItemType
+	{
+	}
+}

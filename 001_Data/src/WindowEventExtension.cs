@@ -1,0 +1,61 @@
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+/// <summary>
+/// 窗口物体的点击监听和置灰
+/// </summary>
+public static class WindowEventExtension
+{
+    private static readonly Color Gray = new Color(0.5f, 0.5f, 0.5f, 1f);
+
+    public static void addListener(this GameObject go, WinEventType type, UnityAction action, bool playSound = false)
+    {
+        button(go).onClick.AddListener(action);
+    }
+
+    public static void removeListener(this GameObject go, WinEventType type, UnityAction action)
+    {
+        button(go).onClick.RemoveListener(action);
+    }
+
+    /// <summary>
+    /// 置灰的按钮不可点
+    /// </summary>
+    public static void setToGray(GameObject go, bool isGray)
+    {
+        Button btn = go.GetComponent<Button>();
+        if (btn != null)
+        {
+            btn.interactable = !isGray;
+        }
+        Image img = go.GetComponent<Image>();
+        if (img != null)
+        {
+            img.color = isGray ? Gray : Color.white;
+        }
+    }
+
+    public static void setToGrayIncludeChilds<T>(GameObject go, bool isGray) where T : Graphic
+    {
+        foreach (T graphic in go.GetComponentsInChildren<T>(true))
+        {
+            graphic.color = isGray ? Gray : Color.white;
+        }
+    }
+
+    public static void setTextToGrayIncludeChilds(GameObject go, bool isGray)
+    {
+        setToGrayIncludeChilds<Text>(go, isGray);
+    }
+
+    private static Button button(GameObject go)
+    {
+        Button btn = go.GetComponent<Button>();
+        if (btn == null)
+        {
+            btn = go.AddComponent<Button>();
+        }
+        return btn;
+    }
+}

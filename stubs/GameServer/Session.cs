@@ -1,0 +1,167 @@
+// Stand-in for the game's server: one connected client and the answers to its requests.
+using System;
+using System.IO;
+using Message;
+
+namespace GameServer
+{
+    public class Session
+    {
+        readonly World world;
+        readonly Stream stream;
+        Account account;
+
+        public Session(World world, Stream stream)
+        {
+            this.world = world;
+            this.stream = stream;
+        }
+
+        Player player
+        {
+            get { return account == null ? null : account.Player; }
+        }
+
+        void Send(object msg)
+        {
+            Console.WriteLine("  -> " + msg.GetType().Name);
+            Wire.Write(stream, msg);
+        }
+
+        static long Now()
+        {
+            return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+        }
+
+        public void Handle(object req)
+        {
+            Console.WriteLine("<- " + req.GetType().Name);
+            if (req is ReqLogin) OnLogin((ReqLogin)req);
+            else if (req is ReqCheckPlayerExist) OnCheckPlayerExist();
+            else if (req is ReqCreatePlayer) OnCreatePlayer((ReqCreatePlayer)req);
+            else if (req is ReqPlayerInfo) OnPlayerInfo();
+            else if (req is ReqReconnect) OnReconnect((ReqReconnect)req);
+            else if (req is ReqSyncData) OnSyncData();
+            else if (req is ReqChangeLanguuageType) { if (player != null) player.Language = ((ReqChangeLanguuageType)req).type; }
+            else if (req is ReqUseCDKey) OnUseCDKey((ReqUseCDKey)req);
+            // ReqSelectStar, ReqCheckNetwork, ReqCancelQueue: the client waits for no answer.
+        }
+
+        void OnLogin(ReqLogin req)
+        {
+            string uid = string.IsNullOrEmpty(req.SDKuid) ? req.LoginKey ?? string.Empty : req.SDKuid;
+            account = world.Login(uid);
+            if (account.Online != null && account.Online != this)
+            {
+                // the same account logged in elsewhere: the older client is pushed out
+                try { account.Online.Send(new ResForceQuitGame()); } catch (IOException) { }
+            }
+            account.Online = this;
+            Send(new ResLogin { res = 0 });
+        }
+
+        void OnCheckPlayerExist()
+        {
+            ResCheckPlayerExist res = new ResCheckPlayerExist();
+            res.userName = player == null ? string.Empty : player.Name;
+            res.stars.AddRange(world.Stars());
+            Send(res);
+        }
+
+        void OnCreatePlayer(ReqCreatePlayer req)
+        {
+            int result = 0;
+            if (account == null || player != null) result = 7;
+            else if (string.IsNullOrEmpty(req.userName)) result = 4;
+            else if (world.NameTaken(req.userName)) result = 5;
+            else if (req.starId < 1 || req.starId > World.StarCount || world.BornOn(req.starId) >= World.BornLimit) result = 12;
+            if (result == 0)
+            {
+                account.Player = world.Create(req.userName, req.starId);
+            }
+            Send(new ResCreatePlayer { res = result });
+        }
+
+        void OnPlayerInfo()
+        {
+            ResPlayerInfo res = new ResPlayerInfo();
+            Player p = player;
+            res.curTime = Now();
+            res.myUnion = new MyUnion();
+            res.prestige = new VLimit();
+            res.land = new VLimit();
+            res.decree_limit = new VLimit();
+            res.occupyUnion = new OccupyUnion();
+            res.personalDes = string.Empty;
+            res.roleBuffNotice = new RoleBuff();
+            res.switchBuffNotice = new SwitchBuff();
+            res.taxViewInfoNotice = new TaxViewInfo();
+            res.chronicleVariableNotice = new ChronicleVariable();
+            res.autoFjStatusNotice = new AutoFjStatus();
+            if (p == null)
+            {
+                res.res = 1;
+                res.userName = string.Empty;
+                Send(res);
+                return;
+            }
+            res.res = 0;
+            res.userId = p.UserId;
+            res.userName = p.Name;
+            res.sessionToken = p.SessionToken;
+            res.steel = p.Steel;
+            res.H = p.H;
+            res.water = p.Water;
+            res.crystal = p.Crystal;
+            res.coin = p.Coin;
+            res.land = new VLimit { value = p.Cities.Count, limit = 100 };
+            res.cityList.AddRange(p.Cities);
+            res.heroList.AddRange(p.Heroes);
+            res.troopList.AddRange(p.Troops);
+            Send(res);
+        }
+
+        void OnReconnect(ReqReconnect req)
+        {
+            Player p;
+            ResReconnect res = new ResReconnect();
+            res.curTime = Now();
+            if (world.Players.TryGetValue(req.roleId, out p) && p.SessionToken == req.token)
+            {
+                foreach (Account a in world.Accounts.Values)
+                {
+                    if (a.Player == p) account = a;
+                }
+                account.Online = this;
+                p.SessionToken = Guid.NewGuid().ToString("N");
+                res.res = 0;
+                res.sessionToken = p.SessionToken;
+            }
+            else
+            {
+                res.res = 1;
+                res.sessionToken = string.Empty;
+            }
+            Send(res);
+        }
+
+        void OnSyncData()
+        {
+            Player p = player;
+            if (p == null) return;
+            ResSyncData res = new ResSyncData();
+            res.curTime = 0;    // int field: 0 keeps the client's clock (it only applies values > 0)
+            res.steel = p.Steel;
+            res.H = p.H;
+            res.water = p.Water;
+            res.crystal = p.Crystal;
+            Send(res);
+        }
+
+        void OnUseCDKey(ReqUseCDKey req)
+        {
+            int result = player != null && !string.IsNullOrEmpty(req.cdkey) && player.UsedCdKeys.Add(req.cdkey) ? 0 : 1;
+            Send(new ResUseCDKey { res = result });
+        }
+    }
+}

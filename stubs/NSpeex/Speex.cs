@@ -1,0 +1,45 @@
+// Stand-in for NSpeex's SpeexEncoder and SpeexDecoder: not Speex, but a codec with the same calls that keeps the high
+// byte of each 16-bit sample (one byte a sample), so that recorded voice comes back out of the decoder.
+namespace NSpeex
+{
+    public enum BandMode
+    {
+        Narrow,
+    }
+
+    public class SpeexEncoder
+    {
+        public SpeexEncoder(BandMode mode)
+        {
+        }
+
+        // Returns the number of bytes written.
+        public int Encode(short[] inData, int inOffset, int inCount, byte[] outData, int outOffset, int outCount)
+        {
+            int n = System.Math.Min(inCount, outCount);
+            for (int i = 0; i < n; i++)
+            {
+                outData[outOffset + i] = (byte)(inData[inOffset + i] >> 8);
+            }
+            return n;
+        }
+    }
+
+    public class SpeexDecoder
+    {
+        public SpeexDecoder(BandMode mode, bool enhanced)
+        {
+        }
+
+        // Returns the number of samples written; a lost frame gives silence.
+        public int Decode(byte[] inData, int inOffset, int inCount, short[] outData, int outOffset, bool lostFrame)
+        {
+            int n = System.Math.Min(inCount, outData.Length - outOffset);
+            for (int i = 0; i < n; i++)
+            {
+                outData[outOffset + i] = lostFrame ? (short)0 : (short)((sbyte)inData[inOffset + i] << 8);
+            }
+            return n;
+        }
+    }
+}

@@ -1,0 +1,369 @@
+// Stand-in for Unity's UnityEngine.UI controls (Selectable, Button, Toggle, ToggleGroup, InputField, Slider,
+// Scrollbar, ScrollRect): they hold their values and raise their events when a value changes or a click arrives.
+using System.Collections.Generic;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    public class Selectable : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler
+    {
+        public bool interactable { get; set; } = true;
+        public Graphic targetGraphic { get; set; }
+
+        public Image image
+        {
+            get { return targetGraphic as Image; }
+            set { targetGraphic = value; }
+        }
+
+        // Interactable itself and not blocked by a CanvasGroup above it.
+        public virtual bool IsInteractable()
+        {
+            if (!interactable)
+            {
+                return false;
+            }
+            for (Transform t = transform; t != null; t = t.parent)
+            {
+                foreach (CanvasGroup group in t.gameObject.GetComponents<CanvasGroup>())
+                {
+                    if (!group.interactable)
+                    {
+                        return false;
+                    }
+                    if (group.ignoreParentGroups)
+                    {
+                        return true;
+                    }
+                }
+            }
+            return true;
+        }
+
+        public virtual void OnPointerDown(PointerEventData eventData)
+        {
+            if (IsInteractable() && EventSystem.current != null)
+            {
+                EventSystem.current.currentSelectedGameObject = gameObject;
+            }
+        }
+
+        // Up, enter and exit only change how the control looks; nothing is drawn.
+        public virtual void OnPointerUp(PointerEventData eventData)
+        {
+        }
+
+        public virtual void OnPointerEnter(PointerEventData eventData)
+        {
+        }
+
+        public virtual void OnPointerExit(PointerEventData eventData)
+        {
+        }
+    }
+
+    public class Button : Selectable, IPointerClickHandler
+    {
+        public class ButtonClickedEvent : UnityEvent { }
+
+        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+
+        public virtual void OnPointerClick(PointerEventData eventData)
+        {
+            if (!isActiveAndEnabled || !IsInteractable())
+            {
+                return;
+            }
+            onClick.Invoke();
+        }
+    }
+
+    public class Toggle : Selectable, IPointerClickHandler
+    {
+        public class ToggleEvent : UnityEvent<bool> { }
+
+        public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
+
+        bool on;
+        ToggleGroup toggleGroup;
+
+        public bool isOn
+        {
+            get { return on; }
+            set
+            {
+                if (on == value)
+                {
+                    return;
+                }
+                if (!value && toggleGroup != null && !toggleGroup.allowSwitchOff && !toggleGroup.AnyOtherOn(this))
+                {
+                    return;
+                }
+                on = value;
+                if (on && toggleGroup != null)
+                {
+                    toggleGroup.NotifyToggleOn(this);
+                }
+                onValueChanged.Invoke(on);
+            }
+        }
+
+        public ToggleGroup group
+        {
+            get { return toggleGroup; }
+            set
+            {
+                if (toggleGroup != null)
+                {
+                    toggleGroup.toggles.Remove(this);
+                }
+                toggleGroup = value;
+                if (toggleGroup != null)
+                {
+                    toggleGroup.toggles.Add(this);
+                    if (on)
+                    {
+                        toggleGroup.NotifyToggleOn(this);
+                    }
+                }
+            }
+        }
+
+        internal void SetOffByGroup()
+        {
+            if (!on)
+            {
+                return;
+            }
+            on = false;
+            onValueChanged.Invoke(false);
+        }
+
+        public virtual void OnPointerClick(PointerEventData eventData)
+        {
+            if (!isActiveAndEnabled || !IsInteractable())
+            {
+                return;
+            }
+            isOn = !isOn;
+        }
+    }
+
+    public class ToggleGroup : MonoBehaviour
+    {
+        internal readonly List<Toggle> toggles = new List<Toggle>();
+
+        public bool allowSwitchOff { get; set; }
+
+        public void NotifyToggleOn(Toggle toggle)
+        {
+            foreach (Toggle other in toggles.ToArray())
+            {
+                if (other != toggle)
+                {
+                    other.SetOffByGroup();
+                }
+            }
+        }
+
+        internal bool AnyOtherOn(Toggle toggle)
+        {
+            foreach (Toggle other in toggles)
+            {
+                if (other != toggle && other.isOn)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+    }
+
+    public class InputField : Selectable
+    {
+        public class OnChangeEvent : UnityEvent<string> { }
+        public class SubmitEvent : UnityEvent<string> { }
+
+        public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
+        public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
+
+        public OnChangeEvent onValueChange
+        {
+            get { return onValueChanged; }
+        }
+
+        string content = "";
+
+        public string text
+        {
+            get { return content; }
+            set
+            {
+                string v = value ?? "";
+                if (characterLimit > 0 && v.Length > characterLimit)
+                {
+                    v = v.Substring(0, characterLimit);
+                }
+                if (v == content)
+                {
+                    return;
+                }
+                content = v;
+                if (textComponent != null)
+                {
+                    textComponent.text = v;
+                }
+                onValueChanged.Invoke(v);
+            }
+        }
+
+        public int characterLimit { get; set; }
+        public Text textComponent { get; set; }
+        public Graphic placeholder { get; set; }
+        public bool isFocused { get; set; }
+
+        // No caret is shown, so there is nothing to move.
+        public void MoveTextEnd(bool shift)
+        {
+        }
+    }
+
+    public class Slider : Selectable
+    {
+        public class SliderEvent : UnityEvent<float> { }
+
+        public SliderEvent onValueChanged { get; set; } = new SliderEvent();
+
+        float current;
+        float min;
+        float max = 1f;
+
+        public float minValue
+        {
+            get { return min; }
+            set { min = value; Set(current); }
+        }
+
+        public float maxValue
+        {
+            get { return max; }
+            set { max = value; Set(current); }
+        }
+
+        public bool wholeNumbers { get; set; }
+
+        public float value
+        {
+            get { return current; }
+            set { Set(value); }
+        }
+
+        void Set(float v)
+        {
+            v = Mathf.Clamp(v, min, max);
+            if (wholeNumbers)
+            {
+                v = (float)System.Math.Round(v);
+            }
+            if (v == current)
+            {
+                return;
+            }
+            current = v;
+            onValueChanged.Invoke(v);
+        }
+    }
+
+    public class Scrollbar : Selectable
+    {
+        public class ScrollEvent : UnityEvent<float> { }
+
+        public ScrollEvent onValueChanged { get; set; } = new ScrollEvent();
+
+        float current;
+
+        public float value
+        {
+            get { return current; }
+            set
+            {
+                float v = Mathf.Clamp(value, 0, 1);
+                if (v == current)
+                {
+                    return;
+                }
+                current = v;
+                onValueChanged.Invoke(v);
+            }
+        }
+
+        public float size { get; set; } = 0.2f;
+    }
+
+    public class ScrollRect : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
+    {
+        public class ScrollRectEvent : UnityEvent<Vector2> { }
+
+        public ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();
+        public RectTransform content { get; set; }
+        public bool horizontal { get; set; } = true;
+        public bool vertical { get; set; } = true;
+        public Vector2 velocity { get; set; }
+
+        Vector2 position = new Vector2(0, 1);
+
+        public Vector2 normalizedPosition
+        {
+            get { return position; }
+            set
+            {
+                if (value == position)
+                {
+                    return;
+                }
+                position = value;
+                onValueChanged.Invoke(position);
+            }
+        }
+
+        public float horizontalNormalizedPosition
+        {
+            get { return position.x; }
+            set { normalizedPosition = new Vector2(value, position.y); }
+        }
+
+        public float verticalNormalizedPosition
+        {
+            get { return position.y; }
+            set { normalizedPosition = new Vector2(position.x, value); }
+        }
+
+        public void StopMovement()
+        {
+            velocity = Vector2.zero;
+        }
+
+        public virtual void OnBeginDrag(PointerEventData eventData)
+        {
+            velocity = Vector2.zero;
+        }
+
+        // A drag moves the content along the allowed axes.
+        public virtual void OnDrag(PointerEventData eventData)
+        {
+            if (content == null)
+            {
+                return;
+            }
+            Vector2 d = eventData.delta;
+            content.anchoredPosition = content.anchoredPosition + new Vector2(horizontal ? d.x : 0, vertical ? d.y : 0);
+            onValueChanged.Invoke(position);
+        }
+
+        public virtual void OnEndDrag(PointerEventData eventData)
+        {
+        }
+    }
+}
