@@ -1,7 +1,6 @@
 using UnityEngine;
 using Message;
 using Data.Containers;
-using UnityEngine.Assertions;
 using Data.Beans;
 using Data;
 

@@ -20,10 +20,10 @@ public class AudioAssetManager : SingletonTemplate<AudioAssetManager>
 
     GameObject mRoot;
     AudioSource mBgm;
-    int mNextId = 1;
-    Dictionary<int, AudioSource> mSounds = new Dictionary<int, AudioSource>();
-    Dictionary<int, int> mSingleSounds = new Dictionary<int, int>();
-    int mKeepId = -1;
+    long mNextId = 1;
+    Dictionary<long, AudioSource> mSounds = new Dictionary<long, AudioSource>();
+    Dictionary<int, long> mSingleSounds = new Dictionary<int, long>();
+    long mKeepId = -1;
     bool mMuted;
 
     GameObject root
@@ -85,12 +85,12 @@ public class AudioAssetManager : SingletonTemplate<AudioAssetManager>
     /// <summary>
     /// 播放音效片段，返回音效 id
     /// </summary>
-    public int PlaySound(string clipName, bool loop = false)
+    public long PlaySound(string clipName, bool loop = false)
     {
         AudioSource source = root.AddComponent<AudioSource>();
         source.clip = Resources.Load<AudioClip>("Sound/" + clipName);
         source.loop = loop;
-        int id = mNextId++;
+        long id = mNextId++;
         mSounds[id] = source;
         source.Play();
         applyVolume();
@@ -100,24 +100,24 @@ public class AudioAssetManager : SingletonTemplate<AudioAssetManager>
     /// <summary>
     /// 按界面音效表 id 播放；同一类型的单例音效只保留最新一个
     /// </summary>
-    public int PlaySoundById(int id, SingleUIMusicEnumType type = SingleUIMusicEnumType.invalid)
+    public long PlaySoundById(int id, SingleUIMusicEnumType type = SingleUIMusicEnumType.invalid)
     {
         return PlaySoundById(id, (int)type, false);
     }
 
-    public int PlaySoundById(int id, int singleType, bool loop)
+    public long PlaySoundById(int id, int singleType, bool loop)
     {
         t_ui_musicBean bean = BeanFactory.getUIMusicBean(id);
         if (bean == null || string.IsNullOrEmpty(bean.t_music))
         {
             return -1;
         }
-        int old;
+        long old;
         if (singleType != 0 && mSingleSounds.TryGetValue(singleType, out old))
         {
             RemoveSound(old);
         }
-        int sndId = PlaySound(bean.t_music, loop);
+        long sndId = PlaySound(bean.t_music, loop);
         if (singleType != 0)
         {
             mSingleSounds[singleType] = sndId;
@@ -125,7 +125,7 @@ public class AudioAssetManager : SingletonTemplate<AudioAssetManager>
         return sndId;
     }
 
-    public void RemoveSound(int sndId)
+    public void RemoveSound(long sndId)
     {
         AudioSource source;
         if (mSounds.TryGetValue(sndId, out source))
@@ -142,7 +142,7 @@ public class AudioAssetManager : SingletonTemplate<AudioAssetManager>
     /// <summary>
     /// flag 为 -1（默认）恢复音量；更小的值（录音、引导语音）静音其余声音，只保留 keepId
     /// </summary>
-    public void setVolumeFlag(int flag = -1, int keepId = -1)
+    public void setVolumeFlag(int flag = -1, long keepId = -1)
     {
         mMuted = flag < -1;
         mKeepId = keepId;
@@ -156,7 +156,7 @@ public class AudioAssetManager : SingletonTemplate<AudioAssetManager>
             mBgm.volume = MusicFlag && !mMuted ? 1f : 0f;
         }
         bool sound = SoundFlag;
-        foreach (KeyValuePair<int, AudioSource> pair in mSounds)
+        foreach (KeyValuePair<long, AudioSource> pair in mSounds)
         {
             if (pair.Value != null)
             {

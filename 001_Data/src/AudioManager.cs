@@ -17,13 +17,13 @@ public class AudioManager : SingletonBehaviour<AudioManager>
         set { AudioAssetManager.Singleton.SoundFlag = value; }
     }
 
-    public int play(string soundName)
+    public long play(string soundName)
     {
         return AudioAssetManager.Singleton.PlaySound(soundName);
     }
 
     public void removeSound(long sndId)
     {
-        AudioAssetManager.Singleton.RemoveSound((int)sndId);
+        AudioAssetManager.Singleton.RemoveSound(sndId);
     }
 }

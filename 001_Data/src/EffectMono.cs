@@ -124,7 +124,7 @@ public class EffectMono : MonoBehaviour {
     {
         if (this.eftData != null)
         {
-            if (this.eftData.flyAction == (int)UnitEftFlyActionEnum.Connect)
+            if (this.eftData.flyAction == (int)EffectFlyTypeEnum.Connect)
             {
                 updateEffectConnect();
             }

@@ -101,14 +101,6 @@ public enum TileTypeEnum
 	ZhangAi = 10,
 }
 
-public enum TimeCountDownTypeEnum
-{
-	None = 0,
-	PVPIn = 1,
-	PVPOut = 2,
-	NormalFight = 3,
-}
-
 public enum TriggerTypeEnum
 {
 	None = 0,

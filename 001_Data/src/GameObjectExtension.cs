@@ -1,6 +1,7 @@
-using System.Collections.Generic;
+using System;
 using System.Runtime.CompilerServices;
 using UnityEngine;
+using Object = UnityEngine.Object;
 
 /// <summary>
 /// GameObject 扩展
@@ -14,14 +15,37 @@ public static class GameObjectExtension
         return go.GetComponent<T>();
     }
 
-    public static T getOrAddComponent<T>(this GameObject go) where T : Component
+    /// <summary>
+    /// 取组件，没有就加上；T 也可以是绑定到物体上的 ComponentEx
+    /// </summary>
+    public static T getOrAddComponent<T>(this GameObject go) where T : class
+    {
+        if (typeof(Component).IsAssignableFrom(typeof(T)))
+        {
+            Component comp = go.GetComponent(typeof(T));
+            if (comp == null)
+            {
+                comp = go.AddComponent(typeof(T));
+            }
+            return comp as T;
+        }
+        ComponentEx bound;
+        if (ComponentEx.boundComponents.TryGetValue(go, out bound) && bound is T)
+        {
+            return bound as T;
+        }
+        T created = Activator.CreateInstance<T>();
+        (created as ComponentEx).gameObject = go;
+        return created;
+    }
+
+    public static void removeComponent<T>(this GameObject go) where T : Component
     {
         T comp = go.GetComponent<T>();
-        if (comp == null)
+        if (comp != null)
         {
-            comp = go.AddComponent<T>();
+            Object.Destroy(comp);
         }
-        return comp;
     }
 
     /// <summary>

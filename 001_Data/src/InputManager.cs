@@ -6,8 +6,8 @@ using UnityEngine;
 public class InputManager : SingletonTemplate<InputManager>
 {
     bool mInited;
-    public bool isPressed;
-    public Vector3 pressPosition;
+    bool isPressed;
+    Vector3 pressPosition;
 
     public void initialize()
     {

@@ -58,7 +58,7 @@ public class Main : SingletonBehaviour<Main>
     {
         get
         {
-            return gameObject.getOrAddComponent<SDKHandler>();
+            return GameObjectExt.getOrAddComponent<SDKHandler>();
         }
     }
 
@@ -107,7 +107,7 @@ public class Main : SingletonBehaviour<Main>
         }
         else
         {
-            GameObject.DontDestroyOnLoad(gameObject);
+            GameObject.DontDestroyOnLoad(GameObjectExt);
 
             ConfLoader.Singleton.init("123456");
 
@@ -208,14 +208,14 @@ public class Main : SingletonBehaviour<Main>
     void initializeSingleton()
     {
         Debug.LogError("initializeSingleton");
-        gameObject.getOrAddComponent<CrossThreadQueue>();
-        gameObject.getOrAddComponent<CoroutineManager>();
-        gameObject.getOrAddComponent<MonoObjectPool>();
-        gameObject.getOrAddComponent<SDKHandler>();
-        gameObject.getOrAddComponent<UIAtlasManager>();
-        gameObject.getOrAddComponent<SceneBundleManager>();
-        gameObject.getOrAddComponent<ShareTextureManager>();
-        gameObject.getOrAddComponent<AssetBundleRTTManager>();
+        GameObjectExt.getOrAddComponent<CrossThreadQueue>();
+        GameObjectExt.getOrAddComponent<CoroutineManager>();
+        GameObjectExt.getOrAddComponent<MonoObjectPool>();
+        GameObjectExt.getOrAddComponent<SDKHandler>();
+        GameObjectExt.getOrAddComponent<UIAtlasManager>();
+        GameObjectExt.getOrAddComponent<SceneBundleManager>();
+        GameObjectExt.getOrAddComponent<ShareTextureManager>();
+        GameObjectExt.getOrAddComponent<AssetBundleRTTManager>();
         QuickSDKMgr.Singleton.init();
     }
     void initializeGameState()

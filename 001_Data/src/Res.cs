@@ -59,9 +59,21 @@ public class Res : SingletonTemplate<Res>
         return instantiate(name);
     }
 
-    public GameObject InstantiateCEffect(string name)
+    /// <summary>
+    /// 生成特效，可挂到 parent 下，生成后回调
+    /// </summary>
+    public GameObject InstantiateCEffect(string name, Transform parent = null, UnityAction<GameObject> onCreated = null)
     {
-        return instantiate(name);
+        GameObject go = instantiate(name);
+        if (go != null && parent != null)
+        {
+            go.transform.SetParent(parent, false);
+        }
+        if (onCreated != null)
+        {
+            onCreated(go);
+        }
+        return go;
     }
 
     public GameObject CreateUIWindow(string name)

@@ -92,6 +92,14 @@ public class SingletonBehaviour<T> : MonoBehaviour where T : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// 单例所在的物体
+    /// </summary>
+    public GameObject GameObjectExt
+    {
+        get { return gameObject; }
+    }
+
     public virtual void Awake()
     {
         if (mInstance == null)

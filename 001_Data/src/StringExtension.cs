@@ -34,7 +34,7 @@ public static class StringExtension
         return list.ToArray();
     }
 
-    public static List<int> splitStringToIntList(this string str, char separator)
+    public static List<int> splitStringToIntList(this string str, char separator = '+')
     {
         return new List<int>(splitToIntArray(str, separator));
     }

@@ -24,9 +24,9 @@ public class TimeUtils
     /// <summary>
     /// 当前服务器时间(毫秒)
     /// </summary>
-    public static long currentMilliseconds()
+    public static long currentMilliseconds(bool isServer = true)
     {
-        return localMilliseconds() + mServerOffset;
+        return isServer ? localMilliseconds() + mServerOffset : localMilliseconds();
     }
 
     /// <summary>

@@ -3,12 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 
-enum sss
-{
-    single,
-    mult,
-}
-
 class TitleshowTx : MonoBehaviour
 {
     public List<Image> imgaeList;

@@ -10,7 +10,7 @@ public class TweenerMgr
     /// <summary>
     /// 按 type 移动或缩放节点，同时把透明度渐变到 alpha；amount 为移动距离或目标缩放
     /// </summary>
-    public static void moveAni(Transform target, UnityAction onComplete, float delay, float duration, float alpha, float amount, float timeScale, HideAnimEnum type)
+    public static void moveAni(Transform target, UnityAction onComplete, float delay, float duration, float alpha, float amount, float timeScale, HideAnimEnum type = HideAnimEnum.onClickBtn)
     {
         float time = duration * timeScale;
         float wait = delay * timeScale;
@@ -107,7 +107,7 @@ public class TweenerMgr
 
     static float quaternionYToAngle(float y)
     {
-        return 2f * Mathf.Asin(Mathf.Clamp(y, -1f, 1f)) * Mathf.Rad2Deg;
+        return (float)(2.0 * System.Math.Asin(Mathf.Clamp(y, -1f, 1f)) * 180.0 / System.Math.PI);
     }
 
     /// <summary>

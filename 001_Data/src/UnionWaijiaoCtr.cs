@@ -1,6 +1,5 @@
 using Data;
 using Message;
-using SPacket;
 using UnityEngine.Events;
 
 public class UnionWaijiaoCtr : Controller<UnionWaijiaoCtr>
@@ -46,7 +45,7 @@ public class UnionWaijiaoCtr : Controller<UnionWaijiaoCtr>
         this.sendMessage(msg);
     }
 
-    public void resUnionWithName(SPacket.RMessage msg)
+    public void resUnionWithName(RMessage msg)
     {
         ResUnionWithName message = msg.deserialize<ResUnionWithName>();
 
@@ -68,7 +67,7 @@ public class UnionWaijiaoCtr : Controller<UnionWaijiaoCtr>
         sendMessage(req);
     }
 
-    public void resRelationshipList(SPacket.RMessage msg)
+    public void resRelationshipList(RMessage msg)
     {
         ResRelationshipList infoData = msg.deserialize<ResRelationshipList>();
 

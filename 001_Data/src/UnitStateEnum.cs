@@ -1,32 +1,6 @@
 using System.Collections.Generic;
 
 
-public enum UnitSateLayerEnum
-{
-    Base, //底层状态 
-    Nor_Action,//普通攻击层
-    Advance_Action,
-    Skill_Obstacle,
-    Obstacle, //障碍层 受击
-    Absolute, 
-}
-
-/// <summary>
-/// 动作State
-/// </summary>
-public enum UnitMotionEnum
-{
-    idle,//站立
-    walk,//移动
-    runAway,//逃跑
-    pre_Attack,
-    nor_Attack,//普通攻击
-    injure,//受伤
-    skill_Attack,//释放技能
-    dead,//死亡
-    none
-}
-
 public class UnitMotionTable
 {
     Dictionary<UnitMotionEnum, UnitStateWeight> mDicState;

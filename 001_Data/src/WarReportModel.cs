@@ -103,7 +103,7 @@ public class WarReportModel
     {
         foreach (var hero in warHeros.Values)
         {
-            if (hero.heroSD.heroId == heroid)
+            if (hero.heroSD.cId == heroid)
             {
                 return hero;
             }

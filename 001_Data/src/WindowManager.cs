@@ -352,6 +352,11 @@ public class BaseWindowBehavior : MonoBehaviour
 /// </summary>
 public class BaseBehaviour : MonoBehaviour
 {
+    public T getComponent<T>() where T : Component
+    {
+        return gameObject.getComponent<T>();
+    }
+
     public virtual void Awake()
     {
     }

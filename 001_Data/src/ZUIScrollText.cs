@@ -12,7 +12,7 @@ public class ZUIScrollText : MonoBehaviour
     {
         if (mText == null)
         {
-            mText = GetComponentInChildren<Text>(true);
+            mText = gameObject.GetComponentInChildren<Text>();
             if (mText == null)
             {
                 mText = gameObject.getOrAddComponent<Text>();

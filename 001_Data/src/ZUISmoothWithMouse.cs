@@ -13,7 +13,7 @@ public class ZUISmoothWithMouse : MonoBehaviour, IDragHandler
     {
         if (Target != null)
         {
-            Target.Rotate(0f, -eventData.delta.x * speed, 0f);
+            Target.Rotate(new Vector3(0f, -eventData.delta.x * speed, 0f));
         }
     }
 }

@@ -77,7 +77,7 @@ public class c_WarSkillEffect
         return efts.get(type);
     }
 
-    public EftData GetEftData(UnitEftType type, int eftIndex)
+    public EftData GetEftData(UnitEftType type, int eftIndex = 0)
     {
         var list = efts.get(type);
         if (list != null && list.Count > eftIndex)

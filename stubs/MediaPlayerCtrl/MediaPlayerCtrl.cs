@@ -1,11 +1,9 @@
-// Stand-in for the movie player component MediaPlayerCtrl and its VideoReady/VideoEnd callbacks. Nothing is decoded or
+// Stand-in for the movie player component MediaPlayerCtrl (a plug-in whose scripts Unity compiles into the game; its VideoReady/VideoEnd callbacks are the game's own, in GameDelegates.cs). Nothing is decoded or
 // drawn and the game's movies are not shipped: a loaded movie is ready on the next frame (OnReady, then plays if
 // m_bAutoPlay), and a movie that plays ends on the frame after (OnEnd), unless it loops.
 using UnityEngine;
 
-public delegate void VideoReady();
 
-public delegate void VideoEnd();
 
 public class MediaPlayerCtrl : MonoBehaviour
 {

@@ -29,7 +29,6 @@ namespace UnityEngine
         }
 
         public float length { get; set; }
-        public AnimationEvent[] events { get { return clipEvents.ToArray(); } }
 
         public void AddEvent(AnimationEvent evt)
         {
@@ -95,7 +94,8 @@ namespace UnityEngine
     {
         public float speed { get; set; } = 1f;
 
-        public void Play(string stateName)
+        // No state machine runs.
+        public void Play(string stateName, int layer = -1, float normalizedTime = 0)
         {
         }
     }
@@ -111,11 +111,10 @@ namespace UnityEngine
         public float length { get; set; }
         public int samples { get; private set; }
         public int channels { get; private set; }
-        public int frequency { get; private set; }
 
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool _3D, bool stream)
         {
-            return new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency, length = (float)lengthSamples / frequency, sampleData = new float[lengthSamples * channels] };
+            return new AudioClip { name = name, samples = lengthSamples, channels = channels, length = (float)lengthSamples / frequency, sampleData = new float[lengthSamples * channels] };
         }
 
         public bool GetData(float[] data, int offsetSamples)

@@ -55,10 +55,23 @@ namespace UnityEngine
             this.height = height;
         }
 
-        // A blank texture: every pixel is clear.
+        Color32[] pixels = new Color32[0];
+
+        public void SetPixels32(Color32[] colors)
+        {
+            pixels = (Color32[])colors.Clone();
+        }
+
+        // The pixel nearest to (u, v); a texture with no pixels set is clear.
         public Color GetPixelBilinear(float u, float v)
         {
-            return new Color(0, 0, 0, 0);
+            if (width <= 0 || height <= 0 || pixels.Length < width * height)
+            {
+                return new Color(0, 0, 0, 0);
+            }
+            int x = (int)Mathf.Clamp(u * width, 0, width - 1);
+            int y = (int)Mathf.Clamp(v * height, 0, height - 1);
+            return pixels[y * width + x];
         }
 
         public void Apply()
@@ -239,7 +252,6 @@ namespace UnityEngine
 
     public sealed class GUIText : Behaviour
     {
-        public string text { get; set; }
         public float lineSpacing { get; set; } = 1f;
     }
 }

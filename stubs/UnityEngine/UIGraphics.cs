@@ -15,12 +15,6 @@ namespace UnityEngine
         Overflow
     }
 
-    public enum VerticalWrapMode
-    {
-        Truncate,
-        Overflow
-    }
-
     public enum FontStyle
     {
         Normal,
@@ -42,14 +36,12 @@ namespace UnityEngine.UI
     public class Graphic : MonoBehaviour
     {
         public virtual Color color { get; set; } = new Color(1, 1, 1, 1);
-        public bool raycastTarget { get; set; } = true;
         public virtual Material material { get; set; }
         public RectTransform rectTransform { get { return transform as RectTransform; } }
     }
 
     public class MaskableGraphic : Graphic
     {
-        public bool maskable { get; set; } = true;
     }
 
     public class Text : MaskableGraphic
@@ -67,9 +59,7 @@ namespace UnityEngine.UI
         public FontStyle fontStyle { get; set; }
         public TextAnchor alignment { get; set; }
         public HorizontalWrapMode horizontalOverflow { get; set; }
-        public VerticalWrapMode verticalOverflow { get; set; }
         public float lineSpacing { get; set; } = 1f;
-        public bool supportRichText { get; set; } = true;
 
         // Widest line of the text: half the font size for narrow characters, the full size for wide ones.
         public float preferredWidth
@@ -123,10 +113,8 @@ namespace UnityEngine.UI
         }
 
         public Sprite sprite { get; set; }
-        public Sprite overrideSprite { get; set; }
         public Type type { get; set; }
         public float fillAmount { get; set; } = 1f;
-        public bool preserveAspect { get; set; }
         public float alphaHitTestMinimumThreshold { get; set; }
 
         // The rectangle takes the size of the sprite's pixels.

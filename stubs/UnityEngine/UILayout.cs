@@ -24,6 +24,5 @@ namespace UnityEngine.UI
     public class CanvasScaler : MonoBehaviour
     {
         public Vector2 referenceResolution { get; set; } = new Vector2(800, 600);
-        public float matchWidthOrHeight { get; set; }
     }
 }

@@ -9,12 +9,13 @@ namespace UnityEngine.UI
     public class Selectable : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler
     {
         public bool interactable { get; set; } = true;
-        public Graphic targetGraphic { get; set; }
+        Image targetImage;
 
+        // Unless set, the Image beside the control, as the editor wires a new control.
         public Image image
         {
-            get { return targetGraphic as Image; }
-            set { targetGraphic = value; }
+            get { return targetImage != null ? targetImage : GetComponent<Image>(); }
+            set { targetImage = value; }
         }
 
         // Interactable itself and not blocked by a CanvasGroup above it.
@@ -211,16 +212,11 @@ namespace UnityEngine.UI
                     return;
                 }
                 content = v;
-                if (textComponent != null)
-                {
-                    textComponent.text = v;
-                }
                 onValueChanged.Invoke(v);
             }
         }
 
         public int characterLimit { get; set; }
-        public Text textComponent { get; set; }
         public Graphic placeholder { get; set; }
         public bool isFocused { get; set; }
 
@@ -252,8 +248,6 @@ namespace UnityEngine.UI
             set { max = value; Set(current); }
         }
 
-        public bool wholeNumbers { get; set; }
-
         public float value
         {
             get { return current; }
@@ -263,10 +257,6 @@ namespace UnityEngine.UI
         void Set(float v)
         {
             v = Mathf.Clamp(v, min, max);
-            if (wholeNumbers)
-            {
-                v = (float)System.Math.Round(v);
-            }
             if (v == current)
             {
                 return;
