@@ -12,6 +12,7 @@ public static class Host
 {
     public static void Main()
     {
+        new GameObject("EventSystem").AddComponent<EventSystem>();
         new GameObject("AppStart").AddComponent<AppStart>();
         Run(1f);
         string line;
@@ -115,13 +116,9 @@ public static class Host
     {
         GameObject go = Find(path);
         if (go == null) { Console.WriteLine("no object: " + path); return; }
-        Button button = go.GetComponent<Button>();
-        if (button != null && button.interactable) button.onClick.Invoke();
-        Toggle toggle = go.GetComponent<Toggle>();
-        if (toggle != null && toggle.interactable) toggle.isOn = !toggle.isOn;
         PointerEventData data = new PointerEventData(EventSystem.current);
         foreach (IPointerClickHandler handler in go.GetComponents<IPointerClickHandler>())
-            if (!(handler is Button) && !(handler is Toggle)) handler.OnPointerClick(data);
+            handler.OnPointerClick(data);
     }
 
     public static void Type(string path, string text)

@@ -47,6 +47,12 @@ public class BaseSkillItem : ComponentEx
         }
     }
 
+    public void destroy()
+    {
+        handleCall = null;
+        Object.Destroy(gameObject);
+    }
+
     void onClick()
     {
         if (handleCall != null)

@@ -174,8 +174,8 @@ public class BuildingInfoView : UIView
         {
             string content = BeanFactory.getLanguageContent(10066);
             SingletonEx<CommonCtr>.Singleton.ShowThirdView(content, ui_dismantleSureView.transform, PopupBtnType.DoubleBtn,
-               lhandClick: okDismantle,
-                rhandClick: null           
+               okHandle: okDismantle,
+                cancelHandle: null           
             );
         }
     }
@@ -755,8 +755,8 @@ public class BuildingInfoView : UIView
 		t_anythingBean sceondBean = BeanFactory.getAnythingBean(44);
 		string surCancclContent = string.Format(BeanFactory.getLanguageContent(10141),(sceondBean.value/100));
 		SingletonEx<CommonCtr>.Singleton.ShowThirdView(BeanFactory.getLanguageContent(10066),surCancclContent,PopupBtnType.DoubleBtn,
-            lhandClick: querenCancel,
-            rhandClick: null
+            okHandle: querenCancel,
+            cancelHandle: null
         );
 	}
 	 
@@ -811,7 +811,7 @@ public class BuildingInfoView : UIView
                         string content = string.Format(BeanFactory.getLanguageContent(10067), costNum.ToString());
 
                         SingletonEx<CommonCtr>.Singleton.ShowThirdView(BeanFactory.getLanguageContent(10066), content, PopupBtnType.DoubleBtn,
-                             lhandClick:()=>{
+                             okHandle:()=>{
                                 if (costNum > SingletonEx<DataMgr>.Singleton.user.Coin)
                                 {
                                     //显示金币不足
@@ -822,7 +822,7 @@ public class BuildingInfoView : UIView
                                      querenShengji();
                                 }
 						    },
-                            rhandClick: null           
+                            cancelHandle: null           
                          );
 					}	
 				}

@@ -64,8 +64,8 @@ public class BuildingInterfaceCtr : Controller<BuildingInterfaceCtr>
 	public override void Init()
 	{
 		base.Init();
-		SingletonTemplate<GlobalED>.Singleton.ED.removeListener( (int)EventId.CityUpdateRet, updateCityList);
-		SingletonTemplate<GlobalED>.Singleton.ED.addListener( (int)EventId.CityUpdateRet, updateCityList);
+		SingletonTemplate<GlobalED>.Singleton.ED.removeListener( (int)EventId.onUpdateYaosaiTroop, updateCityList);
+		SingletonTemplate<GlobalED>.Singleton.ED.addListener( (int)EventId.onUpdateYaosaiTroop, updateCityList);
 
 		GlobalED.removeListener(EventId.onUpdateHeroList, refreshView);
 		GlobalED.addListener(EventId.onUpdateHeroList, refreshView);

@@ -96,7 +96,7 @@ public enum GuideTypeEnum
 public enum EventTypeEnum
 {
     GuideId = 5000026,
-    TaskRefresh = 5100001,
+    TaskRefresh = 101352,
 }
 
 /// <summary>
@@ -143,14 +143,6 @@ public enum CallFunRes
     Sucess = 0,
     Failed = 1,
     NotSupport = 2,
-}
-
-public enum EnumMailType
-{
-    receive = 1,
-    send = 2,
-    group = 3,
-    system = 4,
 }
 
 public enum EnumMap3DLayer
@@ -279,32 +271,11 @@ public enum EnvironmentLightType
     FightScene = 1,
 }
 
-/// <summary>
-/// 兵种(士兵表 soldierType)
-/// </summary>
-public enum SoldierType
-{
-    Unknow = 0,
-    close = 1,
-    remote = 2,
-    fly = 3,
-    Count = 4,
-}
-
 public enum EnumUnionWarStatus
 {
     invalid = 0,
     declaring = 1,
     combating = 2,
-}
-
-public enum UnionWarEnum
-{
-    DeclareWarStart = 0,
-    DeclareWarFail = 1,
-    DeclareWarEnd = 2,
-    UnionWarStart = 3,
-    UnionWarEnd = 4,
 }
 
 public enum AnimType
@@ -367,14 +338,9 @@ public enum SdkLoginType
     quicksdk = 1,
 }
 
-public enum DraftEventType
-{
-    draftEnd = 0,
-}
-
 public enum GlobalEDEventType
 {
-    heroUpdata = 5200001,
+    heroUpdata = (int)EventId.onUpdateHeroList,
 }
 
 public enum LevelUpBunusID

@@ -190,6 +190,7 @@ public enum MapBuildInfoHandleType
 {
     create = 1,
     detailInfo = 2,
+    website = 3,
 }
 
 public enum MapBuildType

@@ -389,6 +389,7 @@ public enum EventId
     OnPrestigeChange,
     OnPlayerLandChange,
     OnResourceChange,
+    playSoundFile,
 }
 
 /// <summary>

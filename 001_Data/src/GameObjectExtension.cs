@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.CompilerServices;
 using UnityEngine;
+using UnityEngine.UI;
 using Object = UnityEngine.Object;
 
 /// <summary>
@@ -9,6 +10,7 @@ using Object = UnityEngine.Object;
 public static class GameObjectExtension
 {
     static ConditionalWeakTable<GameObject, string> mResNames = new ConditionalWeakTable<GameObject, string>();
+    static ConditionalWeakTable<GameObject, object> mDatas = new ConditionalWeakTable<GameObject, object>();
 
     public static T getComponent<T>(this GameObject go) where T : Component
     {
@@ -56,6 +58,11 @@ public static class GameObjectExtension
         setLayer(go.transform, LayerMask.NameToLayer(layerName));
     }
 
+    public static void SetGameObjectLayer(this GameObject go, int layer)
+    {
+        setLayer(go.transform, layer);
+    }
+
     static void setLayer(Transform t, int layer)
     {
         t.gameObject.layer = layer;
@@ -85,5 +92,26 @@ public static class GameObjectExtension
     public static void recycle(this GameObject go)
     {
         SingletonBehaviour<MonoObjectPool>.Singleton.recycle(go);
+    }
+
+    /// <summary>
+    /// 给物体挂上它所代表的数据对象
+    /// </summary>
+    public static void setData(this GameObject go, object data)
+    {
+        mDatas.AddOrUpdate(go, data);
+    }
+
+    public static void setNativeSize(this GameObject go)
+    {
+        go.GetComponent<Image>().SetNativeSize();
+    }
+
+    public static void destroyChildren(this GameObject go)
+    {
+        foreach (Transform child in go.transform)
+        {
+            Object.Destroy(child.gameObject);
+        }
     }
 }

@@ -25,7 +25,7 @@ public class GuideCtr : Controller<GuideCtr>
     {
         currGuideIds = new List<int>();
         int guideId = LocalPlayerPrefs.GetInt(progressKey(), 1);
-        if (guideId > 0 && Data.Containers.GameDataManager.Instance.t_newbieContainer.getMap().ContainsKey(guideId))
+        if (guideId > 0 && newbieMap().ContainsKey(guideId))
         {
             currGuideIds.Add(guideId);
         }
@@ -34,21 +34,28 @@ public class GuideCtr : Controller<GuideCtr>
     }
 
     /// <summary>
-    /// 引导到达 guideId; nextId 大于 0 时记下将要进行的引导
+    /// 引导到达 guideId(记下它的后续引导); guideId 不大于 0 时记下 nextId.
+    /// 当前和后续引导都不在引导表里时关闭引导
     /// </summary>
     public void reqFinishGuide(int guideId, int nextId = 0)
     {
         if (guideId > 0)
         {
             curIndex = guideId;
-            t_newbieBean bean = BeanFactory.getNewbieBean(guideId);
+            t_newbieBean bean;
+            newbieMap().TryGetValue(guideId, out bean);
             nextId = bean != null ? bean.next : 0;
         }
         LocalPlayerPrefs.SetInt(progressKey(), nextId);
-        if (nextId <= 0 && guideId > 0 && guideId < 1000)
+        if (!newbieMap().ContainsKey(curIndex) && !newbieMap().ContainsKey(nextId))
         {
-            isGuideOpen = SingletonTemplate<GuideMgr>.Singleton.curGuide != null;
+            isGuideOpen = false;
         }
+    }
+
+    static Dictionary<int, t_newbieBean> newbieMap()
+    {
+        return Data.Containers.GameDataManager.Instance.t_newbieContainer.getMap();
     }
 
     /// <summary>
@@ -77,7 +84,7 @@ public class GuideCtr : Controller<GuideCtr>
     /// </summary>
     public void createWeakGuide(int guideId, BaseEvent evt = null)
     {
-        if (!Data.Containers.GameDataManager.Instance.t_newbieContainer.getMap().ContainsKey(guideId))
+        if (!newbieMap().ContainsKey(guideId))
         {
             return;
         }

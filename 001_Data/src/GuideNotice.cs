@@ -15,6 +15,7 @@ public class GuideNotice : MonoBehaviour
     float duration = 1f;
     float minAlpha = 0f;
     bool blocksRaycasts;
+    bool playing = true;
     float time;
     CanvasGroup group;
 
@@ -42,9 +43,27 @@ public class GuideNotice : MonoBehaviour
         return this;
     }
 
+    public void doPlay()
+    {
+        playing = true;
+    }
+
+    /// <summary>
+    /// 停止闪烁, 恢复不透明
+    /// </summary>
+    public void doPause()
+    {
+        playing = false;
+        time = 0;
+        if (group != null)
+        {
+            group.alpha = 1;
+        }
+    }
+
     void Update()
     {
-        if (Type != NoticeType.Shine)
+        if (Type != NoticeType.Shine || !playing)
         {
             return;
         }

@@ -13,12 +13,12 @@ public class HightLevHeroCellComponent : ComponentEx
 	public UnityEngine.UI.Image ui_StarLv;
 	public UnityEngine.UI.Image ui_SoldierDingwei;
 	public float timeScale = 1f;
-	private Message.c_HeroData data;
+	private c_HeroData data;
 	private int idx;
 	private float delayTime;
 	private UnityEngine.Vector3 beginLoc;
 
-	public void DoStart(UnityEngine.GameObject go, Message.c_HeroData info, GetCardEnum getType, UnityEngine.Vector3 loca, float delay = 0f, int curIdx = 0)
+	public void DoStart(UnityEngine.GameObject go, c_HeroData info, GetCardEnum getType, UnityEngine.Vector3 loca, float delay = 0f, int curIdx = 0)
 	{
 		this.AutoSetGoProperty<HightLevHeroCellComponent>(this, go, new object[0]);
 		data = info;

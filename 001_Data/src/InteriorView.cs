@@ -57,7 +57,7 @@ public class InteriorView : UIView {
 
         ui_BackButton.onClick.AddListener(Back);
 
-        GlobalED.Singleton.ED.addListener(EventId.heishiPanelRefreshBuyResValue, refreshHeishiBuyResNum);
+        GlobalED.Singleton.ED.addListener(EventId.onUpdateBuyResNum, refreshHeishiBuyResNum);
     }
 
     public override void OnDestroy()
@@ -67,7 +67,7 @@ public class InteriorView : UIView {
 
 
         ui_BackButton.onClick.RemoveListener(Back);
-        GlobalED.Singleton.ED.removeListener(EventId.heishiPanelRefreshBuyResValue, refreshHeishiBuyResNum);
+        GlobalED.Singleton.ED.removeListener(EventId.onUpdateBuyResNum, refreshHeishiBuyResNum);
 
         shuishouComp.DestoryComp();
     }

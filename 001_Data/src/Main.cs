@@ -183,7 +183,7 @@ public class Main : SingletonBehaviour<Main>
             {
                 string tip = BeanFactory.getLanguageContent(20001);
                 string btn = BeanFactory.getLanguageContent(5583);
-                SingletonEx<CommonCtr>.Singleton.ShowThirdView<string>(tip, btn, PopupBtnType.PopupBtnType_Ok, null, () =>
+                SingletonEx<CommonCtr>.Singleton.ShowThirdView<string>(tip, btn, PopupBtnType.SingleBtn, null, () =>
                   {
                       Debug.LogError("need deal logic ...........");
                       SingletonTemplate<WindowManager>.Singleton.close("PanelErrorMask");

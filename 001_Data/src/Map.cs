@@ -14,6 +14,12 @@ public class Map<K, V> : IEnumerable<KeyValuePair<K, V>>
         get { return mContainer; }
     }
 
+    public V this[K key]
+    {
+        get { return get(key); }
+        set { add(key, value); }
+    }
+
     public void add(K key, V value)
     {
         mContainer[key] = value;

@@ -16,7 +16,7 @@ public class MapTile : MonoBehaviour
     }
 
     public MapNode node;
-    public Transform uf_ground;
+    public GameObject uf_ground;
     public bool isFixedView;
     public Vector2 MCoord2;
     public int starId;
@@ -33,7 +33,7 @@ public class MapTile : MonoBehaviour
 
     public void DoStart(GameObject go)
     {
-        uf_ground = go.transform;
+        uf_ground = go;
         RegionMapview view = SingletonEx<RegionMapviewCtr>.Singleton.view;
         if (view != null && view.uf_tile3D != null)
         {

@@ -317,7 +317,7 @@ public class PaibingView : UIView
 			if (i > 0) {
 				troopsViewBgWithLength = troopsViewBgWithLength + cell.GetComponent<RectTransform>().sizeDelta.x+20;
 			}
-			if (!isHasRestTroop && item.getTroopStatus() == HeroStatusType.unhurt)
+			if (!isHasRestTroop && item.getTroopStatus() == HeroStatusType.wait)
 			{
 				isHasRestTroop = true;
 			}
@@ -365,7 +365,7 @@ public class PaibingView : UIView
                             }
                         }
                     }
-                    if (l == 2 && cell2.getTroopStatus() == HeroStatusType.unhurt)
+                    if (l == 2 && cell2.getTroopStatus() == HeroStatusType.wait)
                     {
                         if (!isAll920)
                         {

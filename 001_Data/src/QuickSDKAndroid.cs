@@ -20,6 +20,10 @@ public class MobileInfo
     public string MobileModel;
     public string OSVesion;
     public string UUID;
+    public float ScreenH = Screen.height;
+    public float ScreenW = Screen.width;
+    public string CpuFrequency = string.Empty;
+    public int CpuType;
 
     public override string ToString()
     {

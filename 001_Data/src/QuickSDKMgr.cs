@@ -877,6 +877,14 @@ public class QuickSDKMgr : SingletonTemplate<QuickSDKMgr>, IQuickSDK
     }
 
     /// <summary>
+    /// 先行服的渠道ID
+    /// </summary>
+    public int getXianXingChannelID()
+    {
+        return getSyteTroChannelID();
+    }
+
+    /// <summary>
     /// 对存档做保护
     /// 将旧档复制到新的位置
     /// 在热更新的时候执行

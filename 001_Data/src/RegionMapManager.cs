@@ -1089,7 +1089,7 @@ public class RegionMapManager{
     /// <summary>
     /// 回到主城
     /// </summary>
-    public void toPositionToMainCity(UnityAction endAction)
+    public void toPositionToMainCity(UnityAction endAction = null)
     {
         var point = SingletonEx<DataMgr>.Singleton.getMainCity().coord;
         toPositionToCoordinateAndShowTileMenu(point.pointToVec2(), endAction);
@@ -1140,7 +1140,7 @@ public class RegionMapManager{
         }
     }
 
-    public void DoCameraMove(Vector3 endPos, float duration, bool enableTouch, UnityAction<Vector3> endAction)
+    public void DoCameraMove(Vector3 endPos, float duration, bool enableTouch = false, UnityAction<Vector3> endAction = null)
     {
         SingletonEx<RegionMapviewCtr>.Singleton.DoCameraMove(endPos, duration, enableTouch, endAction);
     }

@@ -448,7 +448,7 @@ public class SampleCellMono : BaseBehaviour
     /// <param name="name">Name.</param>
     protected Transform getChild(string name)
     {
-        return TransformExt.Find(name);
+        return transform.Find(name);
     }
 
     /// <summary>

@@ -58,7 +58,7 @@ public class SatelliteMapsModel{
             
             var mapType = bean.getMapTileType();
             
-			if (mapType == mapTileType.zhujidi)
+			if (mapType == mapTileType.zhucheng)
 				type = EnumPosType.mineZjd;
 			else if (
 				mapType == mapTileType.baolei ||

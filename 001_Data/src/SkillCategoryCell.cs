@@ -50,6 +50,11 @@ public class SkillCategoryCell : ComponentEx
         }
     }
 
+    public void destorySelf()
+    {
+        Object.Destroy(gameObject);
+    }
+
     void onClick()
     {
         if (onSelectHandle != null)

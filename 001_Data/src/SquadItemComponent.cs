@@ -217,7 +217,7 @@ public class SquadItemComponent : ComponentEx
                 {
                     foreach (HeroStatus status in hero.statusList)
                     {
-                        if (status.heroStatus == (byte)HeroStatusType.sling)
+                        if (status.heroStatus == (byte)HeroStatusType.draft)
                         {
                             SingletonEx<CommonCtr>.Singleton.view.AddNotify(BeanFactory.getLanguageContent(1019), 2, true);
                             return;

@@ -14,7 +14,7 @@ public class TaskToShowSomeMenuTip : SingletonBase<TaskToShowSomeMenuTip>
         this.type = type;
         List<TaskToshowMenuTipModel> vList = new List<TaskToshowMenuTipModel>();
         //默认是地图中心位置 如果没有满足的位置 就还是在中心位置显示menu
-        MapTileInfo info = SingletonEx<DataMgr>.Singleton.getMainCity();
+        City info = SingletonEx<DataMgr>.Singleton.getMainCity();
 
         Vector2 sp = new Vector2(info.coord.x, info.coord.y);
 
@@ -81,5 +81,8 @@ public enum EnmuMenuTip
     fangqi = 1,
     //做书信任务
     shuxin = 2,
+    invalid = 0,
+    caiji = 2,
+    yanxi = 3,
 
 }

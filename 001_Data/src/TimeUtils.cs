@@ -32,8 +32,8 @@ public class TimeUtils
     /// <summary>
     /// 当前时间(秒), isServer 为 false 时取本机时间
     /// </summary>
-    public static long currentSeconds(bool isServer = true)
+    public static int currentSeconds(bool isServer = true)
     {
-        return (isServer ? currentMilliseconds() : localMilliseconds()) / 1000;
+        return (int)((isServer ? currentMilliseconds() : localMilliseconds()) / 1000);
     }
 }

@@ -162,6 +162,27 @@ public static class ToolsEx
         return intTransformStringKTM((long)num);
     }
 
+    /// <summary>
+    /// 小数去掉末尾的 0
+    /// </summary>
+    public static string GetNumberString(this float value)
+    {
+        return value.ToString("0.##");
+    }
+
+    /// <summary>
+    /// 数值变化：增加为绿色 +n，减少为红色 -n
+    /// </summary>
+    public static string getFlashTextWithColor(this int value)
+    {
+        return value > 0 ? ("+" + value).getColorTextWithColor(ColorEx.greenNormal) : value.ToString().getColorTextWithColor(ColorEx.redNormal);
+    }
+
+    public static int ToIntValue(this EventTypeEnum evt)
+    {
+        return (int)evt;
+    }
+
     public static string getColorTextWithColor(this string text, Color color)
     {
         return "<color=#" + colorHex(color) + ">" + text + "</color>";
@@ -328,6 +349,48 @@ public static class ToolsEx
     public static string coordToString(this Point coord)
     {
         return "(" + coord.x + "," + coord.y + ")";
+    }
+
+    /// <summary>
+    /// 输入的坐标文本 "x,y"（可带括号）转为坐标；不是坐标时为 (-1,-1)
+    /// </summary>
+    public static Vector2 stringToCoord(this string text)
+    {
+        Match m = Regex.Match(text, @"(\d+)\D+(\d+)");
+        if (!m.Success)
+        {
+            return new Vector2(-1, -1);
+        }
+        return new Vector2(int.Parse(m.Groups[1].Value), int.Parse(m.Groups[2].Value));
+    }
+
+    /// <summary>
+    /// 地块的种类：城市中心、城区、兵站、堡垒、哨所、障碍，资源地按等级
+    /// </summary>
+    public static mapTileType getMapTileType(this MapTileInfo info)
+    {
+        RegionMapManager map = RegionMapManager.Singleton;
+        TileTypeEnum type = map.GetMapElementTypeById(info.elementType);
+        switch (type)
+        {
+            case TileTypeEnum.res:
+                t_landNameBean bean = BeanFactory.getLandNameBeanById(info.elementType);
+                int level = bean == null ? 1 : bean.level;
+                return level >= 10 ? mapTileType.res10 : (mapTileType)((int)mapTileType.res1 + 1 - Math.Max(1, level));
+            case TileTypeEnum.BingZhan:
+                return mapTileType.bingzhan;
+            case TileTypeEnum.BaoLei:
+                return mapTileType.baolei;
+            case TileTypeEnum.ShaoSuo:
+                return mapTileType.shaosuo;
+            case TileTypeEnum.ZhangAi:
+                return mapTileType.barrier;
+        }
+        if (map.getCityTileType(info.elementType) == EnumCityTileType.around)
+        {
+            return mapTileType.chengqu;
+        }
+        return type == TileTypeEnum.ZhuJiDi ? mapTileType.zhucheng : mapTileType.fencheng;
     }
 
     public static string coordToKey(int starId, Point coord)
@@ -509,6 +572,11 @@ public static class ToolsEx
     public static T FindScriptInChilds<T>(this GameObject root, string name) where T : Component
     {
         return FindScriptInChild<T>(root, name);
+    }
+
+    public static List<T> FindScriptInChilds<T>(this GameObject root) where T : Component
+    {
+        return FindScriptsInChild<T>(root);
     }
 
     /// <summary>
@@ -940,9 +1008,9 @@ public static class ToolsEx
     }
 
     /// <summary>
-    /// 当前等级内的经验进度 0~1
+    /// 当前等级内的经验：value 为已有，limit + 1 为本级所需
     /// </summary>
-    public static float getHeroExp(int exp, int cId)
+    public static VLimit getHeroExp(int exp, int cId)
     {
         int level = 1;
         int need = expPerLevel;
@@ -952,7 +1020,10 @@ public static class ToolsEx
             level++;
             need = level * expPerLevel;
         }
-        return (float)exp / need;
+        VLimit progress = new VLimit();
+        progress.value = exp;
+        progress.limit = need - 1;
+        return progress;
     }
 
     /// <summary>
@@ -979,6 +1050,19 @@ public static class ToolsEx
     public static string getHeroQualityName(int rank)
     {
         return BeanFactory.getLanguageContent(19801130 + rank);
+    }
+
+    public static string getSkillOrHeroQualityName(this int quality)
+    {
+        return getHeroQualityName(quality);
+    }
+
+    /// <summary>
+    /// 按品质着色的品质名
+    /// </summary>
+    public static string getSkillQualityColorName(this int quality)
+    {
+        return getSkillOrHeroQualityName(quality).getColorTextWithColor(qualityColor(quality));
     }
 
     /// <summary>
@@ -1104,9 +1188,40 @@ public static class ToolsEx
     /// </summary>
     public static string getSkillColorName(t_skillBean skill)
     {
+        return skill.name.getColorTextWithColor(qualityColor(skill.quality));
+    }
+
+    static Color qualityColor(int quality)
+    {
         Color[] colors = { Color.white, ColorEx.greenNormal, ColorEx.blueNormal, ColorEx.orangeNormal, ColorEx.redNormal };
-        int index = Mathf.Clamp(skill.quality - 1, 0, colors.Length - 1);
-        return skill.name.getColorTextWithColor(colors[index]);
+        return colors[Mathf.Clamp(quality - 1, 0, colors.Length - 1)];
+    }
+
+    #endregion
+
+    #region 列表
+
+    public static void add<T>(this List<T> list, T item)
+    {
+        list.Add(item);
+    }
+
+    public static bool isNone<T>(this List<T> list)
+    {
+        return list == null || list.Count == 0;
+    }
+
+    /// <summary>
+    /// 最小值
+    /// </summary>
+    public static float compareSmall(this List<float> list)
+    {
+        float min = list[0];
+        foreach (float value in list)
+        {
+            min = Mathf.Min(min, value);
+        }
+        return min;
     }
 
     #endregion

@@ -7,7 +7,8 @@ public class TroopHeroInfoComponent:ComponentEx
 {	
 	public  enum TroopHeroInfoType{
 		normal,
-		detail
+		detail,
+		Home
 	}
 	public c_HeroData hero;
 	public Image ui_HeroImage;
@@ -245,7 +246,7 @@ public class TroopHeroInfoComponent:ComponentEx
 		}
 		float offset = this.ui_StarListView.GetOffset ();
 		this.ui_StarListView.ReListChildern();
-		this.ui_StarListView.Reposition (bResetFinishAnimation: true,isSafeCheck: true);
+		this.ui_StarListView.Reposition (true, true);
 		this.ui_StarListView.GotoOffset (offset);
 	}
 

@@ -33,6 +33,11 @@ public class c_HeroData
         get { return heroSD == null ? 1 : ToolsEx.getHeroLv(heroSD.exp, heroSD.cId); }
     }
 
+    public int cId
+    {
+        get { return heroConfig == null ? 0 : heroConfig.t_id; }
+    }
+
     public bool isAwake
     {
         get { return heroSD != null && heroSD.canUseWakeSkill; }

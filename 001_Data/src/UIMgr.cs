@@ -111,13 +111,13 @@ public class UIMgr : SingletonTemplate<UIMgr>
     /// <summary>
     /// 关闭栈顶界面, 换成界面 T
     /// </summary>
-    public void ReplaceView<T>(bool isPlayAni = false, LoadingType loadingType = LoadingType.invalid, UnityAction<View> callback = null) where T : View, new()
+    public void ReplaceView<T>(bool isPlayAni = false, LoadingType loadingType = LoadingType.invalid, UnityAction<View> callback = null, bool isWaitSceneLoaded = false) where T : View, new()
     {
         if (mStack.Count > 0)
         {
             close(mStack[mStack.Count - 1]);
         }
-        PushView<T>(isPlayAni, loadingType, callback);
+        PushView<T>(isPlayAni, loadingType, callback, isWaitSceneLoaded);
     }
 
     /// <summary>

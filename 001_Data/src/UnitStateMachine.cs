@@ -69,7 +69,7 @@ public class UnitStateMachine
     {
         get
         {
-            return (curState == null ? UnitStateEnum.None : (UnitStateEnum)curState.GetStateId());
+            return (curState == null ? UnitStateEnum.invalid : (UnitStateEnum)curState.GetStateId());
         }
     }
 

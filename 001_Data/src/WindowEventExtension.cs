@@ -22,7 +22,7 @@ public static class WindowEventExtension
     /// <summary>
     /// 置灰的按钮不可点
     /// </summary>
-    public static void setToGray(GameObject go, bool isGray)
+    public static void setToGray(this GameObject go, bool isGray)
     {
         Button btn = go.GetComponent<Button>();
         if (btn != null)
@@ -32,11 +32,16 @@ public static class WindowEventExtension
         Image img = go.GetComponent<Image>();
         if (img != null)
         {
-            img.color = isGray ? Gray : Color.white;
+            ImageGreyToggle(img, isGray);
         }
     }
 
-    public static void setToGrayIncludeChilds<T>(GameObject go, bool isGray) where T : Graphic
+    public static void setToGrayIncludeChilds(this GameObject go, bool isGray)
+    {
+        setToGrayIncludeChilds<Image>(go, isGray);
+    }
+
+    public static void setToGrayIncludeChilds<T>(this GameObject go, bool isGray) where T : Graphic
     {
         foreach (T graphic in go.GetComponentsInChildren<T>(true))
         {
@@ -44,9 +49,14 @@ public static class WindowEventExtension
         }
     }
 
-    public static void setTextToGrayIncludeChilds(GameObject go, bool isGray)
+    public static void setTextToGrayIncludeChilds(this GameObject go, bool isGray)
     {
         setToGrayIncludeChilds<Text>(go, isGray);
+    }
+
+    public static void ImageGreyToggle(this Image img, bool isGray)
+    {
+        img.color = isGray ? Gray : Color.white;
     }
 
     private static Button button(GameObject go)

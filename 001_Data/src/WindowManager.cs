@@ -146,7 +146,11 @@ public class BaseWindow
     public string name;
     public UILayer layer;
     protected GameObject mRoot;
+    protected GameObject mWinPrefab;
+    protected object mWinParam;
     private List<BaseWindowBehavior> mBehaviors = new List<BaseWindowBehavior>();
+    private List<UnityAction> mCellEvents = new List<UnityAction>();
+    private List<string> mChildWindows = new List<string>();
 
     public BaseWindow(string name)
     {
@@ -164,6 +168,8 @@ public class BaseWindow
         mRoot = (GameObject)UnityEngine.Object.Instantiate(Resources.Load<GameObject>(name));
         mRoot.name = name;
         mRoot.transform.SetParent(parent, false);
+        mWinPrefab = mRoot;
+        mWinParam = param;
         OnAutoSetUIProperty();
         cacheComponents();
         addListeners();
@@ -187,6 +193,16 @@ public class BaseWindow
 
     internal void hide()
     {
+        foreach (string child in mChildWindows)
+        {
+            SingletonTemplate<WindowManager>.Singleton.close(child);
+        }
+        mChildWindows.Clear();
+        foreach (UnityAction onDestroy in mCellEvents.ToArray())
+        {
+            onDestroy();
+        }
+        mCellEvents.Clear();
         removeListeners();
         foreach (BaseWindowBehavior behavior in mBehaviors)
         {
@@ -197,6 +213,7 @@ public class BaseWindow
         clearComponents();
         UnityEngine.Object.DestroyImmediate(mRoot);
         mRoot = null;
+        mWinPrefab = null;
         unloadRes();
     }
 
@@ -211,6 +228,28 @@ public class BaseWindow
     public Transform getChild(string path)
     {
         return mRoot.transform.Find(path);
+    }
+
+    /// <summary>
+    /// 登记窗口上的格子，窗口关闭时销毁它
+    /// </summary>
+    public void addCellEvent(UnityAction onDestroy)
+    {
+        mCellEvents.Add(onDestroy);
+    }
+
+    public void removeCellEvent(UnityAction onDestroy)
+    {
+        mCellEvents.Remove(onDestroy);
+    }
+
+    /// <summary>
+    /// 打开子窗口，随本窗口一起关闭
+    /// </summary>
+    public void openChildWindow(string name, object param)
+    {
+        mChildWindows.Add(name);
+        SingletonTemplate<WindowManager>.Singleton.open(name, param, UILayout.Center, layer);
     }
 
     /// <summary>

@@ -14,7 +14,7 @@ public class c_reportData
     public BuffHandleTypeEnum buffhandleType;
 
     public WarSkillEffectTypeEnum triggerType = WarSkillEffectTypeEnum.skill;
-    public WarDataSourceEnum sourceType = WarDataSourceEnum.warInitData;
+    public WarDataSourceEnum sourceType = WarDataSourceEnum.skill;
     public c_reportData(WarSkillEffect skill)
     {
         descList = new List<ReportItemDesc>();

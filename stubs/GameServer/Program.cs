@@ -1,5 +1,5 @@
 // Stand-in for the game's server: listens on the address and port named by the game's server-list
-// setting (ServerIndexConfig.json) and answers each client on its own thread.
+// setting (the game's ServerIndexConfig.bytes) and answers each client on its own thread.
 using System;
 using System.IO;
 using System.Net;
@@ -11,11 +11,11 @@ namespace GameServer
 {
     public class Program
     {
-        // Usage: GameServer [PORT | PATH-TO-ServerIndexConfig.json]
-        // Without an argument it reads PersistentData/Config/ServerIndexConfig.json under the working folder.
-        static void Main(string[] args)
+        // Usage: GameServer [PORT | PATH-TO-ServerIndexConfig]
+        // Without an argument it reads the game's shipped ServerIndexConfig.bytes, copied beside the program.
+        public static void Main(string[] args)
         {
-            string arg = args.Length > 0 ? args[0] : Path.Combine("PersistentData", "Config", "ServerIndexConfig.json");
+            string arg = args.Length > 0 ? args[0] : Path.Combine(AppContext.BaseDirectory, "ServerIndexConfig.bytes");
             string host;
             int port;
             if (int.TryParse(arg, out port))

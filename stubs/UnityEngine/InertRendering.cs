@@ -198,6 +198,11 @@ namespace UnityEngine
     {
     }
 
+    public class MeshFilter : Component
+    {
+        public Mesh sharedMesh { get; set; }
+    }
+
     public class SkinnedMeshRenderer : Renderer
     {
     }

@@ -41,10 +41,10 @@ namespace Message
 			get { return _troopId; }
 			set { _troopId = value; }
 		}
-		private int _type = default(int);
+		private DraftEventType _type = DraftEventType.draftEnd;
 		[ProtoMember(5, IsRequired = false, Name=@"type", DataFormat = DataFormat.TwosComplement)]
-		[System.ComponentModel.DefaultValue(default(int))]
-		public int type
+		[System.ComponentModel.DefaultValue(DraftEventType.draftEnd)]
+		public DraftEventType type
 		{
 			get { return _type; }
 			set { _type = value; }

@@ -17,10 +17,10 @@ namespace Message
 			get { return _imgName; }
 			set { _imgName = value; }
 		}
-		private int _disCount = default(int);
-		[ProtoMember(2, IsRequired = false, Name=@"disCount", DataFormat = DataFormat.TwosComplement)]
-		[System.ComponentModel.DefaultValue(default(int))]
-		public int disCount
+		private string _disCount = "";
+		[ProtoMember(2, IsRequired = false, Name=@"disCount", DataFormat = DataFormat.Default)]
+		[System.ComponentModel.DefaultValue("")]
+		public string disCount
 		{
 			get { return _disCount; }
 			set { _disCount = value; }
@@ -88,10 +88,10 @@ namespace Message
 			get { return _gType; }
 			set { _gType = value; }
 		}
-		private string _giftName = "";
-		[ProtoMember(11, IsRequired = false, Name=@"giftName", DataFormat = DataFormat.Default)]
-		[System.ComponentModel.DefaultValue("")]
-		public string giftName
+		private int _giftName = default(int);
+		[ProtoMember(11, IsRequired = false, Name=@"giftName", DataFormat = DataFormat.TwosComplement)]
+		[System.ComponentModel.DefaultValue(default(int))]
+		public int giftName
 		{
 			get { return _giftName; }
 			set { _giftName = value; }

@@ -17,10 +17,10 @@ namespace Message
 			get { return _uId; }
 			set { _uId = value; }
 		}
-		private int _type = default(int);
+		private EnumMailType _type = EnumMailType.receive;
 		[ProtoMember(2, IsRequired = false, Name=@"type", DataFormat = DataFormat.TwosComplement)]
-		[System.ComponentModel.DefaultValue(default(int))]
-		public int type
+		[System.ComponentModel.DefaultValue(EnumMailType.receive)]
+		public EnumMailType type
 		{
 			get { return _type; }
 			set { _type = value; }

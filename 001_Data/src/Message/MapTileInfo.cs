@@ -81,6 +81,14 @@ namespace Message
 			get { return _MapTradeCId; }
 			set { _MapTradeCId = value; }
 		}
+		private bool _isBuilding = default(bool);
+		[ProtoMember(10, IsRequired = false, Name=@"isBuilding", DataFormat = DataFormat.Default)]
+		[System.ComponentModel.DefaultValue(default(bool))]
+		public bool isBuilding
+		{
+			get { return _isBuilding; }
+			set { _isBuilding = value; }
+		}
 		private IExtension extensionObject;
 		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
 		{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

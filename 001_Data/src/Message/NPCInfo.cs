@@ -47,6 +47,22 @@ namespace Message
 			get { return _gcRankList; }
 		}
 		
+		private int _remainTroopNum = default(int);
+		[ProtoMember(6, IsRequired = false, Name=@"remainTroopNum", DataFormat = DataFormat.TwosComplement)]
+		[System.ComponentModel.DefaultValue(default(int))]
+		public int remainTroopNum
+		{
+			get { return _remainTroopNum; }
+			set { _remainTroopNum = value; }
+		}
+		private long _recoverTime = default(long);
+		[ProtoMember(7, IsRequired = false, Name=@"recoverTime", DataFormat = DataFormat.TwosComplement)]
+		[System.ComponentModel.DefaultValue(default(long))]
+		public long recoverTime
+		{
+			get { return _recoverTime; }
+			set { _recoverTime = value; }
+		}
 		private IExtension extensionObject;
 		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
 		{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

@@ -9,10 +9,10 @@ namespace Message
 	{
 		public ReqResetSoldierTechCount() {}
 		
-		private int _type = default(int);
+		private SoldierType _type = SoldierType.Unknow;
 		[ProtoMember(1, IsRequired = false, Name=@"type", DataFormat = DataFormat.TwosComplement)]
-		[System.ComponentModel.DefaultValue(default(int))]
-		public int type
+		[System.ComponentModel.DefaultValue(SoldierType.Unknow)]
+		public SoldierType type
 		{
 			get { return _type; }
 			set { _type = value; }

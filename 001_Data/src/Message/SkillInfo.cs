@@ -25,6 +25,13 @@ namespace Message
 			get { return _rate; }
 			set { _rate = value; }
 		}
+		private readonly System.Collections.Generic.List<long> _learnHeroIdList = new System.Collections.Generic.List<long>();
+		[ProtoMember(3, Name=@"learnHeroIdList", DataFormat = DataFormat.TwosComplement)]
+		public System.Collections.Generic.List<long> learnHeroIdList
+		{
+			get { return _learnHeroIdList; }
+		}
+		
 		private IExtension extensionObject;
 		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
 		{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

@@ -17,10 +17,10 @@ namespace Message
 			get { return _declareWar; }
 			set { _declareWar = value; }
 		}
-		private int _resType = default(int);
+		private UnionWarEnum _resType = UnionWarEnum.DeclareWarStart;
 		[ProtoMember(2, IsRequired = false, Name=@"resType", DataFormat = DataFormat.TwosComplement)]
-		[System.ComponentModel.DefaultValue(default(int))]
-		public int resType
+		[System.ComponentModel.DefaultValue(UnionWarEnum.DeclareWarStart)]
+		public UnionWarEnum resType
 		{
 			get { return _resType; }
 			set { _resType = value; }

@@ -1,0 +1,252 @@
+using System.Collections.Generic;
+using Message;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+/// <summary>
+/// 技能研究界面: 研究中技能的名字、进度和可研究英雄数
+/// </summary>
+public class YanJiuSkillView : UIView
+{
+    public Transform ui_YanJiuSkillView;
+    public Text ui_skillNameText;
+    public Text ui_rateText;
+    public Text ui_learnLimitText;
+    public Button ui_BackButton;
+
+    public override void OnLoadCompleted()
+    {
+        base.OnLoadCompleted();
+        this.AutoSetGoProperty(this);
+        SingletonEx<YanJiuSkillCtr>.Singleton.view = this;
+        this.RootObject.SetActive(true);
+    }
+
+    public override void origin_Start()
+    {
+        updateData();
+    }
+
+    public override void AddListener()
+    {
+        base.AddListener();
+        ui_BackButton.onClick.AddListener(Back);
+    }
+
+    public void updateData()
+    {
+        SkillModel model = SingletonEx<YanJiuSkillCtr>.Singleton.Model.skillMode;
+        if (model == null || model.skillConfig == null)
+        {
+            return;
+        }
+        ui_skillNameText.text = model.skillConfig.name;
+        ui_rateText.text = (model.skillInfo != null ? model.skillInfo.rate : 0) + "%";
+        ui_learnLimitText.text = model.skillResearch != null ? model.skillResearch.learnLimit.ToString() : string.Empty;
+    }
+
+    public override void Back()
+    {
+        base.Back();
+        SingletonTemplate<UIMgr>.Singleton.PopView(true);
+    }
+
+    public override void OnDestroy()
+    {
+        base.OnDestroy();
+        SingletonEx<YanJiuSkillCtr>.Singleton.view = null;
+    }
+}
+
+/// <summary>
+/// 技能分解界面: 有可分解技能的英雄列表, 选中后显示其技能, 分解走技能详情
+/// </summary>
+public class DecomposeSkillView : UIView
+{
+    public Transform ui_DecomposeSkillView;
+    public Transform ui_heroListContent;
+    public Text ui_skillNameText;
+    public Button ui_DecomposeButton;
+    public Button ui_BackButton;
+
+    public override void OnLoadCompleted()
+    {
+        base.OnLoadCompleted();
+        this.AutoSetGoProperty(this);
+        SingletonEx<DecomposeSkillCtr>.Singleton.view = this;
+        this.RootObject.SetActive(true);
+    }
+
+    public override void origin_Start()
+    {
+        refresh();
+    }
+
+    public override void AddListener()
+    {
+        base.AddListener();
+        ui_DecomposeButton.onClick.AddListener(onDecompose);
+        ui_BackButton.onClick.AddListener(Back);
+    }
+
+    public void refresh()
+    {
+        List<Hero> heros = new List<Hero>();
+        foreach (Hero hero in SingletonEx<DataMgr>.Singleton.getAllHeros())
+        {
+            Data.Beans.t_herolistBean bean = BeanFactory.getHerolistBean(hero.cId);
+            if (bean != null && bean.makeSkill > 0)
+            {
+                heros.Add(hero);
+            }
+        }
+        heros.Sort(SingletonEx<DecomposeSkillCtr>.Singleton.SortHeroInfoByStatusAndStar);
+        ViewList.fill(ui_heroListContent, heros.Count, (i, btn, txt) =>
+        {
+            Hero hero = heros[i];
+            txt.text = BeanFactory.getHerolistBean(hero.cId).name;
+            btn.onClick.AddListener(() => SingletonEx<DecomposeSkillCtr>.Singleton.show(hero.uId));
+        });
+        SkillModel model = SingletonEx<DecomposeSkillCtr>.Singleton.Model.skillMode;
+        ui_skillNameText.text = model != null && model.skillConfig != null ? model.skillConfig.name : string.Empty;
+        ui_DecomposeButton.interactable = model != null;
+    }
+
+    void onDecompose()
+    {
+        DecomposeSkillModel model = SingletonEx<DecomposeSkillCtr>.Singleton.Model;
+        if (model.skillMode != null && model.skillMode.skillConfig != null)
+        {
+            SingletonEx<CommonCtr>.Singleton.ShowSkillDetailByDecompose(model.skillMode.skillConfig.baseId, model.heroId);
+        }
+    }
+
+    public override void Back()
+    {
+        base.Back();
+        SingletonTemplate<UIMgr>.Singleton.PopView(true);
+    }
+
+    public override void OnDestroy()
+    {
+        base.OnDestroy();
+        SingletonEx<DecomposeSkillCtr>.Singleton.view = null;
+    }
+}
+
+/// <summary>
+/// 获取技能经验界面: 选择不在部队中且未保护的英雄, 遣散换取技能经验
+/// </summary>
+public class ObtainSkillExpView : UIView
+{
+    public Transform ui_ObtainSkillExpView;
+    public Transform ui_heroListContent;
+    public Text ui_SkillExpNum;
+    public Button ui_ObtainButton;
+    public Button ui_BackButton;
+
+    List<long> selected = new List<long>();
+
+    public override void OnLoadCompleted()
+    {
+        base.OnLoadCompleted();
+        this.AutoSetGoProperty(this);
+        SingletonEx<ObtainSkillExpCtr>.Singleton.view = this;
+        this.RootObject.SetActive(true);
+    }
+
+    public override void origin_Start()
+    {
+        refresh();
+    }
+
+    public override void AddListener()
+    {
+        base.AddListener();
+        GlobalED.addListener(EventId.onBreakHeroForExpSuccess, onBreakHeroForExp);
+        ui_ObtainButton.onClick.AddListener(onObtain);
+        ui_BackButton.onClick.AddListener(Back);
+    }
+
+    void onBreakHeroForExp(BaseEvent evt)
+    {
+        refresh();
+    }
+
+    public void refresh()
+    {
+        selected.Clear();
+        List<Hero> heros = new List<Hero>();
+        foreach (Hero hero in SingletonEx<DataMgr>.Singleton.getAllHeros())
+        {
+            if (hero.troopId <= 0 && !hero.@protected)
+            {
+                heros.Add(hero);
+            }
+        }
+        ViewList.fill(ui_heroListContent, heros.Count, (i, btn, txt) =>
+        {
+            Hero hero = heros[i];
+            string name = BeanFactory.getHerolistBean(hero.cId).name;
+            txt.text = name;
+            btn.onClick.AddListener(() =>
+            {
+                if (selected.Remove(hero.uId))
+                {
+                    txt.text = name;
+                }
+                else
+                {
+                    selected.Add(hero.uId);
+                    txt.text = "* " + name;
+                }
+            });
+        });
+        ui_SkillExpNum.text = SingletonEx<DataMgr>.Singleton.user.skillExp.ToString();
+    }
+
+    void onObtain()
+    {
+        if (selected.Count > 0)
+        {
+            SingletonEx<ReqCtr>.Singleton.reqBreakHeroForExp(new List<long>(selected), EnumPayType.gold);
+        }
+    }
+
+    public override void Back()
+    {
+        base.Back();
+        SingletonTemplate<UIMgr>.Singleton.PopView(true);
+    }
+
+    public override void OnDestroy()
+    {
+        base.OnDestroy();
+        GlobalED.removeListener(EventId.onBreakHeroForExpSuccess, onBreakHeroForExp);
+        SingletonEx<ObtainSkillExpCtr>.Singleton.view = null;
+    }
+}
+
+/// <summary>
+/// 界面里的简单按钮列表: 在 content 下按数量生成按钮(带文字)
+/// </summary>
+public static class ViewList
+{
+    public static void fill(Transform content, int count, System.Action<int, Button, Text> setup)
+    {
+        for (int i = content.childCount - 1; i >= 0; i--)
+        {
+            Object.Destroy(content.GetChild(i).gameObject);
+        }
+        for (int i = 0; i < count; i++)
+        {
+            GameObject go = new GameObject("Cell" + i);
+            go.transform.SetParent(content, false);
+            Button btn = go.AddComponent<Button>();
+            GameObject textGo = new GameObject("Text");
+            textGo.transform.SetParent(go.transform, false);
+            setup(i, btn, textGo.AddComponent<Text>());
+        }
+    }
+}
