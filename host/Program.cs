@@ -60,22 +60,24 @@ public static class Host
         }
     }
 
+    // Asks the components the object holds (GetComponent would make them inside a blank placeholder).
     static string Describe(GameObject go)
     {
-        InputField input = go.GetComponent<InputField>();
-        if (input != null) return "InputField\t" + input.text;
-        Toggle toggle = go.GetComponent<Toggle>();
-        if (toggle != null) return "Toggle\t" + toggle.isOn;
-        Slider slider = go.GetComponent<Slider>();
-        if (slider != null) return "Slider\t" + slider.value;
-        Button button = go.GetComponent<Button>();
-        if (button != null)
+        Component[] components = go.GetComponents<Component>();
+        foreach (Component c in components)
         {
-            Text label = go.GetComponentInChildren<Text>();
-            return "Button\t" + (label != null ? label.text : "");
+            if (c is InputField) return "InputField\t" + ((InputField)c).text;
+            if (c is Toggle) return "Toggle\t" + ((Toggle)c).isOn;
+            if (c is Slider) return "Slider\t" + ((Slider)c).value;
         }
-        Text text = go.GetComponent<Text>();
-        if (text != null) return "Text\t" + text.text;
+        foreach (Component c in components)
+            if (c is Button)
+            {
+                Text[] labels = go.GetComponentsInChildren<Text>();
+                return "Button\t" + (labels.Length > 0 ? labels[0].text : "");
+            }
+        foreach (Component c in components)
+            if (c is Text) return "Text\t" + ((Text)c).text;
         return null;
     }
 

@@ -33,10 +33,13 @@ public class CoolDownManager
         endTimes[key] = start + milliseconds;
     }
 
+    /// <summary>
+    /// 冷却已结束(或从未开始), 可以再次操作
+    /// </summary>
     public bool isCoolDown(string key)
     {
         long end;
-        return endTimes.TryGetValue(key, out end) && end > now();
+        return !endTimes.TryGetValue(key, out end) || end <= now();
     }
 
     public void removeCoolDown(string key)

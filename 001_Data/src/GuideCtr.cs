@@ -31,6 +31,7 @@ public class GuideCtr : Controller<GuideCtr>
         }
         isGuideOpen = currGuideIds.Count > 0;
         curIndex = isGuideOpen ? guideId : 0;
+        SingletonEx<LoginMainCtr>.Singleton.EnterReginMap();
     }
 
     /// <summary>

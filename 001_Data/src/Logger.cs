@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 
 /// <summary>
-/// 日志: 输出到控制台, 指定了路径时同时写入日志文件
+/// 日志: 输出到控制台, 指定了日志目录时同时写入其中的 game.log
 /// </summary>
 public class Logger
 {
@@ -13,14 +13,11 @@ public class Logger
     public static void init(bool isDebug, string logPath, bool clear)
     {
         mIsDebug = isDebug;
-        mLogPath = logPath;
-        if (!string.IsNullOrEmpty(mLogPath))
+        mLogPath = null;
+        if (!string.IsNullOrEmpty(logPath))
         {
-            string dir = Path.GetDirectoryName(mLogPath);
-            if (!string.IsNullOrEmpty(dir))
-            {
-                Directory.CreateDirectory(dir);
-            }
+            Directory.CreateDirectory(logPath);
+            mLogPath = Path.Combine(logPath, "game.log");
             if (clear && File.Exists(mLogPath))
             {
                 File.Delete(mLogPath);

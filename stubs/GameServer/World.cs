@@ -27,7 +27,7 @@ namespace GameServer
 
     public class World
     {
-        public const int StarCount = 13;
+        public const int StarCount = 3;
         public const int BornLimit = 1000;
         public const int MainCityElement = 120001;
 

@@ -47,7 +47,7 @@ namespace UnityEngine
         public static int targetFrameRate { get; set; } = -1;
         public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
 
-        public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
+        public static string dataPath { get { return AppContext.BaseDirectory + "Data"; } }
 
         public static string persistentDataPath
         {
@@ -72,7 +72,7 @@ namespace UnityEngine
         static string Folder(string setting, string defaultName)
         {
             string path = Environment.GetEnvironmentVariable(setting);
-            if (string.IsNullOrEmpty(path)) path = dataPath + "/" + defaultName;
+            if (string.IsNullOrEmpty(path)) path = AppContext.BaseDirectory + defaultName;
             Directory.CreateDirectory(path);
             return path;
         }

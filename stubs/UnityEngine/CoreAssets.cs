@@ -13,7 +13,7 @@ namespace UnityEngine
         internal static Object Make(Type type, string path)
         {
             string name = Path.GetFileNameWithoutExtension(path.Replace('\\', '/'));
-            var go = new GameObject(name, false, true, false);
+            var go = new GameObject(name, false, true, true);
             if (type == typeof(Object) || type == typeof(GameObject)) return go;
             if (typeof(Component).IsAssignableFrom(type)) return go.GetComponent(type);
             var asset = (Object)Activator.CreateInstance(type, true);

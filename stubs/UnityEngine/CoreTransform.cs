@@ -109,8 +109,11 @@ namespace UnityEngine
             }
         }
 
+        // Inside a placeholder the missing children up to index are made.
         public Transform GetChild(int index)
         {
+            while (go.placeholder && index >= children.Count)
+                new GameObject("Child" + children.Count, go.inScene, true, true).tr.SetParent(this, false);
             return children[index];
         }
 

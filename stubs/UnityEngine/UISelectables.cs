@@ -217,7 +217,19 @@ namespace UnityEngine.UI
         }
 
         public int characterLimit { get; set; }
-        public Graphic placeholder { get; set; }
+        Graphic placeholderGraphic;
+
+        // Inside a blank placeholder asset the prefab's wiring is missing: the child is made when asked for.
+        public Graphic placeholder
+        {
+            get
+            {
+                if (placeholderGraphic == null && gameObject.placeholder)
+                    placeholderGraphic = transform.Find("Placeholder").gameObject.GetComponent<Text>();
+                return placeholderGraphic;
+            }
+            set { placeholderGraphic = value; }
+        }
         public bool isFocused { get; set; }
 
         // No caret is shown, so there is nothing to move.
@@ -297,7 +309,18 @@ namespace UnityEngine.UI
         public class ScrollRectEvent : UnityEvent<Vector2> { }
 
         public ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();
-        public RectTransform content { get; set; }
+        RectTransform contentRect;
+
+        public RectTransform content
+        {
+            get
+            {
+                if (contentRect == null && gameObject.placeholder)
+                    contentRect = (RectTransform)transform.Find("Viewport/Content");
+                return contentRect;
+            }
+            set { contentRect = value; }
+        }
         public bool horizontal { get; set; } = true;
         public bool vertical { get; set; } = true;
         public Vector2 velocity { get; set; }

@@ -13,7 +13,7 @@ public class ConfLoader : SingletonTemplate<ConfLoader>
     public void init(string password)
     {
         kill();
-        string path = GameConfig.BinFilePath + "/" + ConfFileName;
+        string path = IOTools.getResPath(ConfFileName);
         if (!File.Exists(path))
         {
             Logger.err("找不到配置包：" + path);

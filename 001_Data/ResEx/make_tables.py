@@ -1,6 +1,6 @@
 #!/usr/bin/env python3
 # Writes the config tables the client reads at start and in play:
-#   Config/res/abcd.bytes  - a zip (traditional zip password "123456") holding one
+#   Android/abcd.bytes  - a zip (traditional zip password "123456") holding one
 #   <bean>.bytes entry per table, each the rows one after another in the order the
 #   bean's LoadData reads them: int = 4 bytes big-endian, string = 2-byte big-endian
 #   length + UTF-8 bytes.
@@ -10,7 +10,7 @@ import struct
 import zlib
 
 PASSWORD = b"123456"
-OUT = os.path.join(os.path.dirname(os.path.abspath(__file__)), "Config", "res", "abcd.bytes")
+OUT = os.path.join(os.path.dirname(os.path.abspath(__file__)), "Android", "abcd.bytes")
 
 # ---------------------------------------------------------------- columns
 # (name, 'i' int / 's' string) in LoadData order
