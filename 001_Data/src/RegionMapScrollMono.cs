@@ -30,6 +30,8 @@ public class RegionMapScrollMono : MonoBehaviour
     public void MyStart(RegionMapview view)
     {
         this.view = view;
+        Message.City city = SingletonEx<DataMgr>.Singleton.getMainCity();
+        RegionMapManager.Singleton.init(city.starId, city.coord.x, city.coord.y, view.mapCamera);
     }
 
     Transform center
@@ -40,7 +42,6 @@ public class RegionMapScrollMono : MonoBehaviour
     public void updateCameraPos(Vector3 pos)
     {
         center.localPosition = pos;
-        RegionMapManager.Singleton.onScrolling();
     }
 
     public void DoCameraMove(Vector3 endPos, float duration, bool enableTouch, UnityAction<Vector3> endAction)
@@ -94,6 +95,7 @@ public class RegionMapScrollMono : MonoBehaviour
             moveTime += Time.deltaTime;
             float t = moveDuration > 0 ? Mathf.Clamp01(moveTime / moveDuration) : 1;
             updateCameraPos(moveFrom + (moveTo - moveFrom) * t);
+            RegionMapManager.Singleton.onScrolling();
             if (t >= 1)
             {
                 moving = false;
@@ -110,6 +112,7 @@ public class RegionMapScrollMono : MonoBehaviour
         {
             Vector3 pos = followTarget.position;
             updateCameraPos(new Vector3(pos.x, center.localPosition.y, pos.z));
+            RegionMapManager.Singleton.onScrolling();
         }
     }
 }

@@ -530,7 +530,7 @@ public static class ToolsEx
     /// </summary>
     public static GameObject FindGameObject(this GameObject root, string name)
     {
-        Transform found = findChild(root.transform, name);
+        Transform found = findChild(root.transform, name) ?? root.transform.Find(name);
         return found == null ? null : found.gameObject;
     }
 
