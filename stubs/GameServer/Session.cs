@@ -49,12 +49,13 @@ namespace GameServer
 
         void OnLogin(ReqLogin req)
         {
-            string uid = string.IsNullOrEmpty(req.SDKuid) ? req.LoginKey ?? string.Empty : req.SDKuid;
+            // without an SDK account the client is a guest, known by its device
+            string uid = !string.IsNullOrEmpty(req.SDKuid) ? req.SDKuid : !string.IsNullOrEmpty(req.deviceId) ? req.deviceId : req.LoginKey ?? string.Empty;
             account = world.Login(uid);
             if (account.Online != null && account.Online != this)
             {
                 // the same account logged in elsewhere: the older client is pushed out
-                try { account.Online.Send(new ResForceQuitGame()); } catch (IOException) { }
+                try { account.Online.Send(new ResForceQuitGame()); } catch (Exception e) when (e is IOException || e is ObjectDisposedException) { }
             }
             account.Online = this;
             Send(new ResLogin { res = 0 });
@@ -71,9 +72,9 @@ namespace GameServer
         void OnCreatePlayer(ReqCreatePlayer req)
         {
             int result = 0;
-            if (account == null || player != null) result = 7;
+            if (account == null || player != null) result = 1;
             else if (string.IsNullOrEmpty(req.userName)) result = 4;
-            else if (world.NameTaken(req.userName)) result = 5;
+            else if (world.NameTaken(req.userName)) result = 7;
             else if (req.starId < 1 || req.starId > World.StarCount || world.BornOn(req.starId) >= World.BornLimit) result = 12;
             if (result == 0)
             {

@@ -139,12 +139,14 @@ namespace UnityEngine
         public static string operatingSystem { get { return RuntimeInformation.OSDescription; } }
         public static int systemMemorySize { get { return (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024)); } }
 
+        // The stand-in's device is its data folder: an id made on first use and kept there.
         public static string deviceUniqueIdentifier
         {
             get
             {
-                using (var md5 = System.Security.Cryptography.MD5.Create())
-                    return BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(Environment.MachineName + Environment.UserName))).Replace("-", "").ToLowerInvariant();
+                string file = Path.Combine(Application.persistentDataPath, "device-id");
+                if (!File.Exists(file)) File.WriteAllText(file, Guid.NewGuid().ToString("N"));
+                return File.ReadAllText(file);
             }
         }
     }

@@ -1,0 +1,41 @@
+using Xunit;
+
+public class LoginTests
+{
+    [Fact]
+    public void StartShowsTheLoginScreen()
+    {
+        string screen = GameRun.Host("screen\n");
+        Assert.Contains(GameRun.Login + "EnterGame\tButton\tEnter Game", screen);
+        Assert.Contains(GameRun.Login + "enterGame/InputField\tInputField", screen);
+    }
+
+    [Fact]
+    public void NewPlayerChoosesAPlanetAndReachesTheMainCity()
+    {
+        string screen = GameRun.Host(GameRun.Enter + "screen\n" + GameRun.CreatePlayer("Alice", 2) + "screen\n");
+        Assert.Contains(GameRun.PlaceSelect + "starMap2\tButton\tBeta", screen);
+        Assert.Contains(GameRun.MainCity + "NameText1\tText\t<color=#8DD0FF>Alice</color>", screen);
+        Assert.Contains(GameRun.MainCity + "SteelText\tText\t<color=#FF4E4E>5000</color>", screen);
+    }
+
+    [Fact]
+    public void ReturningPlayerGoesStraightToTheMainCity()
+    {
+        string device = GameRun.NewDataFolder();
+        GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Bob", 1), device);
+        string screen = GameRun.Host(GameRun.Enter + "screen\n", device);
+        Assert.DoesNotContain(GameRun.PlaceSelect, screen);
+        Assert.Contains(GameRun.MainCity + "NameText1\tText\t<color=#8DD0FF>Bob</color>", screen);
+    }
+
+    [Fact]
+    public void TakenNameIsRefusedAndThePlanetChoiceStays()
+    {
+        GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Carol", 1));
+        string screen = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Carol", 1) + "screen\n");
+        Assert.Contains("UIRoot/CommonView/NotifyText\tText\tThis name is taken", screen);
+        Assert.Contains(GameRun.PlaceSelect + "SureBtn", screen);
+        Assert.DoesNotContain(GameRun.MainCity, screen);
+    }
+}
