@@ -51,9 +51,9 @@ public static class GameRun
     public const string PlaceSelect = "UIRoot/ModulePlaceSelect/";
     public const string MainCity = "UIRoot/RegionMapview/MainInterfaceView/";
 
-    public const string Enter = "click " + Login + "EnterGame\nwait 2\n";
+    public const string Enter = "click " + Login + "EnterGame\nwait 3\n";
 
     public static string CreatePlayer(string name, int planet) =>
         "click " + PlaceSelect + "starMap" + planet + "\ntype " + PlaceSelect + "NameInputField " + name +
-        "\nclick " + PlaceSelect + "SureBtn\nwait 2\n";
+        "\nclick " + PlaceSelect + "SureBtn\nwait 3\n";
 }
