@@ -120,7 +120,11 @@ public static class Host
         if (go == null) { Console.WriteLine("no object: " + path); return; }
         PointerEventData data = new PointerEventData(EventSystem.current);
         foreach (IPointerClickHandler handler in go.GetComponents<IPointerClickHandler>())
-            handler.OnPointerClick(data);
+        {
+            // as Unity's event system: a handler's exception is logged and the frame goes on
+            try { handler.OnPointerClick(data); }
+            catch (Exception e) { Debug.LogException(e); }
+        }
     }
 
     public static void Type(string path, string text)
@@ -128,7 +132,11 @@ public static class Host
         GameObject go = Find(path);
         InputField input = go != null ? go.GetComponent<InputField>() : null;
         if (input == null) { Console.WriteLine("no input field: " + path); return; }
-        input.text = text;
-        input.onEndEdit.Invoke(text);
+        try
+        {
+            input.text = text;
+            input.onEndEdit.Invoke(text);
+        }
+        catch (Exception e) { Debug.LogException(e); }
     }
 }

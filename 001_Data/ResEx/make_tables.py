@@ -55,11 +55,12 @@ COLUMNS = {
     "t_Reward": "t_id:i reward:s",
     "t_back_music": "t_id:i",
     "t_ui_music": "t_id:i t_music:s",
+    "t_icon_building": "t_id:i iconSmall:s",
 }
 # tables the game loads that no start or job looks a row up in: shipped without rows
 EMPTY = ["t_Interstellar_caravan", "t_account_whitelist", "t_activity", "t_battle_effect", "t_biaoqing", "t_buff",
          "t_build", "t_chronicle", "t_event_rank_reward", "t_exercise", "t_facebook_url", "t_formation",
-         "t_guardTroop", "t_icon_building", "t_item", "t_newbie", "t_newbie_data", "t_newbie_step", "t_notify",
+         "t_guardTroop", "t_item", "t_newbie", "t_newbie_data", "t_newbie_step", "t_notify",
          "t_npcCityInfo", "t_output", "t_random_event", "t_recruit", "t_sensitive_word", "t_sign_in",
          "t_sign_reward", "t_skillEffect", "t_skillResearch", "t_soldier_tech", "t_union", "t_union_right"]
 
@@ -201,7 +202,7 @@ ANY_VALUES = {
     37: 10, 42: 2, 43: 2, 44: 5000, 49: 10, 50: 20, 55: 10, 58: 10, 59: 3000, 62: 100,
     65: 10, 66: 5, 67: 10, 68: 100000, 69: 12,   # AnyThingKey: union create level/decree/coin, name length
     70: 10, 71: 5, 74: 1000, 76: 30, 77: 50, 85: 600, 90: 5000, 94: 3000, 104: 100, 105: 300,
-    110: 50, 115: 100, 116: 50, 119: 500, 120: 200, 123: 100, 138: 60, 154: 50, 155: 50,
+    110: 50, 115: 100, 116: 50, 119: 500, 120: 200, 122: 100, 123: 100, 138: 60, 154: 50, 155: 50,
     169: 100000000, 177: 12, 183: 12, 184: 50, 185: 20, 186: 12, 187: 50, 188: 100, 189: 100,
     191: 100000000, 193: 100000000, 194: 100000000, 212: 500, 213: 500, 225: 300, 226: 9001,
     236: 100, 244: 25, 245: 25, 252: 5000, 253: 3, 254: 24, 258: 5, 259: 1000, 270: 1000,
@@ -249,6 +250,7 @@ for arms in (1, 2, 3):
     row("t_iconList", t_id=100 + arms, type="t_skillResearch", typeId=arms, pic="soldier_type_%d" % arms)
 for q in (1, 2, 3):
     row("t_iconList", t_id=110 + q, type="quene", typeId=q, pic="quene_%d" % q)
+row("t_icon_building", t_id=120001, iconSmall="icon_city_120001")   # main city type
 
 # ---------------------------------------------------------------- buildings (cId = type * 100 + level)
 BUILDINGS = [

@@ -226,6 +226,8 @@ public class UIMgr : SingletonTemplate<UIMgr>
     {
         if (mStack.Count > 0)
         {
+            // 下面的界面打开时可能把它隐藏了(如 isHideMap), 回到栈顶时重新显示
+            mStack[mStack.Count - 1].Show();
             mStack[mStack.Count - 1].OnEnterStackTop();
         }
     }
