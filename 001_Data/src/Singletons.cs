@@ -21,43 +21,17 @@ public class SingletonTemplate<T> where T : class, new()
 }
 
 /// <summary>
-/// 控制器等使用的单例
+/// 控制器等使用的单例, 与 SingletonTemplate 共用实例
 /// </summary>
-public class SingletonEx<T> where T : class, new()
+public class SingletonEx<T> : SingletonTemplate<T> where T : class, new()
 {
-    private static T mInstance;
-
-    public static T Singleton
-    {
-        get
-        {
-            if (mInstance == null)
-            {
-                mInstance = new T();
-            }
-            return mInstance;
-        }
-    }
 }
 
 /// <summary>
-/// 管理器单例
+/// 管理器单例, 与 SingletonTemplate 共用实例
 /// </summary>
-public class SingletonBase<T> where T : class, new()
+public class SingletonBase<T> : SingletonTemplate<T> where T : class, new()
 {
-    private static T mInstance;
-
-    public static T Singleton
-    {
-        get
-        {
-            if (mInstance == null)
-            {
-                mInstance = new T();
-            }
-            return mInstance;
-        }
-    }
 }
 
 /// <summary>
