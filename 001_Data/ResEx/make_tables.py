@@ -81,6 +81,12 @@ def row(table, **cells):
     ROWS[table].append(cells)
 
 
+def table(name, columns):
+    """Gives a table that shipped empty its columns, (name, 'i' / 's') in LoadData order."""
+    COLUMNS[name] = columns
+    ROWS[name] = []
+
+
 # ---------------------------------------------------------------- language
 LANG.update({
     9: ("简体中文", "English"),                     # names of the languages (setting screen)
@@ -220,9 +226,6 @@ ANY_TEXTS = {
     279: "6+100",                   # recommended planet reward: prop + count
     290: "", 291: "",               # current map bundle name / resource
 }
-for i in sorted(set(ANY_VALUES) | set(ANY_TEXTS) | {60}):
-    row("t_anything", t_id=i, value=ANY_VALUES.get(i, 0), text=ANY_TEXTS.get(i, ""),
-        numberFontSize=30 if i in (59, 60) else 0)
 
 # ---------------------------------------------------------------- start
 row("t_resolving_power", t_id=1, width=1280, height=720, Adaptation_width=1280, Adaptation_height=720)
@@ -352,6 +355,40 @@ BUTTONS = [
 for bid, zh, en in BUTTONS:
     row("t_battleButton", t_id=bid, name=L(zh, en), pic="tile_btn_%d" % bid)
 
+# ================================================================ each job area's rows, in its own part
+
+# ---------------------------------------------------------------- area: login and profile
+
+
+# ---------------------------------------------------------------- area: city and buildings
+
+
+# ---------------------------------------------------------------- area: soldiers, heroes and skills
+
+
+# ---------------------------------------------------------------- area: troops, map and marches
+
+
+# ---------------------------------------------------------------- area: battles
+
+
+# ---------------------------------------------------------------- area: union
+
+
+# ---------------------------------------------------------------- area: chat, mail and tasks
+
+
+# ---------------------------------------------------------------- area: activities and mall
+
+
+# ---------------------------------------------------------------- area: guide, updates, hot update and GM
+
+
+# ================================================================ end of the areas' parts
+
+for i in sorted(set(ANY_VALUES) | set(ANY_TEXTS) | {60}):
+    row("t_anything", t_id=i, value=ANY_VALUES.get(i, 0), text=ANY_TEXTS.get(i, ""),
+        numberFontSize=30 if i in (59, 60) else 0)
 for i, (zh, en) in sorted(LANG.items()):
     row("t_language", t_id=i, chinese=zh, english=en)
 
@@ -425,5 +462,5 @@ def write_zip(path, entries):
 
 
 write_zip(OUT, [(t + "Bean.bytes", table_bytes(t)) for t in sorted(COLUMNS)]
-          + [(t + "Bean.bytes", b"") for t in sorted(EMPTY)])
+          + [(t + "Bean.bytes", b"") for t in sorted(EMPTY) if t not in COLUMNS])
 print("%s: %s" % (OUT, ", ".join("%s %d" % (t, len(ROWS[t])) for t in sorted(COLUMNS))))

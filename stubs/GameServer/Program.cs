@@ -32,6 +32,14 @@ namespace GameServer
             TcpListener listener = new TcpListener(IPAddress.Parse(host), port);
             listener.Start();
             Console.WriteLine("GameServer listening on " + host + ":" + port);
+            new Thread(() =>
+            {
+                while (true)
+                {
+                    Thread.Sleep(100);
+                    lock (world) world.RunDue();
+                }
+            }) { IsBackground = true }.Start();
             while (true)
             {
                 TcpClient client = listener.AcceptTcpClient();
@@ -67,6 +75,7 @@ namespace GameServer
             catch (IOException)
             {
             }
+            lock (world) session.Closed();
             Console.WriteLine("client closed");
             client.Close();
         }

@@ -1,11 +1,12 @@
 // Stand-in for the game's server: one connected client and the answers to its requests.
 using System;
 using System.IO;
+using System.Reflection;
 using Message;
 
 namespace GameServer
 {
-    public class Session
+    public partial class Session
     {
         readonly World world;
         readonly Stream stream;
@@ -33,21 +34,37 @@ namespace GameServer
             return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
         }
 
+        // The session that the player is online on, for pushes (null while offline).
+        public static void Push(Player p, object msg)
+        {
+            Session s = p == null ? null : p.Online;
+            if (s == null) return;
+            try { s.Send(msg); } catch (Exception e) when (e is IOException || e is ObjectDisposedException) { }
+        }
+
+        // Each request goes to the On overload taking its type (in this file or in the other Session.*.cs parts);
+        // a request with none is one the client waits no answer for (ReqSelectStar, ReqCheckNetwork, ReqCancelQueue).
         public void Handle(object req)
         {
             Console.WriteLine("<- " + req.GetType().Name);
-            if (req is ReqLogin) OnLogin((ReqLogin)req);
-            else if (req is ReqCheckPlayerExist) OnCheckPlayerExist();
-            else if (req is ReqCreatePlayer) OnCreatePlayer((ReqCreatePlayer)req);
-            else if (req is ReqPlayerInfo) OnPlayerInfo();
-            else if (req is ReqReconnect) OnReconnect((ReqReconnect)req);
-            else if (req is ReqSyncData) OnSyncData();
-            else if (req is ReqChangeLanguuageType) { if (player != null) player.Language = ((ReqChangeLanguuageType)req).type; }
-            else if (req is ReqUseCDKey) OnUseCDKey((ReqUseCDKey)req);
-            // ReqSelectStar, ReqCheckNetwork, ReqCancelQueue: the client waits for no answer.
+            MethodInfo m = typeof(Session).GetMethod("On", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { req.GetType() }, null);
+            if (m == null) return;
+            try { m.Invoke(this, new[] { req }); }
+            catch (TargetInvocationException e) { Console.WriteLine("error in " + req.GetType().Name + ": " + e.InnerException); }
         }
 
-        void OnLogin(ReqLogin req)
+        // A refusal: a CommonNotice with a language id.
+        void Refuse(int languageId)
+        {
+            Send(new CommonNotice { languageId = languageId });
+        }
+
+        public void Closed()
+        {
+            if (account != null && account.Online == this) account.Online = null;
+        }
+
+        void On(ReqLogin req)
         {
             // without an SDK account the client is a guest, known by its device
             string uid = !string.IsNullOrEmpty(req.SDKuid) ? req.SDKuid : !string.IsNullOrEmpty(req.deviceId) ? req.deviceId : req.LoginKey ?? string.Empty;
@@ -61,7 +78,7 @@ namespace GameServer
             Send(new ResLogin { res = 0 });
         }
 
-        void OnCheckPlayerExist()
+        void On(ReqCheckPlayerExist req)
         {
             ResCheckPlayerExist res = new ResCheckPlayerExist();
             res.userName = player == null ? string.Empty : player.Name;
@@ -69,7 +86,7 @@ namespace GameServer
             Send(res);
         }
 
-        void OnCreatePlayer(ReqCreatePlayer req)
+        void On(ReqCreatePlayer req)
         {
             int result = 0;
             if (account == null || player != null) result = 1;
@@ -79,11 +96,12 @@ namespace GameServer
             if (result == 0)
             {
                 account.Player = world.Create(req.userName, req.starId);
+                account.Player.Account = account;
             }
             Send(new ResCreatePlayer { res = result });
         }
 
-        void OnPlayerInfo()
+        void On(ReqPlayerInfo req)
         {
             ResPlayerInfo res = new ResPlayerInfo();
             Player p = player;
@@ -122,7 +140,7 @@ namespace GameServer
             Send(res);
         }
 
-        void OnReconnect(ReqReconnect req)
+        void On(ReqReconnect req)
         {
             Player p;
             ResReconnect res = new ResReconnect();
@@ -146,7 +164,7 @@ namespace GameServer
             Send(res);
         }
 
-        void OnSyncData()
+        void On(ReqSyncData req)
         {
             Player p = player;
             if (p == null) return;
@@ -159,7 +177,12 @@ namespace GameServer
             Send(res);
         }
 
-        void OnUseCDKey(ReqUseCDKey req)
+        void On(ReqChangeLanguuageType req)
+        {
+            if (player != null) player.Language = req.type;
+        }
+
+        void On(ReqUseCDKey req)
         {
             int result = player != null && !string.IsNullOrEmpty(req.cdkey) && player.UsedCdKeys.Add(req.cdkey) ? 0 : 1;
             Send(new ResUseCDKey { res = result });

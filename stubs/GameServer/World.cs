@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace GameServer
 {
-    public class Player
+    public partial class Player
     {
         public long UserId;
         public string Name;
@@ -16,6 +16,12 @@ namespace GameServer
         public List<Message.Hero> Heroes = new List<Message.Hero>();
         public List<Message.Troop> Troops = new List<Message.Troop>();
         public HashSet<string> UsedCdKeys = new HashSet<string>();
+        public Account Account;
+
+        public Session Online
+        {
+            get { return Account == null ? null : Account.Online; }
+        }
     }
 
     public class Account
@@ -25,7 +31,7 @@ namespace GameServer
         public Session Online;
     }
 
-    public class World
+    public partial class World
     {
         public const int StarCount = 3;
         public const int BornLimit = 1000;
@@ -35,6 +41,29 @@ namespace GameServer
         public readonly Dictionary<long, Player> Players = new Dictionary<long, Player>();
         long nextUserId = 10001;
         int nextCityId = 1;
+        readonly List<KeyValuePair<long, Action>> timers = new List<KeyValuePair<long, Action>>();
+
+        public static long Now()
+        {
+            return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+        }
+
+        /// <summary>What a timed action ends in runs at its end time (ms), under the world's lock.</summary>
+        public void At(long time, Action action)
+        {
+            timers.Add(new KeyValuePair<long, Action>(time, action));
+        }
+
+        public void RunDue()
+        {
+            long now = Now();
+            List<KeyValuePair<long, Action>> due = timers.FindAll(t => t.Key <= now);
+            timers.RemoveAll(t => t.Key <= now);
+            foreach (KeyValuePair<long, Action> t in due)
+            {
+                try { t.Value(); } catch (Exception e) { Console.WriteLine("timer: " + e); }
+            }
+        }
 
         public Account Login(string uid)
         {
