@@ -379,6 +379,96 @@ for bid, zh, en in BUTTONS:
 
 
 # ---------------------------------------------------------------- area: activities and mall
+LANG.update({
+    # activity list, sign-in
+    19818001: ("活动时间", "Activity time"),
+    19818002: ("活动说明", "Activity details"),
+    19818003: ("活动奖励", "Rewards"),
+    19818037: ("第{0}天", "Day {0}"),
+    19818038: ("{0}天后可领取", "Claimable in {0} days"),
+    20187: ("领取", "Claim"),
+    # gift code
+    10380: ("兑换码", "Gift code"),
+    10381: ("兑换", "Redeem"),
+    19801086: ("输入兑换码领取奖励，每个兑换码只能使用一次", "Enter a gift code for its reward; each code works once"),
+    19801087: ("兑换码无效或已被使用", "This code is invalid or already used"),
+    19801088: ("请输入兑换码", "Please enter a gift code"),
+    # recharge and consume awards
+    19818039: ("已充值：", "Recharged: "),
+    19818040: ("已消费：", "Spent: "),
+    19818041: ("再充值{0}钻石可领取下一档奖励", "Recharge {0} more diamonds for the next reward"),
+    19818042: ("已达成全部档位", "All tiers reached"),
+    19818052: ("重置倒计时：{0}", "Resets in {0}"),
+    19818065: ("进度", "Progress"),
+    19818066: ("去充值", "Recharge"),
+    19818067: ("消费钻石未达到领取条件", "Not enough diamonds spent for this reward yet"),
+    19818069: ("再消费{0}钻石可领取下一档奖励", "Spend {0} more diamonds for the next reward"),
+    19818071: ("充值满额即可领取对应奖励", "Recharge the amount shown to claim each reward"),
+    19818072: ("消费钻石满额即可领取对应奖励", "Spend the diamonds shown to claim each reward"),
+    # prestige rank
+    10301: ("未上榜", "Not ranked"),
+    10302: ("我的排名", "My rank"),
+    10319: ("领取", "Claim"),
+    19818006: ("当前排名", "Current ranking"),
+    19818011: ("奖励通过邮件发放", "Rank rewards are sent by mail"),
+    19818016: ("活动期间兵力排名靠前的指挥官可获得奖励", "Commanders with the highest forces win rewards"),
+    19818028: ("开服冲榜", "Prestige race"),
+    19818029: ("第{0}名：", "Rank {0}: "),
+    19818030: ("兵力达到{0}", "Forces reach {0}"),
+    # mall
+    12640007: ("商城", "Mall"),
+    12640008: ("暂无礼包", "No gift packs now"),
+    12640003: ("礼包已售罄", "This pack is sold out"),
+    12640004: ("钻石已达上限", "Diamonds are at their limit"),
+    12640005: ("钻石已达上限，无法领取", "Diamonds are at their limit, cannot claim"),
+    12640006: ("该商品暂不可购买", "This item cannot be bought now"),
+    12610001: ("购买立得{0}钻石", "Get {0} diamonds at once"),
+    12610002: ("购买立得{0}钻石，{1}", "Get {0} diamonds at once, {1}"),
+    12610003: ("生效中，{0}", "Active, {0}"),
+    12610004: ("剩余{0}天", "{0} days left"),
+    12610005: ("剩余{0}小时", "{0} hours left"),
+    12620003: ("剩余次数：{0}", "Left: {0}"),
+    # month card
+    12630001: ("月卡", "Month card"),
+    12630002: ("剩余时间：{0}", "Time left: {0}"),
+    12620011: ("新手礼包", "Starter pack"),
+    12620012: ("资源礼包", "Resource pack"),
+    19818070: ("暂时不能领取该奖励", "This reward cannot be claimed now"),
+})
+for name, columns in (("t_activity", "t_id:i name:s title:s describe:s rank:i progressbar:i endTime:i"),
+                      ("t_sign_reward", "t_id:i round:i days:i reward:s"),
+                      ("t_event_rank_reward", "t_id:i eventId:i type:i sign:s target:s taskReward:s explain:i")):
+    if name not in COLUMNS:
+        table(name, columns)
+row("t_activity", t_id=1, name=L("开服冲榜", "Prestige race"), title="19818028", describe="19818016",
+    rank=4, progressbar=0, endTime=7)
+row("t_activity", t_id=2, name=L("冲榜奖励", "Forces rewards"), title="19818028", describe="19818016",
+    rank=5, progressbar=0, endTime=7)
+row("t_activity", t_id=5, name=L("每日签到", "Daily sign-in"), title=L("每日签到", "Daily sign-in"), describe="",
+    rank=1, progressbar=0, endTime=0)
+row("t_activity", t_id=6, name=L("累计充值", "Recharge awards"), title=L("累计充值", "Recharge awards"),
+    describe="19818071", rank=2, progressbar=1, endTime=7)
+row("t_activity", t_id=7, name=L("累计消费", "Spending awards"), title=L("累计消费", "Spending awards"),
+    describe="19818072", rank=3, progressbar=1, endTime=7)
+row("t_activity", t_id=14, name="10380", title="10380", describe="", rank=6, progressbar=0, endTime=0)
+# sign-in: round 1, one reward a day (t_Reward ids)
+for day in range(1, 8):
+    row("t_sign_reward", t_id=day, round=1, days=day, reward=str(1 if day == 1 else 10 + day))
+    if day > 1:
+        row("t_Reward", t_id=10 + day, reward="5+%d;6+%d" % (1000 * day, 10 * day))
+# gift code reward, recharge / spending tiers and prestige rewards
+row("t_Reward", t_id=21, reward="5+500;6+50")
+row("t_Reward", t_id=22, reward="5+2000")
+row("t_Reward", t_id=23, reward="5+5000;6+100")
+row("t_Reward", t_id=24, reward="5+3000")
+row("t_Reward", t_id=25, reward="5+6000")
+row("t_Reward", t_id=31, reward="5+3000;6+60")      # gift packs by t_package_price id + 30
+row("t_Reward", t_id=32, reward="5+10000;6+300")
+# sign = award ids, target = limits ("forces" for the prestige rewards, "forces+" for the rank range), taskReward
+row("t_event_rank_reward", t_id=1, eventId=1, type=1, sign="1;2", target="1+1;2+10", taskReward="23;22")
+row("t_event_rank_reward", t_id=2, eventId=2, type=2, sign="24;25", target="100;1000", taskReward="24;25")
+row("t_event_rank_reward", t_id=6, eventId=6, type=0, sign="1;2", target="60;300", taskReward="22;23")
+row("t_event_rank_reward", t_id=7, eventId=7, type=0, sign="1;2", target="100;500", taskReward="22;23")
 
 
 # ---------------------------------------------------------------- area: guide, updates, hot update and GM

@@ -127,9 +127,9 @@ public enum Activity_Id
     UNIONRANK = 3,
     UNIONSIEGE = 4,
     QIANDAO = 5,
-    CDK = 6,
-    MONTH = 7,
+    MONTH = 6,
     CUMULATIVE = 13,
+    CDK = 14,
 }
 
 /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 /// <summary>
 /// Facebook 登录/支付的管理: 本平台以游客身份登录, 支付不成交
@@ -73,18 +74,25 @@ public class FaceBookSDKMgr : SingletonTemplate<FaceBookSDKMgr>
     }
 
     /// <summary>
-    /// 商品列表: 本平台没有商店商品
+    /// 商品列表: 商店上架支付表里的全部商品
     /// </summary>
     public void getInventory()
     {
+        List<string> ids = new List<string>();
+        foreach (Data.Beans.t_payBean bean in Data.Containers.GameDataManager.Instance.t_payContainer.getList())
+        {
+            ids.Add(bean.t_id.ToString());
+        }
+        GlobalED.dispatchEvent(EventId.UpdateGameStore, ids);
     }
 
     /// <summary>
-    /// 支付: 不成交
+    /// 支付: 不成交, 把订单的结果交回游戏, 由服务器向支付方核实
     /// </summary>
     public void pay(OrderInfo orderInfo)
     {
         UnityEngine.Debug.Log("pay not completed: " + orderInfo.goodsID);
+        SingletonEx<MallCtr>.Singleton.reqNoticeFaceBookPayResult(orderInfo.cpOrderID);
     }
 
     public void exitSDK()

@@ -13,6 +13,7 @@ public class MallCtr : Controller<MallCtr> {
         this.addMsgReceiver<Message.ResProductList>(resProductList);
         this.addMsgReceiver<Message.ResPayItem>(resPayItem);
         this.addMsgReceiver<Message.ResDeliverGoodsFB>(resDeliverGoodsFB);
+        this.addMsgReceiver<Message.BuyResultNotice>(buyResultNotice);
     }
     public MallModel Model
     {

@@ -171,6 +171,10 @@ public class QuickSDKMgr : SingletonTemplate<QuickSDKMgr>, IQuickSDK
         {
             mQuickSDK.getInventory();
         }
+        else
+        {
+            FaceBookSDKMgr.Singleton.getInventory();
+        }
     }
 
     public void doQuit()
@@ -221,6 +225,10 @@ public class QuickSDKMgr : SingletonTemplate<QuickSDKMgr>, IQuickSDK
             OrderRecord.add(orderInfo.cpOrderID, orderInfo.amount.ToString());
             //PC平台这里虽然会记录对应的订单记录  但是不会调用任何弹窗完成
             mQuickSDK.doPay(orderInfo);
+        }
+        else
+        {
+            FaceBookSDKMgr.Singleton.pay(orderInfo);
         }
     }
 

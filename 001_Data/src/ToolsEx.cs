@@ -750,7 +750,7 @@ public static class ToolsEx
 
     public static bool isCanBuyToken(int cost)
     {
-        return isCanUseToken(cost);
+        return user.token + cost <= BeanFactory.getAnythingBean(191).value;
     }
 
     /// <summary>

@@ -33,10 +33,10 @@ namespace Message
 			get { return _payCount; }
 			set { _payCount = value; }
 		}
-		private int _workTime = default(int);
+		private long _workTime = default(long);
 		[ProtoMember(4, IsRequired = false, Name=@"workTime", DataFormat = DataFormat.TwosComplement)]
-		[System.ComponentModel.DefaultValue(default(int))]
-		public int workTime
+		[System.ComponentModel.DefaultValue(default(long))]
+		public long workTime
 		{
 			get { return _workTime; }
 			set { _workTime = value; }
