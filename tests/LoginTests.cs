@@ -16,7 +16,7 @@ public class LoginTests
         string screen = GameRun.Host(GameRun.Enter + "screen\n" + GameRun.CreatePlayer("Alice", 2) + "screen\n");
         Assert.Contains(GameRun.PlaceSelect + "starMap2\tButton\tBeta", screen);
         Assert.Contains(GameRun.MainCity + "NameText1\tText\t<color=#8DD0FF>Alice</color>", screen);
-        Assert.Contains(GameRun.MainCity + "SteelText\tText\t<color=#FF4E4E>5000</color>", screen);
+        Assert.Contains(GameRun.MainCity + "SteelText\tText\t<color=#8DB6D9>5000</color> /100K", screen);
     }
 
     [Fact]

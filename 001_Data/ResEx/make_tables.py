@@ -19,7 +19,7 @@ COLUMNS = {
     "t_anything": "t_id:i value:i text:s numberFontSize:i",
     "t_resolving_power": "t_id:i width:i height:i Adaptation_width:i Adaptation_height:i",
     "t_server_function": "t_id:i t_switch:i",
-    "t_mainmenu": "t_id:i",
+    "t_mainmenu": "t_id:i name:s",
     "t_building": "t_id:i name:s level:i levelCap:i InitialGrade:s LandGrade:s unlockCondition:s time:i "
                   "titanium:i crystal:i H2:i water:i buffMax:i maxvalue1:i maxDesc:s desc:s buff1:i value1:i "
                   "functionDesc1:s numberDesc11:s numberDesc12:s buff2:i value2:i functionDesc2:s numberDesc21:s "
@@ -221,7 +221,7 @@ ANY_TEXTS = {
     201: "10239+10240",             # newbie buff: title language id + text language id
     227: "9003",                    # task ids counted by the capture tip
     241: "19801132",                # language ids of the user agreement
-    274: "1+2+3+4+5+6+7+8",         # main menu ids
+    274: "+".join(str(i) for i in range(1, 17)),   # main menu ids (MainMenuEnum)
     278: "1",                       # small map scale
     279: "6+100",                   # recommended planet reward: prop + count
     290: "", 291: "",               # current map bundle name / resource
@@ -232,7 +232,12 @@ row("t_resolving_power", t_id=1, width=1280, height=720, Adaptation_width=1280, 
 row("t_resolving_power", t_id=2, width=1920, height=1080, Adaptation_width=1280, Adaptation_height=720)
 row("t_server_function", t_id=7, t_switch=1)
 row("t_server_function", t_id=110, t_switch=1)
-row("t_mainmenu", t_id=1)
+MENUS = [("英雄", "Heroes"), ("技能", "Skills"), ("部队", "Troops"), ("城市", "Cities"), ("联盟", "Union"),
+         ("兵种", "Soldiers"), ("编年史", "Chronicle"), ("排行", "Rank"), ("内政", "Commerce"), ("战报", "War Reports"),
+         ("邮件", "Mail"), ("黑名单", "Black List"), ("活动", "Activities"), ("公告", "Notice"),
+         ("势力", "Player Info"), ("设置", "Settings")]
+for i, (zh, en) in enumerate(MENUS, 1):   # MainMenuEnum
+    row("t_mainmenu", t_id=i, name=L(zh, en))
 for i in (1, 2):
     row("t_back_music", t_id=i)
 for i in (2, 4, 14, 16, 22, 23, 24, 26, 27, 28):
@@ -268,16 +273,25 @@ BUILDINGS = [
     (616, "星际酒馆", "Star Tavern", "0,-300"),
 ]
 MAX_LEVEL = 3
+# what a building gives (buff1, buff2: the server stand-in sums them per city and player), value = base * (level + 1):
+# 1 warehouse, 2-5 titanium/crystal/hydrogen/water per hour, 6 troop count, 7 formation cost, 8 draft queues,
+# 9 reserve limit, 10 city durability, 11 centre durability, 12 defence troops, 13 tax base, 14 view, 15 squads
+EFFECTS = {600: [(15, 1), (11, 10000)], 601: [(10, 5000)], 602: [(9, 1000), (8, 1)], 604: [(1, 100000)],
+           605: [(2, 1000)], 606: [(3, 1000)], 607: [(6, 2), (7, 10)], 608: [(4, 1000)], 609: [(5, 1000)],
+           611: [(14, 1)], 613: [(12, 1000)], 614: [(13, 100)]}
 for btype, zh, en, coord in BUILDINGS:
     name = L(zh, en)
     desc = L(zh + "是城市的重要建筑", "The %s is a key building of the city" % en)
+    effects = EFFECTS.get(btype, []) + [(0, 0), (0, 0)]
     for lv in range(0, MAX_LEVEL + 1):
         cost = 100 * lv * lv
+        gives = {"buff%d" % (i + 1): e for i, (e, _) in enumerate(effects[:2])}
+        gives.update({"value%d" % (i + 1): base * (lv + 1) for i, (_, base) in enumerate(effects[:2])})
         row("t_building", t_id=btype * 100 + lv, name=name, level=lv, levelCap=MAX_LEVEL,
             unlockCondition="" if btype == 600 or lv == 0 else str(60000 + lv),
             time=30 * lv, titanium=cost, crystal=cost, H2=cost // 2, water=cost // 2,
-            maxvalue1=1000 * (lv + 1), desc=desc, value1=1000 * lv,
-            functionDesc1=L("产量", "Output"), numberDesc11=str(1000 * lv), numberDesc12=str(1000 * (lv + 1)),
+            maxvalue1=effects[0][1] * (MAX_LEVEL + 1), desc=desc, functionDesc1=L("产量", "Output"),
+            numberDesc11=str(effects[0][1] * (lv + 1)), numberDesc12=str(effects[0][1] * (lv + 2)), **gives,
             coordinate=coord, pic="building_%d" % btype, model="building_%d" % btype,
             scaleX_UI="1", scaleY_UI="1", scaleZ_UI="1", offsetX_UI="0", offsetY_UI="0", offsetZ_UI="0")
 

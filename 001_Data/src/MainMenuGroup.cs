@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Data.Beans;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -92,7 +93,8 @@ public class MainMenuItem : ComponentEx
 
     public void refreshText()
     {
-        ui_nameText.text = type.ToString();
+        t_mainmenuBean bean = BeanFactory.getMainMenuBean((int)type);
+        ui_nameText.text = bean != null ? bean.name : type.ToString();
     }
 
     public void AddListener(UnityAction<MainMenuItem> handler)

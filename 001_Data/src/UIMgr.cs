@@ -229,6 +229,11 @@ public class UIMgr : SingletonTemplate<UIMgr>
             // 下面的界面打开时可能把它隐藏了(如 isHideMap), 回到栈顶时重新显示
             mStack[mStack.Count - 1].Show();
             mStack[mStack.Count - 1].OnEnterStackTop();
+            if (mStack[mStack.Count - 1] is RegionMapview)
+            {
+                // 回到大地图时主界面重新出现
+                SingletonEx<MainInterfaceCtr>.Singleton.fadeView(false);
+            }
         }
     }
 

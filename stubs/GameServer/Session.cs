@@ -128,16 +128,38 @@ namespace GameServer
             res.userId = p.UserId;
             res.userName = p.Name;
             res.sessionToken = p.SessionToken;
-            res.steel = p.Steel;
-            res.H = p.H;
-            res.water = p.Water;
-            res.crystal = p.Crystal;
-            res.coin = p.Coin;
-            res.land = new VLimit { value = p.Cities.Count, limit = 100 };
+            p.Produce(Now());
+            resourseNotice r = p.Resources();
+            res.steel = r.steel;
+            res.H = r.H;
+            res.water = r.water;
+            res.crystal = r.crystal;
+            res.coin = r.coin;
+            res.token = r.token;
+            res.blue = r.blue;
+            res.warehouse = r.resourceLimit;
+            res.steelRise = r.steelRise;
+            res.HRise = r.HRise;
+            res.waterRise = r.waterRise;
+            res.crystalRise = r.crystalRise;
+            BasicRoleDataNotice role = p.RoleData();
+            res.land = role.land;
+            res.prestige = role.prestige;
+            res.forces = role.forces;
+            res.oldMaxForces = role.oldMaxForces;
+            res.skillExp = role.skillExp;
+            res.decree_limit = role.decree_limit;
+            res.decreeRecoveTime = role.decreeRecoveTime;
+            res.buyDecreeRemainCount = role.buyDecreeRemainCount;
+            res.newbieBuffDeadline = p.NewbieBuffDeadline;
+            res.personalDes = p.PersonalDes;
             res.cityList.AddRange(p.Cities);
             res.heroList.AddRange(p.Heroes);
             res.troopList.AddRange(p.Troops);
             Send(res);
+            ResCityBuff buff = new ResCityBuff();
+            foreach (City city in p.Cities) buff.cityBuff.Add(p.CityBuff(city));
+            Send(buff);
         }
 
         void On(ReqReconnect req)
@@ -168,6 +190,7 @@ namespace GameServer
         {
             Player p = player;
             if (p == null) return;
+            p.Produce(Now());
             ResSyncData res = new ResSyncData();
             res.curTime = 0;    // int field: 0 keeps the client's clock (it only applies values > 0)
             res.steel = p.Steel;
@@ -180,6 +203,20 @@ namespace GameServer
         void On(ReqChangeLanguuageType req)
         {
             if (player != null) player.Language = req.type;
+        }
+
+        void On(ReqMapRefresh req)
+        {
+            ResMapRefresh res = new ResMapRefresh();
+            Point a = req.rectPoint.leftTop, b = req.rectPoint.rightBottom;
+            for (int x = Math.Min(a.x, b.x); x <= Math.Max(a.x, b.x); x++)
+            {
+                for (int y = Math.Min(a.y, b.y); y <= Math.Max(a.y, b.y); y++)
+                {
+                    res.mapList.Add(world.Tile(req.starId, x, y));
+                }
+            }
+            Send(res);
         }
 
         void On(ReqUseCDKey req)
