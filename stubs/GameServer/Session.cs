@@ -160,6 +160,7 @@ namespace GameServer
             ResCityBuff buff = new ResCityBuff();
             foreach (City city in p.Cities) buff.cityBuff.Add(p.CityBuff(city));
             Send(buff);
+            SendActivitiesAtLogin();
         }
 
         void On(ReqReconnect req)
@@ -217,12 +218,6 @@ namespace GameServer
                 }
             }
             Send(res);
-        }
-
-        void On(ReqUseCDKey req)
-        {
-            int result = player != null && !string.IsNullOrEmpty(req.cdkey) && player.UsedCdKeys.Add(req.cdkey) ? 0 : 1;
-            Send(new ResUseCDKey { res = result });
         }
     }
 }
