@@ -13,7 +13,7 @@ namespace GameServer
         const int CodeRefused = 19801087;
         const int NotForSale = 12640006;
 
-        // After the player info: the current activities (the red dot, the sign-in opening by itself) and the month card.
+        // With the player info: the current activities (the red dot, the sign-in opening by itself) and the month card.
         void SendActivitiesAtLogin()
         {
             Player p = player;

@@ -156,11 +156,11 @@ namespace GameServer
             res.cityList.AddRange(p.Cities);
             res.heroList.AddRange(p.Heroes);
             res.troopList.AddRange(p.Troops);
+            SendActivitiesAtLogin();
             Send(res);
             ResCityBuff buff = new ResCityBuff();
             foreach (City city in p.Cities) buff.cityBuff.Add(p.CityBuff(city));
             Send(buff);
-            SendActivitiesAtLogin();
         }
 
         void On(ReqReconnect req)
