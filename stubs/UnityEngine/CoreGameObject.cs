@@ -1,5 +1,6 @@
 // Stand-in for Unity's UnityEngine.GameObject: a named node holding a Transform and components, with active state.
-// A placeholder (an asset or scene that is not shipped) makes the children and components asked of it.
+// A placeholder (an asset or scene that is not shipped) makes the children and components asked of it, and a
+// placeholder UI object has the screen's size.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -26,6 +27,8 @@ namespace UnityEngine
             this.placeholder = placeholder;
             tr = rect ? new RectTransform() : new Transform();
             tr.go = this;
+            // a placeholder UI object has the screen's size (what only its prefab would give it)
+            if (placeholder && rect) ((RectTransform)tr).sizeDelta = new Vector2(Screen.width, Screen.height);
             components.Add(tr);
             if (inScene) PlayerLoop.roots.Add(this);
         }
