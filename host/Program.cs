@@ -3,6 +3,7 @@
 //   screen | click PATH | type PATH TEXT | set PATH VALUE | tab PATH INDEX | drag FROM TO | press PATH |
 //   release PATH | pause | resume | wait SECONDS | quit
 // PATH is a path from the screen listing or an object's name; PATH#N picks the Nth of several, in listing order.
+// The host ends at the end of its input, on quit, or when the game calls Application.Quit.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -20,7 +21,7 @@ public static class Host
         new GameObject("AppStart").AddComponent<AppStart>();
         Run(1f);
         string line;
-        while ((line = Console.ReadLine()) != null)
+        while (!PlayerLoop.HasQuit && (line = Console.ReadLine()) != null)
         {
             line = line.Trim();
             int space = line.IndexOf(' ');
@@ -62,7 +63,7 @@ public static class Host
     // Runs frames for that much game time, letting each step pass in real time as well.
     public static void Run(float seconds)
     {
-        for (float t = 0; t < seconds; t += PlayerLoop.FrameStep)
+        for (float t = 0; t < seconds && !PlayerLoop.HasQuit; t += PlayerLoop.FrameStep)
         {
             PlayerLoop.RunFrame();
             Thread.Sleep((int)(PlayerLoop.FrameStep * 1000));

@@ -95,8 +95,10 @@ namespace UnityEngine
             return false;
         }
 
+        // The desktop player ends at the end of the frame, after OnApplicationQuit (PlayerLoop.HasQuit).
         public static void Quit()
         {
+            PlayerLoop.quitRequested = true;
         }
 
         public static void OpenURL(string url)

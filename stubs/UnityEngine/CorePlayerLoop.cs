@@ -21,6 +21,10 @@ namespace UnityEngine
         internal static readonly List<Invocation> invokes = new List<Invocation>();
         internal static readonly List<Object> pendingDestroy = new List<Object>();
         static float fixedAccumulator;
+        internal static bool quitRequested;
+
+        // Application.Quit was called and the frame that called it has ended: the player is gone.
+        public static bool HasQuit { get; private set; }
 
         // Seconds of game time per frame.
         public static float FrameStep = 0.05f;
@@ -84,6 +88,12 @@ namespace UnityEngine
             var doomed = pendingDestroy.ToArray();
             pendingDestroy.Clear();
             foreach (var obj in doomed) Object.DestroyImmediate(obj);
+
+            if (quitRequested && !HasQuit)
+            {
+                HasQuit = true;
+                Send(Scripts(), "OnApplicationQuit");
+            }
         }
 
         static void StepCoroutines(bool endOfFrame)
