@@ -20,15 +20,10 @@ public static class WindowEventExtension
     }
 
     /// <summary>
-    /// 置灰的按钮不可点
+    /// 置灰只是显示: 置灰的按钮仍可点, 由点击处理判断条件并提示
     /// </summary>
     public static void setToGray(this GameObject go, bool isGray)
     {
-        Button btn = go.GetComponent<Button>();
-        if (btn != null)
-        {
-            btn.interactable = !isGray;
-        }
         Image img = go.GetComponent<Image>();
         if (img != null)
         {
