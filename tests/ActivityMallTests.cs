@@ -1,0 +1,103 @@
+extern alias server;
+using Xunit;
+
+public class ActivityMallTests
+{
+    const string Activity = "UIRoot/ActivityView/";
+    const string SignIn = Activity + "ContentScrollView/signinview/SignInScroll/Child0/SignInCell(Clone)/";
+    const string Gift = Activity + "ContentScrollView/cdkview/";
+    const string Charge = Activity + "ContentScrollView/ChargeView/";
+    const string Notice = "UIRoot/CommonView/NotifyText\tText\t";
+    const string Mall = "UIRoot/MallView/";
+    const string Card = "UIRoot/MallCardView/";
+
+    // Each screen listing of the output, from the first on (every listing starts with the common view).
+    static string[] Screens(string output)
+    {
+        return output.Split("UIRoot/CommonView/RollNotifier/txtContent")[1..];
+    }
+
+    [Fact]
+    public void SignInOpensAtLoginAndClaimsTodaysReward()
+    {
+        string output = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Sia", 1) + "screen\nclick GetButton\nwait 1\nscreen\n");
+        string[] screens = Screens(output);
+        Assert.Contains(Activity + "TitleText\tText\tDaily sign-in", screens[0]);
+        Assert.Contains(SignIn + "SignInDays\tText\tDay 1", screens[0]);
+        Assert.Contains(SignIn + "CurSignInPanel/AwardItem(Clone)/AwardNum\tText\t1000", screens[0]);
+        Assert.Contains(SignIn + "GetButton\tButton", screens[0]);
+        Assert.Contains(GameRun.MainCity + "GoldNum\tText\t\n<color=#8DD0FF>1100</color>", screens[1]);
+        Assert.DoesNotContain(SignIn + "GetButton", screens[1]);
+    }
+
+    [Fact]
+    public void GiftCodeGivesItsRewardOnceAndAnEmptyCodeIsAskedFor()
+    {
+        string output = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Cody", 2) +
+            "click TilteCellBg#5\nclick SDKSureBtn\nscreen\ntype InputFieldSearch GIFT1\nclick SDKSureBtn\nwait 1\nscreen\n" +
+            "click SDKSureBtn\nscreen\n");
+        string[] screens = Screens(output);
+        Assert.Contains(Gift + "CDKTitle\tText\tGift code", screens[0]);
+        Assert.Contains(Notice + "Please enter a gift code", screens[0]);
+        Assert.Contains("NumTipItem_new(Clone)/ItemNum\tText\t500", screens[1]);
+        Assert.Contains(GameRun.MainCity + "GoldNum\tText\t\n<color=#8DD0FF>600</color>", screens[1]);
+        Assert.Contains(Notice + "This code is invalid or already used", screens[2]);
+        Assert.Contains(GameRun.MainCity + "GoldNum\tText\t\n<color=#8DD0FF>600</color>", screens[2]);
+    }
+
+    [Fact]
+    public void RechargeAndSpendingAwardsShowTheTotalsAndAnAwardBelowItsLimitIsRefused()
+    {
+        string output = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Rhea", 3) +
+            "click TilteCellBg#2\nscreen\nclick TilteCellBg#3\nclick GetButton\nscreen\n");
+        string[] screens = Screens(output);
+        Assert.Contains(Activity + "TitleText\tText\tRecharge awards", screens[0]);
+        Assert.Contains("ChargeCell(Clone)/SignInConditionTxt\tText\tRecharged: 0/60", screens[0]);
+        Assert.Contains(Charge + "SliderTxt1\tText\tRecharge 60 more diamonds for the next reward", screens[0]);
+        Assert.Contains(Activity + "TitleText\tText\tSpending awards", screens[1]);
+        Assert.Contains("ChargeCell(Clone)/SignInConditionTxt\tText\tSpent: 0/100", screens[1]);
+        Assert.Contains(Notice + "Not enough diamonds spent for this reward yet", screens[1]);
+    }
+
+    [Fact]
+    public void MallListsThePacksAndBuyingEndsUnpaidWithNothingCredited()
+    {
+        string output = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Moe", 1) +
+            "click backButton\nclick MoneyBg\nwait 1\nscreen\nclick SPCell(Clone)#2\nwait 1\nscreen\n");
+        Assert.Contains(Mall + "TitleText\tText\tMall", output);
+        Assert.Contains(Mall + "SPListContent/SPCell(Clone)/SPBuyNumTxt\tText\t60", output);
+        Assert.Contains(Mall + "SPListContent/SPCell(Clone)/SPBuyBtnTxt\tText\t98", output);
+        string[] screens = Screens(output);
+        Assert.Contains(GameRun.MainCity + "MoneyNum\tText\t100", screens[1]);
+    }
+
+    [Fact]
+    public void PaidDiamondsCountTowardsTheRechargeAwards()
+    {
+        server::GameServer.Payment.SetPaid("Penny", true);
+        string output = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Penny", 2) +
+            "click backButton\nclick MoneyBg\nwait 1\nclick SPCell(Clone)#2\nwait 1\nclick BackButton\n" +
+            "click ActivityTip\nwait 1\nclick TilteCellBg#2\nscreen\nclick GetButton\nwait 1\nscreen\n");
+        string[] screens = Screens(output);
+        Assert.Contains(GameRun.MainCity + "MoneyNum\tText\t220", screens[0]);
+        Assert.Contains("ChargeCell(Clone)/SignInConditionTxt\tText\tRecharged: 60/60", screens[0]);
+        Assert.Contains("NumTipItem_new(Clone)/ItemNum\tText\t2000", screens[1]);
+        Assert.Contains(GameRun.MainCity + "GoldNum\tText\t\n<color=#8DD0FF>2100</color>", screens[1]);
+    }
+
+    [Fact]
+    public void PaidMonthCardGivesItsDiamondsOnceADay()
+    {
+        server::GameServer.Payment.SetPaid("Carla", true);
+        string output = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Carla", 3) +
+            "click backButton\nclick MoneyBg\nwait 1\nclick SPCell(Clone)#1\nwait 1\nscreen\nclick GetBtn\nwait 1\nscreen\n" +
+            "click SPCell(Clone)#1\nwait 1\nclick BackButton\nclick YuekaTip\nwait 1\nclick GetBtn\nwait 1\nscreen\n");
+        string[] screens = Screens(output);
+        Assert.Contains(Card + "PropNum\tText\t300", screens[0]);
+        Assert.Contains(GameRun.MainCity + "MoneyNum\tText\t400", screens[0]);
+        Assert.Contains(GameRun.MainCity + "MoneyNum\tText\t700", screens[1]);
+        Assert.Contains(Notice + "This item cannot be bought now", screens[2]);
+        Assert.Contains(Card + "PropNum\tText\t300", screens[2]);
+        Assert.Contains(GameRun.MainCity + "MoneyNum\tText\t700", screens[2]);
+    }
+}
