@@ -34,7 +34,8 @@ public static class GameRun
     });
 
     // The host's output for these commands. The data folder is the device: a fresh one unless one is given.
-    public static string Host(string commands, string dataFolder = null)
+    // The game's error log (standard error) goes to log when one is given.
+    public static string Host(string commands, string dataFolder = null, System.Text.StringBuilder log = null)
     {
         dataFolder = dataFolder ?? NewDataFolder();
         var start = new ProcessStartInfo("dotnet", Path.Combine(hostFolder.Value, "Host.dll"))
@@ -47,7 +48,7 @@ public static class GameRun
         start.Environment["UNITY_PERSISTENT_DATA_PATH"] = dataFolder;
         using (Process host = Process.Start(start))
         {
-            host.ErrorDataReceived += (s, e) => { };
+            host.ErrorDataReceived += (s, e) => { if (log != null && e.Data != null) lock (log) log.AppendLine(e.Data); };
             host.BeginErrorReadLine();
             host.StandardInput.Write(commands);
             host.StandardInput.Close();

@@ -5,6 +5,12 @@ public class AppStart : MonoBehaviour
 {
     void Start()
     {
-        GameMain.Start(this);
+        // 先加载热更代码, 调用热更部分后再开始游戏
+        IOTools.Init();
+        ILMgr.Init(() =>
+        {
+            ILMgr.InvokeMember("DebugLogger", "test", ILMgr.Instantiate("DebugLogger"));
+            GameMain.Start(this);
+        });
     }
 }

@@ -30,7 +30,7 @@ public class CDKService : BaseService<CDKService>
 /// <summary>
 /// GM 指令
 /// </summary>
-public class GMService : SingletonTemplate<GMService>
+public class GMService : BaseService<GMService>
 {
     public List<string> Commands = new List<string>();
 
@@ -38,6 +38,9 @@ public class GMService : SingletonTemplate<GMService>
     {
         Commands.Add(command);
         Debug.Log("GM command: " + command);
+        Message.ReqGm req = new Message.ReqGm();
+        req.command = command;
+        sendMessage(req);
     }
 }
 

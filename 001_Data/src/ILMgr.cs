@@ -17,7 +17,15 @@ public class ILMgr
     {
 		Debug.LogError("Use ILRuntime");
 		domain = new AppDomain();
+		using (System.IO.FileStream dll = System.IO.File.OpenRead(IOTools.getResPath("HotFix.dll")))
+		{
+			domain.LoadAssembly(dll);
+		}
 		InitializeILRuntime();
+		if (callback != null)
+		{
+			callback();
+		}
     }
 
     static void InitializeILRuntime()
