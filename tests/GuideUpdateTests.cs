@@ -20,4 +20,25 @@ public class GuideUpdateTests
             "click GMBtn\ntype GMInputField addres 1000\nclick GMSend\nwait 1\nscreen\n");
         Assert.Matches(GameRun.MainCity + "SteelText\tText\t<color=#8DB6D9>60[0-9][0-9]</color> /100K", screen);
     }
+
+    [Fact]
+    public void NewPlayerSeesTheOpeningMovieAndSkipsIt()
+    {
+        string output = GameRun.Host(GameRun.Enter + "screen\nclick skipBtn\nwait 1\nscreen\n");
+        int skip = output.IndexOf("UIRoot/CGView/skipText\tText\tSkip");
+        Assert.True(skip >= 0);
+        Assert.DoesNotContain("UIRoot/CGView/", output.Substring(skip + 10));
+        Assert.Contains(GameRun.PlaceSelect + "starMap1\tButton\tAlpha", output.Substring(skip));
+    }
+
+    [Fact]
+    public void SubPackageDownloadsOnceIntoTheDataFolder()
+    {
+        string device = GameRun.NewDataFolder();
+        string output = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Hana", 1) +
+            "click DownLoadBtn\nscreen\nclick okButton\nwait 2\nclick DownLoadBtn\nscreen\n", device);
+        Assert.Contains("thirdPopView(Clone)/contentText\tText\tSize: 1 KB", output);
+        Assert.True(System.IO.File.Exists(System.IO.Path.Combine(device, "Config", "res", "subpackage_1.bytes")));
+        Assert.Contains("UIRoot/CommonView/NotifyText\tText\tNothing to download", output);
+    }
 }

@@ -396,6 +396,13 @@ for bid, zh, en in BUTTONS:
 
 
 # ---------------------------------------------------------------- area: guide, updates, hot update and GM
+LANG.update({
+    19801205: ("下载资源包", "Download resources"), 19801206: ("资源包大小：{0} KB", "Size: {0} KB"),
+    19801207: ("正在下载中，请稍候", "Downloading, please wait"), 19801208: ("没有需要下载的资源", "Nothing to download"),
+    19801185: ("发现新版本，请更新", "A new version is out, please update"), 20330: ("需要更新 {0} KB", "{0} KB to update"),
+    10155: ("更新失败", "Update failed"), 10156: ("文件列表损坏，请重试", "The file list is broken, please retry"),
+    30035: ("跳过", "Skip"),
+})
 
 
 # ================================================================ end of the areas' parts

@@ -107,9 +107,17 @@ public class CommonView : UIView
     }
 
     /// <summary>
-    /// 启动检查: 读入配置表, 然后进入登录界面
+    /// 启动检查: 先检查更新(分包, 程序, 资源), 更新完成后进入登录
     /// </summary>
     public void CheckUpdate()
+    {
+        Main.Singleton.changeState(Main.EnumGameState.UpdateRes);
+    }
+
+    /// <summary>
+    /// 读入配置表, 然后进入登录界面
+    /// </summary>
+    public void EnterLogin()
     {
         SingletonTemplate<ConfLoader>.Singleton.init("123456");
         Data.Containers.GameDataManager.Instance.loadAll();

@@ -221,6 +221,8 @@ public class Main : SingletonBehaviour<Main>
     void initializeGameState()
     {
         mStateMachine = new StateMatchine<Main>(this);
+        mStateMachine.registerState(new UpdateResState());
+        mStateMachine.registerState(new CharacterState());
     }
 
     public void changeState(EnumGameState gameState, object obj = null)

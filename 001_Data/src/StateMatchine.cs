@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 /// <summary>
 /// 状态
 /// </summary>
@@ -30,21 +32,36 @@ public class State<T>
 }
 
 /// <summary>
-/// 状态机: 记录拥有者当前所处的状态号(游戏状态没有登记状态对象)
+/// 状态机: 记录拥有者当前所处的状态号, 进出登记过的状态对象
 /// </summary>
 public class StateMatchine<T>
 {
     private T mOwner;
     private int mCurrentState = -1;
+    private Dictionary<int, State<T>> mStates = new Dictionary<int, State<T>>();
 
     public StateMatchine(T owner)
     {
         mOwner = owner;
     }
 
+    public void registerState(State<T> state)
+    {
+        mStates[state.GetStateId()] = state;
+    }
+
     public void changeState(int stateId, object param = null)
     {
+        State<T> state;
+        if (mStates.TryGetValue(mCurrentState, out state))
+        {
+            state.OnLeave();
+        }
         mCurrentState = stateId;
+        if (mStates.TryGetValue(stateId, out state))
+        {
+            state.OnEnter(param);
+        }
     }
 
     public int getCurrentState()
@@ -54,6 +71,11 @@ public class StateMatchine<T>
 
     public void update()
     {
+        State<T> state;
+        if (mStates.TryGetValue(mCurrentState, out state))
+        {
+            state.OnUpdate();
+        }
     }
 
     public void clear()

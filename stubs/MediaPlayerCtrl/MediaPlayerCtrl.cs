@@ -1,6 +1,6 @@
 // Stand-in for the movie player component MediaPlayerCtrl (a plug-in whose scripts Unity compiles into the game; its VideoReady/VideoEnd callbacks are the game's own, in GameDelegates.cs). Nothing is decoded or
 // drawn and the game's movies are not shipped: a loaded movie is ready on the next frame (OnReady, then plays if
-// m_bAutoPlay), and a movie that plays ends on the frame after (OnEnd), unless it loops.
+// m_bAutoPlay), and a movie that plays ends after a placeholder length of game time (OnEnd), unless it loops.
 using UnityEngine;
 
 
@@ -32,6 +32,8 @@ public class MediaPlayerCtrl : MonoBehaviour
 
     MEDIAPLAYER_STATE state = MEDIAPLAYER_STATE.NOT_READY;
     bool readyCalled;
+    const float Length = 10f;
+    float played;
 
     public void Load(string strFileName)
     {
@@ -44,6 +46,7 @@ public class MediaPlayerCtrl : MonoBehaviour
         if (state != MEDIAPLAYER_STATE.NOT_READY)
         {
             state = MEDIAPLAYER_STATE.PLAYING;
+            played = 0;
         }
     }
 
@@ -68,7 +71,7 @@ public class MediaPlayerCtrl : MonoBehaviour
             if (OnReady != null) OnReady();
             if (m_bAutoPlay && state == MEDIAPLAYER_STATE.READY) Play();
         }
-        else if (state == MEDIAPLAYER_STATE.PLAYING && !m_bLoop)
+        else if (state == MEDIAPLAYER_STATE.PLAYING && !m_bLoop && (played += Time.deltaTime) >= Length)
         {
             state = MEDIAPLAYER_STATE.END;
             if (OnEnd != null) OnEnd();

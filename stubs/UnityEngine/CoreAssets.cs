@@ -106,7 +106,8 @@ namespace UnityEngine
             }
             try
             {
-                bytes = File.ReadAllBytes(url.StartsWith("file://") ? new Uri(url).LocalPath : url);
+                // a plain relative path is the player's own folder
+                bytes = File.ReadAllBytes(url.StartsWith("file://") ? new Uri(url).LocalPath : Path.Combine(AppContext.BaseDirectory, url));
             }
             catch (Exception e)
             {
