@@ -23,7 +23,10 @@ public class CDKService : BaseService<CDKService>
 
     void resUseCDKey(RMessage msg)
     {
-        LastResult = msg.deserialize<Message.ResUseCDKey>().res;
+        Message.ResUseCDKey res = msg.deserialize<Message.ResUseCDKey>();
+        LastResult = res.res;
+        Awards.AddRange(res.awards);
+        SingletonTemplate<GlobalED>.Singleton.ED.dispatchEvent((int)EventDefine.eActivteCDKPush, null);
     }
 }
 

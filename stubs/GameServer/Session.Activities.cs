@@ -188,7 +188,9 @@ namespace GameServer
                 Send(new ResUseCDKey { res = CodeRefused });
                 return;
             }
-            Send(new ResUseCDKey { res = 0 });
+            ResUseCDKey res = new ResUseCDKey { res = 0 };
+            res.awards.Add(new AwardInfo { awardId = reward, status = 1 });
+            Send(res);
             Give(p, Props(Tables.Map<t_RewardBean>()[reward].reward));
         }
 

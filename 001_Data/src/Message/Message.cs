@@ -453,6 +453,11 @@ namespace Message {
       get { return _res; }
       set { _res = value; }
     }
+    private readonly global::System.Collections.Generic.List<Message.AwardInfo> _awards = new global::System.Collections.Generic.List<Message.AwardInfo>();
+    [global::ProtoBuf.ProtoMember(2, Name=@"awards", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<Message.AwardInfo> awards {
+      get { return _awards; }
+    }
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
       { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
