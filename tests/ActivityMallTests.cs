@@ -18,9 +18,10 @@ public class ActivityMallTests
     }
 
     [Fact]
-    public void SignInOpensAtLoginAndClaimsTodaysReward()
+    public void SignInOpensAtLoginClaimsTodaysRewardAndShowsWhenLaterDaysCome()
     {
-        string output = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Sia", 1) + "screen\nclick GetButton\nwait 1\nscreen\n");
+        string output = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Sia", 1) + "screen\nclick GetButton\nwait 1\nscreen\n" +
+            "set SignInScroll 0\nscreen\n");
         string[] screens = Screens(output);
         Assert.Contains(Activity + "TitleText\tText\tDaily sign-in", screens[0]);
         Assert.Contains(SignIn + "SignInDays\tText\tDay 1", screens[0]);
@@ -28,6 +29,10 @@ public class ActivityMallTests
         Assert.Contains(SignIn + "GetButton\tButton", screens[0]);
         Assert.Contains(GameRun.MainCity + "GoldNum\tText\t\n<color=#8DD0FF>1100</color>", screens[1]);
         Assert.DoesNotContain(SignIn + "GetButton", screens[1]);
+        // a day to come: its condition, no button
+        Assert.Contains(SignIn + "SignInDays\tText\tDay 7", screens[2]);
+        Assert.Contains(SignIn + "SignInConditionTxt\tText\tClaimable in 6 days", screens[2]);
+        Assert.DoesNotContain(SignIn + "GetButton", screens[2]);
     }
 
     [Fact]
