@@ -358,6 +358,64 @@ for bid, zh, en in BUTTONS:
 # ================================================================ each job area's rows, in its own part
 
 # ---------------------------------------------------------------- area: login and profile
+LANG.update({
+    # server list: server and group names (ServerIndexConfig ServerName / GroupServer Name)
+    1: ("1服", "Server 1"), 2: ("2服", "Server 2"), 10: ("星域一", "Sector 1"),
+    # announcements
+    10306: ("公告", "Announcements"),
+    # settings
+    20129: ("设置", "Settings"), 20288: ("语言", "Language"), 20289: ("推送消息", "Push messages"),
+    20290: ("音效", "Sound"), 20291: ("音乐", "Music"), 20292: ("用户中心", "User center"),
+    30129: ("地图标签", "Map labels"), 30130: ("小建筑标签", "Small building labels"),
+    30131: ("大建筑标签", "Large building labels"),
+    19805000: ("星际指挥官", "Star Commander"),
+    # push messages (t_notify)
+    90100001: ("建造完成", "Construction finished"), 90100002: ("征兵完成", "Draft finished"),
+    90100003: ("行军到达", "March arrived"), 90100004: ("部队回城", "Troops returned"),
+    90100005: ("体力恢复", "Energy restored"), 90100006: ("政令已满", "Decree full"),
+    90100007: ("免费招募", "Free recruit"), 90100008: ("联盟活动", "Union events"),
+    90100011: ("{1}升到{0}级了", "{1} reached level {0}"), 90100012: ("快回来看看吧", "Come back and see"),
+    # personal info
+    10012: ("兵力", "Strength"), 10046: ("钛", "Titanium"), 10047: ("晶体", "Crystal"), 10048: ("氢气", "Hydrogen"),
+    10049: ("水", "Water"), 10053: ("势力", "Power"), 10088: ("联盟", "Union"), 10116: ("武将", "Heroes"),
+    10265: ("个人信息", "Personal info"), 10266: ("星球", "Planet"), 10267: ("排名", "Rank"),
+    10268: ("个人简介", "Introduction"), 10269: ("点击查看排行", "Tap to see the ranking"),
+    10270: ("上级联盟", "Overlord union"), 10271: ("势力信息", "Power info"), 10272: ("点击查看领地", "Tap to see the territory"),
+    10273: ("领地", "Territory"), 10274: ("收税", "Tax"), 10275: ("资源产量", "Resource output"),
+    10276: ("点击查看产量", "Tap to see the output"), 10277: ("金币", "Coin"), 10278: ("未加入联盟", "No union"),
+    10279: ("领地信息", "Territory info"), 10280: ("资源产量", "Resource output"),
+    10290: ("请输入个人简介", "Write your introduction"), 10291: ("这个人很懒，什么也没写", "No introduction yet"),
+    10373: ("修改简介", "Edit introduction"), 30012: ("分城", "Sub cities"), 30062: ("要塞", "Fortresses"),
+    30063: ("分城", "Sub cities"), 30079: ("无", "None"),
+    # rank
+    10195: ("占领", "Occupied"), 10292: ("排行榜", "Ranking"), 10293: ("个人排行", "Players"),
+    10294: ("排名", "Rank"), 10295: ("成员", "Members"), 10296: ("势力值", "Power"), 10297: ("联盟势力", "Union power"),
+    10298: ("联盟名", "Union"), 10301: ("未上榜", "Not ranked"), 10302: ("我的排名", "My rank"),
+    10303: ("联盟排名", "Union rank"), 20031: ("未加入联盟", "No union"), 20046: ("等级", "Level"),
+    20083: ("名字", "Name"), 20333: ("第{0}名", "No. {0}"), 30005: ("排行说明", "About the ranking"),
+    30006: ("按势力值排名", "Players are ranked by power"), 30007: ("按联盟势力排名", "Unions are ranked by power"),
+    19802009: ("等级", "Level"),
+    # power detail and black list
+    10024: ("无", "None"), 20058: ("势力详情", "Power detail"), 20059: ("声望", "Prestige"),
+    20060: ("所属联盟", "Union"), 20061: ("简介", "Introduction"), 20062: ("黑名单", "Black list"),
+    20063: ("任命", "Appoint"), 20064: ("踢出", "Expel"), 20065: ("私信", "Mail"),
+    20066: ("你没有权限", "You have no right to do this"), 20067: ("只能踢出普通成员", "Only plain members can be expelled"),
+    20068: ("确定踢出该成员吗", "Expel this member?"), 20069: ("已在黑名单中", "Already on the black list"),
+    20211: ("黑名单已满", "The black list is full"),
+    # newbie buff
+    10372: ("新手保护已结束", "Newbie protection has ended"), 19815007: ("新手保护", "Newbie protection"),
+    19815008: ("剩余时间", "Time left"),
+})
+table("t_sensitive_word", "t_id:i t_name:s")
+for i, word in enumerate(("fuck", "shit", "admin", "GM", "管理员", "系统")):
+    row("t_sensitive_word", t_id=i + 1, t_name=word)
+table("t_notify", "t_id:i t_title:i t_title_desc:s t_content:s t_day_of_week:s t_notify_time:s")
+for tid, cid in ((1, 6), (2, 7), (3, 9), (4, 10), (5, 11), (6, 12), (7, 13), (8, 15)):
+    row("t_notify", t_id=tid, t_title=cid, t_title_desc=str(90100000 + tid), t_content=str(90100000 + tid))
+for tid in list(range(2001, 2013)) + [1010, 1011, 1012]:     # the texts of the pushes themselves
+    row("t_notify", t_id=tid, t_title=tid, t_content="90100011" if tid == 2005 else "90100012",
+        t_day_of_week="1+3+5" if tid == 2012 else "", t_notify_time="20_0_0" if tid == 2012 else "")
+
 
 
 # ---------------------------------------------------------------- area: city and buildings

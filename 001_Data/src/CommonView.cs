@@ -107,7 +107,7 @@ public class CommonView : UIView
     }
 
     /// <summary>
-    /// 启动检查: 读入配置表, 然后进入登录界面
+    /// 启动检查: 读入配置表, 然后进入登录界面, 读公告
     /// </summary>
     public void CheckUpdate()
     {
@@ -116,6 +116,7 @@ public class CommonView : UIView
         ToolsEx.loadSensitive();
         SingletonTemplate<ConfLoader>.Singleton.kill();
         SingletonTemplate<UIMgr>.Singleton.ReplaceView<LoginMainView>();
+        SingletonTemplate<NoticeDownLoader>.Singleton.startDownLoad();
     }
 
     #region 提示

@@ -1,5 +1,5 @@
 /// <summary>
-/// 公告下载: 读配置目录下的公告列表, 交给 Main, 完成后通知
+/// 公告下载: 读配置目录下的公告列表 (没有时读包内的), 交给 Main, 完成后通知
 /// </summary>
 public class NoticeDownLoader : SingletonTemplate<NoticeDownLoader>
 {
@@ -8,7 +8,9 @@ public class NoticeDownLoader : SingletonTemplate<NoticeDownLoader>
     public void startDownLoad()
     {
         string json = GameConfig.loadOuterFile(NoticeFile, false);
-        SingletonBehaviour<Main>.Singleton.setNotice(json);
+        byte[] packaged = json == string.Empty ? ResourceBundlePoolEVDATO.RequestResourceFileImmediate(NoticeFile + ".bytes") : null;
+        if (packaged != null) SingletonBehaviour<Main>.Singleton.setNotice(packaged);
+        else SingletonBehaviour<Main>.Singleton.setNotice(json);
         GlobalED.dispatchEvent(EventId.announceDownSuc, null);
     }
 }

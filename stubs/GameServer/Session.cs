@@ -91,6 +91,7 @@ namespace GameServer
             int result = 0;
             if (account == null || player != null) result = 1;
             else if (string.IsNullOrEmpty(req.userName)) result = 4;
+            else if (NameRule(req.userName) != 0) result = NameRule(req.userName);
             else if (world.NameTaken(req.userName)) result = 7;
             else if (req.starId < 1 || req.starId > World.StarCount || world.BornOn(req.starId) >= World.BornLimit) result = 12;
             if (result == 0)
@@ -138,6 +139,7 @@ namespace GameServer
             res.heroList.AddRange(p.Heroes);
             res.troopList.AddRange(p.Troops);
             Send(res);
+            SendLoginNotices(p);
         }
 
         void On(ReqReconnect req)

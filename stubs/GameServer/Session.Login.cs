@@ -1,0 +1,90 @@
+// Stand-in for the game's server: answers of the login and profile screens (name checks, rank, other players'
+// detail and the black list, the notice list).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Data.Beans;
+using Message;
+
+namespace GameServer
+{
+    public partial class Session
+    {
+        // A new name's refusal: 6 under 2 characters, 5 over t_anything 183, 13 holding a word of t_sensitive_word.
+        static int NameRule(string name)
+        {
+            if (name.Length < 2) return 6;
+            if (name.Length > Tables.Any(183)) return 5;
+            foreach (t_sensitive_wordBean word in Tables.Map<t_sensitive_wordBean>().Values)
+            {
+                if (!string.IsNullOrEmpty(word.t_name) && name.Contains(word.t_name)) return 13;
+            }
+            return 0;
+        }
+
+        void On(ReqRank req)
+        {
+            if (player == null) return;
+            ResRank res = new ResRank();
+            List<Player> ranked = world.Ranked();
+            int shown = Math.Min(ranked.Count, Tables.Any(123));
+            for (int i = 0; i < shown; i++) res.playerList.Add(RankInfo(ranked[i], i + 1));
+            res.selfInfo = RankInfo(player, ranked.IndexOf(player) + 1);
+            Send(res);
+        }
+
+        static PlayerInfoInRank RankInfo(Player p, int rank)
+        {
+            return new PlayerInfoInRank { rank = rank, starId = p.StarId, userName = p.Name, userId = p.UserId };
+        }
+
+        void On(ReqPersonalRank req)
+        {
+            if (player == null) return;
+            Send(new ResPersonalRank { rank = world.Ranked().IndexOf(player) + 1 });
+        }
+
+        void On(ReqPowerDetail req)
+        {
+            Player p;
+            if (player == null || !world.Players.TryGetValue(req.userId, out p)) return;
+            PowerDetailInfo info = new PowerDetailInfo();
+            info.userId = p.UserId;
+            info.userName = p.Name;
+            info.unionName = string.Empty;
+            info.supUnionName = string.Empty;
+            info.userDse = string.Empty;
+            Send(new ResPowerDetail { info = info });
+        }
+
+        void On(ReqBlackList req)
+        {
+            Player p;
+            if (player == null || !world.Players.TryGetValue(req.userId, out p)) return;
+            if (req.type == DataHandleType.remove) player.BlackList.Remove(p.UserId);
+            else if (!player.BlackList.Contains(p.UserId)) player.BlackList.Add(p.UserId);
+            BlackListNotice notice = new BlackListNotice { type = req.type };
+            notice.blackList.Add(new UserSimpleData { userId = p.UserId, userName = p.Name });
+            Send(notice);
+        }
+
+        // After the player info: the black list, and AnnouncementNotice while the shipped notice list is one the
+        // player was not told of yet.
+        void SendLoginNotices(Player p)
+        {
+            BlackListNotice black = new BlackListNotice { type = DataHandleType.add };
+            foreach (long id in p.BlackList)
+            {
+                black.blackList.Add(new UserSimpleData { userId = id, userName = world.Players[id].Name });
+            }
+            if (black.blackList.Count > 0) Send(black);
+            string notices = Path.Combine(AppContext.BaseDirectory, "ResEx", "Android", "Notice.bytes");
+            string version = File.Exists(notices) ? File.ReadAllText(notices) : string.Empty;
+            if (version.Length > 0 && version != p.NoticesAnnounced)
+            {
+                p.NoticesAnnounced = version;
+                Send(new AnnouncementNotice());
+            }
+        }
+    }
+}
