@@ -38,4 +38,22 @@ public class LoginTests
         Assert.Contains(GameRun.PlaceSelect + "SureBtn", screen);
         Assert.DoesNotContain(GameRun.MainCity, screen);
     }
+
+    [Fact]
+    public void ShortOrSensitiveNamesAreRefusedByTheServer()
+    {
+        string screen = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("A", 1) + "screen\n" + GameRun.CreatePlayer("TheGM", 1) + "screen\n");
+        Assert.Contains("UIRoot/CommonView/NotifyText\tText\tThe name is too short", screen);
+        Assert.Contains("UIRoot/CommonView/NotifyText\tText\tThe name has invalid characters", screen);
+        Assert.DoesNotContain(GameRun.MainCity, screen);
+    }
+
+    [Fact]
+    public void LoginScreenShowsTheShippedNotices()
+    {
+        string screen = GameRun.Host("click " + GameRun.Login + "gameNotice/announcement\nwait 1\nscreen\n");
+        Assert.Contains("UIRoot/AnnouncementView/TitleScrollContent/TtleCell(Clone)/AnnouncementText\tText\tWelcome", screen);
+        Assert.Contains("UIRoot/AnnouncementView/TitleScrollContent/TtleCell(Clone)/AnnouncementText\tText\tUpdate", screen);
+        Assert.Contains("UIRoot/AnnouncementView/ContentText\tText\tServer 1 is open.", screen);
+    }
 }
