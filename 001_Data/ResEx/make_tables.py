@@ -418,8 +418,12 @@ LANG.update({
     20211: ("黑名单已满", "The black list is full"),
     # newbie buff
     10372: ("新手保护已结束", "Newbie protection has ended"), 19815007: ("新手保护", "Newbie protection"),
-    19815008: ("剩余时间", "Time left"),
+    19815008: ("剩余时间：", "Time left: "),
+    # refusals of buying decree (the server's ResPrompt)
+    90100101: ("今日购买次数已用完", "No decree purchases left"), 90100102: ("政令已满", "Decree is full"),
+    90100103: ("金币不足", "Not enough coins"),
 })
+ANY_VALUES.update({310: 10, 311: 20})   # buying decree: points per buy, coin price
 table("t_sensitive_word", "t_id:i t_name:s")
 for i, word in enumerate(("fuck", "shit", "admin", "GM", "管理员", "系统")):
     row("t_sensitive_word", t_id=i + 1, t_name=word)

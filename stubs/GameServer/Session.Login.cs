@@ -53,9 +53,49 @@ namespace GameServer
             info.userName = p.Name;
             info.unionName = string.Empty;
             info.supUnionName = string.Empty;
-            info.userDse = string.Empty;
+            info.shengwang = p.Prestige.value;
+            info.userDse = p.PersonalDes;
             Send(new ResPowerDetail { info = info });
         }
+
+        void On(ReqPersonalDes req)
+        {
+            if (player == null) return;
+            player.PersonalDes = req.des ?? string.Empty;
+            Send(new ResPersonalDes { result = true, des = player.PersonalDes });
+        }
+
+        void On(ReqSetPushNotif req)
+        {
+            if (player == null) return;
+            foreach (PushNotifItem item in req.pushNotifList) player.PushNotif[item.cId] = item.isOpen;
+            ResSetPushNotif res = new ResSetPushNotif { res = 0 };
+            res.pushNotifList.AddRange(req.pushNotifList);
+            Send(res);
+        }
+
+        // Buying decree: t_anything 310 points for t_anything 311 coins, while buys remain and the decree is not full.
+        void On(ReqBuyDecree req)
+        {
+            Player p = player;
+            if (p == null) return;
+            VLimit decree = p.DecreeNow(Now());
+            int refusal = p.BuyDecreeRemainCount <= 0 ? NoDecreeBuysLeft : decree.value >= decree.limit ? DecreeFull
+                : p.Coin < Tables.Any(311) ? NotEnoughCoin : 0;
+            if (refusal != 0)
+            {
+                Send(new ResPrompt { type = 1, content = refusal.ToString() });
+                return;
+            }
+            p.Coin -= Tables.Any(311);
+            p.BuyDecreeRemainCount--;
+            decree.value = Math.Min(decree.limit, decree.value + Tables.Any(310));
+            Send(p.Resources());
+            Send(p.RoleData());
+        }
+
+        // language rows of the refusals (make_tables.py, login and profile)
+        const int NoDecreeBuysLeft = 90100101, DecreeFull = 90100102, NotEnoughCoin = 90100103;
 
         void On(ReqBlackList req)
         {

@@ -154,6 +154,7 @@ namespace GameServer
             res.buyDecreeRemainCount = role.buyDecreeRemainCount;
             res.newbieBuffDeadline = p.NewbieBuffDeadline;
             res.personalDes = p.PersonalDes;
+            res.pushNotiflist.AddRange(p.PushNotifList());
             res.cityList.AddRange(p.Cities);
             res.heroList.AddRange(p.Heroes);
             res.troopList.AddRange(p.Troops);

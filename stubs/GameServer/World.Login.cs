@@ -7,15 +7,25 @@ namespace GameServer
     {
         public List<long> BlackList = new List<long>();
         public string NoticesAnnounced = string.Empty;
+        // push notice switches the player changed, by their t_notify t_title
+        public Dictionary<int, int> PushNotif = new Dictionary<int, int>();
+
+        public List<Message.PushNotifItem> PushNotifList()
+        {
+            List<Message.PushNotifItem> list = new List<Message.PushNotifItem>();
+            foreach (KeyValuePair<int, int> item in PushNotif) list.Add(new Message.PushNotifItem { cId = item.Key, isOpen = item.Value });
+            return list;
+        }
     }
 
     public partial class World
     {
-        /// <summary>Players in rank order: prestige first, then the earlier id.</summary>
+        /// <summary>Players in rank order: power (forces), then prestige, then the earlier id.</summary>
         public List<Player> Ranked()
         {
             List<Player> list = new List<Player>(Players.Values);
-            list.Sort((a, b) => a.UserId.CompareTo(b.UserId));
+            list.Sort((a, b) => a.Forces != b.Forces ? b.Forces.CompareTo(a.Forces)
+                : a.Prestige.value != b.Prestige.value ? b.Prestige.value.CompareTo(a.Prestige.value) : a.UserId.CompareTo(b.UserId));
             return list;
         }
     }

@@ -1,0 +1,68 @@
+using System.Text.RegularExpressions;
+using Xunit;
+
+public class ProfileTests
+{
+    const string Settings = "UIRoot/SettingView/";
+    const string Languages = Settings + "LanguageListContent/LanguageCell(Clone)/LanguageTog";
+
+    static string NewPlayer(string name) => GameRun.Enter + GameRun.CreatePlayer(name, 1);
+
+    [Fact]
+    public void BuyingDecreeAddsToItUntilNoBuysRemain()
+    {
+        string buy = "click UIRoot/BuyEnergyView/BuyButton\nwait 1\n";
+        string screen = GameRun.Host(NewPlayer("PfDora") + "click " + GameRun.MainCity + "AddShandianButton\nwait 1\n" + buy +
+            "screen\n" + buy + buy + buy + buy + buy + "screen\n");
+        Assert.Contains("UIRoot/BuyEnergyView/DecreeText\tText\t60/100", screen);
+        Assert.Contains(GameRun.MainCity + "energySlider\tSlider\t0.6", screen);
+        Assert.Contains("UIRoot/BuyEnergyView/DecreeText\tText\t100/100", screen);
+        Assert.Contains("UIRoot/CommonView/NotifyText\tText\tNo decree purchases left", screen);
+    }
+
+    [Fact]
+    public void NewbieBuffCountsDownFromTheCreation()
+    {
+        string screen = GameRun.Host(NewPlayer("PfNina") + "click " + GameRun.MainCity + "NewbieBuffTip\nwait 2\nscreen\n");
+        Assert.Matches("UIRoot/NewbieBuffView/TimeText\tText\tTime left: 71:59:[45][0-9]", screen);
+        Assert.Contains("UIRoot/NewbieBuffView/ContentPanel/TitleCellBg(Clone)/TitleDesText\tText\tCity", screen);
+    }
+
+    [Fact]
+    public void PersonalInfoShowsTheRankAndKeepsTheDescription()
+    {
+        string device = GameRun.NewDataFolder();
+        string open = "click " + GameRun.MainCity + "PlayInfoPanel\nwait 2\n";
+        string screen = GameRun.Host(NewPlayer("PfPia") + open + "screen\nclick UIRoot/PersonalInfoView/EditIntroButton\n" +
+            "type CommonInputField Hello there\nclick MiddleButton\nwait 1\n", device);
+        Assert.Contains("UIRoot/PersonalInfoView/IntroduceText\tText\tNo introduction yet", screen);
+        Assert.Matches("UIRoot/PersonalInfoView/RankText\tText\tRank: <color=white>[0-9]+</color>", screen);
+        screen = GameRun.Host(GameRun.Enter + open + "screen\n", device);
+        Assert.Contains("UIRoot/PersonalInfoView/IntroduceText\tText\tHello there", screen);
+    }
+
+    [Fact]
+    public void SettingsSwitchTheLanguageAndKeepAPushSwitch()
+    {
+        string device = GameRun.NewDataFolder();
+        string open = "click " + GameRun.MainCity + "PanelMoreFunctionMask/MenuSetting\nwait 2\n";
+        string screen = GameRun.Host(NewPlayer("PfSela") + open + "click " + Settings + "btnLanguage\nclick " + Languages +
+            "\nclick " + Languages + "\nclick " + Settings + "btnTSXX\nclick " + Settings + "PushListContent/PushCell(Clone)/PushTog\n" +
+            "wait 1\nscreen\n", device);
+        Assert.Contains(Settings + "TitleTxt\tText\t设置", screen);
+        Assert.Contains(GameRun.MainCity + "TimeTitle\tText\t时间", screen);
+        // switching off the language in use is refused: it stays on
+        Assert.Contains(Languages + "\tToggle\tTrue\n" + Languages + "Txt\tText\t简体中文", screen);
+        screen = GameRun.Host(GameRun.Enter + open + "click " + Settings + "btnTSXX\nscreen\n", device);
+        Assert.Contains(Settings + "PushListContent/PushCell(Clone)/PushTog\tToggle\tTrue\n" +
+            Settings + "PushListContent/PushCell(Clone)/PushTogTxt\tText\t建造完成", screen);
+    }
+
+    [Fact]
+    public void NoticeMenuShowsTheNotices()
+    {
+        string screen = GameRun.Host(NewPlayer("PfNell") + "click " + GameRun.MainCity + "PanelMoreFunctionMask/MenuNotice\nwait 2\nscreen\n");
+        Assert.Contains("UIRoot/AnnouncementView/TitleScrollContent/TtleCell(Clone)/AnnouncementText\tText\tUpdate", screen);
+        Assert.Contains("UIRoot/AnnouncementView/ContentText\tText\tServer 1 is open.", screen);
+    }
+}
