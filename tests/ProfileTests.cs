@@ -61,8 +61,18 @@ public class ProfileTests
     [Fact]
     public void NoticeMenuShowsTheNotices()
     {
-        string screen = GameRun.Host(NewPlayer("PfNell") + "click " + GameRun.MainCity + "PanelMoreFunctionMask/MenuNotice\nwait 2\nscreen\n");
+        string screen = GameRun.Host(NewPlayer("PfNell") + "click " + GameRun.MainCity + "PanelMoreFunctionMask/MenuNotice\nwait 2\n" +
+            "click TtleCell(Clone)#2\nscreen\n");
         Assert.Contains("UIRoot/AnnouncementView/TitleScrollContent/TtleCell(Clone)/AnnouncementText\tText\tUpdate", screen);
-        Assert.Contains("UIRoot/AnnouncementView/ContentText\tText\tServer 1 is open.", screen);
+        Assert.Contains("UIRoot/AnnouncementView/ContentText\tText\tRanking and settings are in the menu.", screen);
+    }
+
+    [Fact]
+    public void RankListsThePlayersAndOwnRank()
+    {
+        string screen = GameRun.Host(NewPlayer("PfRaul") + "click " + GameRun.MainCity + "PanelMoreFunctionMask/MenuRank\nwait 2\nscreen\n");
+        Assert.Contains("UIRoot/RankView/RankScrollView/Child0/RankCell(Clone)/RankNumText\tText\t1\n", screen);
+        Assert.Matches("UIRoot/RankView/RankScrollView/Child0/RankCell\\(Clone\\)/NameText\tText\t[^\n]+", screen);
+        Assert.Matches("UIRoot/RankView/MyRank\tText\tMy rank No. [0-9]+", screen);
     }
 }
