@@ -115,7 +115,7 @@ public class CommonView : UIView
     }
 
     /// <summary>
-    /// 读入配置表, 然后进入登录界面
+    /// 读入配置表, 然后进入登录界面, 读公告
     /// </summary>
     public void EnterLogin()
     {
@@ -124,6 +124,7 @@ public class CommonView : UIView
         ToolsEx.loadSensitive();
         SingletonTemplate<ConfLoader>.Singleton.kill();
         SingletonTemplate<UIMgr>.Singleton.ReplaceView<LoginMainView>();
+        SingletonTemplate<NoticeDownLoader>.Singleton.startDownLoad();
     }
 
     #region 提示
