@@ -296,8 +296,8 @@ public enum SceneType
 /// </summary>
 public enum BuildingType
 {
-    MainBuilding = 1,
-    BattleTerminal = 9,
+    MainBuilding = 600,
+    BattleTerminal = 629,
 }
 
 /// <summary>
@@ -305,7 +305,7 @@ public enum BuildingType
 /// </summary>
 public enum CityType
 {
-    HEADQUARTERS = 1,
+    HEADQUARTERS = 600,
 }
 
 /// <summary>
