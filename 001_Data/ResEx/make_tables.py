@@ -361,6 +361,99 @@ for bid, zh, en in BUTTONS:
 
 
 # ---------------------------------------------------------------- area: city and buildings
+LANG.update({
+    # city list and city panel
+    10056: ("城市", "Cities"),
+    20334: ("{0}:", "{0}:"),
+    10221: ("守城", "Garrison"),
+    10216: ("主基地", "Main base"), 10217: ("分基地", "Sub base"), 10218: ("兵站", "Depot"),
+    10219: ("哨所", "Outpost"), 10220: ("堡垒", "Bastion"),
+    10081: ("免费队列", "Free queue"), 10082: ("付费队列", "Paid queue"),
+    19815009: ("说明", "Help"),
+    19815001: ("主基地是你的核心城市。", "The main base is your core city."),
+    19815010: ("兵站可以驻扎部队。", "A depot keeps troops."),
+    19815011: ("分基地可以建造建筑。", "A sub base has buildings of its own."),
+    19815012: ("哨所和堡垒守卫你的领地。", "Outposts and bastions guard your land."),
+    20141: ("剩余{0}", "{0} left"),
+    # building tree and building info
+    90007: ("空地", "Empty slot"),
+    10060: ("取消", "Cancel"),
+    30020: ("拆除", "Dismantle"),
+    10382: ("确定拆除该分基地吗？", "Dismantle this sub base?"),
+    30128: ("拆除后城市将消失", "The city disappears once dismantled"),
+    30016: ("建筑说明", "About"),
+    30018: ("升级需求", "Upgrade needs"),
+    10058: ("升级", "Upgrade"),
+    10059: ("立即完成", "Finish now"),
+    10033: ("时间", "Time"),
+    10034: ("解锁条件", "Unlock conditions"),
+    10035: ("已达到最高等级", "Highest level reached"),
+    10030: ("已解锁", "Unlocked"),
+    10031: ("满级解锁", "Unlocks at the highest level"),
+    # build queue
+    10032: ("资源不足", "Not enough resources"),
+    10065: ("建造队列已满", "The building queues are full"),
+    10066: ("确认", "Confirm"),
+    10067: ("队列已满，是否花费{0}金币开启付费队列？", "Queues are busy. Spend {0} coins on a paid queue?"),
+    20056: ("金币不足", "Not enough coins"),
+    10080: ("花费{0}钻石立即完成？", "Finish now for {0} diamonds?"),
+    10141: ("取消升级将返还{0}%的资源", "Cancelling returns {0}% of the resources"),
+    10229: ("钻石不足", "Not enough diamonds"),
+    # dismantle
+    10181: ("取消拆除", "Stop dismantling"),
+    30064: ("拆除中", "Dismantling"),
+    19801103: ("有建筑正在升级，无法拆除", "A building there is upgrading: it cannot be dismantled"),
+    # resource output
+    10280: ("资源产量", "Resource output"),
+    10274: ("税收", "Tax"),
+    10275: ("资源产量", "Resource output"),
+    10276: ("点击查看", "Tap for details"),
+    10277: ("金币", "Coin"),
+    # interior: tax
+    10091: ("内政", "Commerce"),
+    10094: ("黑市", "Exchange"),
+    10096: ("迁城", "Move city"),
+    10097: ("流浪", "Wander"),
+    19801188: ("兵营1级解锁征税", "Barracks level 1 unlocks tax"),
+    10192: ("已征收", "Collected"),
+    10193: ("征收", "Collect"),
+    10194: ("城市税收", "City tax"),
+    10195: ("要塞税收", "Fortress tax"),
+    10196: ("第一次", "1st"), 10197: ("第二次", "2nd"), 10198: ("第三次", "3rd"),
+    10199: ("第四次", "4th"), 10200: ("第五次", "5th"), 10201: ("第六次", "6th"),
+    10202: ("每天最多征收6次，前3次每2小时免费", "Up to 6 taxes a day, the first 3 free every 2 hours"),
+    10203: ("今日征收次数已用完", "No more taxes today"),
+    10204: ("今日还可征收{0}次", "{0} taxes left today"),
+    10205: ("钻石征收", "Diamonds to collect"),
+    20266: ("下次免费征收", "Next free tax"),
+    30111: ("立即征收", "Collect now"),
+    # interior: exchange
+    10330: ("黑市尚未解锁", "The exchange is locked"),
+    19801160: ("兑换", "Exchange"),
+    10046: ("钛", "Titanium"), 10047: ("晶体", "Crystal"), 10048: ("氢气", "Hydrogen"), 10049: ("水", "Water"),
+    10206: ("钻石", "Diamonds"),
+    10207: ("仓库已满", "The warehouse is full"),
+    10208: ("不能兑换正在消耗的资源", "The resource being spent cannot be bought"),
+    10223: ("用一种资源兑换其他资源", "Trade one resource for others"),
+    10230: ("今日可购买", "Left to buy today"),
+    10231: ("超过购买上限", "Over the buying limit"),
+    20267: ("拥有市场{0}个，兑换比例{1}:10", "Markets owned: {0}, rate {1}:10"),
+    # redeem
+    10332: ("赎回", "Redeem"),
+    10333: ("赎回资源", "Resources to pay"),
+    10334: ("资源不足", "Not enough resources"),
+    10336: ("确定赎回？", "Redeem the city?"),
+    10337: ("免费赎回剩余", "Free redeem ends in "),
+    19801095: ("资源总量不足", "The total is below the limit"),
+    19815030: ("被占领后可在期限内免费赎回，过期需支付资源", "Redeem for free before the deadline, with resources after"),
+})
+for iid in (57, 58, 59, 60):     # city type icons (sub base, depot, outpost, bastion)
+    row("t_iconList", t_id=iid, type="city", typeId=iid, pic="icon_city_%d" % iid)
+row("t_guard", t_id=120001, landLv=1, guardLv=1, guardLvSvr=1, guardAmount=1, durability=1000,
+    durabilityPlayer=1000, occupyType=2, occupyIntegral=10, time=60, prestige=10, collect=100,
+    reward="1+100", siegeReward="1+100", killReward="1+100", commanderReward="1+100")
+# the Star Tavern's empty slot wants a level-2 Command Center (its lock list shows)
+next(r for r in ROWS["t_building"] if r["t_id"] == 61600)["unlockCondition"] = "60002"
 
 
 # ---------------------------------------------------------------- area: soldiers, heroes and skills

@@ -13,6 +13,7 @@ public class ReqCtr : Controller<ReqCtr>
         addMsgReceiver<ResResourceBonus>(resResourceBonus);
         addMsgReceiver<ResRank>(resRank);
         addMsgReceiver<ResCheckChronicle>(resCheckChronicle);
+        addMsgReceiver<OccupyUnionNotice>(resShuhui);
     }
 
     #region 个人信息
@@ -150,6 +151,16 @@ public class ReqCtr : Controller<ReqCtr>
         req.type = (int)type;
         req.dataList.AddRange(dataList);
         sendMessage(req);
+    }
+
+    // the answer to reqShuhui: the main city is no longer occupied
+    void resShuhui(RMessage msg)
+    {
+        OccupyUnionNotice res = msg.deserialize<OccupyUnionNotice>();
+        if (res.occupyUnion == null || res.occupyUnion.unionId <= 0)
+        {
+            SingletonEx<BuildingInterfaceCtr>.Singleton.refreshShuhui();
+        }
     }
     #endregion
 

@@ -840,9 +840,21 @@ public static class ToolsEx
         return value >= user.warehouse ? "<color=#" + colorHex(ColorEx.redNormal) + ">" : "<color=#" + colorHex(ColorEx.buleTextNormal) + ">";
     }
 
+    // the markets (building type 614) built in the player's cities
     public static int getMarketNum()
     {
-        return BeanFactory.getAnythingBean(121).value;
+        int num = 0;
+        foreach (Dictionary<int, City> cities in SingletonEx<DataMgr>.Singleton.cityDic.Values)
+        {
+            foreach (City city in cities.Values)
+            {
+                foreach (Building b in city.buildingList)
+                {
+                    if (b.cId / 100 == 614 && b.cId % 100 > 0) num++;
+                }
+            }
+        }
+        return num;
     }
 
     public static int getFenchengLimit()
