@@ -153,6 +153,7 @@ namespace GameServer
             res.buyDecreeRemainCount = role.buyDecreeRemainCount;
             res.newbieBuffDeadline = p.NewbieBuffDeadline;
             res.personalDes = p.PersonalDes;
+            CityInfo(p, res);
             res.cityList.AddRange(p.Cities);
             res.heroList.AddRange(p.Heroes);
             res.troopList.AddRange(p.Troops);
@@ -160,6 +161,7 @@ namespace GameServer
             ResCityBuff buff = new ResCityBuff();
             foreach (City city in p.Cities) buff.cityBuff.Add(p.CityBuff(city));
             Send(buff);
+            SendBuildEvents(p);
         }
 
         void On(ReqReconnect req)

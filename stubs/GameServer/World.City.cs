@@ -1,0 +1,44 @@
+// Stand-in for the game's server: the state of the city and buildings area per player (open building events, the
+// day's tax list, the occupation of the main city and the resources bought with tokens).
+using System;
+using System.Collections.Generic;
+using Message;
+
+namespace GameServer
+{
+    public partial class Player
+    {
+        public readonly List<CityBuildEvent> BuildEvents = new List<CityBuildEvent>();
+        public readonly List<TaxInfo> Taxes = new List<TaxInfo>();
+        public long LastTaxTime;
+        public int BuyResNum;
+        public OccupyUnion Occupier = new OccupyUnion();
+        public long RedeemDeadline;
+        public RoleBuff RoleBuff = new RoleBuff { isUnlockExchange = 1 };
+
+        /// <summary>The city's building of the same type as cId (cId = type * 100 + level).</summary>
+        public Building BuildingOf(City city, int cId)
+        {
+            return city.buildingList.Find(b => b.cId / 100 == cId / 100);
+        }
+
+        /// <summary>The tax view as the client keeps it; the list is the day's (server time).</summary>
+        public TaxViewInfo TaxView(long now)
+        {
+            Taxes.RemoveAll(t => t.taxTime / 86400000L != now / 86400000L);
+            TaxViewInfo info = new TaxViewInfo { curTaxCityNum = Effect(TaxBase), LastTaxTime = LastTaxTime };
+            info.taxInfoList.AddRange(Taxes);
+            return info;
+        }
+    }
+
+    public partial class World
+    {
+        long nextEventId = 1;
+
+        public long NextEventId()
+        {
+            return nextEventId++;
+        }
+    }
+}

@@ -1,0 +1,80 @@
+using Xunit;
+
+public class CityTests
+{
+    const string Tree = "UIRoot/BuildingTreeView/BuildingPanel/";
+    const string Info = "UIRoot/BuildingInfoView/";
+    const string Interior = "UIRoot/InteriorView/ShuishouPanel/";
+    const string Popup = "UIRoot/CommonView/Panel/thirdPopView(Clone)/";
+    const string Notify = "UIRoot/CommonView/NotifyText\tText\t";
+
+    static string NewPlayer(string name) => GameRun.Enter + GameRun.CreatePlayer(name, 1);
+
+    static string Building(int cId) => "click " + Tree + cId + "/BuildingButton\nwait 1\n";
+
+    const string Upgrade = "click " + Info + "ShengjiButton\nwait 1\n";
+    const string InfoBack = "click " + Info + "BackButton\nwait 1\n";
+
+    [Fact]
+    public void BuildingTreeShowsEachBuildingAndItsNextLevelFromTheTable()
+    {
+        string screen = GameRun.Host(NewPlayer("Tess") + "click MenuCitys\nwait 1\n" + Building(60001) + "screen\n" +
+            InfoBack + Building(61600) + "screen\n");
+        Assert.Contains(Tree + "60001/NumText\tText\t1<color=#FFD964>/3</color>", screen);
+        Assert.Contains(Tree + "60500/BuildingName\tText\tTitanium Mine", screen);
+        Assert.Contains(Info + "TitleText\tText\tCommand Center", screen);
+        Assert.Contains(Info + "BuildingEffect1Panel/BuildingEffextCurNum\tText\t2", screen);
+        Assert.Contains(Info + "tiaojianPanel/TiaojianCell(Clone)/ResNum\tText\t<color=white>400</color> /", screen);
+        Assert.Contains(Info + "TimeText\tText\t<color=white>Time</color>  00:01:00", screen);
+        // the Star Tavern wants a level-2 Command Center: its lock list instead of the upgrade button
+        Assert.Contains(Info + "lockConditionTitle\tText\tUnlock conditions: ", screen);
+        Assert.Contains(Info + "LockConditionPanel/lockCondition(Clone)/lockConditionText\tText\tCommand Center Lv.2", screen);
+    }
+
+    [Fact]
+    public void UpgradeRunsOnTheServerUntilItsEndAndAThirdAsksForCoins()
+    {
+        string screen = GameRun.Host(NewPlayer("Uma") + "click MenuCitys\nwait 1\n" +
+            Building(60500) + Upgrade + "screen\n" + InfoBack + Building(60600) + Upgrade + InfoBack +
+            Building(60700) + Upgrade + "screen\nclick " + Popup + "okButton\nwait 1\n" + InfoBack +
+            Building(60500) + "wait 30\nscreen\n");
+        Assert.Contains(Info + "CurLvText\tText\tLv. 0", screen);
+        Assert.Contains(Info + "NextLvText\tText\tLv. 1", screen);
+        Assert.Contains(Tree + "60500/TimeText\tText\t00:00:2", screen);
+        Assert.Contains(Popup + "contentText\tText\tQueues are busy. Spend 10 coins on a paid queue?", screen);
+        Assert.Contains(Info + "BuildingNumText\tText\t<color=white>1</color>/3", screen);
+    }
+
+    [Fact]
+    public void UpgradeIsCancelledOrFinishedNowForTokens()
+    {
+        string screen = GameRun.Host(NewPlayer("Vera") + "click MenuCitys\nwait 1\n" + Building(60300) + Upgrade +
+            "click " + Info + "CancelButton\nwait 1\nclick " + Popup + "okButton\nwait 1\nscreen\n" +
+            Upgrade + Upgrade + "wait 1\nscreen\n");
+        int cancelled = screen.IndexOf(Info + "ShengjiText\tText\tUpgrade");
+        Assert.True(cancelled > 0);
+        Assert.Contains(Info + "BuildingNumText\tText\t<color=white>0</color>/3", screen.Substring(0, cancelled));
+        Assert.Contains(Info + "BuildingNumText\tText\t<color=white>1</color>/3", screen.Substring(cancelled));
+    }
+
+    [Fact]
+    public void ResourceOutputListsTheMinesOutput()
+    {
+        string screen = GameRun.Host(NewPlayer("Wade") + "click ResourceButton\nwait 1\nclick ResourceInfoPanel\nwait 2\nscreen\n");
+        Assert.Contains("UIRoot/PersonalInfoView/SteelNum\tText\t1000", screen);
+        Assert.Contains("UIRoot/PersonalInfoView/ResInfoView/BuildingText\tText\t1000 / 1000 / 1000 / 1000", screen);
+    }
+
+    [Fact]
+    public void TaxIsFreeFirstThenCostsTokensUntilTheyRunOut()
+    {
+        string zhengshou = "click " + Interior + "ZhengshouButton\nwait 2\n";
+        string screen = GameRun.Host(NewPlayer("Xena") + "click MenuCitys\nwait 1\n" + Building(60200) + Upgrade +
+            Upgrade + InfoBack + "click UIRoot/BuildingTreeView/BackButton\nwait 1\nclick MenuCommerce\nwait 2\n" +
+            zhengshou + "screen\n" + zhengshou + zhengshou + "screen\n");
+        Assert.Contains(Interior + "ShuishouListContent/ShuishouCell(Clone)/JibinNum\tText\t100", screen);
+        Assert.Contains(Interior + "TimeText\tText\t01:59:5", screen);
+        Assert.Contains(Interior + "CityAddNumText\tText\t+100", screen);
+        Assert.Contains(Notify + "Not enough diamonds", screen);
+    }
+}
