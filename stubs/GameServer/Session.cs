@@ -155,6 +155,7 @@ namespace GameServer
             res.newbieBuffDeadline = p.NewbieBuffDeadline;
             res.personalDes = p.PersonalDes;
             res.pushNotiflist.AddRange(p.PushNotifList());
+            CityInfo(p, res);
             res.cityList.AddRange(p.Cities);
             res.heroList.AddRange(p.Heroes);
             res.troopList.AddRange(p.Troops);
@@ -163,6 +164,7 @@ namespace GameServer
             foreach (City city in p.Cities) buff.cityBuff.Add(p.CityBuff(city));
             Send(buff);
             SendLoginNotices(p);
+            SendBuildEvents(p);
         }
 
         void On(ReqReconnect req)
