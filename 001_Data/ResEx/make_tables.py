@@ -364,6 +364,99 @@ for bid, zh, en in BUTTONS:
 
 
 # ---------------------------------------------------------------- area: soldiers, heroes and skills
+# soldiers: a level-2 row after each grade's first (the upgrade looks cid+1 up first); Assault upgrades cheaply,
+# Heavy and Sniper cost more coin than a new player has; upgrades take seconds
+for r in [r for r in ROWS["t_soldier"] if r["level"] == 1]:
+    r.update(upgradeCash=50 if r["arms"] == 1 else 1000, upgradeTime=5)
+    row("t_soldier", **dict(r, t_id=r["t_id"] + 1, level=2, attack=r["attack"] + 10, armor=r["armor"] + 10))
+table("t_soldier_tech", "t_id:i tech_id:i tech_name:s soldier:i max_level:i level:i unlock_t_id:i battle_buff:s "
+                        "normal_buff:s normal_buff_parameter:s position:s name:s description:s buff_number:s")
+TECH_BUFFS = [(L("攻击", "Attack"), L("攻击+{0}%", "Attack +{0}%")), (L("防御", "Armor"), L("防御+{0}%", "Armor +{0}%"))]
+for arms in (1, 2, 3):
+    for n, (tname, tdesc) in enumerate(TECH_BUFFS, 1):
+        tech = arms * 100 + n
+        row("t_soldier_tech", t_id=tech * 100 + 1, tech_id=tech, tech_name=tname, soldier=arms, max_level=1, level=1,
+            unlock_t_id=0 if n == 1 else (tech - 1) * 100 + 1, position="%d;%d" % (n * 200, 0),
+            name="soldier_tech_%d" % n, description=tdesc, buff_number="5")
+# heroes: skill chance a fraction, level-1 upgrade paid in skill exp; Ava's skill cannot be split
+for r in ROWS["t_skill"]:
+    r.update(chance="0.4", upgrade=100 if r["level"] == 1 else 0)
+for r in ROWS["t_herolist"]:
+    if r["t_id"] == 1002:
+        r["makeSkill"] = 0
+table("t_skillResearch", "t_id:i learnLimit:i baseProgress:i sourceProgress:i armsLimit:s qualityLimit:i progress:i "
+                         "learnArmsLimit:s")
+for base in (101, 102, 103, 104):
+    row("t_skillResearch", t_id=base, learnLimit=2, baseProgress=20, sourceProgress=10, armsLimit="1+2+3",
+        qualityLimit=3, progress=100, learnArmsLimit="1+2+3")
+table("t_recruit", "t_id:i type:i position:i name:s pic:s effect:i flat:s grade:s unlock:s time:i free:s limit:i "
+                   "daily:i button1:s discount1:s button2:s discount2:s bouns:s child:s weight_common:s "
+                   "weight_bouns:s weight_free:s")
+row("t_recruit", t_id=10001, type=4, position=1, name=L("招募", "Recruit"), pic="recruit_bag_1", flat="chouka_taizi_1",
+    grade="A", limit=-1, button1="1+100+10", button2="1+10+1", weight_common="1001+10;1002+10;1003+10;1004+10")
+ANY_VALUES.update({124: 100, 125: 30, 126: 10, 127: 100, 192: 100000})
+LANG.update({
+    # soldiers
+    10113: ("兵种", "Soldier type"), 20338: ("预览", "Preview"), 16120001: ("科技", "Tech"),
+    20222: ("属性", "Attributes"), 20223: ("下一阶", "Next grade"), 20224: ("已满级", "Max level"),
+    19801124: ("兵种预览", "Soldier preview"), 16120006: ("科技点：{0}", "Tech points: {0}"), 20039: ("Lv.{0}", "Lv.{0}"),
+    20249: ("{0}", "{0}"), 20331: ("<color=#ff0707>{0}</color>", "<color=#ff0707>{0}</color>"),
+    10058: ("升级", "Upgrade"), 30083: ("进阶", "Advance"), 10060: ("取消", "Cancel"),
+    20056: ("金币不足", "Not enough coin"), 20282: ("蓝图不足", "Not enough blueprints"),
+    19801063: ("确定要这样做吗？", "Are you sure?"), 19815009: ("说明", "Info"),
+    19815003: ("升级兵种需要金币和蓝图，升级完成后获得科技点", "Upgrading a soldier type costs coin and blueprints and gives a tech point"),
+    16120002: ("{0} {1}", "{0} {1}"), 16120003: ("科技升级", "Tech upgrade"), 16120004: ("需要{0}", "Requires {0}"),
+    16120007: ("重置后返还全部科技点", "A reset returns every tech point"), 16120008: ("科技重置", "Tech reset"),
+    16120009: ("重置", "Reset"), 16120010: ("{0}后恢复", "Restores in {0}"), 16120011: ("剩余{0}次", "{0} left"),
+    16120012: ("重置科技", "Reset tech"), 16120013: ("返还{0}科技点", "Returns {0} tech points"),
+    16130001: ("科技点不足", "Not enough tech points"), 16130002: ("重置次数不足", "No resets left"),
+    19801179: ("没有可重置的科技", "No tech to reset"),
+    20235: ("兵种介绍", "About"), 20236: ("操控", "Control"), 20237: ("特点", "Traits"), 20238: ("消耗", "Costs"),
+    # draft
+    20008: ("征兵", "Draft"), 20009: ("征兵数量", "Draft count"), 20010: ("征兵时间", "Draft time"),
+    20011: ("消耗", "Cost"), 20012: ("预备兵", "Reserves"), 20013: ("最大", "Max"), 20014: ("征兵中", "Drafting"),
+    20015: ("取消征兵", "Cancel draft"), 20025: ("{0}{1}", "{0}{1}"), 20316: ("征兵队列已满", "The draft queue is full"),
+    10002: ("资源不足", "Not enough resources"), 10101: ("兵力已满", "The squad is full"),
+    10103: ("请选择征兵数量", "Choose how many to draft"), 20240: ("征兵中：", "Drafting: "),
+    # heroes
+    30085: ("拆解", "Split"), 10109: ("保护", "Protect"), 10110: ("取消保护", "Unprotect"), 10111: ("体力", "Energy"),
+    10112: ("定位", "Role"), 10115: ("未学习", "Not learnt"), 10116: ("解锁等级", "Unlocks at "),
+    10117: ("觉醒技能", "Awakened skill"), 10118: ("未觉醒", "Not awakened"), 10119: ("觉醒", "Awaken"),
+    10120: ("需要{0}", "Needs {0}"), 10121: ("需要{0}", "Needs {0}"), 10122: ("英雄介绍", "About the hero"),
+    10125: ("攻击", "Attack"), 10126: ("防御", "Armor"), 10127: ("攻城", "Siege"), 10128: ("速度", "Speed"),
+    10129: ("谋略", "Tactics"), 19801129: ("品质", "Quality"), 19815051: ("进阶", "Advance"),
+    10191: ("该英雄没有可拆解的技能", "This hero has no skill to split"),
+    10114: ("英雄{0}级解锁", "Unlocks at hero level {0}"),
+    19801141: ("近战", "Melee"), 19801142: ("远程", "Ranged"), 19801143: ("飞行", "Flying"),
+    # recruit
+    20251: ("分解", "Dismiss"), 20252: ("图鉴", "Catalogue"), 20253: ("免费", "Free"), 20254: ("低级", "Low"),
+    20255: ("中级", "Middle"), 20256: ("高级", "High"), 20257: ("{0}金币", "{0} coin"), 20259: ("自动分解", "Auto dismiss"),
+    20260: ("按需招募", "Recruit on demand"), 20339: ("招募{0}次", "Recruit x{0}"), 20145: ("{0}", "{0}"),
+    20146: ("暂不可招募", "Recruiting is not possible now"),
+    20263: ("英雄数量已达上限，是否分解英雄？", "You have as many heroes as you can hold. Dismiss some?"),
+    20258: ("可免费招募", "Free recruit ready"), 19801154: ("关闭特效", "Effects off"), 20324: ("英雄图鉴", "Hero catalogue"),
+    19815031: ("自定义招募", "Custom recruit"), 19815032: ("使用体力", "Use energy"), 19815033: ("招募数量", "Count"),
+    19815034: ("选项", "Options"), 19815035: ("自动领取", "Collect automatically"), 19815047: ("每次招募10名", "10 per step"),
+    19815050: ("请选择招募数量", "Choose how many to recruit"),
+    # skills
+    30090: ("技能", "Skills"), 19801174: ("获取技能经验", "Get skill exp"), 19801175: ("获取技能", "Get skills"),
+    19801112: ("暂无技能", "No skills yet"), 30066: ("技能类型", "Skill type"), 30067: ("学习兵种", "Soldier types"),
+    30068: ("距离", "Range"), 30069: ("目标", "Target"), 30070: ("发动概率", "Chance"), 30071: ("品质", "Quality"),
+    30072: ("技能描述", "Description"), 30073: ("已学英雄", "Heroes who learnt it"), 30075: ("研究条件", "Research needs"),
+    30076: ("遗忘", "Forget"), 30077: ("研究进度", "Research progress"), 30078: ("技能经验", "Skill exp"),
+    30079: ("无", "None"), 30080: ("{0}", "{0}"), 30081: ("拆解", "Split"), 30082: ("删除", "Delete"),
+    20310: ("技能经验用于升级技能", "Skill exp upgrades skills"), 10066: ("提示", "Notice"),
+    19801166: ("确定删除该技能吗？", "Delete this skill?"),
+    1037: ("已被英雄学习的技能不能删除", "A skill heroes have learnt cannot be deleted"),
+    10374: ("确定遗忘该技能吗？", "Forget this skill?"),
+    19801090: ("技能经验不足", "Not enough skill exp"), 30091: ("学习技能", "Learn a skill"), 10183: ("学习", "Learn"),
+    10182: ("学习人数已满", "No more heroes can learn it"), 10184: ("已拥有", "Already known"),
+    10304: ("该英雄已拥有此技能", "The hero already has this skill"), 10234: ("请选择英雄", "Choose a hero"),
+    10188: ("该英雄已学习其他技能，不能拆解", "This hero has learnt other skills and cannot be split"),
+})
+# quality names (ToolsEx.getHeroQualityName): ids of their own
+for q, zh, en in ((1, "普通", "Common"), (2, "优秀", "Fine"), (3, "精良", "Rare"), (4, "史诗", "Epic"), (5, "传说", "Legendary")):
+    LANG[19815060 + q] = (zh, en)
 
 
 # ---------------------------------------------------------------- area: troops, map and marches

@@ -1049,7 +1049,7 @@ public static class ToolsEx
 
     public static string getHeroQualityName(int rank)
     {
-        return BeanFactory.getLanguageContent(19801130 + rank);
+        return BeanFactory.getLanguageContent(19815060 + rank);
     }
 
     public static string getSkillOrHeroQualityName(this int quality)

@@ -137,7 +137,18 @@ namespace GameServer
             res.cityList.AddRange(p.Cities);
             res.heroList.AddRange(p.Heroes);
             res.troopList.AddRange(p.Troops);
+            res.soldierDataList.AddRange(p.Soldiers);
+            res.skillInfoList.AddRange(p.Skills);
+            res.skillExp = p.SkillExp;
+            res.blue = p.Blue;
+            res.token = p.Token;
+            res.chronicleVariableNotice.heroCountLimit = p.HeroCountLimit;
+            res.switchBuffNotice.recruitBatch = true;
+            res.autoFjStatusNotice = p.AutoFj;
             Send(res);
+            RecruitInfoNotice bags = new RecruitInfoNotice { type = DataHandleType.add };
+            bags.recruitInfo.AddRange(p.RecruitBags);
+            Send(bags);
         }
 
         void On(ReqReconnect req)

@@ -126,6 +126,7 @@ namespace GameServer
             city.elementType = MainCityElement;
             city.coord = new Message.Point { x = 10 + (born % 20) * 5, y = 10 + (born / 20) * 5, starId = starId };
             p.Cities.Add(city);
+            StartSoldiersAndHeroes(p);
             Players[p.UserId] = p;
             return p;
         }

@@ -6,8 +6,8 @@ namespace Message
 	[ProtoContract(Name=@"EnumRecruitType")]
 	public enum EnumRecruitType
 	{
-		[ProtoEnum(Name=@"onDemand", Value=0)]
-		onDemand = 0,
+		[ProtoEnum(Name=@"onDemand", Value=4)]
+		onDemand = 4,
 		[ProtoEnum(Name=@"free", Value=1)]
 		free = 1,
 		[ProtoEnum(Name=@"reFreshCard", Value=2)]
