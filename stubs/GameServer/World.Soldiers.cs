@@ -62,7 +62,7 @@ namespace GameServer
             }
             Hero first = NewHero(1001);
             Hero second = NewHero(1002);
-            second.exp = 1000;
+            second.exp = 4500;
             second.secondSkillCId = 10301;
             p.Heroes.Add(first);
             p.Heroes.Add(second);
