@@ -8,7 +8,7 @@ namespace GameServer
     public partial class Player
     {
         public int Blue = 20, SkillExp = 150, Token;
-        public int HeroCountLimit = 12;
+        public int HeroCountLimit = 10;
         public readonly List<SoldierData> Soldiers = new List<SoldierData>();
         public readonly Dictionary<int, SoldierEvent> SoldierEvents = new Dictionary<int, SoldierEvent>();
         public int TechResets = Tables.Any(253);
