@@ -421,7 +421,7 @@ LANG.update({
     # heroes
     30085: ("拆解", "Split"), 10109: ("保护", "Protect"), 10110: ("取消保护", "Unprotect"), 10111: ("体力", "Energy"),
     10112: ("定位", "Role"), 10115: ("未学习", "Not learnt"), 10116: ("解锁等级", "Unlocks at "),
-    10117: ("觉醒技能", "Awakened skill"), 10118: ("未觉醒", "Not awakened"), 10119: ("觉醒", "Awaken"),
+    10117: ("可学习", "Learn a skill"), 10118: ("未觉醒", "Not awakened"), 10119: ("觉醒", "Awaken"),
     10120: ("需要{0}", "Needs {0}"), 10121: ("需要{0}", "Needs {0}"), 10122: ("英雄介绍", "About the hero"),
     10125: ("攻击", "Attack"), 10126: ("防御", "Armor"), 10127: ("攻城", "Siege"), 10128: ("速度", "Speed"),
     10129: ("谋略", "Tactics"), 19801129: ("品质", "Quality"), 19815051: ("进阶", "Advance"),

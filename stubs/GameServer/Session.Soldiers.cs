@@ -213,27 +213,31 @@ namespace GameServer
             Send(new AutoFjStatusNotice { autoFjStatus = p.AutoFj });
         }
 
-        // Heroes turned into skill exp, each paid in coin (t_anything 104) and giving t_anything 105 exp.
+        // Heroes turned into skill exp (rank x 100 each), paid per hero in coin (t_anything 104) or tokens (105).
         void On(ReqBreakHeroForExp req)
         {
             Player p = player;
             if (p == null) return;
             List<Hero> heroes = new List<Hero>();
+            int exp = 0;
             foreach (long id in req.heroIdList)
             {
                 Hero h = p.Hero(id);
                 if (h == null || h.troopId != 0 || h.@protected) { Send(new ResBreakHeroForExp { res = false }); return; }
                 heroes.Add(h);
+                exp += Tables.Map<t_herolistBean>()[h.cId].rank * 100;
             }
-            int coin = Tables.Any(104) * heroes.Count, exp = Tables.Any(105) * heroes.Count;
-            if (p.Coin < coin) { Send(new ResBreakHeroForExp { res = false }); return; }
-            p.Coin -= coin;
+            bool gold = req.type == EnumPayType.gold;
+            int cost = Tables.Any(gold ? 104 : 105) * heroes.Count;
+            if ((gold ? p.Coin : p.Token) < cost) { Send(new ResBreakHeroForExp { res = false }); return; }
+            if (gold) p.Coin -= cost;
+            else p.Token -= cost;
             p.SkillExp += exp;
             foreach (Hero h in heroes) p.Heroes.Remove(h);
             Send(HeroNotice(DataHandleType.remove, heroes));
             Send(RoleDataOf(p));
             Send(ResourcesOf(p));
-            Send(new ResBreakHeroForExp { res = true, AddExp = exp, coin = coin });
+            Send(new ResBreakHeroForExp { res = true, AddExp = exp, coin = gold ? cost : 0, token = gold ? 0 : cost });
         }
 
         // ---------------------------------------------------------------- skills

@@ -63,7 +63,7 @@ namespace GameServer
             Hero first = NewHero(1001);
             Hero second = NewHero(1002);
             second.exp = 4500;
-            second.secondSkillCId = 10301;
+            second.wakeSkillCId = 10301;
             p.Heroes.Add(first);
             p.Heroes.Add(second);
             p.Skills.Add(new SkillInfo { cId = 101, rate = 100 });
