@@ -10,30 +10,6 @@ namespace GameServer
     {
         static readonly Random random = new Random();
 
-        // The whole resource values (the client overwrites each of them).
-        static resourseNotice ResourcesOf(Player p)
-        {
-            resourseNotice n = new resourseNotice();
-            n.coin = p.Coin;
-            n.token = p.Token;
-            n.steel = p.Steel;
-            n.H = p.H;
-            n.water = p.Water;
-            n.crystal = p.Crystal;
-            n.blue = p.Blue;
-            return n;
-        }
-
-        static BasicRoleDataNotice RoleDataOf(Player p)
-        {
-            BasicRoleDataNotice n = new BasicRoleDataNotice();
-            n.prestige = new VLimit();
-            n.decree_limit = new VLimit();
-            n.land = new VLimit { value = p.Cities.Count, limit = 100 };
-            n.skillExp = p.SkillExp;
-            return n;
-        }
-
         static HeroDataNotice HeroNotice(DataHandleType type, IEnumerable<Hero> heroes)
         {
             HeroDataNotice n = new HeroDataNotice { type = type };
@@ -65,7 +41,8 @@ namespace GameServer
                 if (p.Blue < bean.upgradeBlueprint) { Refuse(20282); return; }
                 p.Coin -= bean.upgradeCash;
                 p.Blue -= bean.upgradeBlueprint;
-                Send(ResourcesOf(p));
+                p.Produce(World.Now());
+                Send(p.Resources());
                 SoldierEvent e = new SoldierEvent { uId = world.NextEventId(), type = SoldierEventHandleType.soldierUpgra, soldierData = s };
                 e.startTime = World.Now();
                 e.endTime = e.startTime + bean.upgradeTime * 1000L;
@@ -80,7 +57,8 @@ namespace GameServer
                 p.SoldierEvents.Remove(s.soldierType);
                 p.Coin += bean.upgradeCash;
                 p.Blue += bean.upgradeBlueprint;
-                Send(ResourcesOf(p));
+                p.Produce(World.Now());
+                Send(p.Resources());
                 SoldierEventNotice n = new SoldierEventNotice();
                 n.eventList.Add(new SoldierEvent { uId = running.uId, type = SoldierEventHandleType.soldierCancel, soldierData = s });
                 Send(n);
@@ -198,7 +176,8 @@ namespace GameServer
             List<Hero> heroes = Draw(world, bag, count);
             p.Heroes.AddRange(heroes);
             Send(HeroNotice(DataHandleType.add, heroes));
-            Send(ResourcesOf(p));
+            p.Produce(World.Now());
+            Send(p.Resources());
             ResRecruitHeroNew res = new ResRecruitHeroNew();
             res.heroIdList.AddRange(heroes.ConvertAll(h => h.uId));
             Send(res);
@@ -235,8 +214,9 @@ namespace GameServer
             p.SkillExp += exp;
             foreach (Hero h in heroes) p.Heroes.Remove(h);
             Send(HeroNotice(DataHandleType.remove, heroes));
-            Send(RoleDataOf(p));
-            Send(ResourcesOf(p));
+            Send(p.RoleData());
+            p.Produce(World.Now());
+            Send(p.Resources());
             Send(new ResBreakHeroForExp { res = true, AddExp = exp, coin = gold ? cost : 0, token = gold ? 0 : cost });
         }
 
@@ -278,7 +258,7 @@ namespace GameServer
             else if (req.skillPos == 2) h.secondSkillCId = cId;
             else h.wakeSkillCId = cId;
             Send(HeroNotice(DataHandleType.modify, new[] { h }));
-            if (req.type == DataHandleType.modify) Send(RoleDataOf(p));
+            if (req.type == DataHandleType.modify) Send(p.RoleData());
         }
 
         void On(ReqStudyHeroSkill req)

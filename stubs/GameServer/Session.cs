@@ -158,9 +158,6 @@ namespace GameServer
             res.troopList.AddRange(p.Troops);
             res.soldierDataList.AddRange(p.Soldiers);
             res.skillInfoList.AddRange(p.Skills);
-            res.skillExp = p.SkillExp;
-            res.blue = p.Blue;
-            res.token = p.Token;
             res.chronicleVariableNotice.heroCountLimit = p.HeroCountLimit;
             res.switchBuffNotice.recruitBatch = true;
             res.autoFjStatusNotice = p.AutoFj;

@@ -7,7 +7,6 @@ namespace GameServer
 {
     public partial class Player
     {
-        public int Blue = 20, SkillExp = 150, Token;
         public int HeroCountLimit = 10;
         public readonly List<SoldierData> Soldiers = new List<SoldierData>();
         public readonly Dictionary<int, SoldierEvent> SoldierEvents = new Dictionary<int, SoldierEvent>();
@@ -53,9 +52,11 @@ namespace GameServer
             return h;
         }
 
-        /// <summary>What a new player starts with: level-1 soldiers of each type, two heroes, a skill pool, a recruit bag.</summary>
+        /// <summary>What a new player starts with: blueprints, skill exp, level-1 soldiers of each type, two heroes, a skill pool, a recruit bag.</summary>
         public void StartSoldiersAndHeroes(Player p)
         {
+            p.Blue = 20;
+            p.SkillExp = 150;
             for (int type = 1; type <= 3; type++)
             {
                 p.Soldiers.Add(new SoldierData { soldierType = type, soldierCid = type * 10000 + 100 + 1 });
