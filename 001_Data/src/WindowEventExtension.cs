@@ -24,11 +24,6 @@ public static class WindowEventExtension
     /// </summary>
     public static void setToGray(this GameObject go, bool isGray)
     {
-        Button btn = go.GetComponent<Button>();
-        if (btn != null)
-        {
-            btn.interactable = !isGray;
-        }
         Image img = go.GetComponent<Image>();
         if (img != null)
         {

@@ -1,0 +1,115 @@
+using System.Text.RegularExpressions;
+using Xunit;
+
+public class SoldierHeroSkillTests
+{
+    const string Soldier = "UIRoot/SoldierMianView/";
+    const string Tech = "UIRoot/SoldierTechView/";
+    const string HeroInfo = "UIRoot/HeroInfoView/";
+    const string Recruit = "UIRoot/RecruitHeroView/";
+    const string SkillMain = "UIRoot/SkillMainView/";
+    const string Detail = "UIRoot/CommonView/Panel/secondPopView(Clone)/contentView/SkillDetailView/";
+    const string SkillCell = "skillListContent/skillCategoryContent/skillCategoryItem(Clone)/skillContent/skillCell(Clone)/";
+    const string Notify = "UIRoot/CommonView/NotifyText\tText\t";
+    const string Popup = "UIRoot/CommonView/Panel/thirdPopView(Clone)/contentText\tText\t";
+
+    // A new player (Assault T1 soldiers, heroes Ryan and Ava, coin 100, skill exp 150) runs these commands.
+    static string Play(string name, string commands)
+    {
+        return GameRun.Host(GameRun.Enter + GameRun.CreatePlayer(name, 2) + commands);
+    }
+
+    [Fact]
+    public void SoldierUpgradeEndsAtItsTimeWithATechPointThenCoinRunsShort()
+    {
+        string output = Play("Sam", "click MenuSoldier\nwait 2\nclick " + Soldier + "Btn\nwait 2\nscreen\nwait 5\nscreen\n" +
+            "click " + Soldier + "Btn\nwait 1\nscreen\n");
+        Assert.Contains(Soldier + "SoldierNameTxt\tText\tAssault T1: <color=#FFFFFF>Lv.1</color>", output);
+        Assert.Matches(Soldier + "TimePercentTxt\tText\t00:00:0[1-4]", output);
+        Assert.Contains(Soldier + "SoldierNameTxt\tText\tAssault T1: <color=#FFFFFF>Lv.2</color>", output);
+        Assert.Contains(Soldier + "TechPointTxt\tText\tTech points: 1", output);
+        Assert.Contains(Notify + "Not enough coin", output);
+    }
+
+    [Fact]
+    public void SoldierTechTakesTheTechPointTheUpgradeGave()
+    {
+        string output = Play("Tess", "click MenuSoldier\nwait 2\nclick TechBtn\nwait 2\nclick TechIcon\nclick UpdateBtn\nwait 1\nscreen\n" +
+            "click " + Tech + "BackButton\nwait 1\nclick " + Soldier + "Btn\nwait 7\nclick TechBtn\nwait 2\nclick TechIcon\nclick UpdateBtn\nwait 2\nscreen\n");
+        Assert.Contains(Notify + "Not enough tech points", output);
+        Assert.Contains(Tech + "TreeContent/TechCell(Clone)/LvTxt\tText\t<color=#FFFFFF>1</color>/1", output);
+        Assert.Contains(Tech + "title1\tText\tTech points: 0", output);
+    }
+
+    [Fact]
+    public void HeroIsLockedAndAHeroWithoutASplitSkillIsRefused()
+    {
+        string output = Play("Hana", "click MenuHero\nwait 2\nclick Cell0\nwait 2\nscreen\nclick ProtectButton\nwait 2\nscreen\n" +
+            "click " + HeroInfo + "BackButton\nwait 1\nclick Cell1\nwait 2\nclick ChaijieSkill\nwait 1\nscreen\n");
+        Assert.Contains("heroListContent/Cell0\tButton\tRyan Lv.1", output);
+        Assert.Contains(HeroInfo + "NameText\tText\tRyan", output);
+        Assert.Contains(HeroInfo + "ExpNumText\tText\t0/100", output);
+        Assert.Contains(HeroInfo + "ProtectText\tText\tProtect", output);
+        Assert.Contains(HeroInfo + "ProtectText\tText\tUnprotect", output);
+        Assert.Contains(Notify + "This hero has no skill to split", output);
+    }
+
+    [Fact]
+    public void RecruitOnceThenTenMoreThanTheHeroLimitAllows()
+    {
+        string output = Play("Rita", "click RecruitButton\nwait 3\nclick OnceBtn\nwait 3\nclick MultBtn\nwait 1\nscreen\n");
+        Assert.Contains(Recruit + "BagListContent/BagCell(Clone)/bagName\tText\tRecruit", output);
+        Assert.Matches(Recruit + "HeroListContent/HeroCell\\(Clone\\)/HeroCardItem/NameText\tText\t(Ryan|Ava|Carlos|Hoshino)", output);
+        Assert.Contains(Recruit + "GoldNum\tText\t90", output);
+        Assert.Contains(Popup + "You have as many heroes as you can hold. Dismiss some?", output);
+    }
+
+    [Fact]
+    public void CatalogueShowsTheBagsHeroes()
+    {
+        string output = Play("Cato", "click RecruitButton\nwait 3\nclick HeroTjBtn\nwait 2\nscreen\n");
+        foreach (string name in new[] { "Ryan", "Ava", "Carlos", "Hoshino" })
+        {
+            Assert.Contains("UIRoot/HeroTujianView/HerosCardsContent/HeroCardItem(Clone)/NameText\tText\t" + name, output);
+        }
+    }
+
+    [Fact]
+    public void SkillIsDeletedAndALearntOneIsKept()
+    {
+        string output = Play("Dora", "click MenuSkill\nwait 2\nclick skillImage\nwait 1\nscreen\nclick leftButton\nclick okButton\nwait 2\nscreen\n" +
+            "click skillImage\nwait 1\nclick leftButton\nwait 1\nscreen\n");
+        Assert.Contains(Detail + "probabilityContent\tText\t40%", output);
+        string after = output.Substring(output.IndexOf("onDeleteSkill"));
+        Assert.DoesNotContain("Hoshino Strike", after);
+        Assert.Contains(SkillMain + SkillCell + "skillImage\tButton\tCarlos Strike", after);
+        Assert.Contains(Notify + "A skill heroes have learnt cannot be deleted", after);
+    }
+
+    [Fact]
+    public void HeroSkillUpgradeTakesSkillExpUntilItRunsShort()
+    {
+        string output = Play("Uma", "click MenuHero\nwait 2\nclick Cell0\nwait 2\nclick FirstSkill\nwait 1\nclick rightButton\nwait 2\nscreen\n" +
+            "click " + HeroInfo + "BackButton\nwait 1\nclick Cell1\nwait 2\nclick FirstSkill\nwait 1\nclick rightButton\nwait 1\nscreen\n");
+        Assert.Contains(Detail + "numText\tText\tLv.2", output);
+        Assert.Contains(HeroInfo + "FirstSkill\tButton\tLv2", output);
+        Assert.Contains(Popup + "Not enough skill exp", output);
+    }
+
+    [Fact]
+    public void StudyingASkillTheHeroHasIsRefused()
+    {
+        string output = Play("Stu", "click MenuHero\nwait 2\nclick Cell1\nwait 2\nclick SecondSkill\nwait 2\nclick skillImage\nwait 1\nscreen\n");
+        Assert.Contains("UIRoot/StudySkillListView/" + SkillCell + "SkillStudyStatus\tText\tAlready known", output);
+        Assert.Contains(Notify + "Already known", output);
+    }
+
+    [Fact]
+    public void BreakingAHeroGivesSkillExp()
+    {
+        string output = Play("Obi", "click MenuSkill\nwait 2\nclick obtainSkillExp\nwait 1\nclick Cell0\nclick ObtainButton\nwait 2\nscreen\n");
+        Assert.Contains("UIRoot/ObtainSkillExpView/SkillExpNum\tText\t450", output);
+        Assert.Contains("UIRoot/ObtainSkillExpView/heroListContent/Cell0\tButton\tAva", output);
+        Assert.DoesNotContain("heroListContent/Cell1", output);
+    }
+}
