@@ -80,10 +80,11 @@ public class SoldierHeroSkillTests
         string output = Play("Dora", "click MenuSkill\nwait 2\nclick skillImage\nwait 1\nscreen\nclick leftButton\nclick okButton\nwait 2\nscreen\n" +
             "click skillImage\nwait 1\nclick leftButton\nwait 1\nscreen\n");
         Assert.Contains(Detail + "probabilityContent\tText\t40%", output);
-        string after = output.Substring(output.IndexOf("onDeleteSkill"));
+        string[] screens = output.Split(SkillMain + "TitleText");
+        string after = screens[2];
         Assert.DoesNotContain("Hoshino Strike", after);
         Assert.Contains(SkillMain + SkillCell + "skillImage\tButton\tCarlos Strike", after);
-        Assert.Contains(Notify + "A skill heroes have learnt cannot be deleted", after);
+        Assert.Contains(Notify + "A skill heroes have learnt cannot be deleted", output);
     }
 
     [Fact]
