@@ -367,6 +367,64 @@ for bid, zh, en in BUTTONS:
 
 
 # ---------------------------------------------------------------- area: troops, map and marches
+# the world map the client reads by the server list's map name (RockMapConfigList): width x height tiles, 3 ints each
+# at (x * width + y) * 3: terrain tile id - 81, star id * 10, 0. One planet (Alpha) of resource land.
+MAP_SIZE = 100
+with open(os.path.join(os.path.dirname(OUT), "worldmap.json"), "w") as f:
+    f.write('{"width":%d,"height":%d,"terrain":[%s]}' % (MAP_SIZE, MAP_SIZE, ",".join(["1,10,0"] * MAP_SIZE * MAP_SIZE)))
+
+# planets as the satellite map draws them: coordinate "bg x,y,z+info x,y+panel x,y,z", icon "bg+select+bgScale+infoScale"
+STARS = {1: ("阿尔法星", "Alpha"), 2: ("贝塔星", "Beta"), 3: ("伽马星", "Gamma"), 4: ("德尔塔星", "Delta"),
+         5: ("艾普西隆星", "Epsilon"), 6: ("泽塔星", "Zeta"), 7: ("伊塔星", "Eta"), 8: ("西塔星", "Theta"),
+         9: ("约塔星", "Iota"), 10: ("卡帕星", "Kappa"), 11: ("拉姆达星", "Lambda"), 12: ("缪星", "Mu"), 13: ("纽星", "Nu")}
+for r in ROWS["t_starDes"]:
+    r.update(coordinate="0,0,0+0,0+0,0,0", scale="1", icon="star_bg_%d+star_sel_%d+1+1" % (r["t_id"], r["t_id"]))
+for star in range(4, 14):
+    zh, en = STARS[star]
+    row("t_starDes", t_id=star, PlayerCapacity=1000, name=L(zh, en), describe=int(L(zh, en)),
+        icon="star_bg_%d+star_sel_%d+1+1" % (star, star), xLength=200, yLength=200, quantity="1000",
+        coordinate="0,0,0+0,0+0,0,0", scale="1", type=1, maxCityCount=1000, recommendCoord="0;0")
+
+# map elements by element id: resource land, main base centre / its city / its ring, sub-base, fortress
+TERRAIN_RES = 82        # terrain tile id of resource land (worldmap.json's 1 + 81)
+ELEMENTS = [
+    (100001, "资源地", "Resource Land", TERRAIN_RES, 0, "3;4;5;6", "7;8", "7;8", "3;30"),
+    (120000, "主基地", "Main Base", 0, 2, "", "", "8", "3"),
+    (120001, "主基地", "Main Base", 0, 2, "", "", "8", "3"),
+    (120002, "主基地", "Main Base", 0, 2, "", "", "8", "3"),
+    (130000, "分基地", "Sub Base", 0, 3, "", "7;8", "8", "3"),
+    (130001, "分基地", "Sub Base", 0, 3, "", "7;8", "8", "3"),
+    (140000, "兵站", "Fortress", 0, 4, "", "7;8", "8", "3"),
+    (140001, "兵站", "Fortress", 0, 4, "", "7;8", "8", "3"),
+]
+for eid, zh, en, value, occupy, b0, b1, b2, b3 in ELEMENTS:
+    row("t_landName", t_id=eid, name=L(zh, en), level=1 if eid % 10 < 2 else eid % 10, value=value, desc="", tip="")
+    row("t_guard", t_id=eid, landLv=1, guardLv=1, guardLvSvr=1, guardAmount=100, durability=1000,
+        durabilityPlayer=1000, occupyType=0, occupyIntegral=10, time=60, prestige=10, collect=100,
+        reward="1+100", siegeReward="1+100", killReward="1+100", commanderReward="1+100")
+    row("t_button", t_id=eid, buttonList0=b0, buttonList1=b1, buttonList2=b2, buttonList3=b3)
+    if eid >= 120000 and eid != 120001:     # 120001: the shared part's row
+        row("t_icon_building", t_id=eid, iconSmall="icon_city_%d" % eid)
+LANG.update({
+    30002: ("只能占领与己方领地相邻的地块", "You can only occupy a tile next to your own land"),
+    30123: ("坐标超出范围", "The coordinates are out of range"),
+    20048: ("星球", "Planet"),
+    20249: ("{0}", "{0}"),
+    20332: ("坐标：{0}", "Position: {0}"),
+    20204: ("请输入标记名称", "Enter a mark name"),
+    20206: ("添加标记", "Add mark"),
+    20207: ("修改标记", "Edit mark"),
+    20210: ("标记数量已达上限", "You have reached the mark limit"),
+    19801091: ("标记已添加", "Mark added"),
+    19801092: ("标记已删除", "Mark deleted"),
+    10070: ("部队", "Troop "),
+    10338: ("卫星地图", "Satellite Map"), 10339: ("我的位置", "My places"), 10340: ("联盟位置", "Union places"),
+    10341: ("前往", "Go"), 10342: ("主基地", "Main base"), 10343: ("顶级要塞", "Top fortress"),
+    10344: ("关卡", "Pass"), 10345: ("己方要塞", "Own fortress"), 10346: ("跃迁站", "Warp station"),
+    10347: ("短程跃迁站", "Short warp station"), 10348: ("地图边缘", "Map edge"), 10349: ("高级要塞", "High fortress"),
+    10350: ("中级要塞", "Mid fortress"), 10351: ("低级要塞", "Low fortress"), 10352: ("地图", "Map"),
+    10353: ("城邦", "Cities"), 10371: ("暂无位置", "No places"),
+})
 
 
 # ---------------------------------------------------------------- area: battles

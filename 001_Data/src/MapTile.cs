@@ -5,7 +5,7 @@ using Message;
 /// <summary>
 /// 地图上的一个地块: 坐标, 地形, 服务器数据, 以及挂在它上面的行军事件、信息标签、标记
 /// </summary>
-public class MapTile : MonoBehaviour
+public class MapTile : MonoBehaviour, UnityEngine.EventSystems.IPointerClickHandler
 {
     /// <summary>
     /// 免战状态
@@ -281,6 +281,14 @@ public class MapTile : MonoBehaviour
             infoTag = RegionMapManager.Singleton.popTileInfoTag();
         }
         infoTag.updateData(this);
+    }
+
+    /// <summary>
+    /// 点击地块: 打开地块菜单
+    /// </summary>
+    public void OnPointerClick(UnityEngine.EventSystems.PointerEventData eventData)
+    {
+        SingletonEx<RegionMapviewCtr>.Singleton.showMapTileMenu(this);
     }
 
     public void ShowInfoTagWithSetting()

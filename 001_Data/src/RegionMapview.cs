@@ -216,6 +216,7 @@ public class RegionMapview : UIView
 
         mapScroll = ui_RegionMapMono.gameObject.AddComponent<RegionMapScrollMono>();
         mapScroll.MyStart(this);
+        SingletonEx<MainInterfaceCtr>.Singleton.showSmallMap();
 
         initComponent();
 

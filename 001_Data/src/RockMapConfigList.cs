@@ -16,6 +16,11 @@ public class RockMapConfigList
     public static void LoadConfigSync(string mapName)
     {
         string json = GameConfig.loadOuterFile(mapName, false);
+        if (string.IsNullOrEmpty(json))
+        {
+            byte[] data = IOLoader.Instance.LoadSync(mapName + ".json");     // the map downloaded or shipped in the package
+            json = data == null ? null : System.Text.Encoding.UTF8.GetString(data);
+        }
         Current = string.IsNullOrEmpty(json) ? new RockMapConfigList() : JsonUtility.FromJson<RockMapConfigList>(json);
     }
 }
