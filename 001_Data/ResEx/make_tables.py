@@ -426,6 +426,24 @@ LANG.update({
     10353: ("城邦", "Cities"), 10371: ("暂无位置", "No places"),
 })
 
+table("t_output", "t_id:i all:s")                  # resource land output: "propId+perHour;..."
+row("t_output", t_id=100001, all="1+100;2+100")
+table("t_guardTroop", "t_id:i level:i exp:i " + " ".join(
+    "hero%d:i hero%dLv:i hero%dArmy:i hero%dArmyLevel:i hero%dSkill1Lv:i hero%dSkill2:i hero%dSkill3:i" % ((h,) * 7)
+    for h in (1, 2, 3)))
+row("t_guardTroop", t_id=10101, level=1, hero1=1001, hero1Lv=1, hero1Army=100, hero1ArmyLevel=1)  # guard level 1
+# map buildings: sub-base 130000, fortress 140000 and its next level 140001 (cost and time of building each)
+table("t_build", "t_id:i name:s level:i levelCap:i time:i energy:i titanium:i crystal:i H2:i water:i desc:s "
+      "attention:s functionDesc1:s numberDesc11:s numberDesc12:s value2:i functionDesc2:s numberDesc21:s "
+      "numberDesc22:s pic:s model:s scaleX_UI:s scaleY_UI:s scaleZ_UI:s offsetX_UI:s offsetY_UI:s offsetZ_UI:s "
+      "rollX_UI:i rollY_UI:i rollZ_UI:i")
+for bid, zh, en, lv, cap, secs, cost in ((130000, "分基地", "Sub Base", 1, 1, 60, 1000),
+                                        (140000, "兵站", "Fortress", 1, 2, 30, 500),
+                                        (140001, "兵站", "Fortress", 2, 2, 60, 20000)):
+    row("t_build", t_id=bid, name=L(zh, en), level=lv, levelCap=cap, time=secs, titanium=cost, crystal=cost,
+        H2=cost // 2, water=cost // 2, desc=L(zh, en), pic="map_build_%d" % bid, model="map_build_%d" % bid,
+        scaleX_UI="1", scaleY_UI="1", scaleZ_UI="1", offsetX_UI="0", offsetY_UI="0", offsetZ_UI="0")
+
 
 # ---------------------------------------------------------------- area: battles
 

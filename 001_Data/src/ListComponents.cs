@@ -247,12 +247,13 @@ public class PropItemComponent : ComponentEx
 }
 
 /// <summary>
-/// 出征部队详情: 部队所在城市和部队里的英雄
+/// 出征部队详情: 部队所在城市和部队里的英雄; 出发按钮让这支部队向所选地块行军
 /// </summary>
 public class TroopItemDetailInfo : ComponentEx
 {
     public Text ui_TroopNameText;
     public Transform ui_HeroContent;
+    public Button ui_DepartButton;
 
     public override void origin_Start(params object[] param)
     {
@@ -270,6 +271,15 @@ public class TroopItemDetailInfo : ComponentEx
         {
             txt.text = heros[i].heroConfig.name + " Lv." + heros[i].Level;
         });
+        ui_DepartButton.onClick.RemoveAllListeners();
+        ui_DepartButton.onClick.AddListener(() => depart(troop, cityTroop));
+    }
+
+    void depart(TroopItem troop, CityTroopItem cityTroop)
+    {
+        PaibingModel model = SingletonEx<PaibingCtr>.Singleton.model;
+        SingletonEx<PaibingCtr>.Singleton.reqMarchEvent(SingletonEx<DataMgr>.Singleton.user.userId, model.tile.starId, cityTroop.city.coord, model.tile.point, troop.troopId, 0, model.handleType);
+        SingletonEx<PaibingCtr>.Singleton.view.closeView();
     }
 }
 

@@ -138,6 +138,7 @@ namespace GameServer
             res.heroList.AddRange(p.Heroes);
             res.troopList.AddRange(p.Troops);
             Send(res);
+            SendMapState(p);
         }
 
         void On(ReqReconnect req)

@@ -5,8 +5,75 @@ using Message;
 
 namespace GameServer
 {
+    public partial class Player
+    {
+        public readonly List<MapMark> Marks = new List<MapMark>();
+        public readonly List<MarchEvent> Marches = new List<MarchEvent>();
+        public readonly List<MapBuildEvent> MapBuilds = new List<MapBuildEvent>();
+        public long MoveCityCdEnd;
+    }
+
     public partial class World
     {
+        public const int MarchSecondsPerTile = 3;       // the stand-in's march pace (no table names one)
+        public const int MoveCityCdSeconds = 3600;
+        public readonly Dictionary<long, MarchHandleType> MarchHandles = new Dictionary<long, MarchHandleType>();    // what each march was sent to do
+        public readonly Dictionary<long, string> BuildNames = new Dictionary<long, string>();    // the name each map building gets
+        long nextMapEventId = 1;
+        int nextMarkId = 1;
+
+        public long NextMapEventId()
+        {
+            return nextMapEventId++;
+        }
+
+        public int NextMarkId()
+        {
+            return nextMarkId++;
+        }
+
+        int nextTroopId = 1;
+
+        public int NextTroopId()
+        {
+            return nextTroopId++;
+        }
+
+        public int NextCityId()
+        {
+            return nextCityId++;
+        }
+
+        public static int Distance(Point a, Point b)
+        {
+            return System.Math.Max(System.Math.Abs(a.x - b.x), System.Math.Abs(a.y - b.y));
+        }
+
+        /// <summary>The player's land: tiles held on the map besides the main city.</summary>
+        public VLimit Land(Player p)
+        {
+            int n = 0;
+            foreach (MapTileInfo t in Tiles.Values)
+            {
+                if (t.playerId == p.UserId) n++;
+            }
+            return new VLimit { value = n + 1, limit = 100 };
+        }
+
+        /// <summary>
+        /// A march reaching a guarded tile that it attacks (occupy / fight): whether the attacker takes it.
+        /// The battle itself is not played here; the attacker wins.
+        /// </summary>
+        public bool Fight(Player attacker, MarchEvent march, MapTileInfo tile)
+        {
+            return true;
+        }
+
+        public void SetTile(MapTileInfo tile)
+        {
+            Tiles[TileKey(tile.starId, tile.coord.x, tile.coord.y)] = tile;
+        }
+
         public const int NatureResElement = 100001;     // untouched tiles: level-1 resource land
         public const int MainCityCentre = 120000;
         public const int MainCityRing = 120002;
