@@ -145,7 +145,6 @@ namespace GameServer
             if ((handle == MarchHandleType.mapExpedition || handle == MarchHandleType.mapFight) && tile.playerId != p.UserId
                 && world.Fight(p, evt, tile) && handle == MarchHandleType.mapExpedition)
             {
-                VLimit oldLand = world.Land(p);
                 Player old = world.Owner(tile);
                 MapTileInfo taken = World.NewTile(tile.starId, tile.coord.x, tile.coord.y, tile.elementType);
                 taken.playerId = p.UserId;
@@ -153,7 +152,7 @@ namespace GameServer
                 MapTiledNotice changed = new MapTiledNotice();
                 changed.tiledInfoList.Add(taken);
                 foreach (Player online in world.Players.Values) Push(online, changed);
-                Push(p, new tiledChangeNotice { land = world.Land(p), forces = 0, oldMaxForces = oldLand.value });
+                Push(p, new tiledChangeNotice { land = world.Land(p), forces = p.Forces, oldMaxForces = p.OldMaxForces });
                 if (old != null) Push(old, new tiledChangeNotice { land = world.Land(old) });
             }
             if (handle == MarchHandleType.mapDefend || handle == MarchHandleType.mapDispatch)
@@ -381,7 +380,7 @@ namespace GameServer
             }
             else
             {
-                int element = evt.type == MapBuildEvtType.dismantle ? World.NatureResElement : evt.elementType;
+                int element = evt.type == MapBuildEvtType.dismantle ? World.NatureElement : evt.elementType;
                 changed = World.NewTile(evt.starId, evt.point.x, evt.point.y, element);
                 changed.playerId = p.UserId;
                 changed.buildingName = evt.type == MapBuildEvtType.dismantle ? string.Empty : !string.IsNullOrEmpty(name) ? name : city != null ? city.name : p.Name;
@@ -428,12 +427,23 @@ namespace GameServer
                 Send(new ResQianCheng { res = 1 });
                 return;
             }
-            // the two swap places: the main city stands where the sub-base stood, the sub-base where the main city stood
-            MapTileInfo subTile = world.Tile(sub.starId, sub.coord.x, sub.coord.y);
-            world.Tiles.Remove(World.TileKey(sub.starId, sub.coord.x, sub.coord.y));
-            Point mainAt = main.coord;
-            main.coord = sub.coord;
+            // the two swap places: the main city (its centre and ring) stands where the sub-base stood, the sub-base where the main city stood
+            Point mainAt = main.coord, subAt = sub.coord;
+            MapTileInfo subTile = world.Tile(sub.starId, subAt.x, subAt.y);
+            for (int dx = -1; dx <= 1; dx++)
+                for (int dy = -1; dy <= 1; dy++) world.Tiles.Remove(World.TileKey(main.starId, mainAt.x + dx, mainAt.y + dy));
+            main.coord = subAt;
             sub.coord = mainAt;
+            for (int dx = -1; dx <= 1; dx++)
+            {
+                for (int dy = -1; dy <= 1; dy++)
+                {
+                    MapTileInfo t = World.NewTile(main.starId, subAt.x + dx, subAt.y + dy, dx == 0 && dy == 0 ? World.CityCentreElement : World.CityRingElement);
+                    t.playerId = p.UserId;
+                    t.buildingName = main.name;
+                    world.SetTile(t);
+                }
+            }
             MapTileInfo moved = World.NewTile(sub.starId, mainAt.x, mainAt.y, subTile.elementType);
             moved.playerId = p.UserId;
             moved.buildingName = subTile.buildingName;

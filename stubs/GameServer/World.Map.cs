@@ -49,15 +49,15 @@ namespace GameServer
             return System.Math.Max(System.Math.Abs(a.x - b.x), System.Math.Abs(a.y - b.y));
         }
 
-        /// <summary>The player's land: tiles held on the map besides the main city.</summary>
+        /// <summary>The player's land: the cities and the resource tiles held.</summary>
         public VLimit Land(Player p)
         {
-            int n = 0;
+            int n = p.Cities.Count;
             foreach (MapTileInfo t in Tiles.Values)
             {
-                if (t.playerId == p.UserId) n++;
+                if (t.playerId == p.UserId && t.elementType < 110000) n++;
             }
-            return new VLimit { value = n + 1, limit = 100 };
+            return new VLimit { value = n, limit = 100 };
         }
 
         /// <summary>
@@ -74,37 +74,9 @@ namespace GameServer
             Tiles[TileKey(tile.starId, tile.coord.x, tile.coord.y)] = tile;
         }
 
-        public const int NatureResElement = 100001;     // untouched tiles: level-1 resource land
-        public const int MainCityCentre = 120000;
-        public const int MainCityRing = 120002;
-
-        /// <summary>Tiles that are not plain nature (owned or built on), by TileKey; cities' tiles come from the cities.</summary>
-        public readonly Dictionary<string, MapTileInfo> Tiles = new Dictionary<string, MapTileInfo>();
-
-        public static string TileKey(int starId, int x, int y)
+        public static System.Tuple<int, int, int> TileKey(int starId, int x, int y)
         {
-            return starId + "_" + x + "_" + y;
-        }
-
-        /// <summary>The tile as the map shows it: a city's centre or ring, a changed tile, or nature resource land.</summary>
-        public MapTileInfo Tile(int starId, int x, int y)
-        {
-            MapTileInfo tile;
-            if (Tiles.TryGetValue(TileKey(starId, x, y), out tile)) return tile;
-            foreach (Player p in Players.Values)
-            {
-                foreach (City c in p.Cities)
-                {
-                    if (c.starId != starId || c.elementType != MainCityElement) continue;
-                    int dx = x - c.coord.x, dy = y - c.coord.y;
-                    if (dx < -1 || dx > 1 || dy < -1 || dy > 1) continue;
-                    tile = NewTile(starId, x, y, dx == 0 && dy == 0 ? MainCityCentre : MainCityRing);
-                    tile.playerId = p.UserId;
-                    tile.buildingName = c.name;
-                    return tile;
-                }
-            }
-            return NewTile(starId, x, y, NatureResElement);
+            return System.Tuple.Create(starId, x, y);
         }
 
         public static MapTileInfo NewTile(int starId, int x, int y, int element)
@@ -113,9 +85,7 @@ namespace GameServer
             tile.starId = starId;
             tile.coord = new Point { x = x, y = y, starId = starId };
             tile.elementType = element;
-            t_guardBean guard;
-            int limit = Tables.Map<t_guardBean>().TryGetValue(element, out guard) ? guard.durability : 0;
-            tile.durability = new VLimit { value = limit, limit = limit };
+            tile.durability = Durability(element);
             tile.buildingName = string.Empty;
             return tile;
         }
