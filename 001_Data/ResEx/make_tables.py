@@ -382,10 +382,13 @@ for bid, zh, en in BUTTONS:
 
 # ---------------------------------------------------------------- area: troops, map and marches
 # the world map the client reads by the server list's map name (RockMapConfigList): width x height tiles, 3 ints each
-# at (x * width + y) * 3: terrain tile id - 81, star id * 10, 0. One planet (Alpha) of resource land.
-MAP_SIZE = 100
+# at (x * width + y) * 3: terrain tile id - 81, star id * 10, 0. Resource land; the planets 1..3 are bands of
+# STAR_WIDTH columns (x), as the server stand-in places the cities born on them (World.StarWidth).
+STAR_WIDTH = 110
+MAP_SIZE = 3 * STAR_WIDTH
 with open(os.path.join(os.path.dirname(OUT), "worldmap.json"), "w") as f:
-    f.write('{"width":%d,"height":%d,"terrain":[%s]}' % (MAP_SIZE, MAP_SIZE, ",".join(["1,10,0"] * MAP_SIZE * MAP_SIZE)))
+    f.write('{"width":%d,"height":%d,"terrain":[%s]}' % (MAP_SIZE, MAP_SIZE, ",".join(
+        "1,%d,0" % ((x // STAR_WIDTH + 1) * 10) for x in range(MAP_SIZE) for y in range(MAP_SIZE))))
 
 # planets as the satellite map draws them: coordinate "bg x,y,z+info x,y+panel x,y,z", icon "bg+select+bgScale+infoScale"
 STARS = {1: ("阿尔法星", "Alpha"), 2: ("贝塔星", "Beta"), 3: ("伽马星", "Gamma"), 4: ("德尔塔星", "Delta"),

@@ -255,7 +255,7 @@ namespace GameServer
             city.level = 1;
             city.starId = starId;
             city.elementType = MainCityElement;
-            city.coord = new Message.Point { x = 10 + (born % 20) * 5, y = 10 + (born / 20) * 5, starId = starId };
+            city.coord = new Message.Point { x = (starId - 1) * StarWidth + 10 + (born % 20) * 5, y = 10 + (born / 20) * 5, starId = starId };
             // one building of each type: the Command Center at level 1, the others at level 0 (cId = type * 100 + level)
             foreach (int cId in Tables.Map<Data.Beans.t_buildingBean>().Keys)
             {
