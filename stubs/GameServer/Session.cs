@@ -173,6 +173,7 @@ namespace GameServer
             RecruitInfoNotice bags = new RecruitInfoNotice { type = DataHandleType.add };
             bags.recruitInfo.AddRange(p.RecruitBags);
             Send(bags);
+            SendMapState(p);
         }
 
         void On(ReqReconnect req)
