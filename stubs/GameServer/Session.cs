@@ -137,7 +137,9 @@ namespace GameServer
             res.cityList.AddRange(p.Cities);
             res.heroList.AddRange(p.Heroes);
             res.troopList.AddRange(p.Troops);
+            res.myUnion = world.MyUnionOf(p);
             Send(res);
+            UnionAfterLogin(p);
         }
 
         void On(ReqReconnect req)

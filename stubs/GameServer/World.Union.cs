@@ -1,0 +1,148 @@
+// Stand-in for the game's server: the unions (members and their jobs, applicants, invitations, log, notice, level
+// and exp, relations, marks, territories) and each player's union and cool-down.
+using System.Collections.Generic;
+using Message;
+
+namespace GameServer
+{
+    public partial class Player
+    {
+        public long UnionId;
+        public int ContributionAll, ContributionWeek;
+    }
+
+    public class Union
+    {
+        public long Id;
+        public string Name;
+        public int StarId;
+        public int Level = 1;
+        public int Exp;
+        public string Notice = string.Empty;
+        public readonly List<Player> Members = new List<Player>();
+        public readonly Dictionary<long, UnionJobType> Jobs = new Dictionary<long, UnionJobType>();
+        public long NextLeaderId;
+        public long RetireTime;
+        public readonly List<Player> Applicants = new List<Player>();
+        public readonly List<Player> Invited = new List<Player>();
+        public readonly List<UnionLog> Log = new List<UnionLog>();
+        public readonly Dictionary<long, UnionRelationType> Relations = new Dictionary<long, UnionRelationType>();
+        public readonly List<UnionMarkInfo> Marks = new List<UnionMarkInfo>();
+        public readonly List<TerritoryInfo> Territories = new List<TerritoryInfo>();
+
+        public Player Leader
+        {
+            get { return Members.Find(m => Jobs[m.UserId] == UnionJobType.leader); }
+        }
+
+        public UnionJobType JobOf(Player p)
+        {
+            return Jobs[p.UserId];
+        }
+
+        /// <summary>Members limit of the union's level (t_union UpperLimit).</summary>
+        public VLimit MemberCount()
+        {
+            Data.Beans.t_unionBean row;
+            int limit = Tables.Map<Data.Beans.t_unionBean>().TryGetValue(Level, out row) ? row.UpperLimit : 0;
+            return new VLimit { value = Members.Count, limit = limit };
+        }
+
+        /// <summary>A log line: a language id and its parameters, "id|p1|p2".</summary>
+        public void AddLog(int languageId, params string[] parms)
+        {
+            Log.Add(new UnionLog { time = World.Now(), word = languageId + (parms.Length > 0 ? "|" + string.Join("|", parms) : string.Empty) });
+        }
+    }
+
+    public partial class World
+    {
+        // language ids of the union log lines
+        public const int LogCreated = 19809001, LogJoined = 19809002, LogLeft = 19809003, LogKicked = 19809004,
+            LogDonated = 19809005, LogAppointed = 19809006;
+
+        public readonly Dictionary<long, Union> Unions = new Dictionary<long, Union>();
+        long nextUnionId = 1;
+
+        public Union UnionOf(Player p)
+        {
+            Union u;
+            return p != null && Unions.TryGetValue(p.UnionId, out u) ? u : null;
+        }
+
+        public Union UnionNamed(string name)
+        {
+            foreach (Union u in Unions.Values)
+            {
+                if (u.Name == name) return u;
+            }
+            return null;
+        }
+
+        public Player PlayerNamed(string name)
+        {
+            foreach (Player p in Players.Values)
+            {
+                if (p.Name == name) return p;
+            }
+            return null;
+        }
+
+        public Union CreateUnion(Player leader, string name)
+        {
+            Union u = new Union { Id = nextUnionId++, Name = name, StarId = leader.StarId };
+            Unions[u.Id] = u;
+            Join(u, leader, UnionJobType.leader);
+            u.Log.Clear();
+            u.AddLog(LogCreated, leader.Name);
+            return u;
+        }
+
+        public void Join(Union u, Player p, UnionJobType job)
+        {
+            u.Members.Add(p);
+            u.Jobs[p.UserId] = job;
+            u.Applicants.Remove(p);
+            u.Invited.Remove(p);
+            p.UnionId = u.Id;
+            p.ContributionAll = p.ContributionWeek = 0;
+            u.AddLog(LogJoined, p.Name);
+        }
+
+        /// <summary>The player leaves (quit, kicked, broken up); a union left without members is gone.</summary>
+        public void Leave(Union u, Player p)
+        {
+            u.Members.Remove(p);
+            u.Jobs.Remove(p.UserId);
+            if (u.NextLeaderId == p.UserId) u.NextLeaderId = 0;
+            p.UnionId = 0;
+            if (u.Members.Count == 0) Unions.Remove(u.Id);
+        }
+
+        /// <summary>The player's union as the client keeps it (ResPlayerInfo.myUnion, ResCreatUnion).</summary>
+        public MyUnion MyUnionOf(Player p)
+        {
+            MyUnion my = new MyUnion();
+            my.unionName = string.Empty;
+            Union u = UnionOf(p);
+            if (u == null) return my;
+            my.unionId = u.Id;
+            my.unionName = u.Name;
+            my.unionJobType = u.JobOf(p);
+            my.markInfoList.AddRange(u.Marks);
+            foreach (KeyValuePair<long, UnionRelationType> r in u.Relations)
+            {
+                if (r.Value == UnionRelationType.good) my.friendUnionIdList.Add(r.Key);
+                else if (r.Value == UnionRelationType.bad) my.badUnionIdList.Add(r.Key);
+            }
+            return my;
+        }
+
+        /// <summary>The main city's place, where a player is shown in the union's lists.</summary>
+        public static Point PointOf(Player p)
+        {
+            Message.City c = p.Cities.Count > 0 ? p.Cities[0] : null;
+            return c != null && c.coord != null ? c.coord : new Point { starId = p.StarId };
+        }
+    }
+}
