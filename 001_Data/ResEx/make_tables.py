@@ -475,6 +475,8 @@ LANG.update({
     19806003: ("周贡献", "This week"),
     20091: ("坐标", "Coordinates"),
     20106: ("状态", "Status"),
+    20322: ("在线", "Online"),
+    20323: ("离线", "Offline"),
     10290: ("盟主", "Leader"),
     10291: ("副盟主", "Second leader"),
     10292: ("官员", "Officer"),
@@ -555,6 +557,7 @@ LANG.update({
     19801120: ("当前城主：{0}", "Current leader: {0}"),
     19801121: ("更换", "Replace"),
 })
+ANY_VALUES[66] = 1     # Command Center level a new union needs
 table("t_union", "t_id:i level:i exp:i UpperLimit:i official:i prestige:i resource:s")
 for lv, exp, limit in ((0, 0, 0), (1, 1000, 50), (2, 3000, 55), (3, 6000, 60), (4, 10000, 65), (5, 15000, 70)):
     row("t_union", t_id=lv, level=lv, exp=exp, UpperLimit=limit, official=2 + lv, prestige=100 * lv)

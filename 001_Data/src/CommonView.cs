@@ -102,6 +102,7 @@ public class CommonView : UIView
         ui_InputMask.gameObject.SetActive(false);
         ui_Notify.gameObject.SetActive(false);
         ui_RollAddTip.gameObject.SetActive(false);
+        ui_CreateUnionMark.gameObject.SetActive(false);
 
         SingletonTemplate<UIMgr>.Singleton.PushView<Common_SecondView>();
     }

@@ -305,7 +305,7 @@ public enum BuildingType
 /// </summary>
 public enum CityType
 {
-    HEADQUARTERS = 1,
+    HEADQUARTERS = 600,
 }
 
 /// <summary>

@@ -671,6 +671,7 @@ public static class ToolsEx
     public static void CreateTxtLink(Text text, Text underLine, UnityAction onClick)
     {
         underLine.text = new string('_', Mathf.Max(1, removeColorStr(text.text).Length));
+        if (onClick == null) return;
         Button btn = text.gameObject.getOrAddComponent<Button>();
         btn.onClick.RemoveAllListeners();
         btn.onClick.AddListener(onClick);

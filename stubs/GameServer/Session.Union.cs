@@ -240,12 +240,12 @@ namespace GameServer
             {
                 foreach (Player m in u.Members)
                 {
-                    Message.City c = m.Cities.Count > 0 ? m.Cities[0] : null;
+                    TerritoryInfo led = u.Territories.Find(t => t.leaderId == m.UserId);
                     res.MemberList.Add(new UnionMemberInfo
                     {
                         userId = m.UserId, job = u.JobOf(m), nextLeaderId = u.NextLeaderId, userName = m.Name,
                         contributionAll = m.ContributionAll, contributionWeek = m.ContributionWeek, isOnline = m.Online != null,
-                        tileId = c == null ? 0 : c.elementType, point = World.PointOf(m), retireTime = u.RetireTime,
+                        tileId = led == null ? 0 : led.tileId, point = World.PointOf(m), retireTime = u.RetireTime,
                     });
                 }
             }
