@@ -164,6 +164,7 @@ namespace GameServer
             res.chronicleVariableNotice.heroCountLimit = p.HeroCountLimit;
             res.switchBuffNotice.recruitBatch = true;
             res.autoFjStatusNotice = p.AutoFj;
+            res.myUnion = world.MyUnionOf(p);
             Send(res);
             ResCityBuff buff = new ResCityBuff();
             foreach (City city in p.Cities) buff.cityBuff.Add(p.CityBuff(city));
@@ -174,6 +175,7 @@ namespace GameServer
             bags.recruitInfo.AddRange(p.RecruitBags);
             Send(bags);
             SendMapState(p);
+            UnionAfterLogin(p);
         }
 
         void On(ReqReconnect req)
