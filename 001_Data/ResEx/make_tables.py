@@ -376,6 +376,73 @@ for bid, zh, en in BUTTONS:
 
 
 # ---------------------------------------------------------------- area: chat, mail and tasks
+# chat: channel titles (20170 + channel type), input row, its notices
+LANG.update({
+    20155: ("请输入聊天内容", "Type a message"),
+    20170: ("系统", "System"),
+    20171: ("星球", "Planet"),
+    20174: ("发送", "Send"),
+    20189: ("您尚未加入联盟", "You have not joined a union"),
+    20031: ("加入联盟", "Join a union"),
+    20190: ("今日发言次数已用完", "No messages left today"),
+    20191: ("发言间隔时间不足", "Wait before sending again"),
+    10149: ("请在设置中允许使用麦克风", "Allow the microphone in the settings"),
+    10150: ("没有找到麦克风", "No microphone found"),
+})
+ANY_VALUES.update({301: 3, 302: -1, 303: 5})   # lines a day on the planet / union channel (-1 any), seconds between
+# mail
+LANG.update({
+    20180: ("邮件", "Mail"),
+    20181: ("收件箱", "Inbox"),
+    20182: ("联盟邮件", "Union"),
+    20183: ("已发送", "Sent"),
+    20173: ("写邮件", "Write"),
+    20184: ("暂无邮件", "No mail"),
+    20185: ("回复", "Reply"),
+    20186: ("附件", "Attachments"),
+    20187: ("领取", "Claim"),
+    20164: ("发给{0}的邮件", "Mail to {0}"),
+    20166: ("系统", "System"),
+    20167: ("联盟成员", "Union members"),
+    20168: ("收件人", "To"),
+    20169: ("发件人", "From"),
+    20332: ("{0}", "{0}"),
+    19804001: ("来自{0}的邮件", "Mail from {0}"),
+    19804002: ("来自{0}的联盟邮件", "Union mail from {0}"),
+    10085: ("坐标({0},{1})", "Position ({0},{1})"),
+    19801137: ("获得物品", "Items gained"),
+    19801061: ("仓库容量不足，超出部分将丢失，是否领取？", "The warehouse is too small, the rest will be lost. Claim anyway?"),
+    19804010: ("欢迎你，{0}！这些金币助你起步。", "Welcome, {0}! Here are some coins to start with."),
+    19804011: ("没有这个名字的玩家", "No player has this name"),
+    19804012: ("不能给自己写邮件", "You cannot write to yourself"),
+})
+row("t_Reward", t_id=20, reward="5+100")      # the welcome mail's props
+# black list and a player's detail
+LANG.update({
+    20213: ("黑名单为空", "Your black list is empty"),
+    19806001: ("屏蔽的玩家的聊天不会显示", "Chat of blocked players is hidden"),
+    10024: ("无", "None"),
+    20058: ("玩家信息", "Player info"),
+    20059: ("声望", "Prestige"),
+    20060: ("所属联盟", "Union"),
+    10270: ("上级联盟", "Parent union"),
+    20061: ("介绍", "About"),
+    20062: ("屏蔽", "Block"),
+    20069: ("取消屏蔽", "Unblock"),
+    20063: ("任命", "Appoint"),
+    20064: ("踢出", "Expel"),
+    20065: ("发邮件", "Send mail"),
+    20211: ("黑名单已满", "Your black list is full"),
+})
+# tasks: the main line follows on (predecessors1), a building task opens the building tree (link 1); the first
+# one asks for what a new city has
+for cells in ROWS["t_task"]:
+    if cells["t_id"] in (1001, 1002, 1003):
+        cells.update(link=1, predecessors1=0 if cells["t_id"] == 1001 else cells["t_id"] - 1)
+        if cells["t_id"] == 1001:
+            cells.update(target="60001")
+LANG[19000001] = ("拥有1级指挥中心", "Have a level 1 Command Center")
+LANG[30150] = ("金币", "Coins")
 
 
 # ---------------------------------------------------------------- area: activities and mall

@@ -8,7 +8,6 @@ public class ChatCtr : Controller<ChatCtr>
 {
     public ChatView view;
     private ChatModel _model;
-    private Dictionary<ChannelType, int> maxSendCount = new Dictionary<ChannelType, int>();
 
     public ChatModel Model
     {
@@ -28,6 +27,7 @@ public class ChatCtr : Controller<ChatCtr>
         base.initService();
         GlobalED.addListener(EventId.Chat_ReceiveNotice, onReceive);
         GlobalED.addListener(EventId.Chat_ChannelNotice, onChannelNotice);
+        GlobalED.addListener(EventId.Chat_SendVoice, onSendVoice);
     }
 
     /// <summary>
@@ -116,24 +116,31 @@ public class ChatCtr : Controller<ChatCtr>
     }
 
     /// <summary>
-    /// 频道每天可发言次数(服务器给出的最大剩余次数)
+    /// 频道每天可发言次数(杂项表 300 + 频道)
     /// </summary>
     public int getMaxSendCountConfig(ChannelType channelType)
     {
-        int count;
-        maxSendCount.TryGetValue(channelType, out count);
-        return count;
+        return BeanFactory.getAnythingBean(300 + (int)channelType).value;
     }
 
     void onChannelNotice(BaseEvent evt)
     {
-        foreach (ChannelType type in new ChannelType[] { ChannelType.sys, ChannelType.star, ChannelType.union })
+        ChannelInfo info = evt.Data as ChannelInfo;
+        if (info != null && info.type == Model.channelType && view != null && view.RootObject != null)
         {
-            ChannelInfo info = SingletonEx<DataMgr>.Singleton.getChannelInfoByType(type);
-            if (info != null && info.remainCount > getMaxSendCountConfig(type))
-            {
-                maxSendCount[type] = info.remainCount;
-            }
+            view.showInputPanel();
+        }
+    }
+
+    /// <summary>
+    /// 录音结束: 压缩后发到当前频道
+    /// </summary>
+    void onSendVoice(BaseEvent evt)
+    {
+        float[] samples = evt.Data as float[];
+        if (samples != null && view != null && view.RootObject != null)
+        {
+            view.sendVoice(AudioClipConverter.AudioClipToBytes(samples));
         }
     }
 

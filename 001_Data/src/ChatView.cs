@@ -169,6 +169,7 @@ public class ChatView : UIView
 
          Message.ServerVoiceData sendContent = new Message.ServerVoiceData();
          sendContent.content =voice;
+         sendContent.secNum = AudioClipConverter.getTime(voice);
          SingletonEx<ChatCtr>.Singleton.reqSendChatData(SingletonEx<ChatCtr>.Singleton.Model.channelType, Message.ChatContetnType.VOICE, null, sendContent);
      }
 

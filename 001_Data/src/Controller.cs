@@ -21,8 +21,8 @@ public class Controller
         uiRefreshInviteMeUnion = EventId.onUnionInviteMeNotice,
         uiRefreshValidateInfo = EventId.onUserApplyUniomNotice,
         uiRefreshSoldierInfo = EventId.onUpdateSoldier,
-        mailRefresh = EventId.MailRefreshView,
-        mailNotice = EventId.NewMailRefresh
+        mailRefresh = EventId.NewMailRefresh,
+        mailNotice = EventId.MailRefreshView
     }
 
     static Dictionary<int, List<Action<RMessage>>> receivers = new Dictionary<int, List<Action<RMessage>>>();

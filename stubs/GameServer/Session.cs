@@ -138,6 +138,7 @@ namespace GameServer
             res.heroList.AddRange(p.Heroes);
             res.troopList.AddRange(p.Troops);
             Send(res);
+            SendChatMailTaskState();
         }
 
         void On(ReqReconnect req)
@@ -162,6 +163,7 @@ namespace GameServer
                 res.sessionToken = string.Empty;
             }
             Send(res);
+            if (res.res == 0) SendChatMailTaskState();
         }
 
         void On(ReqSyncData req)

@@ -1,0 +1,334 @@
+// Stand-in for the game's server: chat, mail, the black list, tasks and the chronicle.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Data.Beans;
+using Message;
+
+namespace GameServer
+{
+    public partial class Session
+    {
+        // t_anything rows of the chat channels: lines a day on the planet (301) and union (302) channel, -1 for
+        // no limit; seconds between two lines (303)
+        const int ChatCountPerDay = 300, ChatCooldown = 303;
+        // the welcome mail's text (t_language) and props (t_Reward)
+        const int WelcomeText = 19804010, WelcomeReward = 20;
+
+        // What the client keeps of chat, mail, the black list and tasks, sent after the player info and a reconnect.
+        void SendChatMailTaskState()
+        {
+            Player p = player;
+            if (p == null) return;
+            ChannelInfoNotice channels = new ChannelInfoNotice { type = DataHandleType.add };
+            channels.list.Add(Channel(p, ChannelType.sys));
+            channels.list.Add(Channel(p, ChannelType.star));
+            Send(channels);
+            if (p.Tasks == null)
+            {
+                // a new player's welcome mail, with the props of its reward row
+                MailInfo welcome = NewMail(EnumMailType.system, WelcomeText + "|" + p.Name, string.Empty, p.Name, 0);
+                welcome.items.AddRange(Props(Tables.Map<t_RewardBean>()[WelcomeReward].reward));
+                welcome.isGet = welcome.items.Count == 0;
+                p.Mails.Add(welcome);
+            }
+            MailNotice mails = new MailNotice { type = DataHandleType.add };
+            mails.mailInfoList.AddRange(p.Mails);
+            Send(mails);
+            BlackListNotice black = new BlackListNotice { type = DataHandleType.add };
+            foreach (Player b in p.Blocked.Values) black.blackList.Add(Simple(b));
+            Send(black);
+            if (p.Tasks == null)
+            {
+                p.Tasks = new Dictionary<int, TaskInfo>();
+                foreach (t_taskBean t in Tables.Map<t_taskBean>().Values)
+                {
+                    if (t.predecessors1 == 0 && t.unlock == 0) p.Tasks[t.t_id] = new TaskInfo { taskId = t.t_id };
+                }
+            }
+            UpdateTasks(p);
+            TaskNotice tasks = new TaskNotice { type = DataHandleType.add };
+            tasks.TaskList.AddRange(p.Tasks.Values);
+            Send(tasks);
+            WatchTasks(p, this);
+        }
+
+        // ---------------------------------------------------------------- chat
+        ChannelInfo Channel(Player p, ChannelType type)
+        {
+            ChannelInfo info;
+            if (!p.Channels.TryGetValue(type, out info))
+            {
+                info = new ChannelInfo { type = type, remainCount = type == ChannelType.sys ? -1 : Tables.Any(ChatCountPerDay + (int)type) };
+                p.Channels[type] = info;
+            }
+            if (info.recoverTime > 0 && info.recoverTime <= World.Now())
+            {
+                // a new day: the day's lines again
+                info.remainCount = Tables.Any(ChatCountPerDay + (int)type);
+                info.recoverTime = 0;
+            }
+            return info;
+        }
+
+        void On(ReqSendChatData req)
+        {
+            Player p = player;
+            ChannelInfo info;
+            if (p == null || !p.Channels.ContainsKey(req.channelType) || req.channelType == ChannelType.sys) return;
+            info = Channel(p, req.channelType);
+            long now = World.Now();
+            if (info.remainCount == 0)
+            {
+                Refuse(20190);
+                return;
+            }
+            if (info.cdTime > now)
+            {
+                Refuse(20191);
+                return;
+            }
+            if (info.remainCount > 0)
+            {
+                info.remainCount--;
+                if (info.recoverTime == 0) info.recoverTime = (now / 86400000 + 1) * 86400000;
+            }
+            info.cdTime = now + Tables.Any(ChatCooldown) * 1000L;
+            ChannelInfoNotice changed = new ChannelInfoNotice { type = DataHandleType.modify };
+            changed.list.Add(info);
+            Send(changed);
+
+            ChatItemData item = new ChatItemData();
+            item.time = now;
+            item.channelType = req.channelType;
+            item.type = req.type;
+            item.userId = p.UserId;
+            item.userName = p.Name;
+            item.starId = p.StarId;
+            item.unionName = string.Empty;
+            item.reportIdstr = req.reportIdstr ?? string.Empty;
+            if (req.type == ChatContetnType.VOICE) item.voiceData = req.voiceData;
+            else item.wordDate = req.wordDate;
+            ChatDataNotice notice = new ChatDataNotice { type = DataHandleType.add };
+            notice.list.Add(item);
+            foreach (Player o in world.Players.Values)
+            {
+                if (o.StarId == p.StarId && o.Channels.ContainsKey(req.channelType)) Push(o, notice);
+            }
+        }
+
+        // ---------------------------------------------------------------- mail
+        MailInfo NewMail(EnumMailType type, string content, string sender, string receiver, long senderId)
+        {
+            MailInfo m = new MailInfo();
+            m.uId = world.NextMailId();
+            m.type = type;
+            m.mailTime = World.Now();
+            m.mailContent = content;
+            m.SName = sender;
+            m.CName = receiver;
+            m.userId = senderId;
+            m.isGet = true;
+            return m;
+        }
+
+        MailInfo MailOf(Player p, long mailId)
+        {
+            return p == null ? null : p.Mails.Find(m => m.uId == mailId);
+        }
+
+        void On(ReqViewMail req)
+        {
+            MailInfo m = MailOf(player, req.mailId);
+            if (m == null) return;
+            m.isRead = true;
+            MailNotice notice = new MailNotice { type = DataHandleType.modify };
+            notice.mailInfoList.Add(m);
+            Send(notice);
+        }
+
+        void On(ReqMailGetAward req)
+        {
+            MailInfo m = MailOf(player, req.mailId);
+            if (m == null || m.isGet) return;
+            m.isGet = true;
+            m.isRead = true;
+            GiveAward(m.items);
+            MailNotice notice = new MailNotice { type = DataHandleType.modify };
+            notice.mailInfoList.Add(m);
+            Send(notice);
+        }
+
+        void On(ReqSendMail req)
+        {
+            Player p = player;
+            if (p == null) return;
+            Player to = world.ByName(req.userName);
+            int res = 0;
+            if (to == null) res = 19804011;              // no such player
+            else if (to == p) res = 19804012;            // not to oneself
+            Send(new ResSendMail { res = res });
+            if (res != 0) return;
+            MailInfo copy = NewMail(EnumMailType.send, req.content, p.Name, to.Name, p.UserId);
+            p.Mails.Add(copy);
+            MailNotice mine = new MailNotice { type = DataHandleType.add };
+            mine.mailInfoList.Add(copy);
+            Send(mine);
+            MailInfo received = NewMail(EnumMailType.receive, req.content, p.Name, to.Name, p.UserId);
+            to.Mails.Add(received);
+            MailNotice theirs = new MailNotice { type = DataHandleType.add };
+            theirs.mailInfoList.Add(received);
+            Push(to, theirs);
+        }
+
+        // ---------------------------------------------------------------- black list
+        static UserSimpleData Simple(Player p)
+        {
+            return new UserSimpleData { userId = p.UserId, userName = p.Name, userUnion = string.Empty };
+        }
+
+        void On(ReqBlackList req)
+        {
+            Player p = player;
+            Player other;
+            if (p == null || !world.Players.TryGetValue(req.userId, out other) || other == p) return;
+            if (req.type == DataHandleType.remove)
+            {
+                if (!p.Blocked.Remove(other.UserId)) return;
+            }
+            else
+            {
+                p.Blocked[other.UserId] = other;
+            }
+            BlackListNotice notice = new BlackListNotice { type = req.type == DataHandleType.remove ? DataHandleType.remove : DataHandleType.add };
+            notice.blackList.Add(Simple(other));
+            Send(notice);
+        }
+
+        // ---------------------------------------------------------------- rewards
+        // Adds props to the player and tells the client: the award tips, then the new totals.
+        void GiveAward(List<PropItemInfo> items)
+        {
+            Player p = player;
+            foreach (PropItemInfo item in items)
+            {
+                switch (item.id)
+                {
+                    case 1: p.Steel += item.num; break;
+                    case 2: p.Crystal += item.num; break;
+                    case 3: p.H += item.num; break;
+                    case 4: p.Water += item.num; break;
+                    case 5: p.Coin += item.num; break;
+                }
+            }
+            RewardNotice reward = new RewardNotice();
+            reward.awardList.AddRange(items);
+            Send(reward);
+            resourseNotice res = new resourseNotice();
+            res.coin = p.Coin;
+            res.steel = p.Steel;
+            res.H = p.H;
+            res.water = p.Water;
+            res.crystal = p.Crystal;
+            Send(res);
+        }
+
+        static List<PropItemInfo> Props(string list)
+        {
+            List<PropItemInfo> items = new List<PropItemInfo>();
+            foreach (string part in list.Split(';'))
+            {
+                string[] idNum = part.Split('+');
+                if (idNum.Length < 2) continue;
+                items.Add(new PropItemInfo { id = int.Parse(idNum[0]), num = int.Parse(idNum[idNum.Length - 1]) });
+            }
+            return items;
+        }
+
+        // ---------------------------------------------------------------- tasks
+        // Progress of each objective (building levels for type 1), and whether all are met. True when one changed.
+        static bool UpdateTasks(Player p)
+        {
+            bool changed = false;
+            foreach (TaskInfo info in p.Tasks.Values)
+            {
+                t_taskBean t = Tables.Map<t_taskBean>()[info.taskId];
+                string[] targets = t.target.Split(';');
+                List<int> rates = new List<int>();
+                bool finished = true;
+                foreach (string target in targets)
+                {
+                    int rate = 0, need = 1;
+                    t_buildingBean goal;
+                    if (t.type == 1 && Tables.Map<t_buildingBean>().TryGetValue(int.Parse(target), out goal))
+                    {
+                        need = goal.level;
+                        foreach (City city in p.Cities)
+                        {
+                            if (city.elementType != World.MainCityElement) continue;
+                            foreach (Building b in city.buildingList)
+                            {
+                                if (b.cId / 100 == goal.t_id / 100) rate = Math.Max(rate, b.cId % 100);
+                            }
+                        }
+                    }
+                    rates.Add(rate);
+                    finished &= rate >= need;
+                }
+                if (finished != info.isFinished || !rates.SequenceEqual(info.rateList))
+                {
+                    info.isFinished = finished;
+                    info.rateList.Clear();
+                    info.rateList.AddRange(rates);
+                    changed = true;
+                }
+            }
+            return changed;
+        }
+
+        // While the player is online, a task whose condition comes true (an upgrade ends) is pushed as it happens.
+        void WatchTasks(Player p, Session online)
+        {
+            world.At(World.Now() + 1000, () =>
+            {
+                if (p.Online != online) return;
+                if (UpdateTasks(p))
+                {
+                    TaskNotice notice = new TaskNotice { type = DataHandleType.modify };
+                    notice.TaskList.AddRange(p.Tasks.Values);
+                    Push(p, notice);
+                }
+                WatchTasks(p, online);
+            });
+        }
+
+        void On(ReqGetTaskReward req)
+        {
+            Player p = player;
+            TaskInfo info;
+            if (p == null || p.Tasks == null || !p.Tasks.TryGetValue(req.taskId, out info)) return;
+            UpdateTasks(p);
+            if (!info.isFinished) return;
+            p.Tasks.Remove(info.taskId);
+            p.TasksDone.Add(info.taskId);
+            TaskNotice removed = new TaskNotice { type = DataHandleType.remove };
+            removed.TaskList.Add(info);
+            Send(removed);
+            TaskNotice added = new TaskNotice { type = DataHandleType.add };
+            foreach (t_taskBean t in Tables.Map<t_taskBean>().Values)
+            {
+                if ((t.predecessors1 == info.taskId || t.predecessors2 == info.taskId) && !p.TasksDone.Contains(t.t_id)
+                    && (t.predecessors1 == 0 || p.TasksDone.Contains(t.predecessors1))
+                    && (t.predecessors2 == 0 || p.TasksDone.Contains(t.predecessors2)))
+                {
+                    TaskInfo next = new TaskInfo { taskId = t.t_id };
+                    p.Tasks[t.t_id] = next;
+                    added.TaskList.Add(next);
+                }
+            }
+            UpdateTasks(p);
+            if (added.TaskList.Count > 0) Send(added);
+            GiveAward(Props(Tables.Map<t_taskBean>()[info.taskId].taskReward));
+        }
+    }
+}
