@@ -9,7 +9,7 @@ public class ChatMailTaskTests
 
     // Two players on one planet: the second one's line reaches the first one's main city while it waits.
     [Fact]
-    public void ChatLineReachesThePlanet()
+    public async Task ChatLineReachesThePlanet()
     {
         Task<string> dave = Task.Run(() => GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Davin", 1) + "wait 14\nscreen\n"));
         Thread.Sleep(4000);
@@ -19,7 +19,7 @@ public class ChatMailTaskTests
         Assert.Contains(Chat + "ChatListView/Child0/ChatCell(Clone)/NameText\tText\tBobby", bob);
         Assert.Contains(Chat + "ChatListView/Child0/ChatCell(Clone)/WordTxt\tText\tHello all", bob);
         Assert.Contains(Chat + "RemainSendNun\tText\t(2/3)", bob);
-        Assert.Contains(GameRun.MainCity + "NewLatestChatPanel/FirstChatText\tText\tBobby: Hello all", dave.Result);
+        Assert.Contains(GameRun.MainCity + "NewLatestChatPanel/FirstChatText\tText\tBobby: Hello all", await dave);
     }
 
     [Fact]

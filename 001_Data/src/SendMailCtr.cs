@@ -46,7 +46,11 @@ public class SendMailCtr : Controller<SendMailCtr>
     void resSendMail(RMessage msg)
     {
         ResSendMail res = msg.deserialize<ResSendMail>();
-        if (res.res == 0 && view != null && view.RootObject != null)
+        if (res.res != 0)
+        {
+            SingletonEx<CommonCtr>.Singleton.view.AddNotify(BeanFactory.getLanguageContent(res.res), 2f, true);
+        }
+        else if (view != null && view.RootObject != null)
         {
             view.Back();
         }
