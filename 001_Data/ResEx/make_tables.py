@@ -443,6 +443,46 @@ for cells in ROWS["t_task"]:
             cells.update(target="60001")
 LANG[19000001] = ("拥有1级指挥中心", "Have a level 1 Command Center")
 LANG[30150] = ("金币", "Coins")
+# chronicle: the galaxy's chapters (category 1) run one after another from the world's start; each planet's
+# (category 2) counts its commanders
+table("t_chronicle", "t_id:i name:s category:i type:i unlock:i predecessors:i chronicletarget:s targetValue:i "
+                     "marquee:i target_display:s openfunction:s time:i reward_range:i targetReward:s "
+                     "function_display:s targetDescription:s objectiveDescription:s")
+GALAXY_GOAL = L("{0}名指挥官来到银河", "{0} commanders reach the galaxy")
+for cid, n, pre, time, goal, diamonds in ((100001, 1, 0, 0, 1, 100), (100002, 2, 100001, 7 * 86400, 50, 200),
+                                          (100003, 3, 100002, 14 * 86400, 200, 300)):
+    row("t_chronicle", t_id=cid, name=L("第%d章" % n, "Chapter %d" % n), category=1, type=1, predecessors=pre,
+        chronicletarget="1", targetValue=goal, target_display=str(goal), time=time, reward_range=1,
+        targetReward="1+6+%d" % diamonds, function_display="2+6+" + L("钻石奖励", "Diamond reward"),
+        targetDescription=L("银河的编年史开始了", "The galaxy's chronicle begins"), objectiveDescription=GALAXY_GOAL)
+row("t_chronicle", t_id=200001, name=L("星球定居", "Planet settled"), category=2, type=1, chronicletarget="1",
+    targetValue=10, target_display="10", time=0, reward_range=1, targetReward="1+6+50", function_display="2+6+" +
+    L("钻石奖励", "Diamond reward"), targetDescription=L("星球迎来指挥官", "Commanders settle the planet"),
+    objectiveDescription=L("{0}名指挥官定居星球", "{0} commanders settle the planet"))
+LANG.update({
+    20264: ("编年史", "Chronicle"),
+    10305: ("银河编年史", "Galaxy"),
+    10311: ("剩余时间", "Time left"),
+    10312: ("进度", "Progress"),
+    10313: ("未解锁", "Locked"),
+    10314: ("需要完成{0}", "Needs {0}"),
+    10315: ("已完成", "Completed"),
+    10316: ("无", "None"),
+    10317: ("编年史记录了银河的历史", "The chronicle records the galaxy's history"),
+    10318: ("开启功能", "Unlocks"),
+    10319: ("领取", "Claim"),
+    10320: ("尚未开始", "Not started"),
+    10321: ("进行中", " in progress"),
+    10322: ("未完成", "Not reached"),
+    10323: ("已过期", "Expired"),
+    10324: ("完成时间：", "Completed at: "),
+    10325: ("截止时间：", "Ends at: "),
+    10326: ("完成联盟", "Reached by"),
+    10327: ("已完成", "Completed"),
+    10328: ("未达成", "Not reached"),
+    10329: ("未完成", "Not completed"),
+    20333: ("剩余{0}", "{0} left"),
+})
 
 
 # ---------------------------------------------------------------- area: activities and mall

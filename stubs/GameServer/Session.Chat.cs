@@ -51,6 +51,7 @@ namespace GameServer
             tasks.TaskList.AddRange(p.Tasks.Values);
             Send(tasks);
             WatchTasks(p, this);
+            Send(new RewardCountNotice { rewardCount = ChronicleRewardCount(p) });
         }
 
         // ---------------------------------------------------------------- chat
@@ -330,5 +331,98 @@ namespace GameServer
             if (added.TaskList.Count > 0) Send(added);
             GiveAward(Props(Tables.Map<t_taskBean>()[info.taskId].taskReward));
         }
-    }
+    
+        // ---------------------------------------------------------------- chronicle
+        // t_chronicle rows of category 1 are the galaxy's chapters, of category 2 each planet's; a chapter runs
+        // from the world's start for its time (seconds), unlocked once its predecessor has run out; its rate
+        // is the number of commanders in the galaxy (on the planet)
+        GalaxyInfo Chapter(Player p, t_chronicleBean c)
+        {
+            GalaxyInfo g = new GalaxyInfo();
+            g.baseInfo = ChronicleBase(c, 0);
+            g.deadline = world.ChronicleStart + c.time * 1000L;
+            g.isOver = World.Now() >= g.deadline;
+            t_chronicleBean before;
+            g.isUnlocked = c.predecessors == 0 || (Tables.Map<t_chronicleBean>().TryGetValue(c.predecessors, out before)
+                && World.Now() >= world.ChronicleStart + before.time * 1000L);
+            g.rewardPrivilege = true;
+            g.isGetReward = p.ChroniclesClaimed.Contains(c.t_id);
+            return g;
+        }
+
+        BaseInfo ChronicleBase(t_chronicleBean c, int starId)
+        {
+            BaseInfo b = new BaseInfo();
+            b.cId = c.t_id;
+            foreach (Player o in world.Players.Values)
+            {
+                if (starId == 0 || o.StarId == starId) b.rate++;
+            }
+            b.isProgressBar = true;
+            b.isFinished = b.rate >= c.targetValue;
+            if (b.isFinished)
+            {
+                long done;
+                if (!world.ChronicleDone.TryGetValue(c.t_id * 100 + starId, out done)) world.ChronicleDone[c.t_id * 100 + starId] = done = World.Now();
+                b.finishTime = done;
+            }
+            return b;
+        }
+
+        int ChronicleRewardCount(Player p)
+        {
+            int n = 0;
+            foreach (t_chronicleBean c in Tables.Map<t_chronicleBean>().Values)
+            {
+                if (c.category != 1) continue;
+                GalaxyInfo g = Chapter(p, c);
+                if (g.isOver && g.baseInfo.isFinished && g.rewardPrivilege && !g.isGetReward) n++;
+            }
+            return n;
+        }
+
+        void SendChronicle()
+        {
+            ResCheckChronicle res = new ResCheckChronicle();
+            foreach (t_chronicleBean c in Tables.Map<t_chronicleBean>().Values)
+            {
+                if (c.category == 1) res.galaxyInfo.Add(Chapter(player, c));
+                if (c.category != 2) continue;
+                foreach (t_starDesBean star in Tables.Map<t_starDesBean>().Values)
+                {
+                    res.starInfoList.Add(new PlanetInfo { starId = star.t_id, baseInfo = ChronicleBase(c, star.t_id) });
+                }
+            }
+            Send(res);
+        }
+
+        void On(ReqCheckChronicle req)
+        {
+            if (player != null) SendChronicle();
+        }
+
+        void On(ReqRefreshOnTimeOver req)
+        {
+            if (player != null) SendChronicle();
+        }
+
+        void On(ReqGetChronicleReward req)
+        {
+            Player p = player;
+            t_chronicleBean c;
+            if (p == null || !Tables.Map<t_chronicleBean>().TryGetValue(req.cId, out c) || c.category != 1) return;
+            GalaxyInfo g = Chapter(p, c);
+            if (!g.isOver || !g.baseInfo.isFinished || !g.rewardPrivilege || g.isGetReward) return;
+            p.ChroniclesClaimed.Add(c.t_id);
+            List<PropItemInfo> items = new List<PropItemInfo>();
+            foreach (string part in c.targetReward.Split(';'))
+            {
+                string[] kindIdNum = part.Split('+');     // 1+prop+count
+                if (kindIdNum.Length == 3) items.Add(new PropItemInfo { id = int.Parse(kindIdNum[1]), num = int.Parse(kindIdNum[2]) });
+            }
+            GiveAward(items);
+            Send(new RewardCountNotice { rewardCount = ChronicleRewardCount(p) });
+            SendChronicle();
+        }
+}
 }

@@ -21,6 +21,9 @@ namespace GameServer
     public partial class World
     {
         long nextMailId = 1;
+        // the chronicle runs from the world's start; when each chapter (cId * 100 + planet) was reached
+        public readonly long ChronicleStart = Now();
+        public readonly Dictionary<int, long> ChronicleDone = new Dictionary<int, long>();
 
         public long NextMailId()
         {
