@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using Xunit;
@@ -30,5 +31,50 @@ public class ChatMailTaskTests
         Assert.Contains(Notify + "Wait before sending again", screen);
         Assert.Contains(Chat + "ChatListView/Child0/ChatCell(Clone)/WordTxt\tText\tone", screen);
         Assert.DoesNotContain(Chat + "ChatListView/Child1/", screen);
+    }
+
+    const string Mail = "UIRoot/MailMainView/";
+    const string Tips = "UIRoot/CommonView/AwardTips/NumTipShowContent/NumTipItem_new(Clone)/";
+
+    // One player writes to another (first to a name nobody has), who finds it in the mail view.
+    [Fact]
+    public void MailReachesItsReceiver()
+    {
+        string carol = GameRun.NewDataFolder();
+        GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Carla", 1), carol);
+        string bob = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Bodo", 2) + "click MenuMail\nwait 1\n" +
+            "click SendMailBtn\nwait 1\ntype ReceiverInput Nobodyhere\ntype ContentInput Hi\nclick SendButton\nwait 1\nscreen\n" +
+            "type ReceiverInput Carla\ntype ContentInput Hello Carla\nclick SendButton\nwait 1\nscreen\n");
+        Assert.Contains(Notify + "No player has this name", bob);
+        Assert.Single(Regex.Matches(bob, "UIRoot/SendMailView/SendButton"));   // open after the refusal, closed after the send
+        string screen = GameRun.Host(GameRun.Enter + "click MailTip\nwait 1\nscreen\n", carol);
+        Assert.Contains(Mail + "MailListView/Child0/MailCell(Clone)/CellTitle\tText\tFrom:Bodo", screen);
+        Assert.Contains(Mail + "MailListView/Child0/MailCell(Clone)/CellContent\tText\tHello Carla", screen);
+        Assert.Contains(Mail + "TopicTxt\tText\tMail from Bodo", screen);
+    }
+
+    // A new player's welcome mail carries coins: claiming them shows the award and the new total.
+    [Fact]
+    public void MailAttachmentIsClaimed()
+    {
+        string screen = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Milla", 3) + "click MailTip\nwait 1\nscreen\n" +
+            "click GetAwardBtn\nwait 1\nscreen\n");
+        Assert.Contains(Mail + "MailContent\tText\tWelcome, Milla! Here are some coins to start with.", screen);
+        Assert.Contains(Mail + "FujianListContent/FujianCell(Clone)/FujianNum\tText\t100", screen);
+        Assert.Contains(Tips + "ItemName\tText\tCoin", screen);
+        Assert.Contains(Tips + "ItemNum\tText\t100", screen);
+        Assert.Contains("GoldNum\tText\tCoins\n<color=#8DD0FF>200</color>", screen);
+    }
+
+    // The first main-line task is met by a new city: the mission button claims it and the next one shows.
+    [Fact]
+    public void MainTaskRewardIsClaimedAndTheNextTaskShows()
+    {
+        string screen = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Tasha", 3) + "click MissionButton\nwait 1\nscreen\n");
+        Assert.Contains(Tips + "ItemName\tText\tCoin", screen);
+        Assert.Contains(Tips + "ItemNum\tText\t1000", screen);
+        Assert.Contains(Tips + "ItemName\tText\tTitanium", screen);
+        Assert.Contains(Tips + "ItemNum\tText\t500", screen);
+        Assert.Contains(GameRun.MainCity + "MissionText\tText\tUpgrade the Warehouse to level 2 0/2", screen);
     }
 }

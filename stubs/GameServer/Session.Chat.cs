@@ -211,27 +211,34 @@ namespace GameServer
         void GiveAward(List<PropItemInfo> items)
         {
             Player p = player;
+            int limit = p.Effect(Player.Warehouse);
+            bool role = false;
             foreach (PropItemInfo item in items)
             {
                 switch (item.id)
                 {
-                    case 1: p.Steel += item.num; break;
-                    case 2: p.Crystal += item.num; break;
-                    case 3: p.H += item.num; break;
-                    case 4: p.Water += item.num; break;
+                    case 1: p.Steel = Stored(p.Steel, item.num, limit); break;
+                    case 2: p.Crystal = Stored(p.Crystal, item.num, limit); break;
+                    case 3: p.H = Stored(p.H, item.num, limit); break;
+                    case 4: p.Water = Stored(p.Water, item.num, limit); break;
                     case 5: p.Coin += item.num; break;
+                    case 6: p.Token += item.num; break;
+                    case 7: p.Prestige.value += item.num; role = true; break;
+                    case 8: p.SkillExp += item.num; role = true; break;
+                    case 13: p.Blue += item.num; break;
                 }
             }
             RewardNotice reward = new RewardNotice();
             reward.awardList.AddRange(items);
             Send(reward);
-            resourseNotice res = new resourseNotice();
-            res.coin = p.Coin;
-            res.steel = p.Steel;
-            res.H = p.H;
-            res.water = p.Water;
-            res.crystal = p.Crystal;
-            Send(res);
+            Send(p.Resources());
+            if (role) Send(p.RoleData());
+        }
+
+        // a resource past the warehouse is lost
+        static int Stored(int have, int add, int limit)
+        {
+            return Math.Max(have, Math.Min(have + add, limit));
         }
 
         static List<PropItemInfo> Props(string list)
