@@ -77,4 +77,24 @@ public class ChatMailTaskTests
         Assert.Contains(Tips + "ItemNum\tText\t500", screen);
         Assert.Contains(GameRun.MainCity + "MissionText\tText\tUpgrade the Warehouse to level 2 0/2", screen);
     }
+
+    // A mail's sender opens his detail; blocking him there hides his chat from then on.
+    [Fact]
+    public async Task BlockedSendersChatIsHidden()
+    {
+        string cilla = GameRun.NewDataFolder(), bruno = GameRun.NewDataFolder();
+        GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Cilla", 2), cilla);
+        GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Bruno", 2) + "click MenuMail\nwait 1\nclick SendMailBtn\nwait 1\n" +
+            "type ReceiverInput Cilla\ntype ContentInput Hi Cilla\nclick SendButton\nwait 1\n", bruno);
+        Task<string> blocker = Task.Run(() => GameRun.Host(GameRun.Enter + "click MailTip\nwait 1\nclick NameTXt\nwait 1\n" +
+            "click AddBlackBtn\nwait 1\nscreen\nclick CloseBtn\nclick BackButton\nwait 1\nclick ChatButton\nwait 14\nscreen\n", cilla));
+        Thread.Sleep(8000);
+        string sender = GameRun.Host(GameRun.Enter + "click ChatButton\nwait 1\ntype InputFieldContent Hello all\nclick SendBtn\nwait 2\nscreen\n", bruno);
+        string screen = await blocker;
+        Assert.Contains("UIRoot/PowerDetailView/DetailUserName\tText\tBruno", screen);
+        Assert.Contains("UIRoot/PowerDetailView/AddBlackBtnTxt\tText\tUnblock", screen);
+        Assert.Contains(Chat + "ChatListView/Child0/ChatCell(Clone)/NameText\tText\tBruno", sender);
+        Assert.Contains(Chat + "TypeTitleTxt\tText\tPlanet", screen);
+        Assert.DoesNotContain("ChatCell(Clone)/NameText\tText\tBruno", screen);
+    }
 }
