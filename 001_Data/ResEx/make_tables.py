@@ -913,6 +913,113 @@ for job, allowed in ((0, set(RIGHTS) - {"quit"}),                     # leader
 
 
 # ---------------------------------------------------------------- area: chat, mail and tasks
+# chat: channel titles (20170 + channel type), input row, its notices
+LANG.update({
+    20155: ("请输入聊天内容", "Type a message"),
+    20170: ("系统", "System"),
+    20171: ("星球", "Planet"),
+    20174: ("发送", "Send"),
+    20189: ("您尚未加入联盟", "You have not joined a union"),
+    20031: ("加入联盟", "Join a union"),
+    20190: ("今日发言次数已用完", "No messages left today"),
+    20191: ("发言间隔时间不足", "Wait before sending again"),
+    10149: ("请在设置中允许使用麦克风", "Allow the microphone in the settings"),
+    10150: ("没有找到麦克风", "No microphone found"),
+})
+ANY_VALUES.update({301: 3, 302: -1, 303: 5})   # lines a day on the planet / union channel (-1 any), seconds between
+# mail
+LANG.update({
+    20180: ("邮件", "Mail"),
+    20181: ("收件箱", "Inbox"),
+    20182: ("联盟邮件", "Union"),
+    20183: ("已发送", "Sent"),
+    20173: ("写邮件", "Write"),
+    20184: ("暂无邮件", "No mail"),
+    20185: ("回复", "Reply"),
+    20186: ("附件", "Attachments"),
+    20187: ("领取", "Claim"),
+    20164: ("发给{0}的邮件", "Mail to {0}"),
+    20166: ("系统", "System"),
+    20167: ("联盟成员", "Union members"),
+    20168: ("收件人", "To"),
+    20169: ("发件人", "From"),
+    20332: ("{0}", "{0}"),
+    19804001: ("来自{0}的邮件", "Mail from {0}"),
+    19804002: ("来自{0}的联盟邮件", "Union mail from {0}"),
+    10085: ("坐标({0},{1})", "Position ({0},{1})"),
+    19801137: ("获得物品", "Items gained"),
+    19801061: ("仓库容量不足，超出部分将丢失，是否领取？", "The warehouse is too small, the rest will be lost. Claim anyway?"),
+    19804010: ("欢迎你，{0}！这些金币助你起步。", "Welcome, {0}! Here are some coins to start with."),
+    19804011: ("没有这个名字的玩家", "No player has this name"),
+    19804012: ("不能给自己写邮件", "You cannot write to yourself"),
+})
+row("t_Reward", t_id=20, reward="5+100")      # the welcome mail's props
+# black list and a player's detail
+LANG.update({
+    20213: ("黑名单为空", "Your black list is empty"),
+    19806001: ("屏蔽的玩家的聊天不会显示", "Chat of blocked players is hidden"),
+    10024: ("无", "None"),
+    20058: ("玩家信息", "Player info"),
+    20059: ("声望", "Prestige"),
+    20060: ("所属联盟", "Union"),
+    10270: ("上级联盟", "Parent union"),
+    20061: ("介绍", "About"),
+    20062: ("屏蔽", "Block"),
+    20069: ("取消屏蔽", "Unblock"),
+    20063: ("任命", "Appoint"),
+    20064: ("踢出", "Expel"),
+    20065: ("发邮件", "Send mail"),
+    20211: ("黑名单已满", "Your black list is full"),
+})
+# tasks: the main line follows on (predecessors1), a building task opens the building tree (link 1); the first
+# one asks for what a new city has
+for cells in ROWS["t_task"]:
+    if cells["t_id"] in (1001, 1002, 1003):
+        cells.update(link=1, predecessors1=0 if cells["t_id"] == 1001 else cells["t_id"] - 1)
+        if cells["t_id"] == 1001:
+            cells.update(target="60001")
+LANG[19000001] = ("拥有1级指挥中心", "Have a level 1 Command Center")
+LANG[30150] = ("金币", "Coins")
+# chronicle: the galaxy's chapters (category 1) run one after another from the world's start; each planet's
+# (category 2) counts its commanders
+table("t_chronicle", "t_id:i name:s category:i type:i unlock:i predecessors:i chronicletarget:s targetValue:i "
+                     "marquee:i target_display:s openfunction:s time:i reward_range:i targetReward:s "
+                     "function_display:s targetDescription:s objectiveDescription:s")
+GALAXY_GOAL = L("{0}名指挥官来到银河", "{0} commanders reach the galaxy")
+for cid, n, pre, time, goal, diamonds in ((100001, 1, 0, 0, 1, 100), (100002, 2, 100001, 7 * 86400, 50, 200),
+                                          (100003, 3, 100002, 14 * 86400, 200, 300)):
+    row("t_chronicle", t_id=cid, name=L("第%d章" % n, "Chapter %d" % n), category=1, type=1, predecessors=pre,
+        chronicletarget="1", targetValue=goal, target_display=str(goal), time=time, reward_range=1,
+        targetReward="1+6+%d" % diamonds, function_display="2+6+" + L("钻石奖励", "Diamond reward"),
+        targetDescription=L("银河的编年史开始了", "The galaxy's chronicle begins"), objectiveDescription=GALAXY_GOAL)
+row("t_chronicle", t_id=200001, name=L("星球定居", "Planet settled"), category=2, type=1, chronicletarget="1",
+    targetValue=10, target_display="10", time=0, reward_range=1, targetReward="1+6+50", function_display="2+6+" +
+    L("钻石奖励", "Diamond reward"), targetDescription=L("星球迎来指挥官", "Commanders settle the planet"),
+    objectiveDescription=L("{0}名指挥官定居星球", "{0} commanders settle the planet"))
+LANG.update({
+    20264: ("编年史", "Chronicle"),
+    10305: ("银河编年史", "Galaxy"),
+    10311: ("剩余时间", "Time left"),
+    10312: ("进度", "Progress"),
+    10313: ("未解锁", "Locked"),
+    10314: ("需要完成{0}", "Needs {0}"),
+    10315: ("已完成", "Completed"),
+    10316: ("无", "None"),
+    10317: ("编年史记录了银河的历史", "The chronicle records the galaxy's history"),
+    10318: ("开启功能", "Unlocks"),
+    10319: ("领取", "Claim"),
+    10320: ("尚未开始", "Not started"),
+    10321: ("进行中", " in progress"),
+    10322: ("未完成", "Not reached"),
+    10323: ("已过期", "Expired"),
+    10324: ("完成时间：", "Completed at: "),
+    10325: ("截止时间：", "Ends at: "),
+    10326: ("完成联盟", "Reached by"),
+    10327: ("已完成", "Completed"),
+    10328: ("未达成", "Not reached"),
+    10329: ("未完成", "Not completed"),
+    20333: ("剩余{0}", "{0} left"),
+})
 
 
 # ---------------------------------------------------------------- area: activities and mall

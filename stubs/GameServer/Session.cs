@@ -176,6 +176,7 @@ namespace GameServer
             Send(bags);
             SendMapState(p);
             UnionAfterLogin(p);
+            SendChatMailTaskState();
         }
 
         void On(ReqReconnect req)
@@ -200,6 +201,7 @@ namespace GameServer
                 res.sessionToken = string.Empty;
             }
             Send(res);
+            if (res.res == 0) SendChatMailTaskState();
         }
 
         void On(ReqSyncData req)

@@ -1,0 +1,100 @@
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Threading.Tasks;
+using Xunit;
+
+public class ChatMailTaskTests
+{
+    const string Chat = "UIRoot/ChatView/";
+    const string Notify = "UIRoot/CommonView/NotifyText\tText\t";
+
+    // Two players on one planet: the second one's line reaches the first one's main city while it waits.
+    [Fact]
+    public async Task ChatLineReachesThePlanet()
+    {
+        Task<string> dave = Task.Run(() => GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Davin", 1) + "wait 14\nscreen\n"));
+        Thread.Sleep(4000);
+        string bob = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Bobby", 1) + "click ChatButton\nwait 1\n" +
+            "type InputFieldContent Hello all\nclick SendBtn\nwait 2\nscreen\n");
+        Assert.Contains(Chat + "TypeTitleTxt\tText\tPlanet", bob);
+        Assert.Contains(Chat + "ChatListView/Child0/ChatCell(Clone)/NameText\tText\tBobby", bob);
+        Assert.Contains(Chat + "ChatListView/Child0/ChatCell(Clone)/WordTxt\tText\tHello all", bob);
+        Assert.Contains(Chat + "RemainSendNun\tText\t(2/3)", bob);
+        Assert.Contains(GameRun.MainCity + "NewLatestChatPanel/FirstChatText\tText\tBobby: Hello all", await dave);
+    }
+
+    [Fact]
+    public void SecondLineWithinTheCooldownIsHeldBack()
+    {
+        string screen = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Erin", 2) + "click ChatButton\nwait 1\n" +
+            "type InputFieldContent one\nclick SendBtn\nwait 1\ntype InputFieldContent two\nclick SendBtn\nscreen\n");
+        Assert.Contains(Notify + "Wait before sending again", screen);
+        Assert.Contains(Chat + "ChatListView/Child0/ChatCell(Clone)/WordTxt\tText\tone", screen);
+        Assert.DoesNotContain(Chat + "ChatListView/Child1/", screen);
+    }
+
+    const string Mail = "UIRoot/MailMainView/";
+    const string Tips = "UIRoot/CommonView/AwardTips/NumTipShowContent/NumTipItem_new(Clone)/";
+
+    // One player writes to another (first to a name nobody has), who finds it in the mail view.
+    [Fact]
+    public void MailReachesItsReceiver()
+    {
+        string carol = GameRun.NewDataFolder();
+        GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Carla", 1), carol);
+        string bob = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Bodo", 2) + "click MenuMail\nwait 1\n" +
+            "click SendMailBtn\nwait 1\ntype ReceiverInput Nobodyhere\ntype ContentInput Hi\nclick SendButton\nwait 1\nscreen\n" +
+            "type ReceiverInput Carla\ntype ContentInput Hello Carla\nclick SendButton\nwait 1\nscreen\n");
+        Assert.Contains(Notify + "No player has this name", bob);
+        Assert.Single(Regex.Matches(bob, "UIRoot/SendMailView/SendButton"));   // open after the refusal, closed after the send
+        string screen = GameRun.Host(GameRun.Enter + "click MailTip\nwait 1\nscreen\n", carol);
+        Assert.Contains(Mail + "MailListView/Child0/MailCell(Clone)/CellTitle\tText\tFrom:Bodo", screen);
+        Assert.Contains(Mail + "MailListView/Child0/MailCell(Clone)/CellContent\tText\tHello Carla", screen);
+        Assert.Contains(Mail + "TopicTxt\tText\tMail from Bodo", screen);
+    }
+
+    // A new player's welcome mail carries coins: claiming them shows the award and the new total.
+    [Fact]
+    public void MailAttachmentIsClaimed()
+    {
+        string screen = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Milla", 3) + "click MailTip\nwait 1\nscreen\n" +
+            "click GetAwardBtn\nwait 1\nscreen\n");
+        Assert.Contains(Mail + "MailContent\tText\tWelcome, Milla! Here are some coins to start with.", screen);
+        Assert.Contains(Mail + "FujianListContent/FujianCell(Clone)/FujianNum\tText\t100", screen);
+        Assert.Contains(Tips + "ItemName\tText\tCoin", screen);
+        Assert.Contains(Tips + "ItemNum\tText\t100", screen);
+        Assert.Contains("GoldNum\tText\tCoins\n<color=#8DD0FF>200</color>", screen);
+    }
+
+    // The first main-line task is met by a new city: the mission button claims it and the next one shows.
+    [Fact]
+    public void MainTaskRewardIsClaimedAndTheNextTaskShows()
+    {
+        string screen = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Tasha", 3) + "click MissionButton\nwait 1\nscreen\n");
+        Assert.Contains(Tips + "ItemName\tText\tCoin", screen);
+        Assert.Contains(Tips + "ItemNum\tText\t1000", screen);
+        Assert.Contains(Tips + "ItemName\tText\tTitanium", screen);
+        Assert.Contains(Tips + "ItemNum\tText\t500", screen);
+        Assert.Contains(GameRun.MainCity + "MissionText\tText\tUpgrade the Warehouse to level 2 0/2", screen);
+    }
+
+    // A mail's sender opens his detail; blocking him there hides his chat from then on.
+    [Fact]
+    public async Task BlockedSendersChatIsHidden()
+    {
+        string cilla = GameRun.NewDataFolder(), bruno = GameRun.NewDataFolder();
+        GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Cilla", 2), cilla);
+        GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Bruno", 2) + "click MenuMail\nwait 1\nclick SendMailBtn\nwait 1\n" +
+            "type ReceiverInput Cilla\ntype ContentInput Hi Cilla\nclick SendButton\nwait 1\n", bruno);
+        Task<string> blocker = Task.Run(() => GameRun.Host(GameRun.Enter + "click MailTip\nwait 1\nclick NameTXt\nwait 1\n" +
+            "click AddBlackBtn\nwait 1\nscreen\nclick CloseBtn\nclick BackButton\nwait 1\nclick ChatButton\nwait 14\nscreen\n", cilla));
+        Thread.Sleep(8000);
+        string sender = GameRun.Host(GameRun.Enter + "click ChatButton\nwait 1\ntype InputFieldContent Hello all\nclick SendBtn\nwait 2\nscreen\n", bruno);
+        string screen = await blocker;
+        Assert.Contains("UIRoot/PowerDetailView/DetailUserName\tText\tBruno", screen);
+        Assert.Contains("UIRoot/PowerDetailView/AddBlackBtnTxt\tText\tUnblock", screen);
+        Assert.Contains(Chat + "ChatListView/Child0/ChatCell(Clone)/NameText\tText\tBruno", sender);
+        Assert.Contains(Chat + "TypeTitleTxt\tText\tPlanet", screen);
+        Assert.DoesNotContain("ChatCell(Clone)/NameText\tText\tBruno", screen);
+    }
+}
