@@ -20,7 +20,7 @@ public static class WindowEventExtension
     }
 
     /// <summary>
-    /// 置灰的按钮不可点
+    /// 置灰只是显示: 置灰的按钮仍可点, 由点击处理判断条件并提示
     /// </summary>
     public static void setToGray(this GameObject go, bool isGray)
     {

@@ -165,6 +165,7 @@ namespace GameServer
             res.switchBuffNotice.recruitBatch = true;
             res.autoFjStatusNotice = p.AutoFj;
             res.myUnion = world.MyUnionOf(p);
+            SendActivitiesAtLogin();
             Send(res);
             ResCityBuff buff = new ResCityBuff();
             foreach (City city in p.Cities) buff.cityBuff.Add(p.CityBuff(city));
@@ -235,12 +236,6 @@ namespace GameServer
                 }
             }
             Send(res);
-        }
-
-        void On(ReqUseCDKey req)
-        {
-            int result = player != null && !string.IsNullOrEmpty(req.cdkey) && player.UsedCdKeys.Add(req.cdkey) ? 0 : 1;
-            Send(new ResUseCDKey { res = result });
         }
     }
 }
