@@ -160,6 +160,7 @@ namespace GameServer
             ResCityBuff buff = new ResCityBuff();
             foreach (City city in p.Cities) buff.cityBuff.Add(p.CityBuff(city));
             Send(buff);
+            SendMapState(p);
         }
 
         void On(ReqReconnect req)
