@@ -156,11 +156,19 @@ namespace GameServer
             res.cityList.AddRange(p.Cities);
             res.heroList.AddRange(p.Heroes);
             res.troopList.AddRange(p.Troops);
+            res.soldierDataList.AddRange(p.Soldiers);
+            res.skillInfoList.AddRange(p.Skills);
+            res.chronicleVariableNotice.heroCountLimit = p.HeroCountLimit;
+            res.switchBuffNotice.recruitBatch = true;
+            res.autoFjStatusNotice = p.AutoFj;
             Send(res);
             ResCityBuff buff = new ResCityBuff();
             foreach (City city in p.Cities) buff.cityBuff.Add(p.CityBuff(city));
             Send(buff);
             SendMapState(p);
+            RecruitInfoNotice bags = new RecruitInfoNotice { type = DataHandleType.add };
+            bags.recruitInfo.AddRange(p.RecruitBags);
+            Send(bags);
         }
 
         void On(ReqReconnect req)
