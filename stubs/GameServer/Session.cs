@@ -178,6 +178,10 @@ namespace GameServer
             SendMapState(p);
             UnionAfterLogin(p);
             SendChatMailTaskState();
+            SendMapState(p);
+            RecruitInfoNotice bags = new RecruitInfoNotice { type = DataHandleType.add };
+            bags.recruitInfo.AddRange(p.RecruitBags);
+            Send(bags);
         }
 
         void On(ReqReconnect req)
