@@ -525,9 +525,6 @@ LANG.update({
 })
 for iid in (57, 58, 59, 60):     # city type icons (sub base, depot, outpost, bastion)
     row("t_iconList", t_id=iid, type="city", typeId=iid, pic="icon_city_%d" % iid)
-row("t_guard", t_id=120001, landLv=1, guardLv=1, guardLvSvr=1, guardAmount=1, durability=1000,
-    durabilityPlayer=1000, occupyType=2, occupyIntegral=10, time=60, prestige=10, collect=100,
-    reward="1+100", siegeReward="1+100", killReward="1+100", commanderReward="1+100")
 # the Star Tavern's empty slot wants a level-2 Command Center (its lock list shows)
 next(r for r in ROWS["t_building"] if r["t_id"] == 61600)["unlockCondition"] = "60002"
 
@@ -750,7 +747,6 @@ LANG.update({
     20049: ("申请", "Apply"),
     20050: ("申请", "Apply"),
     20051: ("暂无联盟邀请", "No invitations"),
-    20052: ("拒绝", "Decline"),
     20053: ("联盟名不能为空", "The alliance name must not be empty"),
     20054: ("联盟创建冷却中", "Alliance creation is cooling down"),
     20055: ("指挥官权威不够", "Not enough authority"),
@@ -773,7 +769,6 @@ LANG.update({
     20294: ("联盟日志", "Log"),
     20088: ("联盟标记", "Marks"),
     20293: ("联盟势力", "Power"),
-    20129: ("设置关系", "Set relation"),
     20130: ("联盟公告", "Notice"),
     20131: ("联盟加成", "Alliance bonus"),
     20132: ("资源产量", "Resource output"),

@@ -108,17 +108,6 @@ namespace GameServer
             return null;
         }
 
-        static List<PropItemInfo> Props(string reward)
-        {
-            List<PropItemInfo> props = new List<PropItemInfo>();
-            foreach (string item in reward.Split(';'))
-            {
-                string[] idNum = item.Split('+');
-                props.Add(new PropItemInfo { id = int.Parse(idNum[0]), num = int.Parse(idNum[1]) });
-            }
-            return props;
-        }
-
         // The t_Reward row an award gives, or 0 while it cannot be claimed.
         static int AwardReward(Player p, int activityId, int awardId)
         {

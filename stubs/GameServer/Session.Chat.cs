@@ -188,21 +188,6 @@ namespace GameServer
             return new UserSimpleData { userId = p.UserId, userName = p.Name, userUnion = string.Empty };
         }
 
-        // another player's detail (opened from a mail's sender, a tile or a union member)
-        void On(ReqPowerDetail req)
-        {
-            Player other;
-            if (player == null || !world.Players.TryGetValue(req.userId, out other)) return;
-            PowerDetailInfo info = new PowerDetailInfo();
-            info.userId = other.UserId;
-            info.userName = other.Name;
-            info.shengwang = other.Prestige.value;
-            info.unionName = string.Empty;
-            info.userDse = other.PersonalDes;
-            info.supUnionName = string.Empty;
-            Send(new ResPowerDetail { info = info });
-        }
-
         void On(ReqBlackList req)
         {
             Player p = player;

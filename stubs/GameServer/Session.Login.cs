@@ -44,20 +44,6 @@ namespace GameServer
             Send(new ResPersonalRank { rank = world.Ranked().IndexOf(player) + 1 });
         }
 
-        void On(ReqPowerDetail req)
-        {
-            Player p;
-            if (player == null || !world.Players.TryGetValue(req.userId, out p)) return;
-            PowerDetailInfo info = new PowerDetailInfo();
-            info.userId = p.UserId;
-            info.userName = p.Name;
-            info.unionName = string.Empty;
-            info.supUnionName = string.Empty;
-            info.shengwang = p.Prestige.value;
-            info.userDse = p.PersonalDes;
-            Send(new ResPowerDetail { info = info });
-        }
-
         void On(ReqPersonalDes req)
         {
             if (player == null) return;
@@ -97,27 +83,10 @@ namespace GameServer
         // language rows of the refusals (make_tables.py, login and profile)
         const int NoDecreeBuysLeft = 90100101, DecreeFull = 90100102, NotEnoughCoin = 90100103;
 
-        void On(ReqBlackList req)
-        {
-            Player p;
-            if (player == null || !world.Players.TryGetValue(req.userId, out p)) return;
-            if (req.type == DataHandleType.remove) player.BlackList.Remove(p.UserId);
-            else if (!player.BlackList.Contains(p.UserId)) player.BlackList.Add(p.UserId);
-            BlackListNotice notice = new BlackListNotice { type = req.type };
-            notice.blackList.Add(new UserSimpleData { userId = p.UserId, userName = p.Name });
-            Send(notice);
-        }
-
-        // After the player info: the black list, and AnnouncementNotice while the shipped notice list is one the
+        // After the player info: AnnouncementNotice while the shipped notice list is one the
         // player was not told of yet.
         void SendLoginNotices(Player p)
         {
-            BlackListNotice black = new BlackListNotice { type = DataHandleType.add };
-            foreach (long id in p.BlackList)
-            {
-                black.blackList.Add(new UserSimpleData { userId = id, userName = world.Players[id].Name });
-            }
-            if (black.blackList.Count > 0) Send(black);
             string notices = Path.Combine(AppContext.BaseDirectory, "ResEx", "Android", "Notice.bytes");
             string version = File.Exists(notices) ? File.ReadAllText(notices) : string.Empty;
             if (version.Length > 0 && version != p.NoticesAnnounced)

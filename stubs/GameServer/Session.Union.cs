@@ -315,7 +315,7 @@ namespace GameServer
             Player q;
             if (!world.Players.TryGetValue(req.userId, out q)) return;
             Union u = world.UnionOf(q);
-            PowerDetailInfo info = new PowerDetailInfo { userId = q.UserId, userName = q.Name, unionName = string.Empty, userDse = string.Empty, supUnionName = string.Empty };
+            PowerDetailInfo info = new PowerDetailInfo { userId = q.UserId, userName = q.Name, unionName = string.Empty, userDse = q.PersonalDes, supUnionName = string.Empty, shengwang = q.Prestige.value };
             if (u != null)
             {
                 info.unionId = u.Id;

@@ -178,10 +178,6 @@ namespace GameServer
             SendMapState(p);
             UnionAfterLogin(p);
             SendChatMailTaskState();
-            SendMapState(p);
-            RecruitInfoNotice bags = new RecruitInfoNotice { type = DataHandleType.add };
-            bags.recruitInfo.AddRange(p.RecruitBags);
-            Send(bags);
         }
 
         void On(ReqReconnect req)

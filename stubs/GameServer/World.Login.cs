@@ -1,11 +1,10 @@
-// Stand-in for the game's server: the login and profile state kept per player (black list, notices announced).
+// Stand-in for the game's server: the login and profile state kept per player (notices announced, push switches).
 using System.Collections.Generic;
 
 namespace GameServer
 {
     public partial class Player
     {
-        public List<long> BlackList = new List<long>();
         public string NoticesAnnounced = string.Empty;
         // push notice switches the player changed, by their t_notify t_title
         public Dictionary<int, int> PushNotif = new Dictionary<int, int>();

@@ -35,13 +35,6 @@ namespace GameServer
     public partial class World
     {
         long nextHeroId = 1;
-        long nextEventId = 1;
-
-        public long NextEventId()
-        {
-            return nextEventId++;
-        }
-
         /// <summary>A new hero of the t_herolist row cId, with its first skill at level 1.</summary>
         public Hero NewHero(int cId)
         {
