@@ -372,24 +372,649 @@ for bid, zh, en in BUTTONS:
 # ================================================================ each job area's rows, in its own part
 
 # ---------------------------------------------------------------- area: login and profile
+LANG.update({
+    # server list: server and group names (ServerIndexConfig ServerName / GroupServer Name)
+    1: ("1服", "Server 1"), 2: ("2服", "Server 2"), 10: ("星域一", "Sector 1"),
+    # announcements
+    10306: ("公告", "Announcements"),
+    # settings
+    20129: ("设置", "Settings"), 20288: ("语言", "Language"), 20289: ("推送消息", "Push messages"),
+    20290: ("音效", "Sound"), 20291: ("音乐", "Music"), 20292: ("用户中心", "User center"),
+    30129: ("地图标签", "Map labels"), 30130: ("小建筑标签", "Small building labels"),
+    30131: ("大建筑标签", "Large building labels"),
+    19805000: ("星际指挥官", "Star Commander"),
+    # push messages (t_notify)
+    90100001: ("建造完成", "Construction finished"), 90100002: ("征兵完成", "Draft finished"),
+    90100003: ("行军到达", "March arrived"), 90100004: ("部队回城", "Troops returned"),
+    90100005: ("体力恢复", "Energy restored"), 90100006: ("政令已满", "Decree full"),
+    90100007: ("免费招募", "Free recruit"), 90100008: ("联盟活动", "Union events"),
+    90100011: ("{1}升到{0}级了", "{1} reached level {0}"), 90100012: ("快回来看看吧", "Come back and see"),
+    # personal info
+    10012: ("兵力", "Strength"), 10046: ("钛", "Titanium"), 10047: ("晶体", "Crystal"), 10048: ("氢气", "Hydrogen"),
+    10049: ("水", "Water"), 10053: ("势力", "Power"), 10088: ("联盟", "Union"), 10116: ("武将", "Heroes"),
+    10265: ("个人信息", "Personal info"), 10266: ("星球", "Planet"), 10267: ("排名", "Rank"),
+    10268: ("个人简介", "Introduction"), 10269: ("点击查看排行", "Tap to see the ranking"),
+    10270: ("上级联盟", "Overlord union"), 10271: ("势力信息", "Power info"), 10272: ("点击查看领地", "Tap to see the territory"),
+    10273: ("领地", "Territory"), 10274: ("收税", "Tax"), 10275: ("资源产量", "Resource output"),
+    10276: ("点击查看产量", "Tap to see the output"), 10277: ("金币", "Coin"), 10278: ("未加入联盟", "No union"),
+    10279: ("领地信息", "Territory info"), 10280: ("资源产量", "Resource output"),
+    10290: ("请输入个人简介", "Write your introduction"), 10291: ("这个人很懒，什么也没写", "No introduction yet"),
+    10373: ("修改简介", "Edit introduction"), 30012: ("分城", "Sub cities"), 30062: ("要塞", "Fortresses"),
+    30063: ("分城", "Sub cities"), 30079: ("无", "None"),
+    # rank
+    10195: ("占领", "Occupied"), 10292: ("排行榜", "Ranking"), 10293: ("个人排行", "Players"),
+    10294: ("排名", "Rank"), 10295: ("成员", "Members"), 10296: ("势力值", "Power"), 10297: ("联盟势力", "Union power"),
+    10298: ("联盟名", "Union"), 10301: ("未上榜", "Not ranked"), 10302: ("我的排名", "My rank"),
+    10303: ("联盟排名", "Union rank"), 20031: ("未加入联盟", "No union"), 20046: ("等级", "Level"),
+    20083: ("名字", "Name"), 20333: ("第{0}名", "No. {0}"), 30005: ("排行说明", "About the ranking"),
+    30006: ("按势力值排名", "Players are ranked by power"), 30007: ("按联盟势力排名", "Unions are ranked by power"),
+    19802009: ("等级", "Level"),
+    # power detail and black list
+    10024: ("无", "None"), 20058: ("势力详情", "Power detail"), 20059: ("声望", "Prestige"),
+    20060: ("所属联盟", "Union"), 20061: ("简介", "Introduction"), 20062: ("黑名单", "Black list"),
+    20063: ("任命", "Appoint"), 20064: ("踢出", "Expel"), 20065: ("私信", "Mail"),
+    20066: ("你没有权限", "You have no right to do this"), 20067: ("只能踢出普通成员", "Only plain members can be expelled"),
+    20068: ("确定踢出该成员吗", "Expel this member?"), 20069: ("已在黑名单中", "Already on the black list"),
+    20211: ("黑名单已满", "The black list is full"),
+    # newbie buff
+    10372: ("新手保护已结束", "Newbie protection has ended"), 19815007: ("新手保护", "Newbie protection"),
+    19815008: ("剩余时间：", "Time left: "),
+    # refusals of buying decree (the server's ResPrompt)
+    90100101: ("今日购买次数已用完", "No decree purchases left"), 90100102: ("政令已满", "Decree is full"),
+    90100103: ("金币不足", "Not enough coins"),
+})
+ANY_VALUES.update({310: 10, 311: 20})   # buying decree: points per buy, coin price
+table("t_sensitive_word", "t_id:i t_name:s")
+for i, word in enumerate(("fuck", "shit", "admin", "GM", "管理员", "系统")):
+    row("t_sensitive_word", t_id=i + 1, t_name=word)
+table("t_notify", "t_id:i t_title:i t_title_desc:s t_content:s t_day_of_week:s t_notify_time:s")
+for tid, cid in ((1, 6), (2, 7), (3, 9), (4, 10), (5, 11), (6, 12), (7, 13), (8, 15)):
+    row("t_notify", t_id=tid, t_title=cid, t_title_desc=str(90100000 + tid), t_content=str(90100000 + tid))
+for tid in list(range(2001, 2013)) + [1010, 1011, 1012]:     # the texts of the pushes themselves
+    row("t_notify", t_id=tid, t_title=tid, t_content="90100011" if tid == 2005 else "90100012",
+        t_day_of_week="1+3+5" if tid == 2012 else "", t_notify_time="20_0_0" if tid == 2012 else "")
+
 
 
 # ---------------------------------------------------------------- area: city and buildings
+LANG.update({
+    # city list and city panel
+    10056: ("城市", "Cities"),
+    20334: ("{0}:", "{0}:"),
+    10221: ("守城", "Garrison"),
+    10216: ("主基地", "Main base"), 10217: ("分基地", "Sub base"), 10218: ("兵站", "Depot"),
+    10219: ("哨所", "Outpost"), 10220: ("堡垒", "Bastion"),
+    10081: ("免费队列", "Free queue"), 10082: ("付费队列", "Paid queue"),
+    19815009: ("说明", "Help"),
+    19815001: ("主基地是你的核心城市。", "The main base is your core city."),
+    19815010: ("兵站可以驻扎部队。", "A depot keeps troops."),
+    19815011: ("分基地可以建造建筑。", "A sub base has buildings of its own."),
+    19815012: ("哨所和堡垒守卫你的领地。", "Outposts and bastions guard your land."),
+    20141: ("剩余{0}", "{0} left"),
+    # building tree and building info
+    90007: ("空地", "Empty slot"),
+    10060: ("取消", "Cancel"),
+    30020: ("拆除", "Dismantle"),
+    10382: ("确定拆除该分基地吗？", "Dismantle this sub base?"),
+    30128: ("拆除后城市将消失", "The city disappears once dismantled"),
+    30016: ("建筑说明", "About"),
+    30018: ("升级需求", "Upgrade needs"),
+    10058: ("升级", "Upgrade"),
+    10059: ("立即完成", "Finish now"),
+    10033: ("时间", "Time"),
+    10034: ("解锁条件", "Unlock conditions"),
+    10035: ("已达到最高等级", "Highest level reached"),
+    10030: ("已解锁", "Unlocked"),
+    10031: ("满级解锁", "Unlocks at the highest level"),
+    # build queue
+    10032: ("资源不足", "Not enough resources"),
+    10065: ("建造队列已满", "The building queues are full"),
+    10066: ("确认", "Confirm"),
+    10067: ("队列已满，是否花费{0}金币开启付费队列？", "Queues are busy. Spend {0} coins on a paid queue?"),
+    20056: ("金币不足", "Not enough coins"),
+    10080: ("花费{0}钻石立即完成？", "Finish now for {0} diamonds?"),
+    10141: ("取消升级将返还{0}%的资源", "Cancelling returns {0}% of the resources"),
+    10229: ("钻石不足", "Not enough diamonds"),
+    # dismantle
+    10181: ("取消拆除", "Stop dismantling"),
+    30064: ("拆除中", "Dismantling"),
+    19801103: ("有建筑正在升级，无法拆除", "A building there is upgrading: it cannot be dismantled"),
+    # resource output
+    10280: ("资源产量", "Resource output"),
+    10274: ("税收", "Tax"),
+    10275: ("资源产量", "Resource output"),
+    10276: ("点击查看", "Tap for details"),
+    10277: ("金币", "Coin"),
+    # interior: tax
+    10091: ("内政", "Commerce"),
+    10094: ("黑市", "Exchange"),
+    10096: ("迁城", "Move city"),
+    10097: ("流浪", "Wander"),
+    19801188: ("兵营1级解锁征税", "Barracks level 1 unlocks tax"),
+    10192: ("已征收", "Collected"),
+    10193: ("征收", "Collect"),
+    10194: ("城市税收", "City tax"),
+    10195: ("要塞税收", "Fortress tax"),
+    10196: ("第一次", "1st"), 10197: ("第二次", "2nd"), 10198: ("第三次", "3rd"),
+    10199: ("第四次", "4th"), 10200: ("第五次", "5th"), 10201: ("第六次", "6th"),
+    10202: ("每天最多征收6次，前3次每2小时免费", "Up to 6 taxes a day, the first 3 free every 2 hours"),
+    10203: ("今日征收次数已用完", "No more taxes today"),
+    10204: ("今日还可征收{0}次", "{0} taxes left today"),
+    10205: ("钻石征收", "Diamonds to collect"),
+    20266: ("下次免费征收", "Next free tax"),
+    30111: ("立即征收", "Collect now"),
+    # interior: exchange
+    10330: ("黑市尚未解锁", "The exchange is locked"),
+    19801160: ("兑换", "Exchange"),
+    10046: ("钛", "Titanium"), 10047: ("晶体", "Crystal"), 10048: ("氢气", "Hydrogen"), 10049: ("水", "Water"),
+    10206: ("钻石", "Diamonds"),
+    10207: ("仓库已满", "The warehouse is full"),
+    10208: ("不能兑换正在消耗的资源", "The resource being spent cannot be bought"),
+    10223: ("用一种资源兑换其他资源", "Trade one resource for others"),
+    10230: ("今日可购买", "Left to buy today"),
+    10231: ("超过购买上限", "Over the buying limit"),
+    20267: ("拥有市场{0}个，兑换比例{1}:10", "Markets owned: {0}, rate {1}:10"),
+    # redeem
+    10332: ("赎回", "Redeem"),
+    10333: ("赎回资源", "Resources to pay"),
+    10334: ("资源不足", "Not enough resources"),
+    10336: ("确定赎回？", "Redeem the city?"),
+    10337: ("免费赎回剩余", "Free redeem ends in "),
+    19801095: ("资源总量不足", "The total is below the limit"),
+    19815030: ("被占领后可在期限内免费赎回，过期需支付资源", "Redeem for free before the deadline, with resources after"),
+})
+for iid in (57, 58, 59, 60):     # city type icons (sub base, depot, outpost, bastion)
+    row("t_iconList", t_id=iid, type="city", typeId=iid, pic="icon_city_%d" % iid)
+# the Star Tavern's empty slot wants a level-2 Command Center (its lock list shows)
+next(r for r in ROWS["t_building"] if r["t_id"] == 61600)["unlockCondition"] = "60002"
 
 
 # ---------------------------------------------------------------- area: soldiers, heroes and skills
+# soldiers: a level-2 row after each grade's first (the upgrade looks cid+1 up first); Assault upgrades cheaply,
+# Heavy and Sniper cost more coin than a new player has; upgrades take seconds
+for r in [r for r in ROWS["t_soldier"] if r["level"] == 1]:
+    r.update(upgradeCash=60 if r["arms"] == 1 else 1000, upgradeTime=5)
+    row("t_soldier", **dict(r, t_id=r["t_id"] + 1, level=2, attack=r["attack"] + 10, armor=r["armor"] + 10))
+table("t_soldier_tech", "t_id:i tech_id:i tech_name:s soldier:i max_level:i level:i unlock_t_id:i battle_buff:s "
+                        "normal_buff:s normal_buff_parameter:s position:s name:s description:s buff_number:s")
+TECH_BUFFS = [(L("攻击", "Attack"), L("攻击+{0}%", "Attack +{0}%")), (L("防御", "Armor"), L("防御+{0}%", "Armor +{0}%"))]
+for arms in (1, 2, 3):
+    for n, (tname, tdesc) in enumerate(TECH_BUFFS, 1):
+        tech = arms * 100 + n
+        row("t_soldier_tech", t_id=tech * 100 + 1, tech_id=tech, tech_name=tname, soldier=arms, max_level=1, level=1,
+            unlock_t_id=0 if n == 1 else (tech - 1) * 100 + 1, position="%d;%d" % (n * 200, 0),
+            name="soldier_tech_%d" % n, description=tdesc, buff_number="5")
+# heroes: skill chance a fraction, level-1 upgrade paid in skill exp; Ava's skill cannot be split
+for r in ROWS["t_skill"]:
+    r.update(chance="0.4", upgrade=100 if r["level"] == 1 else 0)
+for r in ROWS["t_herolist"]:
+    if r["t_id"] == 1002:
+        r["makeSkill"] = 0
+table("t_skillResearch", "t_id:i learnLimit:i baseProgress:i sourceProgress:i armsLimit:s qualityLimit:i progress:i "
+                         "learnArmsLimit:s")
+for base in (101, 102, 103, 104):
+    row("t_skillResearch", t_id=base, learnLimit=2, baseProgress=20, sourceProgress=10, armsLimit="1+2+3",
+        qualityLimit=3, progress=100, learnArmsLimit="1+2+3")
+table("t_recruit", "t_id:i type:i position:i name:s pic:s effect:i flat:s grade:s unlock:s time:i free:s limit:i "
+                   "daily:i button1:s discount1:s button2:s discount2:s bouns:s child:s weight_common:s "
+                   "weight_bouns:s weight_free:s")
+row("t_recruit", t_id=10001, type=4, position=1, name=L("招募", "Recruit"), pic="recruit_bag_1", flat="chouka_taizi_1",
+    grade="A", limit=-1, button1="1+100+10", button2="1+10+1", weight_common="1001+10;1002+10;1003+10;1004+10")
+ANY_VALUES.update({124: 100, 125: 30, 126: 10, 127: 100, 192: 100000})
+LANG.update({
+    # soldiers
+    10113: ("兵种", "Soldier type"), 20338: ("预览", "Preview"), 16120001: ("科技", "Tech"),
+    20222: ("属性", "Attributes"), 20223: ("下一阶", "Next grade"), 20224: ("已满级", "Max level"),
+    19801124: ("兵种预览", "Soldier preview"), 16120006: ("科技点：{0}", "Tech points: {0}"), 20039: ("Lv.{0}", "Lv.{0}"),
+    20249: ("{0}", "{0}"), 20331: ("<color=#ff0707>{0}</color>", "<color=#ff0707>{0}</color>"),
+    10058: ("升级", "Upgrade"), 30083: ("进阶", "Advance"), 10060: ("取消", "Cancel"),
+    20056: ("金币不足", "Not enough coin"), 20282: ("蓝图不足", "Not enough blueprints"),
+    19801063: ("确定要这样做吗？", "Are you sure?"), 19815009: ("说明", "Info"),
+    19815003: ("升级兵种需要金币和蓝图，升级完成后获得科技点", "Upgrading a soldier type costs coin and blueprints and gives a tech point"),
+    16120002: ("{0} {1}", "{0} {1}"), 16120003: ("科技升级", "Tech upgrade"), 16120004: ("需要{0}", "Requires {0}"),
+    16120007: ("重置后返还全部科技点", "A reset returns every tech point"), 16120008: ("科技重置", "Tech reset"),
+    16120009: ("重置", "Reset"), 16120010: ("{0}后恢复", "Restores in {0}"), 16120011: ("剩余{0}次", "{0} left"),
+    16120012: ("重置科技", "Reset tech"), 16120013: ("返还{0}科技点", "Returns {0} tech points"),
+    16130001: ("科技点不足", "Not enough tech points"), 16130002: ("重置次数不足", "No resets left"),
+    19801179: ("没有可重置的科技", "No tech to reset"),
+    20235: ("兵种介绍", "About"), 20236: ("操控", "Control"), 20237: ("特点", "Traits"), 20238: ("消耗", "Costs"),
+    # draft
+    20008: ("征兵", "Draft"), 20009: ("征兵数量", "Draft count"), 20010: ("征兵时间", "Draft time"),
+    20011: ("消耗", "Cost"), 20012: ("预备兵", "Reserves"), 20013: ("最大", "Max"), 20014: ("征兵中", "Drafting"),
+    20015: ("取消征兵", "Cancel draft"), 20025: ("{0}{1}", "{0}{1}"), 20316: ("征兵队列已满", "The draft queue is full"),
+    10002: ("资源不足", "Not enough resources"), 10101: ("兵力已满", "The squad is full"),
+    10103: ("请选择征兵数量", "Choose how many to draft"), 20240: ("征兵中：", "Drafting: "),
+    # heroes
+    30085: ("拆解", "Split"), 10109: ("保护", "Protect"), 10110: ("取消保护", "Unprotect"), 10111: ("体力", "Energy"),
+    10112: ("定位", "Role"), 10115: ("未学习", "Not learnt"), 10116: ("解锁等级", "Unlocks at "),
+    10117: ("可学习", "Learn a skill"), 10118: ("未觉醒", "Not awakened"), 10119: ("觉醒", "Awaken"),
+    10120: ("需要{0}", "Needs {0}"), 10121: ("需要{0}", "Needs {0}"), 10122: ("英雄介绍", "About the hero"),
+    10125: ("攻击", "Attack"), 10126: ("防御", "Armor"), 10127: ("攻城", "Siege"), 10128: ("速度", "Speed"),
+    10129: ("谋略", "Tactics"), 19801129: ("品质", "Quality"), 19815051: ("进阶", "Advance"),
+    10191: ("该英雄没有可拆解的技能", "This hero has no skill to split"),
+    10114: ("英雄{0}级解锁", "Unlocks at hero level {0}"),
+    19801141: ("近战", "Melee"), 19801142: ("远程", "Ranged"), 19801143: ("飞行", "Flying"),
+    # recruit
+    20251: ("分解", "Dismiss"), 20252: ("图鉴", "Catalogue"), 20253: ("免费", "Free"), 20254: ("低级", "Low"),
+    20255: ("中级", "Middle"), 20256: ("高级", "High"), 20257: ("{0}金币", "{0} coin"), 20259: ("自动分解", "Auto dismiss"),
+    20260: ("按需招募", "Recruit on demand"), 20339: ("招募{0}次", "Recruit x{0}"), 20145: ("{0}", "{0}"),
+    20146: ("暂不可招募", "Recruiting is not possible now"),
+    20263: ("英雄数量已达上限，是否分解英雄？", "You have as many heroes as you can hold. Dismiss some?"),
+    20258: ("可免费招募", "Free recruit ready"), 19801154: ("关闭特效", "Effects off"), 20324: ("英雄图鉴", "Hero catalogue"),
+    19815031: ("自定义招募", "Custom recruit"), 19815032: ("使用体力", "Use energy"), 19815033: ("招募数量", "Count"),
+    19815034: ("选项", "Options"), 19815035: ("自动领取", "Collect automatically"), 19815047: ("每次招募10名", "10 per step"),
+    19815050: ("请选择招募数量", "Choose how many to recruit"),
+    # skills
+    30090: ("技能", "Skills"), 19801174: ("获取技能经验", "Get skill exp"), 19801175: ("获取技能", "Get skills"),
+    19801112: ("暂无技能", "No skills yet"), 30066: ("技能类型", "Skill type"), 30067: ("学习兵种", "Soldier types"),
+    30068: ("距离", "Range"), 30069: ("目标", "Target"), 30070: ("发动概率", "Chance"), 30071: ("品质", "Quality"),
+    30072: ("技能描述", "Description"), 30073: ("已学英雄", "Heroes who learnt it"), 30075: ("研究条件", "Research needs"),
+    30076: ("遗忘", "Forget"), 30077: ("研究进度", "Research progress"), 30078: ("技能经验", "Skill exp"),
+    30079: ("无", "None"), 30080: ("{0}", "{0}"), 30081: ("拆解", "Split"), 30082: ("删除", "Delete"),
+    20310: ("技能经验用于升级技能", "Skill exp upgrades skills"), 10066: ("提示", "Notice"),
+    19801166: ("确定删除该技能吗？", "Delete this skill?"),
+    1037: ("已被英雄学习的技能不能删除", "A skill heroes have learnt cannot be deleted"),
+    10374: ("确定遗忘该技能吗？", "Forget this skill?"),
+    19801090: ("技能经验不足", "Not enough skill exp"), 30091: ("学习技能", "Learn a skill"), 10183: ("学习", "Learn"),
+    10182: ("学习人数已满", "No more heroes can learn it"), 10184: ("已拥有", "Already known"),
+    10304: ("该英雄已拥有此技能", "The hero already has this skill"), 10234: ("请选择英雄", "Choose a hero"),
+    10188: ("该英雄已学习其他技能，不能拆解", "This hero has learnt other skills and cannot be split"),
+})
+# quality names (ToolsEx.getHeroQualityName): ids of their own
+for q, zh, en in ((1, "普通", "Common"), (2, "优秀", "Fine"), (3, "精良", "Rare"), (4, "史诗", "Epic"), (5, "传说", "Legendary")):
+    LANG[19815060 + q] = (zh, en)
 
 
 # ---------------------------------------------------------------- area: troops, map and marches
+# the world map the client reads by the server list's map name (RockMapConfigList): width x height tiles, 3 ints each
+# at (x * width + y) * 3: terrain tile id - 81, star id * 10, 0. Resource land; the planets 1..3 are bands of
+# STAR_WIDTH columns (x), as the server stand-in places the cities born on them (World.StarWidth).
+STAR_WIDTH = 110
+MAP_SIZE = 3 * STAR_WIDTH
+with open(os.path.join(os.path.dirname(OUT), "worldmap.json"), "w") as f:
+    f.write('{"width":%d,"height":%d,"terrain":[%s]}' % (MAP_SIZE, MAP_SIZE, ",".join(
+        "1,%d,0" % ((x // STAR_WIDTH + 1) * 10) for x in range(MAP_SIZE) for y in range(MAP_SIZE))))
+
+# planets as the satellite map draws them: coordinate "bg x,y,z+info x,y+panel x,y,z", icon "bg+select+bgScale+infoScale"
+STARS = {1: ("阿尔法星", "Alpha"), 2: ("贝塔星", "Beta"), 3: ("伽马星", "Gamma"), 4: ("德尔塔星", "Delta"),
+         5: ("艾普西隆星", "Epsilon"), 6: ("泽塔星", "Zeta"), 7: ("伊塔星", "Eta"), 8: ("西塔星", "Theta"),
+         9: ("约塔星", "Iota"), 10: ("卡帕星", "Kappa"), 11: ("拉姆达星", "Lambda"), 12: ("缪星", "Mu"), 13: ("纽星", "Nu")}
+for r in ROWS["t_starDes"]:
+    r.update(coordinate="0,0,0+0,0+0,0,0", scale="1", icon="star_bg_%d+star_sel_%d+1+1" % (r["t_id"], r["t_id"]))
+for star in range(4, 14):
+    zh, en = STARS[star]
+    row("t_starDes", t_id=star, PlayerCapacity=1000, name=L(zh, en), describe=int(L(zh, en)),
+        icon="star_bg_%d+star_sel_%d+1+1" % (star, star), xLength=200, yLength=200, quantity="1000",
+        coordinate="0,0,0+0,0+0,0,0", scale="1", type=1, maxCityCount=1000, recommendCoord="0;0")
+
+# map elements by element id: resource land, main base centre / its city / its ring, sub-base, fortress
+TERRAIN_RES = 82        # terrain tile id of resource land (worldmap.json's 1 + 81)
+ELEMENTS = [
+    (100001, "资源地", "Resource Land", TERRAIN_RES, 0, "3;4;5;6", "7;8", "7;8", "3;30"),
+    (120000, "主基地", "Main Base", 0, 2, "", "", "8", "3"),
+    (120001, "主基地", "Main Base", 0, 2, "", "", "8", "3"),
+    (120002, "主基地", "Main Base", 0, 2, "", "", "8", "3"),
+    (130000, "分基地", "Sub Base", 0, 3, "", "7;8", "8", "3"),
+    (130001, "分基地", "Sub Base", 0, 3, "", "7;8", "8", "3"),
+    (140000, "兵站", "Fortress", 0, 4, "", "7;8", "8", "3"),
+    (140001, "兵站", "Fortress", 0, 4, "", "7;8", "8", "3"),
+]
+for eid, zh, en, value, occupy, b0, b1, b2, b3 in ELEMENTS:
+    row("t_landName", t_id=eid, name=L(zh, en), level=1 if eid % 10 < 2 else eid % 10, value=value, desc="", tip="")
+    row("t_guard", t_id=eid, landLv=1, guardLv=1, guardLvSvr=1, guardAmount=100, durability=1000,
+        durabilityPlayer=1000, occupyType=0, occupyIntegral=10, time=60, prestige=10, collect=100,
+        reward="1+100", siegeReward="1+100", killReward="1+100", commanderReward="1+100")
+    row("t_button", t_id=eid, buttonList0=b0, buttonList1=b1, buttonList2=b2, buttonList3=b3)
+    if eid >= 120000 and eid != 120001:     # 120001: the shared part's row
+        row("t_icon_building", t_id=eid, iconSmall="icon_city_%d" % eid)
+LANG.update({
+    30002: ("只能占领与己方领地相邻的地块", "You can only occupy a tile next to your own land"),
+    30123: ("坐标超出范围", "The coordinates are out of range"),
+    20048: ("星球", "Planet"),
+    20249: ("{0}", "{0}"),
+    20332: ("坐标：{0}", "Position: {0}"),
+    20204: ("请输入标记名称", "Enter a mark name"),
+    20206: ("添加标记", "Add mark"),
+    20207: ("修改标记", "Edit mark"),
+    20210: ("标记数量已达上限", "You have reached the mark limit"),
+    19801091: ("标记已添加", "Mark added"),
+    19801092: ("标记已删除", "Mark deleted"),
+    10070: ("部队", "Troop "),
+    10338: ("卫星地图", "Satellite Map"), 10339: ("我的位置", "My places"), 10340: ("联盟位置", "Union places"),
+    10341: ("前往", "Go"), 10342: ("主基地", "Main base"), 10343: ("顶级要塞", "Top fortress"),
+    10344: ("关卡", "Pass"), 10345: ("己方要塞", "Own fortress"), 10346: ("跃迁站", "Warp station"),
+    10347: ("短程跃迁站", "Short warp station"), 10348: ("地图边缘", "Map edge"), 10349: ("高级要塞", "High fortress"),
+    10350: ("中级要塞", "Mid fortress"), 10351: ("低级要塞", "Low fortress"), 10352: ("地图", "Map"),
+    10353: ("城邦", "Cities"), 10371: ("暂无位置", "No places"),
+})
+
+table("t_output", "t_id:i all:s")                  # resource land output: "propId+perHour;..."
+row("t_output", t_id=100001, all="1+100;2+100")
+table("t_guardTroop", "t_id:i level:i exp:i " + " ".join(
+    "hero%d:i hero%dLv:i hero%dArmy:i hero%dArmyLevel:i hero%dSkill1Lv:i hero%dSkill2:i hero%dSkill3:i" % ((h,) * 7)
+    for h in (1, 2, 3)))
+row("t_guardTroop", t_id=10101, level=1, hero1=1001, hero1Lv=1, hero1Army=100, hero1ArmyLevel=1)  # guard level 1
+# map buildings: sub-base 130000, fortress 140000 and its next level 140001 (cost and time of building each)
+table("t_build", "t_id:i name:s level:i levelCap:i time:i energy:i titanium:i crystal:i H2:i water:i desc:s "
+      "attention:s functionDesc1:s numberDesc11:s numberDesc12:s value2:i functionDesc2:s numberDesc21:s "
+      "numberDesc22:s pic:s model:s scaleX_UI:s scaleY_UI:s scaleZ_UI:s offsetX_UI:s offsetY_UI:s offsetZ_UI:s "
+      "rollX_UI:i rollY_UI:i rollZ_UI:i")
+for bid, zh, en, lv, cap, secs, cost in ((130000, "分基地", "Sub Base", 1, 1, 60, 1000),
+                                        (140000, "兵站", "Fortress", 1, 2, 30, 500),
+                                        (140001, "兵站", "Fortress", 2, 2, 60, 20000)):
+    row("t_build", t_id=bid, name=L(zh, en), level=lv, levelCap=cap, time=secs, titanium=cost, crystal=cost,
+        H2=cost // 2, water=cost // 2, desc=L(zh, en), pic="map_build_%d" % bid, model="map_build_%d" % bid,
+        scaleX_UI="1", scaleY_UI="1", scaleZ_UI="1", offsetX_UI="0", offsetY_UI="0", offsetZ_UI="0")
 
 
 # ---------------------------------------------------------------- area: battles
 
 
 # ---------------------------------------------------------------- area: union
+LANG.update({
+    # join / create (JoinUnionView, UnionCellComponet, InviteUnionCellComponent)
+    10088: ("联盟", "Alliance"),
+    1044: ("联盟名称不能为空", "Enter an alliance name"),
+    1060: ("退出联盟后冷却中，暂时不能申请", "You left an alliance recently and cannot apply yet"),
+    10024: ("无", "None"),
+    10053: ("威望", "Prestige"),
+    10085: ("是否前往坐标({0},{1})？", "Go to ({0},{1})?"),
+    20016: ("盟主", "Leader"),
+    20019: ("已经在联盟中", "You are already in an alliance"),
+    20026: ("创建联盟", "Create Alliance"),
+    20027: ("加入联盟", "Join Alliance"),
+    20028: ("邀请", "Invitations"),
+    20029: ("联盟", "Alliances"),
+    20030: ("团结就是力量", "Together we are strong"),
+    20031: ("加入联盟可以获得盟友的帮助", "Join an alliance to get help from your allies"),
+    20032: ("联盟名称", "Alliance name"),
+    20033: ("联盟名称", "Alliance name"),
+    20034: ("名称最多12个字符", "At most 12 characters"),
+    20035: ("创建联盟所需条件", "To create an alliance you need"),
+    20036: ("指挥中心等级", "Command Center level"),
+    20037: ("指挥官权威", "Authority"),
+    20038: ("星币", "Coin"),
+    20039: ("{0}级及以上", "Level {0} or higher"),
+    20040: ("所属星球", "Planet"),
+    20041: ("联盟将建立在你所在的星球", "The alliance is founded on your planet"),
+    20042: ("再次创建剩余时间", "Time until you can create again"),
+    20043: ("尚未搜索联盟", "Search for an alliance by name"),
+    20044: ("申请", "Apply"),
+    20045: ("联盟名称", "Alliance"),
+    20046: ("等级", "Level"),
+    20047: ("成员", "Members"),
+    20048: ("坐标", "Coordinates"),
+    20049: ("申请", "Apply"),
+    20050: ("申请", "Apply"),
+    20051: ("暂无联盟邀请", "No invitations"),
+    20053: ("联盟名不能为空", "The alliance name must not be empty"),
+    20054: ("联盟创建冷却中", "Alliance creation is cooling down"),
+    20055: ("指挥官权威不够", "Not enough authority"),
+    20056: ("星币不足", "Not enough coin"),
+    20057: ("指挥中心等级不足", "Command Center level too low"),
+    20284: ("已申请", "Applied"),
+    20304: ("请输入联盟名称", "Enter an alliance name"),
+    19801001: ("加入联盟共享情报+联盟成员互相支援+占领联盟城池获得加成", "Allies share intelligence+Members support each other+Union cities give bonuses"),
+    # main screen (UnionMainView)
+    19801139: ("星球", "Planet"),
+    20122: ("盟主", "Leader"),
+    20123: ("成员", "Members"),
+    20124: ("声望", "Renown"),
+    20125: ("等级", "Level"),
+    20126: ("联盟经验", "Alliance EXP"),
+    20077: ("联盟管理", "Manage"),
+    20103: ("联盟成员", "Members"),
+    20118: ("联盟外交", "Diplomacy"),
+    20127: ("联盟战报", "Reports"),
+    20294: ("联盟日志", "Log"),
+    20088: ("联盟标记", "Marks"),
+    20293: ("联盟势力", "Power"),
+    20130: ("联盟公告", "Notice"),
+    20131: ("联盟加成", "Alliance bonus"),
+    20132: ("资源产量", "Resource output"),
+    20133: ("城池加成", "City bonus"),
+    20128: ("联盟日志", "Alliance log"),
+    10383: ("暂无日志", "No log yet"),
+    10384: ("联盟等级", "Alliance level"),
+    10385: ("本次贡献", "This donation"),
+    10386: ("捐献", "Donate"),
+    10387: ("请选择捐献的资源", "Choose the resources to donate"),
+    20150: ("兵力达到{0}才能捐献", "You need {0} strength to donate"),
+    10046: ("钛", "Titanium"),
+    10047: ("晶体", "Crystal"),
+    10048: ("氢气", "Hydrogen"),
+    10049: ("水", "Water"),
+    19801163: ("修改", "Save"),
+    20307: ("请输入公告内容", "Enter the notice"),
+    20134: ("外交关系", "Relation"),
+    20135: ("盟主很懒，还没有写公告", "No notice yet"),
+    20136: ("无法查看其他联盟的日志", "Other alliances' logs are private"),
+    20137: ("取消敌对", "End hostility"),
+    20138: ("取消友好", "End friendship"),
+    20139: ("关系数量已达上限", "Relation limit reached"),
+    20020: ("友好", "Friendly"),
+    19806002: ("(沦陷)", "(occupied)"),
+    10300: ("中立", "Neutral"),
+    10301: ("友好", "Friendly"),
+    10302: ("敌对", "Hostile"),
+    # log lines: "id|parameters"
+    19809001: ("{0}创建了联盟", "{0} created the alliance"),
+    19809002: ("{0}加入了联盟", "{0} joined"),
+    19809003: ("{0}离开了联盟", "{0} left"),
+    19809004: ("{0}被移出联盟", "{0} was removed"),
+    19809005: ("{0}捐献了{1}经验", "{0} donated {1} EXP"),
+    19809006: ("{0}的职位已变更", "{0} got a new job"),
+    # members, detail and jobs
+    10123: ("名字", "Name"),
+    20104: ("职位", "Job"),
+    20105: ("总贡献", "Contribution"),
+    19806003: ("周贡献", "This week"),
+    20091: ("坐标", "Coordinates"),
+    20106: ("状态", "Status"),
+    20322: ("在线", "Online"),
+    20323: ("离线", "Offline"),
+    10290: ("盟主", "Leader"),
+    10291: ("副盟主", "Second leader"),
+    10292: ("官员", "Officer"),
+    10293: ("成员", "Member"),
+    19801126: ("禅让倒计时：", "Handover in: "),
+    20058: ("指挥官详情", "Commander"),
+    20059: ("威望", "Prestige"),
+    20060: ("联盟", "Alliance"),
+    10270: ("上级联盟", "Overlord"),
+    20061: ("介绍", "About"),
+    20062: ("加入黑名单", "Block"),
+    20063: ("任命", "Appoint"),
+    20064: ("踢出联盟", "Kick"),
+    20065: ("发送邮件", "Mail"),
+    20066: ("没有权限", "You have no right to do this"),
+    20067: ("只能对普通成员执行此操作", "Only a plain member can be kicked or appointed"),
+    20068: ("确定将该成员踢出联盟？", "Kick this member out of the alliance?"),
+    20069: ("移出黑名单", "Unblock"),
+    20070: ("任命职位", "Appoint"),
+    20071: ("禅让中", "Handover pending"),
+    20072: ("禅让盟主", "Hand over leadership"),
+    20073: ("任命副盟主", "Make second leader"),
+    20074: ("撤销副盟主", "Revoke second leader"),
+    20075: ("撤销官员", "Revoke officer"),
+    20076: ("取消禅让", "Cancel handover"),
+    20308: ("任命官员", "Make officer"),
+    20313: ("城主", "City leader"),
+    # manage (UnionManagerView)
+    20078: ("申请列表", "Applications"),
+    20079: ("邀请", "Invite"),
+    20080: ("退出联盟", "Quit"),
+    20081: ("解散联盟", "Disband"),
+    10368: ("请输入玩家名字", "Enter a player name"),
+    20082: ("暂无申请", "No applications"),
+    20083: ("名字", "Name"),
+    20084: ("同意", "Accept"),
+    20085: ("邀请", "Invite"),
+    19801089: ("暂无可邀请的玩家", "No players to invite"),
+    30017: ("提示", "Notice"),
+    19801003: ("退出后将失去联盟的所有加成", "Leaving loses all alliance bonuses"),
+    19801002: ("解散后联盟将不复存在", "The alliance will be gone"),
+    20086: ("确定退出联盟？", "Quit the alliance?"),
+    20087: ("确定解散联盟？", "Disband the alliance?"),
+    # diplomacy
+    20119: ("暂无外交关系", "No relations yet"),
+    20120: ("搜索", "Search"),
+    20121: ("操作", "Action"),
+    20023: ("没有找到该联盟", "No alliance by that name"),
+    # marks
+    20089: ("标记者", "Marked by"),
+    20092: ("时间", "Time"),
+    20093: ("暂无联盟标记", "No marks yet"),
+    20094: ("删除", "Delete"),
+    20095: ("查看", "View"),
+    20097: ("标记者", "Marked by"),
+    20098: ("标记名称", "Mark name"),
+    20099: ("标记描述", "Description"),
+    20101: ("目标：", "Target: "),
+    20102: ("联盟标记已达上限", "The alliance has all the marks it can have"),
+    20208: ("联盟标记已达上限", "The alliance has all the marks it can have"),
+    20209: ("没有标记的权限", "You have no right to mark"),
+    20305: ("请输入描述", "Enter a description"),
+    20306: ("请输入名称", "Enter a name"),
+    # power and city leaders
+    20108: ("联盟势力", "Alliance power"),
+    20109: ("联盟城池", "Cities"),
+    20110: ("联盟附属", "Subordinates"),
+    20111: ("当前没有联盟城池", "The alliance has no cities"),
+    20112: ("城池名", "City"),
+    20113: ("类型", "Type"),
+    20114: ("城池类型", "City types"),
+    20115: ("全选", "All"),
+    20116: ("当前没有联盟附属", "No subordinates"),
+    10286: ("城主", "City leader"),
+    19801113: ("任命城主", "Appoint a city leader"),
+    19801114: ("请选择城池", "Choose a city"),
+    19801115: ("任命为{0}的城主", "Made leader of {0}"),
+    19801120: ("当前城主：{0}", "Current leader: {0}"),
+    19801121: ("更换", "Replace"),
+})
+ANY_VALUES[66] = 1     # Command Center level a new union needs
+table("t_union", "t_id:i level:i exp:i UpperLimit:i official:i prestige:i resource:s")
+for lv, exp, limit in ((0, 0, 0), (1, 1000, 50), (2, 3000, 55), (3, 6000, 60), (4, 10000, 65), (5, 15000, 70)):
+    row("t_union", t_id=lv, level=lv, exp=exp, UpperLimit=limit, official=2 + lv, prestige=100 * lv)
+table("t_union_right", "t_id:i quit:i dissolve:i join:i invite:i kick:i transfer:i appoint_officer:i "
+                       "appoint_deputy:i appoint_executive:i mail:i mark:i notice:i donate:i declare:i diplomacy:i")
+RIGHTS = "quit dissolve join invite kick transfer appoint_officer appoint_deputy appoint_executive mail mark notice donate declare diplomacy".split()
+for job, allowed in ((0, set(RIGHTS) - {"quit"}),                     # leader
+                     (1, set(RIGHTS) - {"dissolve", "transfer", "appoint_deputy"}),   # second leader
+                     (2, {"quit", "join", "invite", "mark", "donate"}),              # officer
+                     (3, {"quit", "donate"})):                                      # member
+    row("t_union_right", t_id=job + 1, **{r: int(r in allowed) for r in RIGHTS})
 
 
 # ---------------------------------------------------------------- area: chat, mail and tasks
+# chat: channel titles (20170 + channel type), input row, its notices
+LANG.update({
+    20155: ("请输入聊天内容", "Type a message"),
+    20170: ("系统", "System"),
+    20171: ("星球", "Planet"),
+    20174: ("发送", "Send"),
+    20189: ("您尚未加入联盟", "You have not joined a union"),
+    20031: ("加入联盟", "Join a union"),
+    20190: ("今日发言次数已用完", "No messages left today"),
+    20191: ("发言间隔时间不足", "Wait before sending again"),
+    10149: ("请在设置中允许使用麦克风", "Allow the microphone in the settings"),
+    10150: ("没有找到麦克风", "No microphone found"),
+})
+ANY_VALUES.update({301: 3, 302: -1, 303: 5})   # lines a day on the planet / union channel (-1 any), seconds between
+# mail
+LANG.update({
+    20180: ("邮件", "Mail"),
+    20181: ("收件箱", "Inbox"),
+    20182: ("联盟邮件", "Union"),
+    20183: ("已发送", "Sent"),
+    20173: ("写邮件", "Write"),
+    20184: ("暂无邮件", "No mail"),
+    20185: ("回复", "Reply"),
+    20186: ("附件", "Attachments"),
+    20187: ("领取", "Claim"),
+    20164: ("发给{0}的邮件", "Mail to {0}"),
+    20166: ("系统", "System"),
+    20167: ("联盟成员", "Union members"),
+    20168: ("收件人", "To"),
+    20169: ("发件人", "From"),
+    20332: ("{0}", "{0}"),
+    19804001: ("来自{0}的邮件", "Mail from {0}"),
+    19804002: ("来自{0}的联盟邮件", "Union mail from {0}"),
+    10085: ("坐标({0},{1})", "Position ({0},{1})"),
+    19801137: ("获得物品", "Items gained"),
+    19801061: ("仓库容量不足，超出部分将丢失，是否领取？", "The warehouse is too small, the rest will be lost. Claim anyway?"),
+    19804010: ("欢迎你，{0}！这些金币助你起步。", "Welcome, {0}! Here are some coins to start with."),
+    19804011: ("没有这个名字的玩家", "No player has this name"),
+    19804012: ("不能给自己写邮件", "You cannot write to yourself"),
+})
+row("t_Reward", t_id=20, reward="5+100")      # the welcome mail's props
+# black list and a player's detail
+LANG.update({
+    20213: ("黑名单为空", "Your black list is empty"),
+    19806001: ("屏蔽的玩家的聊天不会显示", "Chat of blocked players is hidden"),
+    10024: ("无", "None"),
+    20058: ("玩家信息", "Player info"),
+    20059: ("声望", "Prestige"),
+    20060: ("所属联盟", "Union"),
+    10270: ("上级联盟", "Parent union"),
+    20061: ("介绍", "About"),
+    20062: ("屏蔽", "Block"),
+    20069: ("取消屏蔽", "Unblock"),
+    20063: ("任命", "Appoint"),
+    20064: ("踢出", "Expel"),
+    20065: ("发邮件", "Send mail"),
+    20211: ("黑名单已满", "Your black list is full"),
+})
+# tasks: the main line follows on (predecessors1), a building task opens the building tree (link 1); the first
+# one asks for what a new city has
+for cells in ROWS["t_task"]:
+    if cells["t_id"] in (1001, 1002, 1003):
+        cells.update(link=1, predecessors1=0 if cells["t_id"] == 1001 else cells["t_id"] - 1)
+        if cells["t_id"] == 1001:
+            cells.update(target="60001")
+LANG[19000001] = ("拥有1级指挥中心", "Have a level 1 Command Center")
+LANG[30150] = ("金币", "Coins")
+# chronicle: the galaxy's chapters (category 1) run one after another from the world's start; each planet's
+# (category 2) counts its commanders
+table("t_chronicle", "t_id:i name:s category:i type:i unlock:i predecessors:i chronicletarget:s targetValue:i "
+                     "marquee:i target_display:s openfunction:s time:i reward_range:i targetReward:s "
+                     "function_display:s targetDescription:s objectiveDescription:s")
+GALAXY_GOAL = L("{0}名指挥官来到银河", "{0} commanders reach the galaxy")
+for cid, n, pre, time, goal, diamonds in ((100001, 1, 0, 0, 1, 100), (100002, 2, 100001, 7 * 86400, 50, 200),
+                                          (100003, 3, 100002, 14 * 86400, 200, 300)):
+    row("t_chronicle", t_id=cid, name=L("第%d章" % n, "Chapter %d" % n), category=1, type=1, predecessors=pre,
+        chronicletarget="1", targetValue=goal, target_display=str(goal), time=time, reward_range=1,
+        targetReward="1+6+%d" % diamonds, function_display="2+6+" + L("钻石奖励", "Diamond reward"),
+        targetDescription=L("银河的编年史开始了", "The galaxy's chronicle begins"), objectiveDescription=GALAXY_GOAL)
+row("t_chronicle", t_id=200001, name=L("星球定居", "Planet settled"), category=2, type=1, chronicletarget="1",
+    targetValue=10, target_display="10", time=0, reward_range=1, targetReward="1+6+50", function_display="2+6+" +
+    L("钻石奖励", "Diamond reward"), targetDescription=L("星球迎来指挥官", "Commanders settle the planet"),
+    objectiveDescription=L("{0}名指挥官定居星球", "{0} commanders settle the planet"))
+LANG.update({
+    20264: ("编年史", "Chronicle"),
+    10305: ("银河编年史", "Galaxy"),
+    10311: ("剩余时间", "Time left"),
+    10312: ("进度", "Progress"),
+    10313: ("未解锁", "Locked"),
+    10314: ("需要完成{0}", "Needs {0}"),
+    10315: ("已完成", "Completed"),
+    10316: ("无", "None"),
+    10317: ("编年史记录了银河的历史", "The chronicle records the galaxy's history"),
+    10318: ("开启功能", "Unlocks"),
+    10319: ("领取", "Claim"),
+    10320: ("尚未开始", "Not started"),
+    10321: ("进行中", " in progress"),
+    10322: ("未完成", "Not reached"),
+    10323: ("已过期", "Expired"),
+    10324: ("完成时间：", "Completed at: "),
+    10325: ("截止时间：", "Ends at: "),
+    10326: ("完成联盟", "Reached by"),
+    10327: ("已完成", "Completed"),
+    10328: ("未达成", "Not reached"),
+    10329: ("未完成", "Not completed"),
+    20333: ("剩余{0}", "{0} left"),
+})
 
 
 # ---------------------------------------------------------------- area: activities and mall

@@ -102,6 +102,7 @@ public class CommonView : UIView
         ui_InputMask.gameObject.SetActive(false);
         ui_Notify.gameObject.SetActive(false);
         ui_RollAddTip.gameObject.SetActive(false);
+        ui_CreateUnionMark.gameObject.SetActive(false);
 
         SingletonTemplate<UIMgr>.Singleton.PushView<Common_SecondView>();
     }
@@ -115,7 +116,7 @@ public class CommonView : UIView
     }
 
     /// <summary>
-    /// 读入配置表, 然后进入登录界面
+    /// 读入配置表, 然后进入登录界面, 读公告
     /// </summary>
     public void EnterLogin()
     {
@@ -124,6 +125,7 @@ public class CommonView : UIView
         ToolsEx.loadSensitive();
         SingletonTemplate<ConfLoader>.Singleton.kill();
         SingletonTemplate<UIMgr>.Singleton.ReplaceView<LoginMainView>();
+        SingletonTemplate<NoticeDownLoader>.Singleton.startDownLoad();
     }
 
     #region 提示
