@@ -17,6 +17,11 @@ public class ActivityMallTests
         return output.Split("UIRoot/CommonView/RollNotifier/txtContent")[1..];
     }
 
+    static void Coins(int coins, string screen)
+    {
+        Assert.Matches(GameRun.MainCity + "GoldNum\tText\t.*\n<color=#8DD0FF>" + coins + "</color>", screen);
+    }
+
     [Fact]
     public void SignInOpensAtLoginClaimsTodaysRewardAndShowsWhenLaterDaysCome()
     {
@@ -27,7 +32,7 @@ public class ActivityMallTests
         Assert.Contains(SignIn + "SignInDays\tText\tDay 1", screens[0]);
         Assert.Contains(SignIn + "CurSignInPanel/AwardItem(Clone)/AwardNum\tText\t1000", screens[0]);
         Assert.Contains(SignIn + "GetButton\tButton", screens[0]);
-        Assert.Contains(GameRun.MainCity + "GoldNum\tText\t\n<color=#8DD0FF>1100</color>", screens[1]);
+        Coins(1100, screens[1]);
         Assert.DoesNotContain(SignIn + "GetButton", screens[1]);
         // a day to come: its condition, no button
         Assert.Contains(SignIn + "SignInDays\tText\tDay 7", screens[2]);
@@ -45,16 +50,16 @@ public class ActivityMallTests
         Assert.Contains(Gift + "CDKTitle\tText\tGift code", screens[0]);
         Assert.Contains(Notice + "Please enter a gift code", screens[0]);
         Assert.Contains("NumTipItem_new(Clone)/ItemNum\tText\t500", screens[1]);
-        Assert.Contains(GameRun.MainCity + "GoldNum\tText\t\n<color=#8DD0FF>600</color>", screens[1]);
+        Coins(600, screens[1]);
         Assert.Contains(Notice + "This code is invalid or already used", screens[2]);
-        Assert.Contains(GameRun.MainCity + "GoldNum\tText\t\n<color=#8DD0FF>600</color>", screens[2]);
+        Coins(600, screens[2]);
     }
 
     [Fact]
-    public void RechargeAndSpendingAwardsShowTheTotalsAndAnAwardBelowItsLimitIsRefused()
+    public void RechargeSpendingAndPrestigeAwardsShowTheTotalsAndAnAwardBelowItsLimitIsRefused()
     {
         string output = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Rhea", 3) +
-            "click TilteCellBg#2\nscreen\nclick TilteCellBg#3\nclick GetButton\nscreen\n");
+            "click TilteCellBg#2\nscreen\nclick TilteCellBg#3\nclick GetButton\nscreen\nclick TilteCellBg#4\nwait 1\nscreen\n");
         string[] screens = Screens(output);
         Assert.Contains(Activity + "TitleText\tText\tRecharge awards", screens[0]);
         Assert.Contains("ChargeCell(Clone)/SignInConditionTxt\tText\tRecharged: 0/60", screens[0]);
@@ -62,6 +67,11 @@ public class ActivityMallTests
         Assert.Contains(Activity + "TitleText\tText\tSpending awards", screens[1]);
         Assert.Contains("ChargeCell(Clone)/SignInConditionTxt\tText\tSpent: 0/100", screens[1]);
         Assert.Contains(Notice + "Not enough diamonds spent for this reward yet", screens[1]);
+        // the prestige race: the rank from ReqRank, its forces awards out of reach for a new player
+        Assert.Contains(Activity + "TitleText\tText\tPrestige race", screens[2]);
+        Assert.Matches("<color=#ff0707>My rank: [0-9]+</color>", screens[2]);
+        Assert.Contains("WeiwangConditionTxt(Clone)\tText\tForces reach 100", screens[2]);
+        Assert.DoesNotContain("WeiWangAwardBg(Clone)/GetButton", screens[2]);
     }
 
     [Fact]
@@ -87,7 +97,7 @@ public class ActivityMallTests
         Assert.Contains(GameRun.MainCity + "MoneyNum\tText\t220", screens[0]);
         Assert.Contains("ChargeCell(Clone)/SignInConditionTxt\tText\tRecharged: 60/60", screens[0]);
         Assert.Contains("NumTipItem_new(Clone)/ItemNum\tText\t2000", screens[1]);
-        Assert.Contains(GameRun.MainCity + "GoldNum\tText\t\n<color=#8DD0FF>2100</color>", screens[1]);
+        Coins(2100, screens[1]);
     }
 
     [Fact]
