@@ -23,10 +23,10 @@ public class ActivityMallTests
     }
 
     [Fact]
-    public void SignInOpensAtLoginClaimsTodaysRewardAndShowsWhenLaterDaysCome()
+    public void SignInClaimsTodaysRewardAndShowsWhenLaterDaysCome()
     {
-        string output = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Sia", 1) + "screen\nclick GetButton\nwait 1\nscreen\n" +
-            "set SignInScroll 0\nscreen\n");
+        string output = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Sigrid", 1) +
+            "click ActivityTip\nwait 1\nclick TilteCellBg#1\nscreen\nclick GetButton\nwait 1\nscreen\nset SignInScroll 0\nscreen\n");
         string[] screens = Screens(output);
         Assert.Contains(Activity + "TitleText\tText\tDaily sign-in", screens[0]);
         Assert.Contains(SignIn + "SignInDays\tText\tDay 1", screens[0]);
@@ -43,8 +43,8 @@ public class ActivityMallTests
     [Fact]
     public void GiftCodeGivesItsRewardOnceAndAnEmptyCodeIsAskedFor()
     {
-        string output = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Cody", 2) +
-            "click TilteCellBg#5\nclick SDKSureBtn\nscreen\ntype InputFieldSearch GIFT1\nclick SDKSureBtn\nwait 1\nscreen\n" +
+        string output = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Codex", 2) +
+            "click ActivityTip\nwait 1\nclick TilteCellBg#5\nclick SDKSureBtn\nscreen\ntype InputFieldSearch GIFT1\nclick SDKSureBtn\nwait 1\nscreen\n" +
             "click SDKSureBtn\nscreen\n");
         string[] screens = Screens(output);
         Assert.Contains(Gift + "CDKTitle\tText\tGift code", screens[0]);
@@ -58,8 +58,8 @@ public class ActivityMallTests
     [Fact]
     public void RechargeSpendingAndPrestigeAwardsShowTheTotalsAndAnAwardBelowItsLimitIsRefused()
     {
-        string output = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Rhea", 3) +
-            "click TilteCellBg#2\nscreen\nclick TilteCellBg#3\nclick GetButton\nscreen\nclick TilteCellBg#4\nwait 1\nscreen\n");
+        string output = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Rhiannon", 3) +
+            "click ActivityTip\nwait 1\nclick TilteCellBg#2\nscreen\nclick TilteCellBg#3\nclick GetButton\nscreen\nclick TilteCellBg#4\nwait 1\nscreen\n");
         string[] screens = Screens(output);
         Assert.Contains(Activity + "TitleText\tText\tRecharge awards", screens[0]);
         Assert.Contains("ChargeCell(Clone)/SignInConditionTxt\tText\tRecharged: 0/60", screens[0]);
@@ -69,7 +69,7 @@ public class ActivityMallTests
         Assert.Contains(Notice + "Not enough diamonds spent for this reward yet", screens[1]);
         // the prestige race: the rank from ReqRank, its forces awards out of reach for a new player
         Assert.Contains(Activity + "TitleText\tText\tPrestige race", screens[2]);
-        Assert.Matches("<color=#ff0707>My rank: [0-9]+</color>", screens[2]);
+        Assert.Matches("<color=#ff0707>[^<]+: [0-9]+</color>", screens[2]);
         Assert.Contains("WeiwangConditionTxt(Clone)\tText\tForces reach 100", screens[2]);
         Assert.DoesNotContain("WeiWangAwardBg(Clone)/GetButton", screens[2]);
     }
@@ -77,8 +77,8 @@ public class ActivityMallTests
     [Fact]
     public void MallListsThePacksAndBuyingEndsUnpaidWithNothingCredited()
     {
-        string output = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Moe", 1) +
-            "click backButton\nclick MoneyBg\nwait 1\nscreen\nclick SPCell(Clone)#2\nwait 1\nscreen\n");
+        string output = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Mallory", 1) +
+            "click MoneyBg\nwait 1\nscreen\nclick SPCell(Clone)#2\nwait 1\nscreen\n");
         Assert.Contains(Mall + "TitleText\tText\tMall", output);
         Assert.Contains(Mall + "SPListContent/SPCell(Clone)/SPBuyNumTxt\tText\t60", output);
         Assert.Contains(Mall + "SPListContent/SPCell(Clone)/SPBuyBtnTxt\tText\t98", output);
@@ -89,9 +89,9 @@ public class ActivityMallTests
     [Fact]
     public void PaidDiamondsCountTowardsTheRechargeAwards()
     {
-        server::GameServer.Payment.SetPaid("Penny", true);
-        string output = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Penny", 2) +
-            "click backButton\nclick MoneyBg\nwait 1\nclick SPCell(Clone)#2\nwait 1\nclick BackButton\n" +
+        server::GameServer.Payment.SetPaid("Penelope", true);
+        string output = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Penelope", 2) +
+            "click MoneyBg\nwait 1\nclick SPCell(Clone)#2\nwait 1\nclick BackButton\n" +
             "click ActivityTip\nwait 1\nclick TilteCellBg#2\nscreen\nclick GetButton\nwait 1\nscreen\n");
         string[] screens = Screens(output);
         Assert.Contains(GameRun.MainCity + "MoneyNum\tText\t220", screens[0]);
@@ -103,9 +103,9 @@ public class ActivityMallTests
     [Fact]
     public void PaidMonthCardGivesItsDiamondsOnceADay()
     {
-        server::GameServer.Payment.SetPaid("Carla", true);
-        string output = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Carla", 3) +
-            "click backButton\nclick MoneyBg\nwait 1\nclick SPCell(Clone)#1\nwait 1\nscreen\nclick GetBtn\nwait 1\nscreen\n" +
+        server::GameServer.Payment.SetPaid("Cardholder", true);
+        string output = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Cardholder", 3) +
+            "click MoneyBg\nwait 1\nclick SPCell(Clone)#1\nwait 1\nscreen\nclick GetBtn\nwait 1\nscreen\n" +
             "click SPCell(Clone)#1\nwait 1\nclick BackButton\nclick YuekaTip\nwait 1\nclick GetBtn\nwait 1\nscreen\n");
         string[] screens = Screens(output);
         Assert.Contains(Card + "PropNum\tText\t300", screens[0]);

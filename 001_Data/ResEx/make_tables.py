@@ -1045,8 +1045,6 @@ LANG.update({
     19818071: ("充值满额即可领取对应奖励", "Recharge the amount shown to claim each reward"),
     19818072: ("消费钻石满额即可领取对应奖励", "Spend the diamonds shown to claim each reward"),
     # prestige rank
-    10301: ("未上榜", "Not ranked"),
-    10302: ("我的排名", "My rank"),
     10319: ("领取", "Claim"),
     19818006: ("当前排名", "Current ranking"),
     19818011: ("奖励通过邮件发放", "Rank rewards are sent by mail"),

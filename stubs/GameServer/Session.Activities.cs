@@ -13,13 +13,11 @@ namespace GameServer
         const int CodeRefused = 19801087;
         const int NotForSale = 12640006;
 
-        // With the player info: the current activities (the red dot, the sign-in opening by itself) and the month card.
-        void SendActivitiesAtLogin()
+        // With the player info: a running month card (claimable, it opens by itself). The activity list goes out when
+        // asked: pushed here it would open the sign-in view by itself at every login (openActivtyWhenFirstEnterGame).
+        void SendMonthCardAtLogin()
         {
             Player p = player;
-            AcityListNotice list = new AcityListNotice { type = DataHandleType.add };
-            list.activityList.AddRange(Activities(p));
-            Send(list);
             if (p.CardEnd > World.Now()) Send(CardNotice(p));
         }
 
@@ -142,29 +140,7 @@ namespace GameServer
             AcityListNotice changed = new AcityListNotice { type = DataHandleType.modify };
             changed.activityList.Add(Activity(p, req.activityId));
             Send(changed);
-            Give(p, Props(Tables.Map<t_RewardBean>()[reward].reward));
-        }
-
-        // Adds the props to the player, then the reward notice and the whole resource record.
-        void Give(Player p, List<PropItemInfo> props)
-        {
-            foreach (PropItemInfo prop in props)
-            {
-                switch (prop.id)
-                {
-                    case 1: p.Steel += prop.num; break;
-                    case 2: p.Crystal += prop.num; break;
-                    case 3: p.H += prop.num; break;
-                    case 4: p.Water += prop.num; break;
-                    case 5: p.Coin += prop.num; break;
-                    case 6: p.Token += prop.num; break;
-                    case 13: p.Blue += prop.num; break;
-                }
-            }
-            RewardNotice notice = new RewardNotice();
-            notice.awardList.AddRange(props);
-            Send(notice);
-            Send(p.Resources());
+            GiveAward(Props(Tables.Map<t_RewardBean>()[reward].reward));
         }
 
         void On(ReqUseCDKey req)
@@ -180,7 +156,7 @@ namespace GameServer
             ResUseCDKey res = new ResUseCDKey { res = 0 };
             res.awards.Add(new AwardInfo { awardId = reward, status = 1 });
             Send(res);
-            Give(p, Props(Tables.Map<t_RewardBean>()[reward].reward));
+            GiveAward(Props(Tables.Map<t_RewardBean>()[reward].reward));
         }
 
         // ---- mall
@@ -256,7 +232,7 @@ namespace GameServer
             p.PayCounts[product] = count + 1;
             if (product.StartsWith("gift"))
             {
-                Give(p, Props(Tables.Map<t_RewardBean>()[GiftReward + int.Parse(product.Substring(4))].reward));
+                GiveAward(Props(Tables.Map<t_RewardBean>()[GiftReward + int.Parse(product.Substring(4))].reward));
             }
             else
             {
@@ -302,7 +278,7 @@ namespace GameServer
             p.CardClaimedDay = World.Today();
             Send(CardNotice(p));
             t_payBean pay = Tables.Map<t_payBean>()[int.Parse(p.CardProductId)];
-            Give(p, new List<PropItemInfo> { new PropItemInfo { id = 6, num = pay.diamond } });
+            GiveAward(new List<PropItemInfo> { new PropItemInfo { id = 6, num = pay.diamond } });
             // the next day's diamonds are claimable from midnight on
             world.At((World.Today() + 1) * World.Day, () => Push(p, CardNotice(p)));
         }

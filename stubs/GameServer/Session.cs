@@ -165,7 +165,7 @@ namespace GameServer
             res.switchBuffNotice.recruitBatch = true;
             res.autoFjStatusNotice = p.AutoFj;
             res.myUnion = world.MyUnionOf(p);
-            SendActivitiesAtLogin();
+            SendMonthCardAtLogin();
             Send(res);
             ResCityBuff buff = new ResCityBuff();
             foreach (City city in p.Cities) buff.cityBuff.Add(p.CityBuff(city));
