@@ -26,12 +26,13 @@ public class ActivityMallTests
     public void SignInClaimsTodaysRewardAndShowsWhenLaterDaysCome()
     {
         string output = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Sigrid", 1) +
-            "click ActivityTip\nwait 1\nclick TilteCellBg#1\nscreen\nclick GetButton\nwait 1\nscreen\nset SignInScroll 0\nscreen\n");
+            "click ActivityTip\nwait 1\nscreen\nclick GetButton\nwait 1\nscreen\nset SignInScroll 0\nscreen\n");
         string[] screens = Screens(output);
         Assert.Contains(Activity + "TitleText\tText\tDaily sign-in", screens[0]);
         Assert.Contains(SignIn + "SignInDays\tText\tDay 1", screens[0]);
         Assert.Contains(SignIn + "CurSignInPanel/AwardItem(Clone)/AwardNum\tText\t1000", screens[0]);
         Assert.Contains(SignIn + "GetButton\tButton", screens[0]);
+        Assert.Contains(GameRun.MainCity + "ActivityNumTxt\tText\t1", screens[0]);
         Coins(1100, screens[1]);
         Assert.DoesNotContain(SignIn + "GetButton", screens[1]);
         // a day to come: its condition, no button

@@ -13,11 +13,14 @@ namespace GameServer
         const int CodeRefused = 19801087;
         const int NotForSale = 12640006;
 
-        // With the player info: a running month card (claimable, it opens by itself). The activity list goes out when
-        // asked: pushed here it would open the sign-in view by itself at every login (openActivtyWhenFirstEnterGame).
-        void SendMonthCardAtLogin()
+        // After the player info: the current activities (the red dot; the main interface has started by then, so the
+        // sign-in view does not open by itself) and a running month card (claimable, it opens by itself).
+        void SendActivitiesAtLogin()
         {
             Player p = player;
+            AcityListNotice list = new AcityListNotice { type = DataHandleType.add };
+            list.activityList.AddRange(Activities(p));
+            Send(list);
             if (p.CardEnd > World.Now()) Send(CardNotice(p));
         }
 

@@ -165,11 +165,11 @@ namespace GameServer
             res.switchBuffNotice.recruitBatch = true;
             res.autoFjStatusNotice = p.AutoFj;
             res.myUnion = world.MyUnionOf(p);
-            SendMonthCardAtLogin();
             Send(res);
             ResCityBuff buff = new ResCityBuff();
             foreach (City city in p.Cities) buff.cityBuff.Add(p.CityBuff(city));
             Send(buff);
+            SendActivitiesAtLogin();
             SendLoginNotices(p);
             SendBuildEvents(p);
             RecruitInfoNotice bags = new RecruitInfoNotice { type = DataHandleType.add };
