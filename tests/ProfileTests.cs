@@ -75,4 +75,11 @@ public class ProfileTests
         Assert.Matches("UIRoot/RankView/RankScrollView/Child0/RankCell\\(Clone\\)/NameText\tText\t[^\n]+", screen);
         Assert.Matches("UIRoot/RankView/MyRank\tText\tMy rank No. [0-9]+", screen);
     }
+
+    [Fact]
+    public void ResourceAtTheWarehouseShowsRed()
+    {
+        string screen = GameRun.Host(NewPlayer("PfWendy") + "click GMBtn\ntype GMInputField addres 100000\nclick GMSend\nwait 1\nscreen\n");
+        Assert.Contains(GameRun.MainCity + "SteelText\tText\t<color=#FF4E4E>100K</color> /100K", screen);
+    }
 }
