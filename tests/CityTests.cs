@@ -77,4 +77,19 @@ public class CityTests
         Assert.Contains(Interior + "CityAddNumText\tText\t+100", screen);
         Assert.Contains(Notify + "Not enough diamonds", screen);
     }
+
+    [Fact]
+    public void ExchangeSpendsOneResourceForAnotherAtTheClientsRate()
+    {
+        const string heishi = "UIRoot/InteriorView/HeishiPanel/";
+        const string slider = heishi + "SliderContent/SliderCellPanel(Clone)/Slider#";
+        string screen = GameRun.Host(NewPlayer("Yuri") + "click MenuCommerce\nwait 2\ntab InteriorTag 1\nwait 1\n" +
+            "set " + slider + "1 100\nwait 1\nset " + slider + "2 100\nwait 1\nscreen\nclick " + heishi +
+            "ExchangeButton\nwait 2\nscreen\n");
+        Assert.Contains(Notify + "The resource being spent cannot be bought", screen);
+        Assert.Contains(heishi + "CurExchangeDes\tText\tMarkets owned: 0, rate 50:10", screen);
+        Assert.Contains(heishi + "CurSelResNum\tText\t20", screen);
+        Assert.Contains(heishi + "SteelNumText\tText\t498", screen);
+        Assert.Contains(heishi + "CrystalNumText\tText\t510", screen);
+    }
 }
