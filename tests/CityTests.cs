@@ -46,15 +46,18 @@ public class CityTests
     }
 
     [Fact]
-    public void UpgradeIsCancelledOrFinishedNowForTokens()
+    public void UpgradeIsCancelledWithARefundOrFinishedNowForTokensUpToTheLevelCap()
     {
-        string screen = GameRun.Host(NewPlayer("Vera") + "click MenuCitys\nwait 1\n" + Building(60300) + Upgrade +
+        string screen = GameRun.Host(NewPlayer("Vera") + "click MenuCitys\nwait 1\n" + Building(60001) + Upgrade +
             "click " + Info + "CancelButton\nwait 1\nclick " + Popup + "okButton\nwait 1\nscreen\n" +
-            Upgrade + Upgrade + "wait 1\nscreen\n");
+            Upgrade + Upgrade + Upgrade + Upgrade + "screen\n");
         int cancelled = screen.IndexOf(Info + "ShengjiText\tText\tUpgrade");
         Assert.True(cancelled > 0);
-        Assert.Contains(Info + "BuildingNumText\tText\t<color=white>0</color>/3", screen.Substring(0, cancelled));
-        Assert.Contains(Info + "BuildingNumText\tText\t<color=white>1</color>/3", screen.Substring(cancelled));
+        // half of the 400 titanium back (t_anything 44)
+        Assert.Contains(Info + "tiaojianPanel/TiaojianCell(Clone)/ResNum\tText\t<color=white>400</color> /48", screen);
+        Assert.Contains(Info + "BuildingNumText\tText\t<color=white>1</color>/3", screen.Substring(0, cancelled));
+        Assert.Contains(Info + "BuildingNumText\tText\t<color=white>3</color>/3", screen);
+        Assert.Contains(Info + "TimeText\tText\tHighest level reached", screen);
     }
 
     [Fact]
