@@ -46,15 +46,18 @@ public class CityTests
     }
 
     [Fact]
-    public void UpgradeIsCancelledOrFinishedNowForTokens()
+    public void UpgradeIsCancelledWithARefundOrFinishedNowForTokensUpToTheLevelCap()
     {
-        string screen = GameRun.Host(NewPlayer("Vera") + "click MenuCitys\nwait 1\n" + Building(60300) + Upgrade +
+        string screen = GameRun.Host(NewPlayer("Vera") + "click MenuCitys\nwait 1\n" + Building(60001) + Upgrade +
             "click " + Info + "CancelButton\nwait 1\nclick " + Popup + "okButton\nwait 1\nscreen\n" +
-            Upgrade + Upgrade + "wait 1\nscreen\n");
+            Upgrade + Upgrade + Upgrade + Upgrade + "screen\n");
         int cancelled = screen.IndexOf(Info + "ShengjiText\tText\tUpgrade");
         Assert.True(cancelled > 0);
-        Assert.Contains(Info + "BuildingNumText\tText\t<color=white>0</color>/3", screen.Substring(0, cancelled));
-        Assert.Contains(Info + "BuildingNumText\tText\t<color=white>1</color>/3", screen.Substring(cancelled));
+        // half of the 400 titanium back (t_anything 44)
+        Assert.Contains(Info + "tiaojianPanel/TiaojianCell(Clone)/ResNum\tText\t<color=white>400</color> /48", screen);
+        Assert.Contains(Info + "BuildingNumText\tText\t<color=white>1</color>/3", screen.Substring(0, cancelled));
+        Assert.Contains(Info + "BuildingNumText\tText\t<color=white>3</color>/3", screen);
+        Assert.Contains(Info + "TimeText\tText\tHighest level reached", screen);
     }
 
     [Fact]
@@ -76,5 +79,20 @@ public class CityTests
         Assert.Contains(Interior + "TimeText\tText\t01:59:5", screen);
         Assert.Contains(Interior + "CityAddNumText\tText\t+100", screen);
         Assert.Contains(Notify + "Not enough diamonds", screen);
+    }
+
+    [Fact]
+    public void ExchangeSpendsOneResourceForAnotherAtTheClientsRate()
+    {
+        const string heishi = "UIRoot/InteriorView/HeishiPanel/";
+        const string slider = heishi + "SliderContent/SliderCellPanel(Clone)/Slider#";
+        string screen = GameRun.Host(NewPlayer("Yuri") + "click MenuCommerce\nwait 2\ntab InteriorTag 1\nwait 1\n" +
+            "set " + slider + "1 100\nwait 1\nset " + slider + "2 100\nwait 1\nscreen\nclick " + heishi +
+            "ExchangeButton\nwait 2\nscreen\n");
+        Assert.Contains(Notify + "The resource being spent cannot be bought", screen);
+        Assert.Contains(heishi + "CurExchangeDes\tText\tMarkets owned: 0, rate 50:10", screen);
+        Assert.Contains(heishi + "CurSelResNum\tText\t20", screen);
+        Assert.Contains(heishi + "SteelNumText\tText\t498", screen);
+        Assert.Contains(heishi + "CrystalNumText\tText\t510", screen);
     }
 }
