@@ -183,6 +183,45 @@ namespace GameServer
             Send(res);
         }
 
+        // Custom recruit: draws of the bag's ten-hero button, type 1 up to the count, 2 as long as the money lasts
+        // (at most t_anything 236 heroes), 3 both; reason 1 count reached, 2 money short, 3 hero limit reached.
+        void On(ReqCustomRecruitHero req)
+        {
+            Player p = player;
+            RecruitInfo info = p == null ? null : p.RecruitBags.Find(b => b.UId == req.bagUId);
+            if (info == null) return;
+            t_recruitBean bag = Tables.Map<t_recruitBean>()[info.bagCId];
+            string[] price = bag.button1.Split('+');
+            int goods = int.Parse(price[0]), cost = int.Parse(price[1]), count = int.Parse(price[2]);
+            int limit = req.type == 2 ? Tables.Any(236) : req.count;
+            ResCustomRecruitHero res = new ResCustomRecruitHero();
+            List<Hero> heroes = new List<Hero>();
+            while (true)
+            {
+                if (heroes.Count >= limit) { res.reason = 1; break; }
+                if ((goods == (int)GoodsTypeEnum.GoldCoin ? p.Coin : p.Token) < cost) { res.reason = 2; break; }
+                if (p.Heroes.Count + heroes.Count + count > p.HeroCountLimit) { res.reason = 3; break; }
+                if (goods == (int)GoodsTypeEnum.GoldCoin) p.Coin -= cost;
+                else p.Token -= cost;
+                res.recruitMoney += cost;
+                heroes.AddRange(Draw(world, bag, count));
+            }
+            foreach (Hero h in heroes)
+            {
+                int rank = Tables.Map<t_herolistBean>()[h.cId].rank;
+                if (rank <= 1) res.heroD++;
+                else if (rank == 2) res.heroC++;
+                else if (rank == 3) res.heroB++;
+                else res.heroAIdList.Add(h.cId);
+            }
+            res.allCount = heroes.Count;
+            p.Heroes.AddRange(heroes);
+            if (heroes.Count > 0) Send(HeroNotice(DataHandleType.add, heroes));
+            p.Produce(World.Now());
+            Send(p.Resources());
+            Send(res);
+        }
+
         void On(ReqSetFJSatus req)
         {
             Player p = player;
