@@ -379,9 +379,9 @@ for bid, zh, en in BUTTONS:
 
 # ---------------------------------------------------------------- area: soldiers, heroes and skills
 # soldiers: a level-2 row after each grade's first (the upgrade looks cid+1 up first); Assault upgrades cheaply,
-# Heavy and Sniper cost more coin than a new player has; upgrades take seconds
+# Heavy and Sniper cost more coin than a new player has; upgrades take seconds, a draft 50 ms a soldier
 for r in [r for r in ROWS["t_soldier"] if r["level"] == 1]:
-    r.update(upgradeCash=60 if r["arms"] == 1 else 1000, upgradeTime=5)
+    r.update(upgradeCash=60 if r["arms"] == 1 else 1000, upgradeTime=5, time=50)
     row("t_soldier", **dict(r, t_id=r["t_id"] + 1, level=2, attack=r["attack"] + 10, armor=r["armor"] + 10))
 table("t_soldier_tech", "t_id:i tech_id:i tech_name:s soldier:i max_level:i level:i unlock_t_id:i battle_buff:s "
                         "normal_buff:s normal_buff_parameter:s position:s name:s description:s buff_number:s")

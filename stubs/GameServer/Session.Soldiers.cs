@@ -117,6 +117,74 @@ namespace GameServer
             Send(new SoldierTechCountNotice { count = p.TechResets, time = p.TechResetTime });
         }
 
+        // A draft: type 1 soldiers for the heroes of a troop's squads (the hero's position), paid per soldier (t_soldier of the hero's arms)
+        // and ended at its time (t_soldier.time ms per soldier) with the soldiers in the hero's squad; type 3 cancels.
+        void On(ReqRecruitSoldier req)
+        {
+            Player p = player;
+            Troop troop = p == null ? null : p.Troops.Find(t => t.uId == req.troopId);
+            if (troop == null) return;
+            DraftNotice notice = new DraftNotice();
+            ResRecruitSoldier res = new ResRecruitSoldier { cityId = req.cityId, troop = troop };
+            if (req.type == 3)
+            {
+                Draft d = p.Drafts.Find(x => x.Event.uId == req.eventId);
+                if (d == null) return;
+                p.Drafts.Remove(d);
+                p.Steel += d.Titanium;
+                p.H += d.H2;
+                p.Water += d.Water;
+                p.Coin += d.Cash;
+                notice.eventList.Add(new DraftEvent { uId = d.Event.uId, troopId = d.Event.troopId, squadId = d.Event.squadId, cityId = d.Event.cityId, type = DraftEventType.draftEnd });
+            }
+            else
+            {
+                p.Produce(World.Now());
+                List<Draft> drafts = new List<Draft>();
+                int titanium = 0, h2 = 0, water = 0, cash = 0;
+                foreach (RecruitSoldierInfo info in req.info)
+                {
+                    Hero h = p.Hero(info.heroId);
+                    int squad = h == null || !troop.HeroIdList.Contains(h.uId) ? 0 : h.position;
+                    if (squad == 0 || info.count <= 0 || p.Drafts.Exists(x => x.Event.troopId == troop.uId && x.Event.squadId == squad)) return;
+                    t_soldierBean soldier = Tables.Map<t_soldierBean>()[p.Soldier(Tables.Map<t_herolistBean>()[h.cId].amrs).soldierCid];
+                    Draft d = new Draft { Hero = h, Titanium = soldier.titanium * info.count, H2 = soldier.H2 * info.count, Water = soldier.water * info.count, Cash = soldier.cash * info.count };
+                    d.Event = new DraftEvent { uId = world.NextEventId(), num = info.count, troopId = troop.uId, squadId = squad, cityId = req.cityId, type = DraftEventType.drafting };
+                    d.Event.endTime = World.Now() + (long)soldier.time * info.count;
+                    drafts.Add(d);
+                    titanium += d.Titanium;
+                    h2 += d.H2;
+                    water += d.Water;
+                    cash += d.Cash;
+                }
+                if (p.Steel < titanium || p.H < h2 || p.Water < water || p.Coin < cash) { Refuse(10002); return; }
+                p.Steel -= titanium;
+                p.H -= h2;
+                p.Water -= water;
+                p.Coin -= cash;
+                foreach (Draft d in drafts)
+                {
+                    p.Drafts.Add(d);
+                    notice.eventList.Add(d.Event);
+                    world.At(d.Event.endTime, () => EndDraft(p, d));
+                }
+            }
+            Send(p.Resources());
+            Send(res);
+            Send(notice);
+        }
+
+        // The draft's end: the soldiers join the hero.
+        static void EndDraft(Player p, Draft d)
+        {
+            if (!p.Drafts.Remove(d)) return;
+            d.Hero.military += d.Event.num;
+            DraftNotice notice = new DraftNotice();
+            notice.eventList.Add(new DraftEvent { uId = d.Event.uId, num = d.Event.num, troopId = d.Event.troopId, squadId = d.Event.squadId, cityId = d.Event.cityId, endTime = d.Event.endTime, type = DraftEventType.draftEnd });
+            Push(p, notice);
+            Push(p, HeroNotice(DataHandleType.modify, new[] { d.Hero }));
+        }
+
         // ---------------------------------------------------------------- heroes
 
         void On(ReqLockOrUnlockHero req)

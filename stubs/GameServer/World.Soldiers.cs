@@ -14,6 +14,7 @@ namespace GameServer
         public long TechResetTime;
         public readonly List<SkillInfo> Skills = new List<SkillInfo>();
         public readonly List<RecruitInfo> RecruitBags = new List<RecruitInfo>();
+        public readonly List<Draft> Drafts = new List<Draft>();
         public readonly AutoFjStatus AutoFj = new AutoFjStatus { isAutoFj = false, autoLev = 1 };
 
         public SoldierData Soldier(int soldierType)
@@ -30,6 +31,14 @@ namespace GameServer
         {
             return Skills.Find(s => s.cId == baseId);
         }
+    }
+
+    /// <summary>A running draft: its event, the hero it is for and what it cost.</summary>
+    public class Draft
+    {
+        public DraftEvent Event;
+        public Hero Hero;
+        public int Titanium, H2, Water, Cash;
     }
 
     public partial class World

@@ -7,6 +7,8 @@ namespace Message
 	public enum DraftEventType
 	{
 		[ProtoEnum(Name=@"draftEnd", Value=0)]
-		draftEnd = 0
+		draftEnd = 0,
+		[ProtoEnum(Name=@"drafting", Value=1)]
+		drafting = 1
 	}
 }
