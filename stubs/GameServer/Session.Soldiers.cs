@@ -8,16 +8,16 @@ namespace GameServer
 {
     public partial class Session
     {
-        static readonly Random random = new Random();
+        static readonly Random recruitRandom = new Random();
 
-        static HeroDataNotice HeroNotice(DataHandleType type, IEnumerable<Hero> heroes)
+        static HeroDataNotice HeroesChanged(DataHandleType type, IEnumerable<Hero> heroes)
         {
             HeroDataNotice n = new HeroDataNotice { type = type };
             n.hero.AddRange(heroes);
             return n;
         }
 
-        static SkillNotice SkillNoticeOf(DataHandleType type, SkillInfo skill)
+        static SkillNotice SkillChanged(DataHandleType type, SkillInfo skill)
         {
             SkillNotice n = new SkillNotice { type = type };
             n.skill.Add(skill);
@@ -182,7 +182,7 @@ namespace GameServer
             DraftNotice notice = new DraftNotice();
             notice.eventList.Add(new DraftEvent { uId = d.Event.uId, num = d.Event.num, troopId = d.Event.troopId, squadId = d.Event.squadId, cityId = d.Event.cityId, endTime = d.Event.endTime, type = DraftEventType.draftEnd });
             Push(p, notice);
-            Push(p, HeroNotice(DataHandleType.modify, new[] { d.Hero }));
+            Push(p, HeroesChanged(DataHandleType.modify, new[] { d.Hero }));
         }
 
         // ---------------------------------------------------------------- heroes
@@ -193,7 +193,7 @@ namespace GameServer
             Hero h = p == null ? null : p.Hero(req.heroId);
             if (h == null) return;
             h.@protected = req.@lock;
-            Send(HeroNotice(DataHandleType.modify, new[] { h }));
+            Send(HeroesChanged(DataHandleType.modify, new[] { h }));
         }
 
         void On(ReqCheckRecruitPage req)
@@ -219,7 +219,7 @@ namespace GameServer
             List<Hero> heroes = new List<Hero>();
             for (int i = 0; i < count; i++)
             {
-                int pick = random.Next(total);
+                int pick = recruitRandom.Next(total);
                 foreach (int[] w in weights)
                 {
                     if (pick < w[1]) { heroes.Add(world.NewHero(w[0])); break; }
@@ -243,7 +243,7 @@ namespace GameServer
             else p.Token -= cost;
             List<Hero> heroes = Draw(world, bag, count);
             p.Heroes.AddRange(heroes);
-            Send(HeroNotice(DataHandleType.add, heroes));
+            Send(HeroesChanged(DataHandleType.add, heroes));
             p.Produce(World.Now());
             Send(p.Resources());
             ResRecruitHeroNew res = new ResRecruitHeroNew();
@@ -284,7 +284,7 @@ namespace GameServer
             }
             res.allCount = heroes.Count;
             p.Heroes.AddRange(heroes);
-            if (heroes.Count > 0) Send(HeroNotice(DataHandleType.add, heroes));
+            if (heroes.Count > 0) Send(HeroesChanged(DataHandleType.add, heroes));
             p.Produce(World.Now());
             Send(p.Resources());
             Send(res);
@@ -320,7 +320,7 @@ namespace GameServer
             else p.Token -= cost;
             p.SkillExp += exp;
             foreach (Hero h in heroes) p.Heroes.Remove(h);
-            Send(HeroNotice(DataHandleType.remove, heroes));
+            Send(HeroesChanged(DataHandleType.remove, heroes));
             Send(p.RoleData());
             p.Produce(World.Now());
             Send(p.Resources());
@@ -336,7 +336,7 @@ namespace GameServer
             if (s == null) return;
             if (s.learnHeroIdList.Count > 0) { Refuse(1037); return; }
             p.Skills.Remove(s);
-            Send(SkillNoticeOf(DataHandleType.remove, s));
+            Send(SkillChanged(DataHandleType.remove, s));
         }
 
         // A hero's skill at position 1/2/3 (first, second, awakened): modify upgrades it, remove forgets it.
@@ -358,13 +358,13 @@ namespace GameServer
             else if (req.type == DataHandleType.remove)
             {
                 SkillInfo pool = p.Skill(skill.baseId);
-                if (pool != null && pool.learnHeroIdList.Remove(h.uId)) Send(SkillNoticeOf(DataHandleType.modify, pool));
+                if (pool != null && pool.learnHeroIdList.Remove(h.uId)) Send(SkillChanged(DataHandleType.modify, pool));
                 cId = 0;
             }
             if (req.skillPos == 1) h.fristSkillCId = cId;
             else if (req.skillPos == 2) h.secondSkillCId = cId;
             else h.wakeSkillCId = cId;
-            Send(HeroNotice(DataHandleType.modify, new[] { h }));
+            Send(HeroesChanged(DataHandleType.modify, new[] { h }));
             if (req.type == DataHandleType.modify) Send(p.RoleData());
         }
 
@@ -380,8 +380,8 @@ namespace GameServer
             if (req.skillPos == 2) h.secondSkillCId = cId;
             else h.wakeSkillCId = cId;
             s.learnHeroIdList.Add(h.uId);
-            Send(HeroNotice(DataHandleType.modify, new[] { h }));
-            Send(SkillNoticeOf(DataHandleType.modify, s));
+            Send(HeroesChanged(DataHandleType.modify, new[] { h }));
+            Send(SkillChanged(DataHandleType.modify, s));
         }
     }
 }
