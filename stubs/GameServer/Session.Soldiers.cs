@@ -29,7 +29,7 @@ namespace GameServer
         void On(ReqUpgradeSoldier req)
         {
             Player p = player;
-            SoldierData s = p == null ? null : p.Soldier(req.soldierType);
+            SoldierData s = p == null ? null : p.SoldierOfType(req.soldierType);
             if (s == null) return;
             t_soldierBean bean = Tables.Map<t_soldierBean>()[s.soldierCid];
             SoldierEvent running;
@@ -43,7 +43,7 @@ namespace GameServer
                 p.Blue -= bean.upgradeBlueprint;
                 p.Produce(World.Now());
                 Send(p.Resources());
-                SoldierEvent e = new SoldierEvent { uId = world.NextEventId(), type = SoldierEventHandleType.soldierUpgra, soldierData = s };
+                SoldierEvent e = new SoldierEvent { uId = world.NextSoldierAreaEventId(), type = SoldierEventHandleType.soldierUpgra, soldierData = s };
                 e.startTime = World.Now();
                 e.endTime = e.startTime + bean.upgradeTime * 1000L;
                 p.SoldierEvents[s.soldierType] = e;
@@ -94,7 +94,7 @@ namespace GameServer
             Player p = player;
             t_soldier_techBean tech;
             if (p == null || !Tables.Map<t_soldier_techBean>().TryGetValue(req.techId, out tech)) return;
-            SoldierData s = p.Soldier(tech.soldier);
+            SoldierData s = p.SoldierOfType(tech.soldier);
             if (s.techPointCount <= 0) { Refuse(16130001); return; }
             if (tech.unlock_t_id != 0 && !s.techId.Exists(id => id / 100 == tech.unlock_t_id / 100 && id >= tech.unlock_t_id)) return;
             s.techId.RemoveAll(id => id / 100 == tech.tech_id);
@@ -106,7 +106,7 @@ namespace GameServer
         void On(ReqResetSoldierTechCount req)
         {
             Player p = player;
-            SoldierData s = p == null ? null : p.Soldier((int)req.type);
+            SoldierData s = p == null ? null : p.SoldierOfType((int)req.type);
             if (s == null || p.TechResets <= 0) return;
             Dictionary<int, t_soldier_techBean> rows = Tables.Map<t_soldier_techBean>();
             foreach (int id in s.techId) s.techPointCount += rows[id].level;
@@ -144,12 +144,12 @@ namespace GameServer
                 int titanium = 0, h2 = 0, water = 0, cash = 0;
                 foreach (RecruitSoldierInfo info in req.info)
                 {
-                    Hero h = p.Hero(info.heroId);
+                    Hero h = p.HeroByUid(info.heroId);
                     int squad = h == null || !troop.HeroIdList.Contains(h.uId) ? 0 : h.position;
                     if (squad == 0 || info.count <= 0 || p.Drafts.Exists(x => x.Event.troopId == troop.uId && x.Event.squadId == squad)) return;
-                    t_soldierBean soldier = Tables.Map<t_soldierBean>()[p.Soldier(Tables.Map<t_herolistBean>()[h.cId].amrs).soldierCid];
+                    t_soldierBean soldier = Tables.Map<t_soldierBean>()[p.SoldierOfType(Tables.Map<t_herolistBean>()[h.cId].amrs).soldierCid];
                     Draft d = new Draft { Hero = h, Titanium = soldier.titanium * info.count, H2 = soldier.H2 * info.count, Water = soldier.water * info.count, Cash = soldier.cash * info.count };
-                    d.Event = new DraftEvent { uId = world.NextEventId(), num = info.count, troopId = troop.uId, squadId = squad, cityId = req.cityId, type = DraftEventType.drafting };
+                    d.Event = new DraftEvent { uId = world.NextSoldierAreaEventId(), num = info.count, troopId = troop.uId, squadId = squad, cityId = req.cityId, type = DraftEventType.drafting };
                     d.Event.endTime = World.Now() + (long)soldier.time * info.count;
                     drafts.Add(d);
                     titanium += d.Titanium;
@@ -190,7 +190,7 @@ namespace GameServer
         void On(ReqLockOrUnlockHero req)
         {
             Player p = player;
-            Hero h = p == null ? null : p.Hero(req.heroId);
+            Hero h = p == null ? null : p.HeroByUid(req.heroId);
             if (h == null) return;
             h.@protected = req.@lock;
             Send(HeroesChanged(DataHandleType.modify, new[] { h }));
@@ -206,7 +206,7 @@ namespace GameServer
         }
 
         // The heroes of a bag by its weight_common "heroId+weight;...".
-        static List<Hero> Draw(World world, t_recruitBean bag, int count)
+        static List<Hero> DrawHeroes(World world, t_recruitBean bag, int count)
         {
             List<int[]> weights = new List<int[]>();
             int total = 0;
@@ -241,7 +241,7 @@ namespace GameServer
             if (goods == (int)GoodsTypeEnum.GoldCoin ? p.Coin < cost : p.Token < cost) { Refuse(20056); return; }
             if (goods == (int)GoodsTypeEnum.GoldCoin) p.Coin -= cost;
             else p.Token -= cost;
-            List<Hero> heroes = Draw(world, bag, count);
+            List<Hero> heroes = DrawHeroes(world, bag, count);
             p.Heroes.AddRange(heroes);
             Send(HeroesChanged(DataHandleType.add, heroes));
             p.Produce(World.Now());
@@ -272,7 +272,7 @@ namespace GameServer
                 if (goods == (int)GoodsTypeEnum.GoldCoin) p.Coin -= cost;
                 else p.Token -= cost;
                 res.recruitMoney += cost;
-                heroes.AddRange(Draw(world, bag, count));
+                heroes.AddRange(DrawHeroes(world, bag, count));
             }
             foreach (Hero h in heroes)
             {
@@ -308,7 +308,7 @@ namespace GameServer
             int exp = 0;
             foreach (long id in req.heroIdList)
             {
-                Hero h = p.Hero(id);
+                Hero h = p.HeroByUid(id);
                 if (h == null || h.troopId != 0 || h.@protected) { Send(new ResBreakHeroForExp { res = false }); return; }
                 heroes.Add(h);
                 exp += Tables.Map<t_herolistBean>()[h.cId].rank * 100;
@@ -332,7 +332,7 @@ namespace GameServer
         void On(ReqDeleteSkill req)
         {
             Player p = player;
-            SkillInfo s = p == null ? null : p.Skill(req.skillId);
+            SkillInfo s = p == null ? null : p.PoolSkill(req.skillId);
             if (s == null) return;
             if (s.learnHeroIdList.Count > 0) { Refuse(1037); return; }
             p.Skills.Remove(s);
@@ -343,7 +343,7 @@ namespace GameServer
         void On(ReqHandleHeroSkill req)
         {
             Player p = player;
-            Hero h = p == null ? null : p.Hero(req.heroId);
+            Hero h = p == null ? null : p.HeroByUid(req.heroId);
             if (h == null) return;
             int cId = req.skillPos == 1 ? h.fristSkillCId : req.skillPos == 2 ? h.secondSkillCId : h.wakeSkillCId;
             t_skillBean skill;
@@ -357,7 +357,7 @@ namespace GameServer
             }
             else if (req.type == DataHandleType.remove)
             {
-                SkillInfo pool = p.Skill(skill.baseId);
+                SkillInfo pool = p.PoolSkill(skill.baseId);
                 if (pool != null && pool.learnHeroIdList.Remove(h.uId)) Send(SkillChanged(DataHandleType.modify, pool));
                 cId = 0;
             }
@@ -371,8 +371,8 @@ namespace GameServer
         void On(ReqStudyHeroSkill req)
         {
             Player p = player;
-            Hero h = p == null ? null : p.Hero(req.heroId);
-            SkillInfo s = p == null ? null : p.Skill(req.skillId);
+            Hero h = p == null ? null : p.HeroByUid(req.heroId);
+            SkillInfo s = p == null ? null : p.PoolSkill(req.skillId);
             if (h == null || s == null || s.rate < 100) return;
             t_skillResearchBean research;
             if (Tables.Map<t_skillResearchBean>().TryGetValue(s.cId, out research) && research.learnLimit > 0 && s.learnHeroIdList.Count >= research.learnLimit) { Refuse(10182); return; }

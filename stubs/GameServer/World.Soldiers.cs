@@ -17,17 +17,17 @@ namespace GameServer
         public readonly List<Draft> Drafts = new List<Draft>();
         public readonly AutoFjStatus AutoFj = new AutoFjStatus { isAutoFj = false, autoLev = 1 };
 
-        public SoldierData Soldier(int soldierType)
+        public SoldierData SoldierOfType(int soldierType)
         {
             return Soldiers.Find(s => s.soldierType == soldierType);
         }
 
-        public Hero Hero(long uId)
+        public Hero HeroByUid(long uId)
         {
             return Heroes.Find(h => h.uId == uId);
         }
 
-        public SkillInfo Skill(int baseId)
+        public SkillInfo PoolSkill(int baseId)
         {
             return Skills.Find(s => s.cId == baseId);
         }
@@ -46,7 +46,7 @@ namespace GameServer
         long nextHeroId = 1;
         long nextEventId = 1;
 
-        public long NextEventId()
+        public long NextSoldierAreaEventId()
         {
             return nextEventId++;
         }
