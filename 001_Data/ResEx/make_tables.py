@@ -531,9 +531,9 @@ next(r for r in ROWS["t_building"] if r["t_id"] == 61600)["unlockCondition"] = "
 
 # ---------------------------------------------------------------- area: soldiers, heroes and skills
 # soldiers: a level-2 row after each grade's first (the upgrade looks cid+1 up first); Assault upgrades cheaply,
-# Heavy and Sniper cost more coin than a new player has; upgrades take seconds
+# Heavy and Sniper cost more coin than a new player has; upgrades take seconds, a draft 50 ms a soldier
 for r in [r for r in ROWS["t_soldier"] if r["level"] == 1]:
-    r.update(upgradeCash=60 if r["arms"] == 1 else 1000, upgradeTime=5)
+    r.update(upgradeCash=60 if r["arms"] == 1 else 1000, upgradeTime=5, time=50)
     row("t_soldier", **dict(r, t_id=r["t_id"] + 1, level=2, attack=r["attack"] + 10, armor=r["armor"] + 10))
 table("t_soldier_tech", "t_id:i tech_id:i tech_name:s soldier:i max_level:i level:i unlock_t_id:i battle_buff:s "
                         "normal_buff:s normal_buff_parameter:s position:s name:s description:s buff_number:s")
@@ -567,7 +567,7 @@ LANG.update({
     20222: ("属性", "Attributes"), 20223: ("下一阶", "Next grade"), 20224: ("已满级", "Max level"),
     19801124: ("兵种预览", "Soldier preview"), 16120006: ("科技点：{0}", "Tech points: {0}"), 20039: ("Lv.{0}", "Lv.{0}"),
     20249: ("{0}", "{0}"), 20331: ("<color=#ff0707>{0}</color>", "<color=#ff0707>{0}</color>"),
-    10058: ("升级", "Upgrade"), 30083: ("进阶", "Advance"), 10060: ("取消", "Cancel"),
+    10058: ("升级", "Upgrade"), 30083: ("提升", "Improve"), 10060: ("取消", "Cancel"),
     20056: ("金币不足", "Not enough coin"), 20282: ("蓝图不足", "Not enough blueprints"),
     19801063: ("确定要这样做吗？", "Are you sure?"), 19815009: ("说明", "Info"),
     19815003: ("升级兵种需要金币和蓝图，升级完成后获得科技点", "Upgrading a soldier type costs coin and blueprints and gives a tech point"),
@@ -603,7 +603,11 @@ LANG.update({
     20258: ("可免费招募", "Free recruit ready"), 19801154: ("关闭特效", "Effects off"), 20324: ("英雄图鉴", "Hero catalogue"),
     19815031: ("自定义招募", "Custom recruit"), 19815032: ("使用体力", "Use energy"), 19815033: ("招募数量", "Count"),
     19815034: ("选项", "Options"), 19815035: ("自动领取", "Collect automatically"), 19815047: ("每次招募10名", "10 per step"),
-    19815050: ("请选择招募数量", "Choose how many to recruit"),
+    19815050: ("请选择招募数量", "Choose how many to recruit"), 19815036: ("请选择招募方式", "Choose how to recruit"),
+    19815038: ("已达到招募数量", "count reached"), 19815039: ("货币不足", "money ran out"),
+    19815040: ("英雄数量已达上限", "hero limit reached"), 19815041: ("招募数量", "Recruited"),
+    19815042: ("花费金币", "Coin spent"), 19815046: ("{0}级英雄", "Grade {0} heroes"),
+    20333: ("×{0}", " x{0}"), 19815049: ("金币不足", "Not enough coin"),
     # skills
     30090: ("技能", "Skills"), 19801174: ("获取技能经验", "Get skill exp"), 19801175: ("获取技能", "Get skills"),
     19801112: ("暂无技能", "No skills yet"), 30066: ("技能类型", "Skill type"), 30067: ("学习兵种", "Soldier types"),
