@@ -45,8 +45,9 @@ public class MapTests
     {
         string output = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Pia", 1) + Jump(60, 200) +
             "click markButton\nwait 1\ntype InputFieldMarkName Ore field\nclick UIRoot/CommonView/Panel/thirdPopView(Clone)/okButton\nwait 1\n" +
-            "click CollectionButton\nwait 2\nscreen\n");
+            "click CollectionButton\nwait 2\ntab TopTogPanel 1\nwait 1\nscreen\n");
         Assert.Contains("UIRoot/RegionMapview/tileInfoTagLayer/mapMark(Clone)/markNameText\tText\tOre field", output);
         Assert.Contains("MarkCell(Clone)/MarkName\tText\tOre field", output);
+        Assert.Contains("MarkCell(Clone)/PointTxt\tButton\t60,200", output);
     }
 }
