@@ -321,7 +321,7 @@ public class ArmyConfigView : UIView
         foreach (var heroData in heroList)
         {
             SampleCell wall = new SampleCell();
-            wall.init(ui_HeroItemCell.gameObject, new ConfigHeroDataModel(heroData, HeroCardComponent.HeroInfoType.special1), typeof(HeroCardComponent));
+            wall.init(ui_HeroItemCell.gameObject, new ConfigHeroDataModel(heroData, HeroCardComponent.HeroInfoType.normal), typeof(HeroCardComponent));
             _walls.Add(wall);
         }
         ui_HeroCardList.setDatas(_walls);
