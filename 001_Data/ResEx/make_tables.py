@@ -443,6 +443,17 @@ LANG.update({
     10353: ("城邦", "Cities"), 10371: ("暂无位置", "No places"),
 })
 
+# march path icons by whose march it is (MarchPathProgress.setIconByBelong): own, others, union
+for bid in (31, 36, 37):
+    row("t_battleButton", t_id=bid, name="", pic="march_icon_%d" % bid)
+LANG.update({
+    10308: ("武将COST超过上限", "The heroes' COST passes the limit"),
+    1019: ("武将正在征兵中", "This hero is drafting"),
+    10068: ("部队中", "In a troop"),
+    30040: ("待命", "Ready"), 30041: ("征兵中", "Drafting"), 30042: ("疲劳", "Tired"), 30043: ("出征中", "Marching"),
+    30044: ("重伤", "Wounded"), 30045: ("未编入", "No troop"), 30046: ("驻守中", "Garrisoned"), 30047: ("返回中", "Returning"),
+    30048: ("调动中", "Dispatched"), 30049: ("采集中", "Gathering"), 30050: ("演习中", "Drilling"), 30051: ("僵持", "Stalemate"),
+})
 table("t_output", "t_id:i all:s")                  # resource land output: "propId+perHour;..."
 row("t_output", t_id=100001, all="1+100;2+100")
 table("t_guardTroop", "t_id:i level:i exp:i " + " ".join(

@@ -114,6 +114,7 @@ namespace GameServer
             march.filedType = EnumFieldType.warnField;
             world.MarchHandles[march.uId] = req.type;
             p.Marches.Add(march);
+            Send(World.SetStatus(p, march.troopId, World.StatusDepart));
             SendMarch(p, march);
             long end = march.endTime;
             world.At(end, () => MarchEnd(world, p, march.uId, end));
@@ -136,6 +137,7 @@ namespace GameServer
                 evt.type = MarchEvtType.eveOver;
                 p.Marches.Remove(evt);
                 world.MarchHandles.Remove(uId);
+                Push(p, World.SetStatus(p, evt.troopId, World.StatusWait));
                 SendMarch(p, evt);
                 return;
             }
@@ -159,6 +161,7 @@ namespace GameServer
             {
                 // garrisoned: it stays on the tile until called back
                 evt.type = MarchEvtType.evtQuartere;
+                Push(p, World.SetStatus(p, evt.troopId, World.StatusGarrison));
                 SendMarch(p, evt);
                 return;
             }
@@ -173,6 +176,7 @@ namespace GameServer
             evt.endPoint = home;
             evt.startTime = now;
             evt.endTime = now + System.Math.Max(1000, duration);
+            Push(p, World.SetStatus(p, evt.troopId, World.StatusGoBack));
             SendMarch(p, evt);
             long end = evt.endTime;
             world.At(end, () => MarchEnd(world, p, evt.uId, end));
@@ -232,6 +236,8 @@ namespace GameServer
             troop.HeroIdList.Remove(hero.uId);
             hero.troopId = 0;
             hero.position = 0;
+            hero.statusList.Clear();
+            hero.statusList.Add(new HeroStatus { heroStatus = World.StatusNotInTroop });
             if (troop.HeroIdList.Count == 0) p.Troops.Remove(troop);
             else if (!res.troopList.Contains(troop)) res.troopList.Add(troop);
             if (!res.heroList.Contains(hero)) res.heroList.Add(hero);
@@ -244,6 +250,8 @@ namespace GameServer
             troop.HeroIdList.Add(hero.uId);
             hero.troopId = troop.uId;
             hero.position = position;
+            hero.statusList.Clear();
+            hero.statusList.Add(new HeroStatus { heroStatus = World.StatusWait });
             if (!res.troopList.Contains(troop)) res.troopList.Add(troop);
             if (!res.heroList.Contains(hero)) res.heroList.Add(hero);
         }

@@ -70,6 +70,25 @@ namespace GameServer
             return true;
         }
 
+        // hero states the client reads a troop's state from (HeroStatusType)
+        public const int StatusWait = 0, StatusDepart = 3, StatusNotInTroop = 5, StatusGarrison = 6, StatusGoBack = 7;
+
+        /// <summary>Every hero of the troop gets this state; the notice the client takes hero changes from.</summary>
+        public static HeroDataNotice SetStatus(Player p, int troopId, int status)
+        {
+            HeroDataNotice notice = new HeroDataNotice { type = DataHandleType.modify };
+            Troop troop = p.Troops.Find(t => t.uId == troopId);
+            if (troop == null) return notice;
+            foreach (Hero hero in p.Heroes)
+            {
+                if (!troop.HeroIdList.Contains(hero.uId)) continue;
+                hero.statusList.Clear();
+                hero.statusList.Add(new HeroStatus { heroStatus = status });
+                notice.hero.Add(hero);
+            }
+            return notice;
+        }
+
         public void SetTile(MapTileInfo tile)
         {
             Tiles[TileKey(tile.starId, tile.coord.x, tile.coord.y)] = tile;
