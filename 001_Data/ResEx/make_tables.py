@@ -454,6 +454,8 @@ LANG.update({
     30044: ("重伤", "Wounded"), 30045: ("未编入", "No troop"), 30046: ("驻守中", "Garrisoned"), 30047: ("返回中", "Returning"),
     30048: ("调动中", "Dispatched"), 30049: ("采集中", "Gathering"), 30050: ("演习中", "Drilling"), 30051: ("僵持", "Stalemate"),
 })
+row("t_iconList", t_id=9, type="prop", typeId=9, pic="icon_9")     # tile owner's union line in the tile menu
+LANG.update({10024: ("无联盟", "No union")})
 table("t_output", "t_id:i all:s")                  # resource land output: "propId+perHour;..."
 row("t_output", t_id=100001, all="1+100;2+100")
 table("t_guardTroop", "t_id:i level:i exp:i " + " ".join(
