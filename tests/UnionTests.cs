@@ -76,14 +76,17 @@ public class UnionTests
     }
 
     [Fact]
-    public void MainScreenShowsTheNoticeTheLogAndDonations()
+    public void MainScreenShowsTheNoticeTheLogAndTakesDonations()
     {
         string screen = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("UnScribe", 1) + CreateUnion("Quills") +
             "click NoticeModifyBtn\ntype NoticeModifyContent Hello all\nclick ModifyBtn\nwait 1\nclick UnionLogBtn\n" +
-            "click contributeBtn\nclick btn1\nscreen\n");
+            "click contributeBtn\nclick btn1\nscreen\nset Slider1 1500\nset Slider2 1500\nclick btn1\nwait 2\nscreen\n" +
+            "click BackButton\nclick BackButton\nclick BackButton\nwait 1\nscreen\n");
         Assert.Contains(Main + "NoticeContenTxt\tText\tHello all", screen);
         Assert.Matches("LogContentCell\\(Clone\\)\tText\t[0-9]{2}:[0-9]{2}  UnScribe created the alliance", screen);
         Assert.Contains(Notify + "Choose the resources to donate", screen);
+        Assert.Contains(Main + "contributeTxt\tText\t30/1000", screen);
+        Assert.Matches("MainInterfaceView/SteelText\tText\t<color=#[0-9A-F]+>35[0-9]{2}</color>", Last(screen));   // 5000 less 1500, and what was made since
     }
 
     [Fact]

@@ -88,7 +88,7 @@ namespace GameServer
             if (p.Coin < coin) { Refuse(20056); return; }
             p.Coin -= coin;
             world.CreateUnion(p, name);
-            Send(new resourseNotice { coin = p.Coin, steel = p.Steel, H = p.H, water = p.Water, crystal = p.Crystal, resourceLimit = Tables.Any(9) });
+            Send(p.Resources());
             Send(new ResCreatUnion { myUnion = world.MyUnionOf(p) });
         }
 
@@ -211,6 +211,7 @@ namespace GameServer
             Player p = player;
             Union u = world.UnionOf(p);
             if (u == null) return;
+            p.Produce(Now());
             if (req.steel < 0 || req.crystal < 0 || req.h2 < 0 || req.water < 0 || req.steel + req.crystal + req.h2 + req.water <= 0
                 || req.steel > p.Steel || req.crystal > p.Crystal || req.h2 > p.H || req.water > p.Water)
             {
