@@ -242,17 +242,20 @@ public static class Host
         catch (Exception e) { Debug.LogException(e); }
     }
 
-    // A Slider's value or a Toggle's isOn; the control fires its onValueChanged.
+    // A Slider's value, a Toggle's isOn or a ScrollRect's vertical position (1 top, 0 bottom); the control fires its
+    // onValueChanged.
     public static void Set(string path, string value)
     {
         GameObject go = Find(path);
         Slider slider = go != null ? One<Slider>(go) : null;
         Toggle toggle = go != null ? One<Toggle>(go) : null;
+        ScrollRect scroll = go != null ? One<ScrollRect>(go) : null;
         try
         {
             if (slider != null) slider.value = float.Parse(value, CultureInfo.InvariantCulture);
             else if (toggle != null) toggle.isOn = value == "1" || value.Equals("true", StringComparison.OrdinalIgnoreCase);
-            else Console.WriteLine("no slider or toggle: " + path);
+            else if (scroll != null) scroll.verticalNormalizedPosition = float.Parse(value, CultureInfo.InvariantCulture);
+            else Console.WriteLine("no slider, toggle or scroll view: " + path);
         }
         catch (Exception e) { Debug.LogException(e); }
     }

@@ -15,8 +15,10 @@ public class UnionTests
         return device;
     }
 
-    // The last screen listing of a run's output.
-    static string Last(string output) => output.Substring(output.LastIndexOf("UIRoot/CommonView/RollNotifier"));
+    // The screen listings of a run's output, each from its first line on (the first part is what came before).
+    static string[] Screens(string output) => output.Split("UIRoot/CommonView/RollNotifier");
+
+    static string Last(string output) => Screens(output)[^1];
 
     static string CreateUnion(string name) =>
         "click MenuAlliance\nwait 1\nclick thirdPopView\ntype InputFieldUnionName " + name + "\nclick CreattBtn\nwait 2\n";
@@ -64,12 +66,20 @@ public class UnionTests
         Assert.Contains(Join + "CreattBtn", Last(joined));
     }
 
+    // A member invites a new player, who accepts: returns the leader's device, the member's device and the member's
+    // screens while accepting.
+    static (string leader, string member, string screen) UnionWithMember(string leaderName, string memberName, string union)
+    {
+        string member = NewPlayer(memberName);
+        string leader = NewPlayer(leaderName, CreateUnion(union) + "click UnionMgrBtn\ntype InputFieldSearch " + memberName + "\nclick SearchBtn\nwait 1\n");
+        string screen = GameRun.Host(GameRun.Enter + "click MenuAlliance\nwait 1\nclick thirdPopView\nscreen\nclick AgreeBtn\nwait 3\nscreen\n", member);
+        return (leader, member, screen);
+    }
+
     [Fact]
     public void LeaderInvitesAPlayerWhoAccepts()
     {
-        string guest = NewPlayer("UnGuest");
-        NewPlayer("UnHost", CreateUnion("Moonbase") + "click UnionMgrBtn\ntype InputFieldSearch UnGuest\nclick SearchBtn\nwait 1\n");
-        string screen = GameRun.Host(GameRun.Enter + "click MenuAlliance\nwait 1\nclick thirdPopView\nscreen\nclick AgreeBtn\nwait 3\nscreen\n", guest);
+        string screen = UnionWithMember("UnHost", "UnGuest", "Moonbase").screen;
         Assert.Contains(Join + "InviteListContent/InviteCell(Clone)/UnionName\tText\tMoonbase", screen);
         Assert.Contains(Join + "InviteListContent/InviteCell(Clone)/UnionLeader\tText\tUnHost", screen);
         Assert.Contains(Main + "NumTxt\tText\t2/50", screen);
@@ -90,16 +100,22 @@ public class UnionTests
     }
 
     [Fact]
-    public void LeaderSeesHimselfAmongTheMembersAndDisbands()
+    public void LeaderAppointsKicksAndDisbands()
     {
-        string screen = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("UnChief", 1) + CreateUnion("Embers") +
-            "click UnionMemberBtn\nwait 1\nclick coordTxt\nscreen\nclick okButton\nclick BackButton\n" +
-            "click UnionMgrBtn\nclick BreakBtn\nclick okButton\nwait 2\nscreen\n");
-        Assert.Contains("UnionMembersView/MyMemberCell/UserName\tText\tUnChief", screen);
-        Assert.Contains("UnionMembersView/MyMemberCell/WorkTxt\tText\tLeader", screen);
-        Assert.Matches("thirdPopView\\(Clone\\)/contentText\tText\tGo to \\([0-9]+,[0-9]+\\)\\?", screen);
-        Assert.DoesNotContain(Main, Last(screen));
-        Assert.DoesNotContain(Manager, Last(screen));
+        string leader = UnionWithMember("UnBoss", "UnCrew", "Anchors").leader;
+        // the member is the second row: the list is scrolled to its end before each click on a row
+        string[] screens = Screens(GameRun.Host(GameRun.Enter + "click MenuAlliance\nwait 1\nclick UnionMemberBtn\nwait 1\n" +
+            "set MemberListView 0\nclick memberCell(Clone)\nwait 1\nclick SetJobBtn\nclick OfficeBtn\nwait 1\nset MemberListView 0\nscreen\n" +
+            "click memberCell(Clone)\nwait 1\nclick PutoutBtn\nscreen\nclick okButton\nclick SetJobBtn\nclick OfficeBtn\nwait 1\n" +
+            "set MemberListView 0\nclick memberCell(Clone)\nwait 1\nclick PutoutBtn\nclick okButton\nwait 1\nclick coordTxt\nscreen\n" +
+            "click okButton\nclick BackButton\nclick UnionMgrBtn\nclick BreakBtn\nclick okButton\nwait 2\nscreen\n", leader));
+        Assert.Contains("memberCell(Clone)/UserName\tText\tUnCrew", screens[1]);
+        Assert.Contains("memberCell(Clone)/WorkTxt\tText\tOfficer", screens[1]);
+        Assert.Contains("thirdPopView(Clone)/contentText\tText\tOnly a plain member can be kicked or appointed", screens[2]);
+        Assert.DoesNotContain("UnCrew", screens[3]);
+        Assert.Matches("thirdPopView\\(Clone\\)/contentText\tText\tGo to \\([0-9]+,[0-9]+\\)\\?", screens[3]);
+        Assert.DoesNotContain(Main, screens[4]);
+        Assert.DoesNotContain(Manager, screens[4]);
     }
 
     [Fact]

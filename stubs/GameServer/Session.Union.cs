@@ -95,7 +95,9 @@ namespace GameServer
         void On(ReqUnionList req)
         {
             ResUnionList res = new ResUnionList();
-            foreach (Union u in world.Unions.Values)
+            List<Union> unions = new List<Union>(world.Unions.Values);
+            unions.Sort((a, b) => b.Applicants.Contains(player).CompareTo(a.Applicants.Contains(player)));   // the ones applied to first
+            foreach (Union u in unions)
             {
                 res.unionItemInfoList.Add(new UnionItemInfo
                 {
