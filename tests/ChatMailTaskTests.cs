@@ -97,4 +97,21 @@ public class ChatMailTaskTests
         Assert.Contains(Chat + "TypeTitleTxt\tText\tPlanet", screen);
         Assert.DoesNotContain("ChatCell(Clone)/NameText\tText\tBruno", screen);
     }
+
+    // The galaxy's first chapter is over and reached: its reward is claimed from the chronicle view.
+    [Fact]
+    public void ChronicleChapterRewardIsClaimed()
+    {
+        const string Cell = "UIRoot/ChronicleView/ChronicleContentScrollView/Child0/GalaxyInfoPanel(Clone)/GalaxyInfoBg/";
+        string screen = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Chrissy", 2) + "click MenuChronicle\nwait 2\nscreen\n" +
+            "click GetAward\nwait 1\nscreen\n");
+        int claimed = screen.LastIndexOf("UIRoot/ChronicleView/TitleText");
+        Assert.Contains("UIRoot/ChronicleView/TitleText\tText\tChronicle", screen);
+        Assert.Contains(Cell + "TaskName\tText\tChapter 1", screen);
+        Assert.Contains(Cell + "GetAward\tButton\tClaim", screen.Substring(0, claimed));
+        Assert.Contains(Tips + "ItemName\tText\tDiamond", screen);
+        Assert.Contains(Tips + "ItemNum\tText\t100", screen);
+        Assert.Contains(Cell + "TaskStatus\tText\tCompleted", screen.Substring(claimed));
+        Assert.DoesNotContain(Cell + "GetAward", screen.Substring(claimed));
+    }
 }
