@@ -1,3 +1,4 @@
+using System;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
@@ -113,5 +114,34 @@ public class ChatMailTaskTests
         Assert.Contains(Tips + "ItemNum\tText\t100", screen);
         Assert.Contains(Cell + "TaskStatus\tText\tCompleted", screen.Substring(claimed));
         Assert.DoesNotContain(Cell + "GetAward", screen.Substring(claimed));
+    }
+
+    // Holding the voice button records (silence, from the player's microphone); the line goes out with its seconds.
+    [Fact]
+    public void VoiceLineIsRecordedAndSent()
+    {
+        string screen = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Vesna", 3) + "click ChatButton\nwait 1\n" +
+            "press VoiceBtn\nwait 2\nrelease VoiceBtn\nwait 1\nscreen\n");
+        Assert.Contains(Chat + "ChatListView/Child0/ChatCell(Clone)/NameText\tText\tVesna", screen);
+        Assert.Contains(Chat + "ChatListView/Child0/ChatCell(Clone)/WordTxt\tText\t3''", screen);   // press and release take half a second each
+        Assert.Contains(Chat + "ChatListView/Child0/ChatCell(Clone)/VoicePlayBtn\tButton", screen);
+    }
+
+    [Fact]
+    public void VoiceWithoutAMicrophoneIsRefused()
+    {
+        string screen;
+        Environment.SetEnvironmentVariable("UNITY_MICROPHONE", "");   // the player has no microphone
+        try
+        {
+            screen = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Mina", 3) + "click ChatButton\nwait 1\n" +
+                "press VoiceBtn\nwait 1\nrelease VoiceBtn\nscreen\n");
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("UNITY_MICROPHONE", null);
+        }
+        Assert.Contains("thirdPopView(Clone)/contentText\tText\tNo microphone found", screen);
+        Assert.DoesNotContain(Chat + "ChatListView/Child0/", screen);
     }
 }

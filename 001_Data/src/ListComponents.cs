@@ -71,6 +71,7 @@ public class ChatCellComponet : ComponentEx
     public Text ui_NameText;
     public Text ui_WordTxt;
     public Text ui_TimeText;
+    public Button ui_VoicePlayBtn;
 
     public override void origin_Start(params object[] param)
     {
@@ -82,10 +83,28 @@ public class ChatCellComponet : ComponentEx
         ChatItemData item = (ChatItemData)param[0];
         ui_NameText.text = string.IsNullOrEmpty(item.unionName) ? item.userName : "[" + item.unionName + "]" + item.userName;
         ui_WordTxt.text = item.wordDate != null ? item.wordDate.getServerToClientStr() : string.Empty;
+        bool isVoice = item.type == ChatContetnType.VOICE && item.voiceData != null;
+        ui_VoicePlayBtn.gameObject.SetActive(isVoice);
+        if (isVoice)
+        {
+            ui_WordTxt.text = item.voiceData.secNum + "''";
+            ui_VoicePlayBtn.onClick.RemoveAllListeners();
+            ui_VoicePlayBtn.onClick.AddListener(() => playVoice(item.voiceData));
+        }
         if (ui_TimeText != null)
         {
             ui_TimeText.text = System.DateTimeOffset.FromUnixTimeMilliseconds(item.time).ToLocalTime().ToString("HH:mm");
         }
+    }
+
+    /// <summary>
+    /// 播放语音: 解压后交给格子上的 AudioSource
+    /// </summary>
+    void playVoice(ServerVoiceData voice)
+    {
+        AudioSource source = gameObject.getOrAddComponent<AudioSource>();
+        source.clip = AudioClipConverter.BytesToAudioClip(voice.content);
+        source.Play();
     }
 }
 

@@ -89,10 +89,10 @@ namespace UnityEngine
             }
         }
 
-        // No microphone or camera on this player.
+        // The desktop player may use the microphone without asking; it has no camera.
         public static bool HasUserAuthorization(UserAuthorization mode)
         {
-            return false;
+            return mode == UserAuthorization.Microphone;
         }
 
         // The desktop player ends at the end of the frame, after OnApplicationQuit (PlayerLoop.HasQuit).

@@ -1,5 +1,7 @@
 // Stand-in for Unity's animation and audio (Animation, AnimationClip, AnimationEvent, Animator, AudioClip,
-// AudioSource, Microphone): they keep their values and clip names; nothing is played or recorded.
+// AudioSource, Microphone): they keep their values and clip names; nothing is played, and the microphone records
+// silence. The player has one microphone, named by the environment variable UNITY_MICROPHONE ("Microphone" when
+// unset; none when set empty).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -151,11 +153,19 @@ namespace UnityEngine
 
     public sealed class Microphone
     {
-        public static string[] devices { get { return new string[0]; } }
+        public static string[] devices
+        {
+            get
+            {
+                string name = System.Environment.GetEnvironmentVariable("UNITY_MICROPHONE") ?? "Microphone";
+                return name.Length == 0 ? new string[0] : new[] { name };
+            }
+        }
 
+        // A clip of lengthSec seconds of silence.
         public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency)
         {
-            return null;
+            return AudioClip.Create(deviceName, lengthSec * frequency, 1, frequency, false, false);
         }
 
         public static void End(string deviceName)
