@@ -88,7 +88,8 @@ public class ChatMailTaskTests
         GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Bruno", 2) + "click MenuMail\nwait 1\nclick SendMailBtn\nwait 1\n" +
             "type ReceiverInput Cilla\ntype ContentInput Hi Cilla\nclick SendButton\nwait 1\n", bruno);
         Task<string> blocker = Task.Run(() => GameRun.Host(GameRun.Enter + "click MailTip\nwait 1\nclick NameTXt\nwait 1\n" +
-            "click AddBlackBtn\nwait 1\nscreen\nclick CloseBtn\nclick BackButton\nwait 1\nclick ChatButton\nwait 14\nscreen\n", cilla));
+            "click AddBlackBtn\nwait 1\nscreen\nclick CloseBtn\nclick BackButton\nwait 1\nclick ChatButton\nwait 14\nscreen\n" +
+            "tab TagPanel 3\nwait 1\nscreen\n", cilla));
         Thread.Sleep(8000);
         string sender = GameRun.Host(GameRun.Enter + "click ChatButton\nwait 1\ntype InputFieldContent Hello all\nclick SendBtn\nwait 2\nscreen\n", bruno);
         string screen = await blocker;
@@ -97,6 +98,7 @@ public class ChatMailTaskTests
         Assert.Contains(Chat + "ChatListView/Child0/ChatCell(Clone)/NameText\tText\tBruno", sender);
         Assert.Contains(Chat + "TypeTitleTxt\tText\tPlanet", screen);
         Assert.DoesNotContain("ChatCell(Clone)/NameText\tText\tBruno", screen);
+        Assert.Contains("UserName\tText\tBruno", screen.Substring(screen.LastIndexOf("UIRoot/ChatView/TypeTitleTxt")));   // the black tab
     }
 
     // The galaxy's first chapter is over and reached: its reward is claimed from the chronicle view.
