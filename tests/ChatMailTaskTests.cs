@@ -67,16 +67,19 @@ public class ChatMailTaskTests
         Assert.Contains("GoldNum\tText\tCoins\n<color=#8DD0FF>200</color>", screen);
     }
 
-    // The first main-line task is met by a new city: the mission button claims it and the next one shows.
+    // The first main-line task is met by a new city: the mission button claims it and the next one shows; the
+    // next one, unfinished, leads to the buildings.
     [Fact]
     public void MainTaskRewardIsClaimedAndTheNextTaskShows()
     {
-        string screen = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Tasha", 3) + "click MissionButton\nwait 1\nscreen\n");
+        string screen = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Tasha", 3) + "click MissionButton\nwait 1\nscreen\n" +
+            "click MissionButton\nwait 2\nscreen\n");
         Assert.Contains(Tips + "ItemName\tText\tCoin", screen);
         Assert.Contains(Tips + "ItemNum\tText\t1000", screen);
         Assert.Contains(Tips + "ItemName\tText\tTitanium", screen);
         Assert.Contains(Tips + "ItemNum\tText\t500", screen);
         Assert.Contains(GameRun.MainCity + "MissionText\tText\tUpgrade the Warehouse to level 2 0/2", screen);
+        Assert.Contains("UIRoot/BuildingTreeView/TitleText\tText\tBuildings", screen);   // an unfinished one leads to the buildings
     }
 
     // A mail's sender opens his detail; blocking him there hides his chat from then on.
