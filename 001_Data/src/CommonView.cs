@@ -102,20 +102,30 @@ public class CommonView : UIView
         ui_InputMask.gameObject.SetActive(false);
         ui_Notify.gameObject.SetActive(false);
         ui_RollAddTip.gameObject.SetActive(false);
+        ui_CreateUnionMark.gameObject.SetActive(false);
 
         SingletonTemplate<UIMgr>.Singleton.PushView<Common_SecondView>();
     }
 
     /// <summary>
-    /// 启动检查: 读入配置表, 然后进入登录界面
+    /// 启动检查: 先检查更新(分包, 程序, 资源), 更新完成后进入登录
     /// </summary>
     public void CheckUpdate()
+    {
+        Main.Singleton.changeState(Main.EnumGameState.UpdateRes);
+    }
+
+    /// <summary>
+    /// 读入配置表, 然后进入登录界面, 读公告
+    /// </summary>
+    public void EnterLogin()
     {
         SingletonTemplate<ConfLoader>.Singleton.init("123456");
         Data.Containers.GameDataManager.Instance.loadAll();
         ToolsEx.loadSensitive();
         SingletonTemplate<ConfLoader>.Singleton.kill();
         SingletonTemplate<UIMgr>.Singleton.ReplaceView<LoginMainView>();
+        SingletonTemplate<NoticeDownLoader>.Singleton.startDownLoad();
     }
 
     #region 提示

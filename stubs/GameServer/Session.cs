@@ -91,6 +91,7 @@ namespace GameServer
             int result = 0;
             if (account == null || player != null) result = 1;
             else if (string.IsNullOrEmpty(req.userName)) result = 4;
+            else if (NameRule(req.userName) != 0) result = NameRule(req.userName);
             else if (world.NameTaken(req.userName)) result = 7;
             else if (req.starId < 1 || req.starId > World.StarCount || world.BornOn(req.starId) >= World.BornLimit) result = 12;
             if (result == 0)
@@ -153,13 +154,29 @@ namespace GameServer
             res.buyDecreeRemainCount = role.buyDecreeRemainCount;
             res.newbieBuffDeadline = p.NewbieBuffDeadline;
             res.personalDes = p.PersonalDes;
+            res.pushNotiflist.AddRange(p.PushNotifList());
+            CityInfo(p, res);
             res.cityList.AddRange(p.Cities);
             res.heroList.AddRange(p.Heroes);
             res.troopList.AddRange(p.Troops);
+            res.soldierDataList.AddRange(p.Soldiers);
+            res.skillInfoList.AddRange(p.Skills);
+            res.chronicleVariableNotice.heroCountLimit = p.HeroCountLimit;
+            res.switchBuffNotice.recruitBatch = true;
+            res.autoFjStatusNotice = p.AutoFj;
+            res.myUnion = world.MyUnionOf(p);
+            SendActivitiesAtLogin();
             Send(res);
             ResCityBuff buff = new ResCityBuff();
             foreach (City city in p.Cities) buff.cityBuff.Add(p.CityBuff(city));
             Send(buff);
+            SendLoginNotices(p);
+            SendBuildEvents(p);
+            RecruitInfoNotice bags = new RecruitInfoNotice { type = DataHandleType.add };
+            bags.recruitInfo.AddRange(p.RecruitBags);
+            Send(bags);
+            SendMapState(p);
+            UnionAfterLogin(p);
             SendChatMailTaskState();
         }
 
@@ -219,12 +236,6 @@ namespace GameServer
                 }
             }
             Send(res);
-        }
-
-        void On(ReqUseCDKey req)
-        {
-            int result = player != null && !string.IsNullOrEmpty(req.cdkey) && player.UsedCdKeys.Add(req.cdkey) ? 0 : 1;
-            Send(new ResUseCDKey { res = result });
         }
     }
 }
