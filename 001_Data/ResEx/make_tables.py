@@ -553,6 +553,42 @@ for bid, zh, en, lv, cap, secs, cost in ((130000, "分基地", "Sub Base", 1, 1,
 
 
 # ---------------------------------------------------------------- area: battles
+# battle reports: the list, a cell, the detail, sharing; the text report's round titles and the lines the server
+# stand-in writes into a fight's brief (14200030-14200034, World.Battle.cs)
+LANG.update({
+    10083: ("战报", "Battle Reports"), 10084: ("战报详情", "Report"), 30065: ("全部", "All"),
+    20225: ("进攻", "Attack"), 10220002: ("防守", "Defence"), 19802003: ("个人战报", "Personal"),
+    19802004: ("联盟战报", "Union"), 19802005: ("全部已读", "Mark all read"), 19801149: ("筛选", "Filter"),
+    10043: ("联盟战报", "Union reports"), 10044: ("个人战报", "Personal reports"),
+    10360: ("分享战报", "Share report"), 10361: ("星球频道", "Planet channel"), 10362: ("联盟频道", "Union channel"),
+    10365: ("分享成功", "Report shared"), 10278: ("你还没有加入联盟", "You have not joined a union"),
+    10089: ("胜利", "Victory"), 10090: ("失败", "Defeat"), 10091: ("守军", "Guard"),
+    19802024: ("战斗地点", "Location"), 10085: ("是否前往坐标({0},{1})?", "Go to ({0},{1})?"),
+    10086: ("进攻方", "Attacker"), 10087: ("防守方", "Defender"), 10088: ("联盟", "Union"),
+    10130: ("进攻胜利", "Attack won"), 10131: ("进攻失败", "Attack lost"), 10132: ("未发生战斗", "No battle"),
+    10133: ("防守失败", "Defence lost"), 10134: ("防守成功", "Defence held"), 10135: ("未发生战斗", "No battle"),
+    10138: ("剩余{0}次", "{0} left"), 10210: ("平局", "Draw"), 10363: ("没有可回放的战斗", "No battle to replay"),
+    10364: ("分享", "Share"), 19801171: ("俘虏", "Captured"), 19801172: ("恢复兵力", "Recovered"),
+    19802012: ("攻击杀敌", "Attack kills"), 19802013: ("技能杀敌", "Skill kills"), 19802014: ("技能释放", "Skills used"),
+    19802015: ("总兵力", "Soldiers"), 19802016: ("损失兵力", "Lost"), 19802017: ("伤兵", "Wounded"),
+    14200001: ("战前", "Before the battle"),
+    **{14200001 + i: ("第%d回合" % i, "Round %d" % i) for i in range(1, 9)},
+    14200010: ("战斗结束", "Battle over"), 14200011: ("战后", "After the battle"),
+    14200030: ("{0}率领{1}兵力参战", "{0} joins with {1} soldiers"),
+    14200031: ("{0}攻击{1}，{1}损失{2}兵力，剩余{3}", "{0} attacks {1}: {1} loses {2}, {3} left"),
+    14200032: ("{0}兵力耗尽", "{0} has no soldiers left"),
+    14200033: ("{0}的进攻取得胜利", "{0}'s attack won"), 14200034: ("{0}的进攻失败了", "{0}'s attack failed"),
+})
+LANG.update({14200020: ("{0}对{1}发动普通攻击", "{0} attacks {1}"),
+             14200012: ("{0}的{1}未能生效", "{1} on {0} failed"), 14200014: ("{0}兵力耗尽", "{0} has no soldiers left")})
+# the normal attack every hero uses in a fight (c_WarSkillEffect, ReportItemDesc)
+row("t_skill", t_id=1000000, baseId=10000, quality=1, triggerType=0, soldier="1+2+3", target=1, quantity=1, range=5,
+    chance="1", effectId="1", name=L("普通攻击", "Attack"), desc=L("普通攻击", "A normal attack"), variable="",
+    level=1, maxLevel=1, triggerTypeText="", targetText="", icon="skill_attack")
+# the guard of level 1 tiles: a hero no new player has (a hero's cId is one side's only)
+for r in ROWS["t_guardTroop"]:
+    if r["t_id"] == 10101:
+        r.update(hero1=1004)
 
 
 # ---------------------------------------------------------------- area: union

@@ -43,17 +43,17 @@ public class WarReportCtr : Controller<WarReportCtr>
             return;
         }
         mWaitProcess = false;
-        Model.initWarProcess(msg.deserialize<ResFetchWarProcess>());
+        ResFetchWarProcess process = msg.deserialize<ResFetchWarProcess>();
+        Model.initWarProcess(process);
+        Model.InitWarTextReport(process.brief ?? new BattleBrief());
 
         StringBuilder text = new StringBuilder();
-        foreach (ReportRoundDesc round in Model.reportDescDict.Values)
+        foreach (ReportRoundItem round in Model.items)
         {
-            foreach (ReportItemDesc item in round.items)
+            text.AppendLine(round.title);
+            if (!StringExtension.isNullOrEmpty(round.content))
             {
-                if (!StringExtension.isNullOrEmpty(item.desc))
-                {
-                    text.AppendLine(item.desc);
-                }
+                text.AppendLine(round.content);
             }
         }
         SingletonEx<CommonCtr>.Singleton.ShowThirdView<string>(BeanFactory.getLanguageContent(10084), text.ToString(), PopupBtnType.SingleBtn, null, null, null, null, null);

@@ -166,6 +166,7 @@ namespace GameServer
             foreach (City city in p.Cities) buff.cityBuff.Add(p.CityBuff(city));
             Send(buff);
             SendMapState(p);
+            SendWarReportInfo(p);
             RecruitInfoNotice bags = new RecruitInfoNotice { type = DataHandleType.add };
             bags.recruitInfo.AddRange(p.RecruitBags);
             Send(bags);

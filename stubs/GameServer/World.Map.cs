@@ -66,7 +66,7 @@ namespace GameServer
         /// </summary>
         public bool Fight(Player attacker, MarchEvent march, MapTileInfo tile)
         {
-            return true;
+            return Battle(attacker, march, tile);
         }
 
         public void SetTile(MapTileInfo tile)

@@ -1,6 +1,6 @@
 // Stand-in for Unity's UnityEngine.GameObject: a named node holding a Transform and components, with active state.
 // A placeholder (an asset or scene that is not shipped) makes the children and components asked of it, and a
-// placeholder UI object has the screen's size.
+// placeholder UI object has the screen's size; a game component made there has its references to Unity's components.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -118,8 +118,22 @@ namespace UnityEngine
             foreach (var c in components)
                 if (type.IsInstanceOfType(c)) return c;
             if (placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
-                return AddComponent(type);
+                return Wire(AddComponent(type));
             return null;
+        }
+
+        // A game component made inside a placeholder misses the prefab's wiring: its public references to Unity's own
+        // components (a Text, an Image) left empty after Awake are made on a placeholder child named after the field.
+        Component Wire(Component c)
+        {
+            if (c.GetType().Assembly == typeof(Component).Assembly) return c;
+            foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+            {
+                if (f.FieldType.Assembly == typeof(Component).Assembly && typeof(Component).IsAssignableFrom(f.FieldType)
+                    && !f.FieldType.IsAbstract && f.GetValue(c) == null)
+                    f.SetValue(c, tr.Find(f.Name).gameObject.GetComponent(f.FieldType));
+            }
+            return c;
         }
 
         public T GetComponent<T>()

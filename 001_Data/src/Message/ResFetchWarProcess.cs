@@ -30,6 +30,15 @@ namespace Message
 			get { return _process; }
 		}
 		
+		private BattleBrief _brief = null;
+		[ProtoMember(4, IsRequired = false, Name=@"brief", DataFormat = DataFormat.Default)]
+		[System.ComponentModel.DefaultValue(null)]
+		public BattleBrief brief
+		{
+			get { return _brief; }
+			set { _brief = value; }
+		}
+		
 		private IExtension extensionObject;
 		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
 		{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
