@@ -585,6 +585,21 @@ LANG.update({14200020: ("{0}对{1}发动普通攻击", "{0} attacks {1}"),
 row("t_skill", t_id=1000000, baseId=10000, quality=1, triggerType=0, soldier="1+2+3", target=1, quantity=1, range=5,
     chance="1", effectId="1", name=L("普通攻击", "Attack"), desc=L("普通攻击", "A normal attack"), variable="",
     level=1, maxLevel=1, triggerTypeText="", targetText="", icon="skill_attack")
+# replay: soldiers shown as up to 5 models in formation 1, with their effects; the effect of soldiers lost (id 1)
+LANG.update({14200021: ("来吧，让你们见识我的厉害！", "Come on, see what we can do!"),
+             14200022: ("胜利属于我们！", "Victory is ours!"), 14200023: ("撤退，下次再战！", "Fall back, we fight again!")})
+for r in ROWS["t_soldier"]:
+    r.update(troopNumber="1+100000+5+0", formation=1, attack1Eft="1", bulletEft="2", idleEft="3", walkEft="4", dieEft="5")
+table("t_formation", "t_id:i width:i height:i widthBlock:i heightBlock:i position:s")
+row("t_formation", t_id=1, width=20000, height=20000, widthBlock=4, heightBlock=4, position="1+1;1+3;2+2;3+1;3+3")
+table("t_battle_effect", "t_id:i name:s hangType:i flyAction:i flySpeed:i hitType:i hitEftId:i isdelete:i")
+for eid, name, fly, hit in ((1, "eft_fire", 0, 0), (2, "eft_bullet", 0, 6), (3, "eft_idle", 0, 0), (4, "eft_walk", 0, 0),
+                            (5, "eft_die", 0, 0), (6, "eft_hit", 0, 0)):
+    row("t_battle_effect", t_id=eid, name=name, flyAction=fly, flySpeed=20 if fly else 0, hitEftId=hit, isdelete=1)
+table("t_skillEffect", "t_id:i chance:s baseEffect:i rule:i parameter:s soldier:s target:i quantity:i range:i "
+      "damageType:i takeEffect:s takeEffectParam:s takeEffectReport:s takeEffectReportParam:s")
+row("t_skillEffect", t_id=1, chance="1", baseEffect=1, rule=1, parameter="", soldier="1+2+3", target=1, quantity=1,
+    range=5, damageType=1, takeEffect="", takeEffectParam="", takeEffectReport="", takeEffectReportParam="")
 # the guard of level 1 tiles: a hero no new player has (a hero's cId is one side's only)
 for r in ROWS["t_guardTroop"]:
     if r["t_id"] == 10101:

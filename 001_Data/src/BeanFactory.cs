@@ -823,7 +823,11 @@ public class BeanFactory
         List<t_skillEffectBean> list = GameDataManager.Instance.t_skillEffectContainer.getList();
         for (int i = 0; i < list.Count; i++)
         {
-           
+            if (list[i].baseEffect == eftId)
+            {
+                bean = list[i];
+                break;
+            }
         }
 
         if (bean == null && eftId != 8)

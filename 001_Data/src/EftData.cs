@@ -19,6 +19,12 @@ public class EftData
     {
         id = bean.t_id;
         name = bean.name;
+        hangType = bean.hangType;
+        flyAction = bean.flyAction;
+        flySpeed = bean.flySpeed;
+        hitType = bean.hitType;
+        hitEftId = bean.hitEftId;
+        isdelete = bean.isdelete;
     }
 }
 
