@@ -475,10 +475,13 @@ for q, zh, en in ((1, "普通", "Common"), (2, "优秀", "Fine"), (3, "精良", 
 
 # ---------------------------------------------------------------- area: troops, map and marches
 # the world map the client reads by the server list's map name (RockMapConfigList): width x height tiles, 3 ints each
-# at (x * width + y) * 3: terrain tile id - 81, star id * 10, 0. One planet (Alpha) of resource land.
-MAP_SIZE = 100
+# at (x * width + y) * 3: terrain tile id - 81, star id * 10, 0. Resource land; the planets 1..3 are bands of
+# STAR_WIDTH columns (x), as the server stand-in places the cities born on them (World.StarWidth).
+STAR_WIDTH = 110
+MAP_SIZE = 3 * STAR_WIDTH
 with open(os.path.join(os.path.dirname(OUT), "worldmap.json"), "w") as f:
-    f.write('{"width":%d,"height":%d,"terrain":[%s]}' % (MAP_SIZE, MAP_SIZE, ",".join(["1,10,0"] * MAP_SIZE * MAP_SIZE)))
+    f.write('{"width":%d,"height":%d,"terrain":[%s]}' % (MAP_SIZE, MAP_SIZE, ",".join(
+        "1,%d,0" % ((x // STAR_WIDTH + 1) * 10) for x in range(MAP_SIZE) for y in range(MAP_SIZE))))
 
 # planets as the satellite map draws them: coordinate "bg x,y,z+info x,y+panel x,y,z", icon "bg+select+bgScale+infoScale"
 STARS = {1: ("阿尔法星", "Alpha"), 2: ("贝塔星", "Beta"), 3: ("伽马星", "Gamma"), 4: ("德尔塔星", "Delta"),
@@ -533,6 +536,19 @@ LANG.update({
     10353: ("城邦", "Cities"), 10371: ("暂无位置", "No places"),
 })
 
+# march path icons by whose march it is (MarchPathProgress.setIconByBelong): own, others, union
+for bid in (31, 36, 37):
+    row("t_battleButton", t_id=bid, name="", pic="march_icon_%d" % bid)
+LANG.update({
+    10308: ("武将COST超过上限", "The heroes' COST passes the limit"),
+    1019: ("武将正在征兵中", "This hero is drafting"),
+    10068: ("部队中", "In a troop"),
+    30040: ("待命", "Ready"), 30041: ("征兵中", "Drafting"), 30042: ("疲劳", "Tired"), 30043: ("出征中", "Marching"),
+    30044: ("重伤", "Wounded"), 30045: ("未编入", "No troop"), 30046: ("驻守中", "Garrisoned"), 30047: ("返回中", "Returning"),
+    30048: ("调动中", "Dispatched"), 30049: ("采集中", "Gathering"), 30050: ("演习中", "Drilling"), 30051: ("僵持", "Stalemate"),
+})
+row("t_iconList", t_id=9, type="prop", typeId=9, pic="icon_9")     # tile owner's union line in the tile menu
+LANG.update({10024: ("无联盟", "No union")})
 table("t_output", "t_id:i all:s")                  # resource land output: "propId+perHour;..."
 row("t_output", t_id=100001, all="1+100;2+100")
 table("t_guardTroop", "t_id:i level:i exp:i " + " ".join(
@@ -616,6 +632,13 @@ for r in ROWS["t_guardTroop"]:
 
 
 # ---------------------------------------------------------------- area: guide, updates, hot update and GM
+LANG.update({
+    19801205: ("下载资源包", "Download resources"), 19801206: ("资源包大小：{0} KB", "Size: {0} KB"),
+    19801207: ("正在下载中，请稍候", "Downloading, please wait"), 19801208: ("没有需要下载的资源", "Nothing to download"),
+    19801185: ("发现新版本，请更新", "A new version is out, please update"), 20330: ("需要更新 {0} KB", "{0} KB to update"),
+    10155: ("更新失败", "Update failed"), 10156: ("文件列表损坏，请重试", "The file list is broken, please retry"),
+    30035: ("跳过", "Skip"),
+})
 
 
 # ================================================================ end of the areas' parts

@@ -15,6 +15,7 @@ namespace GameServer
 
     public partial class World
     {
+        public const int StarWidth = 110;               // each planet a band of the world map this wide (worldmap.json)
         public const int MarchSecondsPerTile = 3;       // the stand-in's march pace (no table names one)
         public const int MoveCityCdSeconds = 3600;
         public readonly Dictionary<long, MarchHandleType> MarchHandles = new Dictionary<long, MarchHandleType>();    // what each march was sent to do
@@ -67,6 +68,25 @@ namespace GameServer
         public bool Fight(Player attacker, MarchEvent march, MapTileInfo tile)
         {
             return Battle(attacker, march, tile);
+        }
+
+        // hero states the client reads a troop's state from (HeroStatusType)
+        public const int StatusWait = 0, StatusDepart = 3, StatusNotInTroop = 5, StatusGarrison = 6, StatusGoBack = 7;
+
+        /// <summary>Every hero of the troop gets this state; the notice the client takes hero changes from.</summary>
+        public static HeroDataNotice SetStatus(Player p, int troopId, int status)
+        {
+            HeroDataNotice notice = new HeroDataNotice { type = DataHandleType.modify };
+            Troop troop = p.Troops.Find(t => t.uId == troopId);
+            if (troop == null) return notice;
+            foreach (Hero hero in p.Heroes)
+            {
+                if (!troop.HeroIdList.Contains(hero.uId)) continue;
+                hero.statusList.Clear();
+                hero.statusList.Add(new HeroStatus { heroStatus = status });
+                notice.hero.Add(hero);
+            }
+            return notice;
         }
 
         public void SetTile(MapTileInfo tile)
