@@ -172,6 +172,8 @@ namespace GameServer
             Send(buff);
             SendLoginNotices(p);
             SendBuildEvents(p);
+            SendMapState(p);
+            SendWarReportInfo(p);
             RecruitInfoNotice bags = new RecruitInfoNotice { type = DataHandleType.add };
             bags.recruitInfo.AddRange(p.RecruitBags);
             Send(bags);
