@@ -172,12 +172,11 @@ namespace GameServer
             Send(buff);
             SendLoginNotices(p);
             SendBuildEvents(p);
-            SendMapState(p);
-            SendWarReportInfo(p);
             RecruitInfoNotice bags = new RecruitInfoNotice { type = DataHandleType.add };
             bags.recruitInfo.AddRange(p.RecruitBags);
             Send(bags);
             SendMapState(p);
+            SendWarReportInfo(p);
             UnionAfterLogin(p);
             SendChatMailTaskState();
         }
