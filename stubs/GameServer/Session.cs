@@ -155,14 +155,30 @@ namespace GameServer
             res.newbieBuffDeadline = p.NewbieBuffDeadline;
             res.personalDes = p.PersonalDes;
             res.pushNotiflist.AddRange(p.PushNotifList());
+            CityInfo(p, res);
             res.cityList.AddRange(p.Cities);
             res.heroList.AddRange(p.Heroes);
             res.troopList.AddRange(p.Troops);
+            res.soldierDataList.AddRange(p.Soldiers);
+            res.skillInfoList.AddRange(p.Skills);
+            res.chronicleVariableNotice.heroCountLimit = p.HeroCountLimit;
+            res.switchBuffNotice.recruitBatch = true;
+            res.autoFjStatusNotice = p.AutoFj;
+            res.myUnion = world.MyUnionOf(p);
+            SendActivitiesAtLogin();
             Send(res);
             ResCityBuff buff = new ResCityBuff();
             foreach (City city in p.Cities) buff.cityBuff.Add(p.CityBuff(city));
             Send(buff);
             SendLoginNotices(p);
+            SendBuildEvents(p);
+            RecruitInfoNotice bags = new RecruitInfoNotice { type = DataHandleType.add };
+            bags.recruitInfo.AddRange(p.RecruitBags);
+            Send(bags);
+            SendMapState(p);
+            SendWarReportInfo(p);
+            UnionAfterLogin(p);
+            SendChatMailTaskState();
         }
 
         void On(ReqReconnect req)
@@ -187,6 +203,7 @@ namespace GameServer
                 res.sessionToken = string.Empty;
             }
             Send(res);
+            if (res.res == 0) SendChatMailTaskState();
         }
 
         void On(ReqSyncData req)
@@ -220,12 +237,6 @@ namespace GameServer
                 }
             }
             Send(res);
-        }
-
-        void On(ReqUseCDKey req)
-        {
-            int result = player != null && !string.IsNullOrEmpty(req.cdkey) && player.UsedCdKeys.Add(req.cdkey) ? 0 : 1;
-            Send(new ResUseCDKey { res = result });
         }
     }
 }

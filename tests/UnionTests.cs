@@ -1,0 +1,134 @@
+using Xunit;
+
+public class UnionTests
+{
+    const string Join = "UIRoot/JoinUnionView/";
+    const string Main = "UIRoot/UnionMainView/";
+    const string Manager = "UIRoot/UnionManagerView/";
+    const string Notify = "UIRoot/CommonView/NotifyText\tText\t";
+
+    // A new player on a device of its own; returns the device.
+    static string NewPlayer(string name, string more = "")
+    {
+        string device = GameRun.NewDataFolder();
+        GameRun.Host(GameRun.Enter + GameRun.CreatePlayer(name, 1) + more, device);
+        return device;
+    }
+
+    // The screen listings of a run's output, each from its first line on (the first part is what came before).
+    static string[] Screens(string output) => output.Split("UIRoot/CommonView/RollNotifier");
+
+    static string Last(string output) => Screens(output)[^1];
+
+    static string CreateUnion(string name) =>
+        "click MenuAlliance\nwait 1\nclick thirdPopView\ntype InputFieldUnionName " + name + "\nclick CreattBtn\nwait 2\n";
+
+    [Fact]
+    public void PlayerCreatesAUnionAndItsMainScreenOpens()
+    {
+        string screen = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("UnFounder", 1) +
+            "click MenuAlliance\nwait 1\nclick thirdPopView\nclick CreattBtn\nscreen\n" +
+            "type InputFieldUnionName Stars\nclick CreattBtn\nwait 2\nscreen\n");
+        Assert.Contains(Notify + "The alliance name must not be empty", screen);
+        Assert.Contains(Main + "UnionNameTxt\tText\tStars", screen);
+        Assert.Contains(Main + "LeaderNameTxt\tText\tUnFounder", screen);
+        Assert.Contains(Main + "NumTxt\tText\t1/50", screen);
+        Assert.Contains(Main + "UnionLvTxt\tText\tLv.1", screen);
+    }
+
+    [Fact]
+    public void TakenUnionNameIsRefused()
+    {
+        NewPlayer("UnFirst", CreateUnion("Twins"));
+        string screen = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("UnSecond", 1) + CreateUnion("Twins") + "screen\n");
+        Assert.Contains(Notify + "This name is taken", screen);
+        Assert.DoesNotContain(Main, screen);
+    }
+
+    [Fact]
+    public void PlayerFindsAUnionAppliesAndTheLeaderAgrees()
+    {
+        string leader = NewPlayer("UnComet", CreateUnion("Comets"));
+        string member = NewPlayer("UnTail");
+        string applied = GameRun.Host(GameRun.Enter + "click MenuAlliance\nwait 1\nclick thirdPopView\nclick SearchBtn\nscreen\n" +
+            "type InputFieldSearch Comets\nclick SearchBtn\nwait 2\nscreen\n", member);
+        Assert.Contains(Notify + "Enter an alliance name", applied);
+        Assert.Contains("UnionCell(Clone)/UnionName\tText\tComets", applied);
+        Assert.Contains("UnionCell(Clone)/JoinBtnTxt\tText\tApplied", applied);
+
+        string agreed = GameRun.Host(GameRun.Enter + "click MenuAlliance\nwait 1\nclick UnionMgrBtn\nscreen\nclick AgreeBtn\nwait 1\n", leader);
+        Assert.Contains("ApplyCell(Clone)/UserName\tText\tUnTail", agreed);
+
+        string joined = GameRun.Host(GameRun.Enter + "click MenuAlliance\nwait 2\nscreen\n" +
+            "click UnionMgrBtn\nclick QuitBtn\nclick okButton\nwait 2\nclick MenuAlliance\nwait 1\nscreen\n", member);
+        Assert.Contains(Main + "NumTxt\tText\t2/50", joined);
+        Assert.Contains(Main + "LogContentTxt\tText\tUnTail joined", joined);
+        Assert.Contains(Join + "CreattBtn", Last(joined));
+    }
+
+    // A member invites a new player, who accepts: returns the leader's device, the member's device and the member's
+    // screens while accepting.
+    static (string leader, string member, string screen) UnionWithMember(string leaderName, string memberName, string union)
+    {
+        string member = NewPlayer(memberName);
+        string leader = NewPlayer(leaderName, CreateUnion(union) + "click UnionMgrBtn\ntype InputFieldSearch " + memberName + "\nclick SearchBtn\nwait 1\n");
+        string screen = GameRun.Host(GameRun.Enter + "click MenuAlliance\nwait 1\nclick thirdPopView\nscreen\nclick AgreeBtn\nwait 3\nscreen\n", member);
+        return (leader, member, screen);
+    }
+
+    [Fact]
+    public void LeaderInvitesAPlayerWhoAccepts()
+    {
+        string screen = UnionWithMember("UnHost", "UnGuest", "Moonbase").screen;
+        Assert.Contains(Join + "InviteListContent/InviteCell(Clone)/UnionName\tText\tMoonbase", screen);
+        Assert.Contains(Join + "InviteListContent/InviteCell(Clone)/UnionLeader\tText\tUnHost", screen);
+        Assert.Contains(Main + "NumTxt\tText\t2/50", screen);
+    }
+
+    [Fact]
+    public void MainScreenShowsTheNoticeTheLogAndTakesDonations()
+    {
+        string screen = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("UnScribe", 1) + CreateUnion("Quills") +
+            "click NoticeModifyBtn\ntype NoticeModifyContent Hello all\nclick ModifyBtn\nwait 1\nclick UnionLogBtn\n" +
+            "click contributeBtn\nclick btn1\nscreen\nset Slider1 1500\nset Slider2 1500\nclick btn1\nwait 2\nscreen\n" +
+            "click BackButton\nclick BackButton\nclick BackButton\nwait 1\nscreen\n");
+        Assert.Contains(Main + "NoticeContenTxt\tText\tHello all", screen);
+        Assert.Matches("LogContentCell\\(Clone\\)\tText\t[0-9]{2}:[0-9]{2}  UnScribe created the alliance", screen);
+        Assert.Contains(Notify + "Choose the resources to donate", screen);
+        Assert.Contains(Main + "contributeTxt\tText\t30/1000", screen);
+        Assert.Matches("MainInterfaceView/SteelText\tText\t<color=#[0-9A-F]+>35[0-9]{2}</color>", Last(screen));   // 5000 less 1500, and what was made since
+    }
+
+    [Fact]
+    public void LeaderAppointsKicksAndDisbands()
+    {
+        string leader = UnionWithMember("UnBoss", "UnCrew", "Anchors").leader;
+        // the member is the second row: the list is scrolled to its end before each click on a row
+        string[] screens = Screens(GameRun.Host(GameRun.Enter + "click MenuAlliance\nwait 1\nclick UnionMemberBtn\nwait 1\n" +
+            "set MemberListView 0\nclick memberCell(Clone)\nwait 1\nclick SetJobBtn\nclick OfficeBtn\nwait 1\nset MemberListView 0\nscreen\n" +
+            "click memberCell(Clone)\nwait 1\nclick PutoutBtn\nscreen\nclick okButton\nclick SetJobBtn\nclick OfficeBtn\nwait 1\n" +
+            "set MemberListView 0\nclick memberCell(Clone)\nwait 1\nclick PutoutBtn\nclick okButton\nwait 1\nclick coordTxt\nscreen\n" +
+            "click okButton\nclick BackButton\nclick UnionMgrBtn\nclick BreakBtn\nclick okButton\nwait 2\nscreen\n", leader));
+        Assert.Contains("memberCell(Clone)/UserName\tText\tUnCrew", screens[1]);
+        Assert.Contains("memberCell(Clone)/WorkTxt\tText\tOfficer", screens[1]);
+        Assert.Contains("thirdPopView(Clone)/contentText\tText\tOnly a plain member can be kicked or appointed", screens[2]);
+        Assert.DoesNotContain("UnCrew", screens[3]);
+        Assert.Matches("thirdPopView\\(Clone\\)/contentText\tText\tGo to \\([0-9]+,[0-9]+\\)\\?", screens[3]);
+        Assert.DoesNotContain(Main, screens[4]);
+        Assert.DoesNotContain(Manager, screens[4]);
+    }
+
+    [Fact]
+    public void LeaderMakesAnotherUnionAFriend()
+    {
+        NewPlayer("UnRival", CreateUnion("Suns"));
+        string screen = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("UnEnvoy", 1) + CreateUnion("Planets") +
+            "click UnionWaiJiaoBtn\nwait 1\ntype InputFieldSearch Nobody\nclick SearchBtn\nwait 1\nscreen\n" +
+            "type InputFieldSearch Suns\nclick SearchBtn\nwait 2\nclick SetWaijiaoBtn\nclick GoodBtn\nwait 1\n" +
+            "click BackButton\nclick BackButton\nwait 2\nscreen\n");   // the first Back closes the relation panel
+        Assert.Contains(Notify + "No alliance by that name", screen);
+        Assert.Contains("WaijiaoCell(Clone)/UnionName\tButton\tSuns", screen);
+        Assert.Contains("WaijiaoCell(Clone)/UnionMember\tText\t1/50", screen);
+        Assert.Contains("WaijiaoCell(Clone)/RelationTxt\tText\tFriendly", screen);
+    }
+}
