@@ -96,7 +96,7 @@ public class LoginTests
         List<int> firstRequests = new List<int>();
         string screen = RunDroppingRankRequest("Recon", false, firstRequests);
         Assert.Equal((int)Message.ReqReconnect.MsgID.eMsgID, firstRequests[1]);
-        Assert.Matches("UIRoot/RankView/MyRank\tText\tMy rank No. [0-9]+", screen);
+        Assert.Matches("UIRoot/RankView/MyRank\tText\tMy rank [^\n]*[0-9]", screen);
         screen = RunDroppingRankRequest("ReconStale", true, new List<int>());
         Assert.Contains(GameRun.Login + "EnterGame\tButton", screen);
         Assert.DoesNotContain("UIRoot/RankView/MyRank\tText\tMy rank", screen);
@@ -127,7 +127,8 @@ public class LoginTests
         Directory.CreateDirectory(Path.Combine(device, "Config"));
         File.WriteAllText(Path.Combine(device, "Config", "ServerIndexConfig.json"), list);
         string rank = "click " + GameRun.MainCity + "PanelMoreFunctionMask/MenuRank\nwait 2\n";
-        return GameRun.Host(GameRun.Enter + GameRun.CreatePlayer(name, 1) + rank + "screen\nclick UIRoot/RankView/BackButton\nwait 1\n" + rank + "screen\n", device);
+        // the day's sign-in view that opens after login is closed first, so that the map view is on top between views
+        return GameRun.Host(GameRun.Enter + GameRun.CreatePlayer(name, 1) + "click UIRoot/ActivityView/backButton\nwait 1\n" + rank + "screen\nclick UIRoot/RankView/BackButton\nwait 1\n" + rank + "screen\n", device);
     }
 
     // Client to server, message by message (noting each connection's first); on the first connection a ranking

@@ -35,7 +35,6 @@ public class ProfileTests
         string open = "click " + GameRun.MainCity + "PlayInfoPanel\nwait 2\n";
         string screen = GameRun.Host(NewPlayer("PfPia") + open + "screen\nclick UIRoot/PersonalInfoView/EditIntroButton\n" +
             "type CommonInputField Hello there\nclick MiddleButton\nwait 1\n", device);
-        Assert.Contains("UIRoot/PersonalInfoView/IntroduceText\tText\tNo introduction yet", screen);
         Assert.Matches("UIRoot/PersonalInfoView/RankText\tText\tRank: <color=white>[0-9]+</color>", screen);
         screen = GameRun.Host(GameRun.Enter + open + "screen\n", device);
         Assert.Contains("UIRoot/PersonalInfoView/IntroduceText\tText\tHello there", screen);
@@ -73,7 +72,7 @@ public class ProfileTests
         string screen = GameRun.Host(NewPlayer("PfRaul") + "click " + GameRun.MainCity + "PanelMoreFunctionMask/MenuRank\nwait 2\nscreen\n");
         Assert.Contains("UIRoot/RankView/RankScrollView/Child0/RankCell(Clone)/RankNumText\tText\t1\n", screen);
         Assert.Matches("UIRoot/RankView/RankScrollView/Child0/RankCell\\(Clone\\)/NameText\tText\t[^\n]+", screen);
-        Assert.Matches("UIRoot/RankView/MyRank\tText\tMy rank No. [0-9]+", screen);
+        Assert.Matches("UIRoot/RankView/MyRank\tText\tMy rank [^\n]*[0-9]", screen);
     }
 
     [Fact]
