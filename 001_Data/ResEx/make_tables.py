@@ -463,9 +463,6 @@ LANG.update({
 })
 for iid in (57, 58, 59, 60):     # city type icons (sub base, depot, outpost, bastion)
     row("t_iconList", t_id=iid, type="city", typeId=iid, pic="icon_city_%d" % iid)
-row("t_guard", t_id=120001, landLv=1, guardLv=1, guardLvSvr=1, guardAmount=1, durability=1000,
-    durabilityPlayer=1000, occupyType=2, occupyIntegral=10, time=60, prestige=10, collect=100,
-    reward="1+100", siegeReward="1+100", killReward="1+100", commanderReward="1+100")
 # the Star Tavern's empty slot wants a level-2 Command Center (its lock list shows)
 next(r for r in ROWS["t_building"] if r["t_id"] == 61600)["unlockCondition"] = "60002"
 
