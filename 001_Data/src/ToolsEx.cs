@@ -671,6 +671,7 @@ public static class ToolsEx
     public static void CreateTxtLink(Text text, Text underLine, UnityAction onClick)
     {
         underLine.text = new string('_', Mathf.Max(1, removeColorStr(text.text).Length));
+        if (onClick == null) return;
         Button btn = text.gameObject.getOrAddComponent<Button>();
         btn.onClick.RemoveAllListeners();
         btn.onClick.AddListener(onClick);
@@ -750,7 +751,7 @@ public static class ToolsEx
 
     public static bool isCanBuyToken(int cost)
     {
-        return isCanUseToken(cost);
+        return user.token + cost <= BeanFactory.getAnythingBean(191).value;
     }
 
     /// <summary>
@@ -1061,7 +1062,7 @@ public static class ToolsEx
 
     public static string getHeroQualityName(int rank)
     {
-        return BeanFactory.getLanguageContent(19801130 + rank);
+        return BeanFactory.getLanguageContent(19815060 + rank);
     }
 
     public static string getSkillOrHeroQualityName(this int quality)
