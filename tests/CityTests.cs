@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Xunit;
 
 public class CityTests
@@ -73,7 +74,9 @@ public class CityTests
     {
         string zhengshou = "click " + Interior + "ZhengshouButton\nwait 2\n";
         string screen = GameRun.Host(NewPlayer("Xena") + "click MenuCitys\nwait 1\n" + Building(60200) + Upgrade +
-            Upgrade + InfoBack + "click UIRoot/BuildingTreeView/BackButton\nwait 1\nclick MenuCommerce\nwait 2\n" +
+            Upgrade + InfoBack + "click UIRoot/BuildingTreeView/BackButton\nwait 1\n" +
+            // the daily sign-in that a new player's main view shows on its return
+            "click UIRoot/ActivityView/backButton\nwait 1\nclick MenuCommerce\nwait 2\n" +
             zhengshou + "screen\n" + zhengshou + zhengshou + "screen\n");
         Assert.Contains(Interior + "ShuishouListContent/ShuishouCell(Clone)/JibinNum\tText\t100", screen);
         Assert.Contains(Interior + "TimeText\tText\t01:59:5", screen);
@@ -94,5 +97,28 @@ public class CityTests
         Assert.Contains(heishi + "CurSelResNum\tText\t20", screen);
         Assert.Contains(heishi + "SteelNumText\tText\t498", screen);
         Assert.Contains(heishi + "CrystalNumText\tText\t510", screen);
+    }
+
+    [Fact]
+    public void CityCardOpensTheCityPanelWhoseQueueFinishesAnUpgradeNow()
+    {
+        const string card = "UIRoot/CityView/CityListPanel/CityInfoPanel(Clone)/";
+        const string panel = "UIRoot/BuildingInterfaceView/";
+        const string cell = panel + "PanelQueue/DuilieListPanel/DuilieCell(Clone)/";
+        string screen = GameRun.Host(NewPlayer("Zack") + "click MenuTroop\nwait 1\nscreen\nclick " + card +
+            "SkipButton\nwait 2\nclick " + panel + "ZonglanButton\nwait 2\nclick " + panel + "BuildingInfoButton\nwait 1\n" +
+            Building(60300) + Upgrade + InfoBack + "click UIRoot/BuildingTreeView/BackButton\nwait 1\nscreen\nclick " +
+            cell + "JiasuButton\nwait 1\nscreen\nclick " + Popup + "okButton\nwait 2\nscreen\n");
+        Assert.Contains(card + "CityNameText\tText\tZack", screen);
+        Assert.Contains(card + "YubeibingText\tText\tReserves:  ", screen);
+        Assert.Matches(Regex.Escape(card) + @"NaijiuText\tText\tDurability:  [0-9]+/21000", screen);
+        Assert.Contains("UIRoot/CityView/CityListPanel/CityListCellPanel(Clone)/CityCellPanel/CityTypeText\tText\tBastion", screen);
+        Assert.Contains(panel + "BuduiNumText\tText\tTroop count<color=white>  0/2</color>", screen);
+        Assert.Contains(panel + "CangkuText\tText\tWarehouse capacity<color=white>  100000</color>", screen);
+        int queued = screen.IndexOf(cell + "DuilieTitle\tText\tLv.0  <color=#ffffff>Tech Center</color>");
+        Assert.True(queued > 0);
+        Assert.Contains(panel + "PanelQueue/DuilieListPanel/DuilieDesCell(Clone)/DesText\tText\tFree queue  1/2", screen);
+        Assert.Contains(Popup + "contentText\tText\tFinish now for 1 diamonds?", screen);
+        Assert.DoesNotContain(cell, screen.Substring(screen.LastIndexOf("UIRoot/CommonView/NotifyText")));
     }
 }
