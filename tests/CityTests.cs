@@ -62,6 +62,15 @@ public class CityTests
     }
 
     [Fact]
+    public void AnUpgradeStillRunsAfterLoggingInAgain()
+    {
+        string device = GameRun.NewDataFolder();
+        GameRun.Host(NewPlayer("Ines") + "click MenuCitys\nwait 1\n" + Building(60001) + Upgrade, device);
+        string screen = GameRun.Host(GameRun.Enter + "click MenuCitys\nwait 1\nscreen\n", device);
+        Assert.Matches(Tree + "60001/TimeText\tText\t00:00:[0-5][0-9]", screen);
+    }
+
+    [Fact]
     public void ResourceOutputListsTheMinesOutput()
     {
         string screen = GameRun.Host(NewPlayer("Wade") + "click ResourceButton\nwait 1\nclick ResourceInfoPanel\nwait 2\nscreen\n");
