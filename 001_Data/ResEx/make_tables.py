@@ -519,9 +519,11 @@ LANG.update({
     10333: ("赎回资源", "Resources to pay"),
     10334: ("资源不足", "Not enough resources"),
     10336: ("确定赎回？", "Redeem the city?"),
-    10337: ("免费赎回剩余", "Free redeem ends in "),
+    10337: ("距离免费赎回", "Free redeem in "),
+    # before the redeem deadline the city is bought back with resources, after it for free (BuildingInterfaceView.onShuhui)
+    10331: ("赎回", "Redeem"), 10335: ("免费赎回", "Free redeem"),
     19801095: ("资源总量不足", "The total is below the limit"),
-    19815030: ("被占领后可在期限内免费赎回，过期需支付资源", "Redeem for free before the deadline, with resources after"),
+    19815030: ("期限内用资源赎回，期满后可免费赎回", "Redeem with resources now, or for free once the time is up"),
 })
 for iid in (57, 58, 59, 60):     # city type icons (sub base, depot, outpost, bastion)
     row("t_iconList", t_id=iid, type="city", typeId=iid, pic="icon_city_%d" % iid)

@@ -258,7 +258,8 @@ namespace GameServer
         {
             Player p = player;
             if (p == null || p.Occupier.unionId <= 0) return;
-            if (req.type == (int)EnumShuhuiType.resource || Now() > p.RedeemDeadline)
+            // before the deadline the city is bought back with resources, after it for free
+            if (req.type == (int)EnumShuhuiType.resource || Now() < p.RedeemDeadline)
             {
                 int total = 0;
                 foreach (ExchangeData d in req.dataList) total += d.num;
