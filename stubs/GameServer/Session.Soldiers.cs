@@ -24,6 +24,26 @@ namespace GameServer
             return n;
         }
 
+        // After the player info: the recruit bags, and the upgrades and drafts still running.
+        void SendSoldierAreaState(Player p)
+        {
+            RecruitInfoNotice bags = new RecruitInfoNotice { type = DataHandleType.add };
+            bags.recruitInfo.AddRange(p.RecruitBags);
+            Send(bags);
+            if (p.SoldierEvents.Count > 0)
+            {
+                SoldierEventNotice upgrades = new SoldierEventNotice();
+                upgrades.eventList.AddRange(p.SoldierEvents.Values);
+                Send(upgrades);
+            }
+            if (p.Drafts.Count > 0)
+            {
+                DraftNotice drafts = new DraftNotice();
+                drafts.eventList.AddRange(p.Drafts.ConvertAll(d => d.Event));
+                Send(drafts);
+            }
+        }
+
         // ---------------------------------------------------------------- soldiers
 
         void On(ReqUpgradeSoldier req)

@@ -165,9 +165,7 @@ namespace GameServer
             ResCityBuff buff = new ResCityBuff();
             foreach (City city in p.Cities) buff.cityBuff.Add(p.CityBuff(city));
             Send(buff);
-            RecruitInfoNotice bags = new RecruitInfoNotice { type = DataHandleType.add };
-            bags.recruitInfo.AddRange(p.RecruitBags);
-            Send(bags);
+            SendSoldierAreaState(p);
         }
 
         void On(ReqReconnect req)
