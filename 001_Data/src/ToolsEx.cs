@@ -671,6 +671,7 @@ public static class ToolsEx
     public static void CreateTxtLink(Text text, Text underLine, UnityAction onClick)
     {
         underLine.text = new string('_', Mathf.Max(1, removeColorStr(text.text).Length));
+        if (onClick == null) return;
         Button btn = text.gameObject.getOrAddComponent<Button>();
         btn.onClick.RemoveAllListeners();
         btn.onClick.AddListener(onClick);
@@ -750,7 +751,7 @@ public static class ToolsEx
 
     public static bool isCanBuyToken(int cost)
     {
-        return isCanUseToken(cost);
+        return user.token + cost <= BeanFactory.getAnythingBean(191).value;
     }
 
     /// <summary>
@@ -840,9 +841,21 @@ public static class ToolsEx
         return value >= user.warehouse ? "<color=#" + colorHex(ColorEx.redNormal) + ">" : "<color=#" + colorHex(ColorEx.buleTextNormal) + ">";
     }
 
+    // the markets (building type 614) built in the player's cities
     public static int getMarketNum()
     {
-        return BeanFactory.getAnythingBean(121).value;
+        int num = 0;
+        foreach (Dictionary<int, City> cities in SingletonEx<DataMgr>.Singleton.cityDic.Values)
+        {
+            foreach (City city in cities.Values)
+            {
+                foreach (Building b in city.buildingList)
+                {
+                    if (b.cId / 100 == 614 && b.cId % 100 > 0) num++;
+                }
+            }
+        }
+        return num;
     }
 
     public static int getFenchengLimit()

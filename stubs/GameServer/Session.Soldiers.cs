@@ -63,7 +63,7 @@ namespace GameServer
                 p.Blue -= bean.upgradeBlueprint;
                 p.Produce(World.Now());
                 Send(p.Resources());
-                SoldierEvent e = new SoldierEvent { uId = world.NextSoldierAreaEventId(), type = SoldierEventHandleType.soldierUpgra, soldierData = s };
+                SoldierEvent e = new SoldierEvent { uId = world.NextEventId(), type = SoldierEventHandleType.soldierUpgra, soldierData = s };
                 e.startTime = World.Now();
                 e.endTime = e.startTime + bean.upgradeTime * 1000L;
                 p.SoldierEvents[s.soldierType] = e;
@@ -169,7 +169,7 @@ namespace GameServer
                     if (squad == 0 || info.count <= 0 || p.Drafts.Exists(x => x.Event.troopId == troop.uId && x.Event.squadId == squad)) return;
                     t_soldierBean soldier = Tables.Map<t_soldierBean>()[p.SoldierOfType(Tables.Map<t_herolistBean>()[h.cId].amrs).soldierCid];
                     Draft d = new Draft { Hero = h, Titanium = soldier.titanium * info.count, H2 = soldier.H2 * info.count, Water = soldier.water * info.count, Cash = soldier.cash * info.count };
-                    d.Event = new DraftEvent { uId = world.NextSoldierAreaEventId(), num = info.count, troopId = troop.uId, squadId = squad, cityId = req.cityId, type = DraftEventType.drafting };
+                    d.Event = new DraftEvent { uId = world.NextEventId(), num = info.count, troopId = troop.uId, squadId = squad, cityId = req.cityId, type = DraftEventType.drafting };
                     d.Event.endTime = World.Now() + (long)soldier.time * info.count;
                     drafts.Add(d);
                     titanium += d.Titanium;

@@ -44,13 +44,6 @@ namespace GameServer
     public partial class World
     {
         long nextHeroId = 1;
-        long nextEventId = 1;
-
-        public long NextSoldierAreaEventId()
-        {
-            return nextEventId++;
-        }
-
         /// <summary>A new hero of the t_herolist row cId, with its first skill at level 1.</summary>
         public Hero NewHero(int cId)
         {
