@@ -607,7 +607,7 @@ LANG.update({
     19815038: ("已达到招募数量", "count reached"), 19815039: ("货币不足", "money ran out"),
     19815040: ("英雄数量已达上限", "hero limit reached"), 19815041: ("招募数量", "Recruited"),
     19815042: ("花费金币", "Coin spent"), 19815046: ("{0}级英雄", "Grade {0} heroes"),
-    20333: ("×{0}", " x{0}"), 19815049: ("金币不足", "Not enough coin"),
+    19815049: ("金币不足", "Not enough coin"),
     # skills
     30090: ("技能", "Skills"), 19801174: ("获取技能经验", "Get skill exp"), 19801175: ("获取技能", "Get skills"),
     19801112: ("暂无技能", "No skills yet"), 30066: ("技能类型", "Skill type"), 30067: ("学习兵种", "Soldier types"),
