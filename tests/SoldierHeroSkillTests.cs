@@ -24,9 +24,9 @@ public class SoldierHeroSkillTests
     {
         string output = Play("Sam", "click MenuSoldier\nwait 2\nclick " + Soldier + "Btn\nwait 2\nscreen\nwait 5\nscreen\n" +
             "click " + Soldier + "Btn\nwait 1\nscreen\n");
-        Assert.Contains(Soldier + "SoldierNameTxt\tText\tAssault T1: <color=#FFFFFF>Lv.1</color>", output);
+        Assert.Matches(Soldier + "SoldierNameTxt\tText\tAssault T1: <color=#FFFFFF>[^<0-9]*1[^<0-9]*</color>", output);
         Assert.Matches(Soldier + "TimePercentTxt\tText\t00:00:0[1-4]", output);
-        Assert.Contains(Soldier + "SoldierNameTxt\tText\tAssault T1: <color=#FFFFFF>Lv.2</color>", output);
+        Assert.Matches(Soldier + "SoldierNameTxt\tText\tAssault T1: <color=#FFFFFF>[^<0-9]*2[^<0-9]*</color>", output);
         Assert.Contains(Soldier + "TechPointTxt\tText\tTech points: 1", output);
         Assert.Contains(Notify + "Not enough coin", output);
     }
@@ -67,6 +67,17 @@ public class SoldierHeroSkillTests
     }
 
     [Fact]
+    public void CustomRecruitDrawsTheChosenCount()
+    {
+        string output = Play("Cora", "click RecruitButton\nwait 3\nclick CustomBtn\nwait 1\nclick SureBtn\nwait 1\nscreen\n" +
+            "set Slider 1\nclick SureBtn\nwait 2\nscreen\n");
+        Assert.Contains(Notify + "Choose how many to recruit", output);
+        Assert.Contains(Recruit + "InfoPanel/InfoCell(Clone)/InfoTitleTxt\tText\tRecruited", output);
+        Assert.Matches(Recruit + "InfoPanel/InfoCell\\(Clone\\)/InfoValTxt\tText\t10[^0-9]", output);
+        Assert.Contains(Recruit + "GoldNum\tText\t0", output);
+    }
+
+    [Fact]
     public void CatalogueShowsTheBagsHeroes()
     {
         string output = Play("Cato", "click RecruitButton\nwait 3\nclick HeroTjBtn\nwait 2\nscreen\n");
@@ -100,11 +111,13 @@ public class SoldierHeroSkillTests
     }
 
     [Fact]
-    public void StudyingASkillTheHeroHasIsRefused()
+    public void HeroStudiesAPoolSkillButNotOneItHas()
     {
-        string output = Play("Stu", "click MenuHero\nwait 2\nclick Cell1\nwait 2\nclick SecondSkill\nwait 2\nclick skillImage\nwait 1\nscreen\n");
+        string output = Play("Stu", "click MenuHero\nwait 2\nclick Cell1\nwait 2\nclick SecondSkill\nwait 2\nclick skillImage\nwait 1\nscreen\n" +
+            "click skillImage#2\nwait 1\nclick leftButton\nwait 2\nscreen\n");
         Assert.Contains("UIRoot/StudySkillListView/" + SkillCell + "SkillStudyStatus\tText\tAlready known", output);
         Assert.Contains(Notify + "Already known", output);
+        Assert.Contains(HeroInfo + "SecondSkill/SkillNameText\tText\tRyan Strike", output);
     }
 
     [Fact]

@@ -7,7 +7,7 @@ namespace GameServer
 {
     public partial class Player
     {
-        public int HeroCountLimit = 10;
+        public int HeroCountLimit = 12;
         public readonly List<SoldierData> Soldiers = new List<SoldierData>();
         public readonly Dictionary<int, SoldierEvent> SoldierEvents = new Dictionary<int, SoldierEvent>();
         public int TechResets = Tables.Any(253);
