@@ -13,10 +13,11 @@ public class SoldierHeroSkillTests
     const string Notify = "UIRoot/CommonView/NotifyText\tText\t";
     const string Popup = "UIRoot/CommonView/Panel/thirdPopView(Clone)/contentText\tText\t";
 
-    // A new player (Assault T1 soldiers, heroes Ryan and Ava, coin 100, skill exp 150) runs these commands.
+    // A new player (Assault T1 soldiers, heroes Ryan and Ava, coin 100, skill exp 150) runs these commands; names
+    // of their own, as all tests share one server.
     static string Play(string name, string commands)
     {
-        return GameRun.Host(GameRun.Enter + GameRun.CreatePlayer(name, 2) + commands);
+        return GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Sh" + name, 2) + commands);
     }
 
     [Fact]
