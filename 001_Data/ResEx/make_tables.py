@@ -692,6 +692,19 @@ LANG.update({
     10353: ("城邦", "Cities"), 10371: ("暂无位置", "No places"),
 })
 
+# march path icons by whose march it is (MarchPathProgress.setIconByBelong): own, others, union
+for bid in (31, 36, 37):
+    row("t_battleButton", t_id=bid, name="", pic="march_icon_%d" % bid)
+LANG.update({
+    10308: ("武将COST超过上限", "The heroes' COST passes the limit"),
+    1019: ("武将正在征兵中", "This hero is drafting"),
+    10068: ("部队中", "In a troop"),
+    30040: ("待命", "Ready"), 30041: ("征兵中", "Drafting"), 30042: ("疲劳", "Tired"), 30043: ("出征中", "Marching"),
+    30044: ("重伤", "Wounded"), 30045: ("未编入", "No troop"), 30046: ("驻守中", "Garrisoned"), 30047: ("返回中", "Returning"),
+    30048: ("调动中", "Dispatched"), 30049: ("采集中", "Gathering"), 30050: ("演习中", "Drilling"), 30051: ("僵持", "Stalemate"),
+})
+row("t_iconList", t_id=9, type="prop", typeId=9, pic="icon_9")     # tile owner's union line in the tile menu
+LANG.update({10024: ("无联盟", "No union")})
 table("t_output", "t_id:i all:s")                  # resource land output: "propId+perHour;..."
 row("t_output", t_id=100001, all="1+100;2+100")
 table("t_guardTroop", "t_id:i level:i exp:i " + " ".join(
@@ -712,6 +725,57 @@ for bid, zh, en, lv, cap, secs, cost in ((130000, "分基地", "Sub Base", 1, 1,
 
 
 # ---------------------------------------------------------------- area: battles
+# battle reports: the list, a cell, the detail, sharing; the text report's round titles and the lines the server
+# stand-in writes into a fight's brief (14200030-14200034, World.Battle.cs)
+LANG.update({
+    10083: ("战报", "Battle Reports"), 10084: ("战报详情", "Report"), 30065: ("全部", "All"),
+    20225: ("进攻", "Attack"), 10220002: ("防守", "Defence"), 19802003: ("个人战报", "Personal"),
+    19802004: ("联盟战报", "Union"), 19802005: ("全部已读", "Mark all read"), 19801149: ("筛选", "Filter"),
+    10043: ("联盟战报", "Union reports"), 10044: ("个人战报", "Personal reports"),
+    10360: ("分享战报", "Share report"), 10361: ("星球频道", "Planet channel"), 10362: ("联盟频道", "Union channel"),
+    10365: ("分享成功", "Report shared"), 10278: ("你还没有加入联盟", "You have not joined a union"),
+    10089: ("胜利", "Victory"), 10090: ("失败", "Defeat"), 10091: ("守军", "Guard"),
+    19802024: ("战斗地点", "Location"), 10085: ("是否前往坐标({0},{1})?", "Go to ({0},{1})?"),
+    10086: ("进攻方", "Attacker"), 10087: ("防守方", "Defender"), 10088: ("联盟", "Union"),
+    10130: ("进攻胜利", "Attack won"), 10131: ("进攻失败", "Attack lost"), 10132: ("未发生战斗", "No battle"),
+    10133: ("防守失败", "Defence lost"), 10134: ("防守成功", "Defence held"), 10135: ("未发生战斗", "No battle"),
+    10138: ("剩余{0}次", "{0} left"), 10210: ("平局", "Draw"), 10363: ("没有可回放的战斗", "No battle to replay"),
+    10364: ("分享", "Share"), 19801171: ("俘虏", "Captured"), 19801172: ("恢复兵力", "Recovered"),
+    19802012: ("攻击杀敌", "Attack kills"), 19802013: ("技能杀敌", "Skill kills"), 19802014: ("技能释放", "Skills used"),
+    19802015: ("总兵力", "Soldiers"), 19802016: ("损失兵力", "Lost"), 19802017: ("伤兵", "Wounded"),
+    14200001: ("战前", "Before the battle"),
+    **{14200001 + i: ("第%d回合" % i, "Round %d" % i) for i in range(1, 9)},
+    14200010: ("战斗结束", "Battle over"), 14200011: ("战后", "After the battle"),
+    14200030: ("{0}率领{1}兵力参战", "{0} joins with {1} soldiers"),
+    14200031: ("{0}攻击{1}，{1}损失{2}兵力，剩余{3}", "{0} attacks {1}: {1} loses {2}, {3} left"),
+    14200032: ("{0}兵力耗尽", "{0} has no soldiers left"),
+    14200033: ("{0}的进攻取得胜利", "{0}'s attack won"), 14200034: ("{0}的进攻失败了", "{0}'s attack failed"),
+})
+LANG.update({14200020: ("{0}对{1}发动普通攻击", "{0} attacks {1}"),
+             14200012: ("{0}的{1}未能生效", "{1} on {0} failed"), 14200014: ("{0}兵力耗尽", "{0} has no soldiers left")})
+# the normal attack every hero uses in a fight (c_WarSkillEffect, ReportItemDesc)
+row("t_skill", t_id=1000000, baseId=10000, quality=1, triggerType=0, soldier="1+2+3", target=1, quantity=1, range=5,
+    chance="1", effectId="1", name=L("普通攻击", "Attack"), desc=L("普通攻击", "A normal attack"), variable="",
+    level=1, maxLevel=1, triggerTypeText="", targetText="", icon="skill_attack")
+# replay: soldiers shown as up to 5 models in formation 1, with their effects; the effect of soldiers lost (id 1)
+LANG.update({14200021: ("来吧，让你们见识我的厉害！", "Come on, see what we can do!"),
+             14200022: ("胜利属于我们！", "Victory is ours!"), 14200023: ("撤退，下次再战！", "Fall back, we fight again!")})
+for r in ROWS["t_soldier"]:
+    r.update(troopNumber="1+100000+5+0", formation=1, attack1Eft="1", bulletEft="2", idleEft="3", walkEft="4", dieEft="5")
+table("t_formation", "t_id:i width:i height:i widthBlock:i heightBlock:i position:s")
+row("t_formation", t_id=1, width=20000, height=20000, widthBlock=4, heightBlock=4, position="1+1;1+3;2+2;3+1;3+3")
+table("t_battle_effect", "t_id:i name:s hangType:i flyAction:i flySpeed:i hitType:i hitEftId:i isdelete:i")
+for eid, name, fly, hit in ((1, "eft_fire", 0, 0), (2, "eft_bullet", 0, 6), (3, "eft_idle", 0, 0), (4, "eft_walk", 0, 0),
+                            (5, "eft_die", 0, 0), (6, "eft_hit", 0, 0)):
+    row("t_battle_effect", t_id=eid, name=name, flyAction=fly, flySpeed=20 if fly else 0, hitEftId=hit, isdelete=1)
+table("t_skillEffect", "t_id:i chance:s baseEffect:i rule:i parameter:s soldier:s target:i quantity:i range:i "
+      "damageType:i takeEffect:s takeEffectParam:s takeEffectReport:s takeEffectReportParam:s")
+row("t_skillEffect", t_id=1, chance="1", baseEffect=1, rule=1, parameter="", soldier="1+2+3", target=1, quantity=1,
+    range=5, damageType=1, takeEffect="", takeEffectParam="", takeEffectReport="", takeEffectReportParam="")
+# the guard of level 1 tiles: a hero no new player has (a hero's cId is one side's only)
+for r in ROWS["t_guardTroop"]:
+    if r["t_id"] == 10101:
+        r.update(hero1=1004)
 
 
 # ---------------------------------------------------------------- area: union
@@ -898,6 +962,8 @@ LANG.update({
     19801121: ("更换", "Replace"),
 })
 ANY_VALUES[66] = 1     # Command Center level a new union needs
+ANY_VALUES[68] = 50    # coin a new union costs
+ANY_VALUES[74] = 0     # strength a donation needs
 table("t_union", "t_id:i level:i exp:i UpperLimit:i official:i prestige:i resource:s")
 for lv, exp, limit in ((0, 0, 0), (1, 1000, 50), (2, 3000, 55), (3, 6000, 60), (4, 10000, 65), (5, 15000, 70)):
     row("t_union", t_id=lv, level=lv, exp=exp, UpperLimit=limit, official=2 + lv, prestige=100 * lv)

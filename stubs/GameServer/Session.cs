@@ -174,6 +174,7 @@ namespace GameServer
             SendBuildEvents(p);
             SendSoldierAreaState(p);
             SendMapState(p);
+            SendWarReportInfo(p);
             UnionAfterLogin(p);
             SendChatMailTaskState();
         }
