@@ -45,6 +45,18 @@ public class SoldierHeroSkillTests
     }
 
     [Fact]
+    public void DraftRunsUntilItsTimeAndTheSoldiersJoinTheSquad()
+    {
+        const string Draft = "UIRoot/DraftSoldierView/PanelSquadContent/PanelSquadCell(Clone)/";
+        string output = Play("Dra", "click MenuTroop\nwait 2\nclick TroopInfoButton\nwait 1\nclick peizhiBtn\nwait 1\n" +
+            "drag HeroItemCell(Clone) UIRoot/ArmyConfigView/Panel1/squadObj(Clone)/heroObj\nwait 2\nclick zhengbingBtn\nwait 1\n" +
+            "click DraftBtn\nwait 1\nscreen\nset " + Draft + "Slider#3 5\nclick DraftBtn\nwait 1\nclick zhengbingBtn\nwait 1\nscreen\nwait 6\nscreen\n");
+        Assert.Contains(Notify + "Choose how many to draft", output);
+        Assert.Contains(Draft + "DraftingNum\tText\tDrafting:5", output);
+        Assert.Contains(Draft + "curSoldierNum\tText\t5/1000", output);
+    }
+
+    [Fact]
     public void HeroIsLockedAndAHeroWithoutASplitSkillIsRefused()
     {
         string output = Play("Hana", "click MenuHero\nwait 2\nclick Cell0\nwait 2\nscreen\nclick ProtectButton\nwait 2\nscreen\n" +

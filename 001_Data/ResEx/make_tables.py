@@ -531,9 +531,9 @@ next(r for r in ROWS["t_building"] if r["t_id"] == 61600)["unlockCondition"] = "
 
 # ---------------------------------------------------------------- area: soldiers, heroes and skills
 # soldiers: a level-2 row after each grade's first (the upgrade looks cid+1 up first); Assault upgrades cheaply,
-# Heavy and Sniper cost more coin than a new player has; upgrades take seconds, a draft 50 ms a soldier
+# Heavy and Sniper cost more coin than a new player has; upgrades take seconds, a draft a second a soldier
 for r in [r for r in ROWS["t_soldier"] if r["level"] == 1]:
-    r.update(upgradeCash=60 if r["arms"] == 1 else 1000, upgradeTime=5, time=50)
+    r.update(upgradeCash=60 if r["arms"] == 1 else 1000, upgradeTime=5, time=1000)
     row("t_soldier", **dict(r, t_id=r["t_id"] + 1, level=2, attack=r["attack"] + 10, armor=r["armor"] + 10))
 table("t_soldier_tech", "t_id:i tech_id:i tech_name:s soldier:i max_level:i level:i unlock_t_id:i battle_buff:s "
                         "normal_buff:s normal_buff_parameter:s position:s name:s description:s buff_number:s")
@@ -579,11 +579,11 @@ LANG.update({
     19801179: ("没有可重置的科技", "No tech to reset"),
     20235: ("兵种介绍", "About"), 20236: ("操控", "Control"), 20237: ("特点", "Traits"), 20238: ("消耗", "Costs"),
     # draft
-    20008: ("征兵", "Draft"), 20009: ("征兵数量", "Draft count"), 20010: ("征兵时间", "Draft time"),
-    20011: ("消耗", "Cost"), 20012: ("预备兵", "Reserves"), 20013: ("最大", "Max"), 20014: ("征兵中", "Drafting"),
-    20015: ("取消征兵", "Cancel draft"), 20025: ("{0}{1}", "{0}{1}"), 20316: ("征兵队列已满", "The draft queue is full"),
-    10002: ("资源不足", "Not enough resources"), 10101: ("兵力已满", "The squad is full"),
-    10103: ("请选择征兵数量", "Choose how many to draft"), 20240: ("征兵中：", "Drafting: "),
+    20008: ("征兵", "Draft"), 20009: ("征兵数量", "Draft count"), 20010: ("当前兵力", "Soldiers"),
+    20011: ("征兵数量", "Count"), 20012: ("预备兵", "Reserves"), 20013: ("征兵中", "Drafting"), 20014: ("立即完成", "Finish now"),
+    20015: ("征兵时长", "Draft time"), 20025: ("{0}{1}", "{0}{1}"), 20316: ("征兵消耗资源", "A draft costs resources"),
+    10002: ("征兵", "Draft"), 10101: ("征兵队列已满", "The draft queue is full"),
+    10103: ("请选择征兵数量", "Choose how many to draft"), 20240: ("确定取消征兵吗？", "Cancel this draft?"),
     # heroes
     30085: ("拆解", "Split"), 10109: ("保护", "Protect"), 10110: ("取消保护", "Unprotect"), 10111: ("体力", "Energy"),
     10112: ("定位", "Role"), 10115: ("未学习", "Not learnt"), 10116: ("解锁等级", "Unlocks at "),
