@@ -172,9 +172,7 @@ namespace GameServer
             Send(buff);
             SendLoginNotices(p);
             SendBuildEvents(p);
-            RecruitInfoNotice bags = new RecruitInfoNotice { type = DataHandleType.add };
-            bags.recruitInfo.AddRange(p.RecruitBags);
-            Send(bags);
+            SendSoldierAreaState(p);
             SendMapState(p);
             SendWarReportInfo(p);
             UnionAfterLogin(p);
