@@ -456,6 +456,20 @@ LANG.update({
 })
 row("t_iconList", t_id=9, type="prop", typeId=9, pic="icon_9")     # tile owner's union line in the tile menu
 LANG.update({10024: ("无联盟", "No union")})
+ANY_VALUES.update({1: 10, 2: 10})     # prestige for the first fortress and for each further one (one taken tile gives 10)
+LANG.update({
+    30004: ("建造", "Build"), 30063: ("分基地", "Sub Base"), 30062: ("兵站", "Fortress"),
+    30007: ("在领地上建造分基地，可驻扎部队", "A sub-base on your land holds troops"),
+    30008: ("在领地上建造兵站，部队可从这里出征", "Troops can march from a fortress on your land"),
+    30127: ("分基地需要周围8块都是己方资源地", "A sub-base needs the 8 tiles around to be your resource land"),
+    30029: ("威望不足，无法建造分基地", "Not enough prestige for a sub-base"),
+    30030: ("威望达到{0}可建造下一个分基地", "The next sub-base needs {0} prestige"),
+    30031: ("分基地数量已达上限", "You have the most sub-bases"),
+    30032: ("兵站数量已达上限", "You have the most fortresses"),
+    30033: ("威望不足，无法建造兵站", "Not enough prestige for a fortress"),
+    30034: ("威望达到{0}可建造下一个兵站", "The next fortress needs {0} prestige"),
+    10355: ("资源不足", "Not enough resources"), 10356: ("资源不足，无法升级", "Not enough resources to upgrade"),
+})
 table("t_output", "t_id:i all:s")                  # resource land output: "propId+perHour;..."
 row("t_output", t_id=100001, all="1+100;2+100")
 table("t_guardTroop", "t_id:i level:i exp:i " + " ".join(

@@ -154,6 +154,11 @@ namespace GameServer
                 MapTiledNotice changed = new MapTiledNotice();
                 changed.tiledInfoList.Add(taken);
                 foreach (Player online in world.Players.Values) Push(online, changed);
+                // the prestige the tile's guard row gives its taker
+                t_guardBean guard;
+                if (Tables.Map<t_guardBean>().TryGetValue(tile.elementType, out guard))
+                    p.Prestige.value = System.Math.Min(p.Prestige.limit, p.Prestige.value + guard.prestige);
+                Push(p, p.RoleData());
                 Push(p, new tiledChangeNotice { land = world.Land(p), forces = p.Forces, oldMaxForces = p.OldMaxForces });
                 if (old != null) Push(old, new tiledChangeNotice { land = world.Land(old) });
             }
