@@ -470,6 +470,12 @@ LANG.update({
     30034: ("威望达到{0}可建造下一个兵站", "The next fortress needs {0} prestige"),
     10355: ("资源不足", "Not enough resources"), 10356: ("资源不足，无法升级", "Not enough resources to upgrade"),
 })
+row("t_prop", t_id=24, type=1, icon=24, name=L("政令", "Decree"), chinesename="政令")   # energy cost of map buildings
+LANG.update({
+    30124: ("兵站坐标：{0}", "Fortress at {0}"), 30125: ("分基地坐标：{0}", "Sub-base at {0}"),
+    30017: ("提示", "Notice"), 10034: ("建造条件", "Requirements"), 30018: ("建筑信息", "Building info"),
+    19801176: ("请输入名字", "Enter a name"), 20055: ("政令不足", "Not enough decree"),
+})
 table("t_output", "t_id:i all:s")                  # resource land output: "propId+perHour;..."
 row("t_output", t_id=100001, all="1+100;2+100")
 table("t_guardTroop", "t_id:i level:i exp:i " + " ".join(
