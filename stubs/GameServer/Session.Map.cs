@@ -419,6 +419,9 @@ namespace GameServer
                     t_buildBean bean;
                     city.level = Tables.Map<t_buildBean>().TryGetValue(element, out bean) ? bean.level : 1;
                     Push(p, new CityChangeNotice { cityId = city.uId, type = how, City = city });
+                    ResCityBuff buff = new ResCityBuff();
+                    buff.cityBuff.Add(p.CityBuff(city));
+                    Push(p, buff);
                 }
             }
             evt.type = MapBuildEvtType.end;
