@@ -198,6 +198,7 @@ namespace GameServer
             res.H = p.H;
             res.water = p.Water;
             res.crystal = p.Crystal;
+            res.leadership = p.Prestige.value;      // the client sets its prestige from this
             Send(res);
         }
 
