@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Xunit;
 
 public class MapTests
@@ -49,5 +50,42 @@ public class MapTests
         Assert.Contains("UIRoot/RegionMapview/tileInfoTagLayer/mapMark(Clone)/markNameText\tText\tOre field", output);
         Assert.Contains("MarkCell(Clone)/MarkName\tText\tOre field", output);
         Assert.Contains("MarkCell(Clone)/PointTxt\tButton\t60,200", output);
+    }
+
+    const string Army = "UIRoot/ArmyConfigView/";
+
+    // The first hero of the army view's hero list dropped into squad 1 of the main city's first troop.
+    const string IntoSquad = "click MenuTroop\nwait 2\nclick TroopInfoButton\nwait 1\nclick peizhiBtn\nwait 1\n" +
+        "drag HeroItemCell(Clone) " + Army + "Panel1/squadObj(Clone)/heroObj\nwait 1\n";
+
+    [Fact]
+    public void HeroDroppedIntoASquadJoinsTheTroop()
+    {
+        string output = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Quin", 1) + IntoSquad + "screen\n");
+        Assert.Contains(Army + "costNum\tText\tCOST  3/10", output);
+        Assert.Matches(Army + @"Panel1/squadObj\(Clone\)/heroObj/HeroItem/NameText\tText\t\w+", output);
+    }
+
+    [Fact]
+    public void TroopMarchesOntoANeighbouringTileTakesItAndAFortressIsBuiltThere()
+    {
+        // a new player with a troop; the satellite map's fields start at the main city
+        string device = GameRun.NewDataFolder();
+        string output = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Rita", 1) + IntoSquad +
+            "click BackButton\nwait 1\nclick BackButton\nwait 1\nclick WorldMapButton\nwait 2\nscreen\n", device);
+        int x = int.Parse(Regex.Match(output, Satellite + "xInput\tInputField\t([0-9]+)").Groups[1].Value) + 2;
+        int y = int.Parse(Regex.Match(output, Satellite + "yInput\tInputField\t([0-9]+)").Groups[1].Value) + 1;
+
+        output = GameRun.Host(GameRun.Enter + Jump(x, y) + "click zhanLing\nwait 2\n" +
+            "click UIRoot/PaibingView/TroopsContent/TroopItem(Clone)/TroopInfoButton\nwait 1\nclick DepartButton\nwait 1\nscreen\n" +
+            "wait 10\n" + Jump(x, y) + "screen\nclick BuildButton\nwait 1\nclick yaoSai\nwait 2\nclick ShengjiButton\nwait 1\n" +
+            "click UIRoot/CommonView/Panel/thirdPopView(Clone)/okButton\nwait 1\nscreen\nwait 6\nscreen\n", device);
+        Assert.Contains("UIRoot/PaibingView/PaibingTypeText\tText\tOccupy", output);
+        Assert.Matches(@"PanelQueue/QueneListPanel/QueneCell\(Clone\)/QueneTitle\tText\t\w+", output);
+        Assert.Contains("marchProgress(Clone)/remainTime\tText\t00:00:0", output);
+        Assert.Contains(Menu + "giveupButton\tButton\tAbandon", output);
+        Assert.Contains(Menu + "BuildButton\tButton\tBuild", output);
+        Assert.Contains("UIRoot/RegionMapview/marchEventHandleLayer/(" + x + ".0, " + y + ".0)/countDownText\tText\t00:00:0", output);
+        Assert.Contains("UIRoot/RegionMapview/tileInfoTagLayer/infoTile(Clone)/nameText\tText\tFortress1", output);
     }
 }

@@ -487,8 +487,8 @@ table("t_build", "t_id:i name:s level:i levelCap:i time:i energy:i titanium:i cr
       "attention:s functionDesc1:s numberDesc11:s numberDesc12:s value2:i functionDesc2:s numberDesc21:s "
       "numberDesc22:s pic:s model:s scaleX_UI:s scaleY_UI:s scaleZ_UI:s offsetX_UI:s offsetY_UI:s offsetZ_UI:s "
       "rollX_UI:i rollY_UI:i rollZ_UI:i")
-for bid, zh, en, lv, cap, secs, cost in ((130000, "分基地", "Sub Base", 1, 1, 60, 1000),
-                                        (140000, "兵站", "Fortress", 1, 2, 30, 500),
+for bid, zh, en, lv, cap, secs, cost in ((130000, "分基地", "Sub Base", 1, 1, 10, 1000),
+                                        (140000, "兵站", "Fortress", 1, 2, 5, 500),
                                         (140001, "兵站", "Fortress", 2, 2, 60, 20000)):
     row("t_build", t_id=bid, name=L(zh, en), level=lv, levelCap=cap, time=secs, titanium=cost, crystal=cost,
         H2=cost // 2, water=cost // 2, desc=L(zh, en), pic="map_build_%d" % bid, model="map_build_%d" % bid,
