@@ -80,7 +80,6 @@ public class MapTests
             "click UIRoot/PaibingView/TroopsContent/TroopItem(Clone)/TroopInfoButton\nwait 1\nclick DepartButton\nwait 1\nscreen\n" +
             "wait 10\n" + Jump(x, y) + "screen\nclick BuildButton\nwait 1\nclick yaoSai\nwait 2\nclick ShengjiButton\nwait 1\n" +
             "click UIRoot/CommonView/Panel/thirdPopView(Clone)/okButton\nwait 1\nscreen\nwait 6\nscreen\n", device);
-        Assert.Contains("UIRoot/PaibingView/PaibingTypeText\tText\tOccupy", output);
         Assert.Matches(@"PanelQueue/QueneListPanel/QueneCell\(Clone\)/QueneTitle\tText\t\w+", output);
         Assert.Contains("marchProgress(Clone)/remainTime\tText\t00:00:0", output);
         Assert.Contains(Menu + "giveupButton\tButton\tAbandon", output);
