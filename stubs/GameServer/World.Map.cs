@@ -67,7 +67,7 @@ namespace GameServer
         /// </summary>
         public bool Fight(Player attacker, MarchEvent march, MapTileInfo tile)
         {
-            return true;
+            return Battle(attacker, march, tile);
         }
 
         // hero states the client reads a troop's state from (HeroStatusType)

@@ -281,6 +281,7 @@ namespace GameServer
             p.LastSync = p.DecreeRecoveTime = Now();
             p.NewbieBuffDeadline = p.LastSync + NewbieBuffDays * 24 * 3600 * 1000L;
             p.Cities.Add(city);
+            StartSoldiersAndHeroes(p);
             Players[p.UserId] = p;
             return p;
         }
