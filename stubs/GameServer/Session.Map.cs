@@ -101,7 +101,7 @@ namespace GameServer
             Troop troop = p.Troops.Find(t => t.uId == req.troopId);
             if (troop == null || p.Marches.Exists(e => e.troopId == req.troopId)) return;
             MarchEvent march = new MarchEvent();
-            march.uId = world.NextMapEventId();
+            march.uId = world.NextEventId();
             march.type = MarchEvtType.evtGoOut;
             march.troopId = req.troopId;
             march.userId = p.UserId;
@@ -309,7 +309,7 @@ namespace GameServer
             }
             City city = p.Cities.Find(c => c.starId == req.starId && c.coord.x == req.point.x && c.coord.y == req.point.y);
             MapBuildEvent build = new MapBuildEvent();
-            build.uId = world.NextMapEventId();
+            build.uId = world.NextEventId();
             build.type = type;
             build.starId = req.starId;
             build.point = req.point;
@@ -345,7 +345,7 @@ namespace GameServer
             long seconds = Tables.Map<t_guardBean>().TryGetValue(tile.elementType, out guard) ? guard.time : 0;
             long now = World.Now();
             MapBuildEvent giveUp = new MapBuildEvent();
-            giveUp.uId = world.NextMapEventId();
+            giveUp.uId = world.NextEventId();
             giveUp.type = MapBuildEvtType.giveUp;
             giveUp.starId = req.starId;
             giveUp.point = req.point;

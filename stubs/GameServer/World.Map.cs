@@ -20,13 +20,7 @@ namespace GameServer
         public const int MoveCityCdSeconds = 3600;
         public readonly Dictionary<long, MarchHandleType> MarchHandles = new Dictionary<long, MarchHandleType>();    // what each march was sent to do
         public readonly Dictionary<long, string> BuildNames = new Dictionary<long, string>();    // the name each map building gets
-        long nextMapEventId = 1;
         int nextMarkId = 1;
-
-        public long NextMapEventId()
-        {
-            return nextMapEventId++;
-        }
 
         public int NextMarkId()
         {
@@ -63,7 +57,6 @@ namespace GameServer
 
         /// <summary>
         /// A march reaching a guarded tile that it attacks (occupy / fight): whether the attacker takes it.
-        /// The battle itself is not played here; the attacker wins.
         /// </summary>
         public bool Fight(Player attacker, MarchEvent march, MapTileInfo tile)
         {
