@@ -707,6 +707,26 @@ LANG.update({
 })
 row("t_iconList", t_id=9, type="prop", typeId=9, pic="icon_9")     # tile owner's union line in the tile menu
 LANG.update({10024: ("无联盟", "No union")})
+ANY_VALUES.update({1: 10, 2: 10})     # prestige for the first fortress and for each further one (one taken tile gives 10)
+LANG.update({
+    30004: ("建造", "Build"), 30063: ("分基地", "Sub Base"), 30062: ("兵站", "Fortress"),
+    30007: ("在领地上建造分基地，可驻扎部队", "A sub-base on your land holds troops"),
+    30008: ("在领地上建造兵站，部队可从这里出征", "Troops can march from a fortress on your land"),
+    30127: ("分基地需要周围8块都是己方资源地", "A sub-base needs the 8 tiles around to be your resource land"),
+    30029: ("威望不足，无法建造分基地", "Not enough prestige for a sub-base"),
+    30030: ("威望达到{0}可建造下一个分基地", "The next sub-base needs {0} prestige"),
+    30031: ("分基地数量已达上限", "You have the most sub-bases"),
+    30032: ("兵站数量已达上限", "You have the most fortresses"),
+    30033: ("威望不足，无法建造兵站", "Not enough prestige for a fortress"),
+    30034: ("威望达到{0}可建造下一个兵站", "The next fortress needs {0} prestige"),
+    10355: ("资源不足", "Not enough resources"), 10356: ("资源不足，无法升级", "Not enough resources to upgrade"),
+})
+row("t_prop", t_id=24, type=1, icon=24, name=L("政令", "Decree"), chinesename="政令")   # energy cost of map buildings
+LANG.update({
+    30124: ("兵站坐标：{0}", "Fortress at {0}"), 30125: ("分基地坐标：{0}", "Sub-base at {0}"),
+    30017: ("提示", "Notice"), 10034: ("建造条件", "Requirements"), 30018: ("建筑信息", "Building info"),
+    19801176: ("请输入名字", "Enter a name"), 20055: ("政令不足", "Not enough decree"),
+})
 table("t_output", "t_id:i all:s")                  # resource land output: "propId+perHour;..."
 row("t_output", t_id=100001, all="1+100;2+100")
 table("t_guardTroop", "t_id:i level:i exp:i " + " ".join(
@@ -718,8 +738,8 @@ table("t_build", "t_id:i name:s level:i levelCap:i time:i energy:i titanium:i cr
       "attention:s functionDesc1:s numberDesc11:s numberDesc12:s value2:i functionDesc2:s numberDesc21:s "
       "numberDesc22:s pic:s model:s scaleX_UI:s scaleY_UI:s scaleZ_UI:s offsetX_UI:s offsetY_UI:s offsetZ_UI:s "
       "rollX_UI:i rollY_UI:i rollZ_UI:i")
-for bid, zh, en, lv, cap, secs, cost in ((130000, "分基地", "Sub Base", 1, 1, 60, 1000),
-                                        (140000, "兵站", "Fortress", 1, 2, 30, 500),
+for bid, zh, en, lv, cap, secs, cost in ((130000, "分基地", "Sub Base", 1, 1, 10, 1000),
+                                        (140000, "兵站", "Fortress", 1, 2, 5, 500),
                                         (140001, "兵站", "Fortress", 2, 2, 60, 20000)):
     row("t_build", t_id=bid, name=L(zh, en), level=lv, levelCap=cap, time=secs, titanium=cost, crystal=cost,
         H2=cost // 2, water=cost // 2, desc=L(zh, en), pic="map_build_%d" % bid, model="map_build_%d" % bid,

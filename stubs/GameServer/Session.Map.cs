@@ -101,7 +101,7 @@ namespace GameServer
             Troop troop = p.Troops.Find(t => t.uId == req.troopId);
             if (troop == null || p.Marches.Exists(e => e.troopId == req.troopId)) return;
             MarchEvent march = new MarchEvent();
-            march.uId = world.NextMapEventId();
+            march.uId = world.NextEventId();
             march.type = MarchEvtType.evtGoOut;
             march.troopId = req.troopId;
             march.userId = p.UserId;
@@ -154,6 +154,11 @@ namespace GameServer
                 MapTiledNotice changed = new MapTiledNotice();
                 changed.tiledInfoList.Add(taken);
                 foreach (Player online in world.Players.Values) Push(online, changed);
+                // the prestige the tile's guard row gives its taker
+                t_guardBean guard;
+                if (Tables.Map<t_guardBean>().TryGetValue(tile.elementType, out guard))
+                    p.Prestige.value = System.Math.Min(p.Prestige.limit, p.Prestige.value + guard.prestige);
+                Push(p, p.RoleData());
                 Push(p, new tiledChangeNotice { land = world.Land(p), forces = p.Forces, oldMaxForces = p.OldMaxForces });
                 if (old != null) Push(old, new tiledChangeNotice { land = world.Land(old) });
             }
@@ -304,7 +309,7 @@ namespace GameServer
             }
             City city = p.Cities.Find(c => c.starId == req.starId && c.coord.x == req.point.x && c.coord.y == req.point.y);
             MapBuildEvent build = new MapBuildEvent();
-            build.uId = world.NextMapEventId();
+            build.uId = world.NextEventId();
             build.type = type;
             build.starId = req.starId;
             build.point = req.point;
@@ -340,7 +345,7 @@ namespace GameServer
             long seconds = Tables.Map<t_guardBean>().TryGetValue(tile.elementType, out guard) ? guard.time : 0;
             long now = World.Now();
             MapBuildEvent giveUp = new MapBuildEvent();
-            giveUp.uId = world.NextMapEventId();
+            giveUp.uId = world.NextEventId();
             giveUp.type = MapBuildEvtType.giveUp;
             giveUp.starId = req.starId;
             giveUp.point = req.point;
@@ -414,6 +419,9 @@ namespace GameServer
                     t_buildBean bean;
                     city.level = Tables.Map<t_buildBean>().TryGetValue(element, out bean) ? bean.level : 1;
                     Push(p, new CityChangeNotice { cityId = city.uId, type = how, City = city });
+                    ResCityBuff buff = new ResCityBuff();
+                    buff.cityBuff.Add(p.CityBuff(city));
+                    Push(p, buff);
                 }
             }
             evt.type = MapBuildEvtType.end;
