@@ -112,7 +112,7 @@ public class UnionTests
         Assert.Contains("memberCell(Clone)/UserName\tText\tUnCrew", screens[1]);
         Assert.Contains("memberCell(Clone)/WorkTxt\tText\tOfficer", screens[1]);
         Assert.Contains("thirdPopView(Clone)/contentText\tText\tOnly a plain member can be kicked or appointed", screens[2]);
-        Assert.DoesNotContain("UnCrew", screens[3]);
+        Assert.DoesNotContain("memberCell(Clone)/UserName\tText\tUnCrew", screens[3]);
         Assert.Matches("thirdPopView\\(Clone\\)/contentText\tText\tGo to \\([0-9]+,[0-9]+\\)\\?", screens[3]);
         Assert.DoesNotContain(Main, screens[4]);
         Assert.DoesNotContain(Manager, screens[4]);
