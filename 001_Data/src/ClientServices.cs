@@ -23,14 +23,17 @@ public class CDKService : BaseService<CDKService>
 
     void resUseCDKey(RMessage msg)
     {
-        LastResult = msg.deserialize<Message.ResUseCDKey>().res;
+        Message.ResUseCDKey res = msg.deserialize<Message.ResUseCDKey>();
+        LastResult = res.res;
+        Awards.AddRange(res.awards);
+        SingletonTemplate<GlobalED>.Singleton.ED.dispatchEvent((int)EventDefine.eActivteCDKPush, null);
     }
 }
 
 /// <summary>
 /// GM 指令
 /// </summary>
-public class GMService : SingletonTemplate<GMService>
+public class GMService : BaseService<GMService>
 {
     public List<string> Commands = new List<string>();
 
@@ -38,6 +41,9 @@ public class GMService : SingletonTemplate<GMService>
     {
         Commands.Add(command);
         Debug.Log("GM command: " + command);
+        Message.ReqGm req = new Message.ReqGm();
+        req.command = command;
+        sendMessage(req);
     }
 }
 

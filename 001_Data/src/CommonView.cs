@@ -108,15 +108,24 @@ public class CommonView : UIView
     }
 
     /// <summary>
-    /// 启动检查: 读入配置表, 然后进入登录界面
+    /// 启动检查: 先检查更新(分包, 程序, 资源), 更新完成后进入登录
     /// </summary>
     public void CheckUpdate()
+    {
+        Main.Singleton.changeState(Main.EnumGameState.UpdateRes);
+    }
+
+    /// <summary>
+    /// 读入配置表, 然后进入登录界面, 读公告
+    /// </summary>
+    public void EnterLogin()
     {
         SingletonTemplate<ConfLoader>.Singleton.init("123456");
         Data.Containers.GameDataManager.Instance.loadAll();
         ToolsEx.loadSensitive();
         SingletonTemplate<ConfLoader>.Singleton.kill();
         SingletonTemplate<UIMgr>.Singleton.ReplaceView<LoginMainView>();
+        SingletonTemplate<NoticeDownLoader>.Singleton.startDownLoad();
     }
 
     #region 提示

@@ -71,6 +71,7 @@ public class ChatCellComponet : ComponentEx
     public Text ui_NameText;
     public Text ui_WordTxt;
     public Text ui_TimeText;
+    public Button ui_VoicePlayBtn;
 
     public override void origin_Start(params object[] param)
     {
@@ -82,10 +83,28 @@ public class ChatCellComponet : ComponentEx
         ChatItemData item = (ChatItemData)param[0];
         ui_NameText.text = string.IsNullOrEmpty(item.unionName) ? item.userName : "[" + item.unionName + "]" + item.userName;
         ui_WordTxt.text = item.wordDate != null ? item.wordDate.getServerToClientStr() : string.Empty;
+        bool isVoice = item.type == ChatContetnType.VOICE && item.voiceData != null;
+        ui_VoicePlayBtn.gameObject.SetActive(isVoice);
+        if (isVoice)
+        {
+            ui_WordTxt.text = item.voiceData.secNum + "''";
+            ui_VoicePlayBtn.onClick.RemoveAllListeners();
+            ui_VoicePlayBtn.onClick.AddListener(() => playVoice(item.voiceData));
+        }
         if (ui_TimeText != null)
         {
             ui_TimeText.text = System.DateTimeOffset.FromUnixTimeMilliseconds(item.time).ToLocalTime().ToString("HH:mm");
         }
+    }
+
+    /// <summary>
+    /// 播放语音: 解压后交给格子上的 AudioSource
+    /// </summary>
+    void playVoice(ServerVoiceData voice)
+    {
+        AudioSource source = gameObject.getOrAddComponent<AudioSource>();
+        source.clip = AudioClipConverter.BytesToAudioClip(voice.content);
+        source.Play();
     }
 }
 
@@ -247,12 +266,13 @@ public class PropItemComponent : ComponentEx
 }
 
 /// <summary>
-/// 出征部队详情: 部队所在城市和部队里的英雄
+/// 出征部队详情: 部队所在城市和部队里的英雄; 出发按钮让这支部队向所选地块行军
 /// </summary>
 public class TroopItemDetailInfo : ComponentEx
 {
     public Text ui_TroopNameText;
     public Transform ui_HeroContent;
+    public Button ui_DepartButton;
 
     public override void origin_Start(params object[] param)
     {
@@ -270,6 +290,15 @@ public class TroopItemDetailInfo : ComponentEx
         {
             txt.text = heros[i].heroConfig.name + " Lv." + heros[i].Level;
         });
+        ui_DepartButton.onClick.RemoveAllListeners();
+        ui_DepartButton.onClick.AddListener(() => depart(troop, cityTroop));
+    }
+
+    void depart(TroopItem troop, CityTroopItem cityTroop)
+    {
+        PaibingModel model = SingletonEx<PaibingCtr>.Singleton.model;
+        SingletonEx<PaibingCtr>.Singleton.reqMarchEvent(SingletonEx<DataMgr>.Singleton.user.userId, model.tile.starId, cityTroop.city.coord, model.tile.point, troop.troopId, 0, model.handleType);
+        SingletonEx<PaibingCtr>.Singleton.view.closeView();
     }
 }
 
