@@ -131,4 +131,18 @@ public class UnionTests
         Assert.Contains("WaijiaoCell(Clone)/UnionMember\tText\t1/50", screen);
         Assert.Contains("WaijiaoCell(Clone)/RelationTxt\tText\tFriendly", screen);
     }
+
+    [Fact]
+    public void LeaderMarksATileForTheUnionAndDeletesTheMark()
+    {
+        string[] screens = Screens(GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("UnScout", 1) + CreateUnion("Flags") +
+            "click BackButton\nwait 1\nclick WorldMapButton\nwait 2\ntype xInput 60\ntype yInput 200\nclick okButton\nwait 3\n" +
+            "click unionMarkButton\nwait 1\ntype InputFieldName Rally\nclick UIRoot/CommonView/Panel/thirdPopView(Clone)/okButton\nwait 2\n" +
+            "click MenuAlliance\nwait 2\nclick UnionMarkBtn\nwait 1\nscreen\nclick MangeBtn\nclick okButton\nwait 2\nscreen\n"));
+        Assert.Contains("MarkCell(Clone)/MarkName\tText\tRally", screens[1]);
+        Assert.Contains("MarkCell(Clone)/UserName\tText\tUnScout", screens[1]);
+        Assert.Contains("MarkCell(Clone)/coordTxt\tButton\t60,200", screens[1]);
+        Assert.DoesNotContain("MarkCell(Clone)", screens[2]);
+        Assert.Contains("UIRoot/UnionMarkView/NOMarkTipTxt\tText\tNo marks yet", screens[2]);
+    }
 }
