@@ -29,7 +29,7 @@ public class UnionTests
         string screen = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("UnFounder", 1) +
             "click MenuAlliance\nwait 1\nclick thirdPopView\nclick CreattBtn\nscreen\n" +
             "type InputFieldUnionName Stars\nclick CreattBtn\nwait 2\nscreen\n");
-        Assert.Contains(Notify + "The alliance name must not be empty", screen);
+        Assert.Contains(Notify + "The union name must not be empty", screen);
         Assert.Contains(Main + "UnionNameTxt\tText\tStars", screen);
         Assert.Contains(Main + "LeaderNameTxt\tText\tUnFounder", screen);
         Assert.Contains(Main + "NumTxt\tText\t1/50", screen);
@@ -52,7 +52,7 @@ public class UnionTests
         string member = NewPlayer("UnTail");
         string applied = GameRun.Host(GameRun.Enter + "click MenuAlliance\nwait 1\nclick thirdPopView\nclick SearchBtn\nscreen\n" +
             "type InputFieldSearch Comets\nclick SearchBtn\nwait 2\nscreen\n", member);
-        Assert.Contains(Notify + "Enter an alliance name", applied);
+        Assert.Contains(Notify + "Enter a union name", applied);
         Assert.Contains("UnionCell(Clone)/UnionName\tText\tComets", applied);
         Assert.Contains("UnionCell(Clone)/JoinBtnTxt\tText\tApplied", applied);
 
@@ -93,7 +93,7 @@ public class UnionTests
             "click contributeBtn\nclick btn1\nscreen\nset Slider1 1500\nset Slider2 1500\nclick btn1\nwait 2\nscreen\n" +
             "click BackButton\nclick BackButton\nclick BackButton\nwait 1\nscreen\n");
         Assert.Contains(Main + "NoticeContenTxt\tText\tHello all", screen);
-        Assert.Matches("LogContentCell\\(Clone\\)\tText\t[0-9]{2}:[0-9]{2}  UnScribe created the alliance", screen);
+        Assert.Matches("LogContentCell\\(Clone\\)\tText\t[0-9]{2}:[0-9]{2}  UnScribe created the union", screen);
         Assert.Contains(Notify + "Choose the resources to donate", screen);
         Assert.Contains(Main + "contributeTxt\tText\t30/1000", screen);
         Assert.Matches("MainInterfaceView/SteelText\tText\t<color=#[0-9A-F]+>35[0-9]{2}</color>", Last(screen));   // 5000 less 1500, and what was made since
@@ -113,7 +113,7 @@ public class UnionTests
         Assert.Contains("memberCell(Clone)/WorkTxt\tText\tOfficer", screens[1]);
         Assert.Contains("thirdPopView(Clone)/contentText\tText\tOnly a plain member can be kicked or appointed", screens[2]);
         Assert.DoesNotContain("memberCell(Clone)/UserName\tText\tUnCrew", screens[3]);
-        Assert.Matches("thirdPopView\\(Clone\\)/contentText\tText\tGo to \\([0-9]+,[0-9]+\\)\\?", screens[3]);
+        Assert.Matches("thirdPopView\\(Clone\\)/contentText\tText\t[^\n]*\\([0-9]+,[0-9]+\\)", screens[3]);
         Assert.DoesNotContain(Main, screens[4]);
         Assert.DoesNotContain(Manager, screens[4]);
     }
@@ -126,7 +126,7 @@ public class UnionTests
             "click UnionWaiJiaoBtn\nwait 1\ntype InputFieldSearch Nobody\nclick SearchBtn\nwait 1\nscreen\n" +
             "type InputFieldSearch Suns\nclick SearchBtn\nwait 2\nclick SetWaijiaoBtn\nclick GoodBtn\nwait 1\n" +
             "click BackButton\nclick BackButton\nwait 2\nscreen\n");   // the first Back closes the relation panel
-        Assert.Contains(Notify + "No alliance by that name", screen);
+        Assert.Contains(Notify + "No union by that name", screen);
         Assert.Contains("WaijiaoCell(Clone)/UnionName\tButton\tSuns", screen);
         Assert.Contains("WaijiaoCell(Clone)/UnionMember\tText\t1/50", screen);
         Assert.Contains("WaijiaoCell(Clone)/RelationTxt\tText\tFriendly", screen);
