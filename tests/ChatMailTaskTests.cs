@@ -104,6 +104,20 @@ public class ChatMailTaskTests
         Assert.Contains("UserName\tText\tBruno", screen.Substring(screen.LastIndexOf("UIRoot/ChatView/TypeTitleTxt")));   // the black tab
     }
 
+    // With a full warehouse the reward would be partly lost: the game asks first, and Cancel claims nothing.
+    [Fact]
+    public void TaskRewardPastTheWarehouseAsksAndCancelKeepsTheTask()
+    {
+        string screen = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Wanda", 3) +
+            "click GMBtn\ntype GMInputField addres 100000\nclick GMSend\nwait 1\nclick MissionButton\nwait 1\nscreen\n" +
+            "click cancelButton\nwait 1\nscreen\n");
+        int cancelled = screen.LastIndexOf("UIRoot/CommonView/RollNotifier");
+        Assert.Contains("thirdPopView(Clone)/contentText\tText\tThe warehouse is too small, the rest will be lost. Claim anyway?", screen);
+        Assert.DoesNotContain("thirdPopView", screen.Substring(cancelled));
+        Assert.DoesNotContain(Tips, screen);
+        Assert.Contains(GameRun.MainCity + "MissionText\tText\tHave a level 1 Command Center 1/1", screen.Substring(cancelled));
+    }
+
     // The galaxy's first chapter is over and reached: its reward is claimed from the chronicle view.
     [Fact]
     public void ChronicleChapterRewardIsClaimed()

@@ -23,6 +23,8 @@ namespace GameServer
             ChannelInfoNotice channels = new ChannelInfoNotice { type = DataHandleType.add };
             channels.list.Add(Channel(p, ChannelType.sys));
             channels.list.Add(Channel(p, ChannelType.star));
+            if (p.UnionId > 0) channels.list.Add(Channel(p, ChannelType.union));
+            else p.Channels.Remove(ChannelType.union);
             Send(channels);
             if (p.Tasks == null)
             {
@@ -50,7 +52,7 @@ namespace GameServer
             TaskNotice tasks = new TaskNotice { type = DataHandleType.add };
             tasks.TaskList.AddRange(p.Tasks.Values);
             Send(tasks);
-            WatchTasks(p, this);
+            Watch(p, this);
             Send(new RewardCountNotice { rewardCount = ChronicleRewardCount(p) });
         }
 
@@ -106,7 +108,8 @@ namespace GameServer
             item.userId = p.UserId;
             item.userName = p.Name;
             item.starId = p.StarId;
-            item.unionName = string.Empty;
+            item.unionName = world.UnionOf(p) != null ? world.UnionOf(p).Name : string.Empty;
+            item.jobType = world.UnionOf(p) != null ? world.UnionOf(p).JobOf(p) : item.jobType;
             item.reportIdstr = req.reportIdstr ?? string.Empty;
             if (req.type == ChatContetnType.VOICE) item.voiceData = req.voiceData;
             else item.wordDate = req.wordDate;
@@ -114,7 +117,8 @@ namespace GameServer
             notice.list.Add(item);
             foreach (Player o in world.Players.Values)
             {
-                if (o.StarId == p.StarId && o.Channels.ContainsKey(req.channelType)) Push(o, notice);
+                bool inChannel = req.channelType == ChannelType.union ? o.UnionId == p.UnionId : o.StarId == p.StarId;
+                if (inChannel && o.Channels.ContainsKey(req.channelType)) Push(o, notice);
             }
         }
 
@@ -164,22 +168,29 @@ namespace GameServer
         {
             Player p = player;
             if (p == null) return;
-            Player to = world.ByName(req.userName);
+            Union union = req.unionId > 0 ? world.UnionOf(p) : null;
+            Player to = req.unionId > 0 ? null : world.PlayerNamed(req.userName);
+            List<Player> receivers = union != null && union.Id == req.unionId ? union.Members.FindAll(m => m != p) : new List<Player>();
             int res = 0;
-            if (to == null) res = 19804011;              // no such player
-            else if (to == p) res = 19804012;            // not to oneself
+            if (req.unionId > 0 && (union == null || union.Id != req.unionId)) res = 20189;     // not in that union
+            else if (req.unionId <= 0 && to == null) res = 19804011;   // no such player
+            else if (to == p) res = 19804012;                         // not to oneself
             Send(new ResSendMail { res = res });
             if (res != 0) return;
-            MailInfo copy = NewMail(EnumMailType.send, req.content, p.Name, to.Name, p.UserId);
+            if (to != null) receivers.Add(to);
+            MailInfo copy = NewMail(EnumMailType.send, req.content, p.Name, to != null ? to.Name : string.Empty, p.UserId);
             p.Mails.Add(copy);
             MailNotice mine = new MailNotice { type = DataHandleType.add };
             mine.mailInfoList.Add(copy);
             Send(mine);
-            MailInfo received = NewMail(EnumMailType.receive, req.content, p.Name, to.Name, p.UserId);
-            to.Mails.Add(received);
-            MailNotice theirs = new MailNotice { type = DataHandleType.add };
-            theirs.mailInfoList.Add(received);
-            Push(to, theirs);
+            foreach (Player r in receivers)
+            {
+                MailInfo received = NewMail(union != null ? EnumMailType.group : EnumMailType.receive, req.content, p.Name, r.Name, p.UserId);
+                r.Mails.Add(received);
+                MailNotice theirs = new MailNotice { type = DataHandleType.add };
+                theirs.mailInfoList.Add(received);
+                Push(r, theirs);
+            }
         }
 
         // ---------------------------------------------------------------- black list
@@ -294,8 +305,9 @@ namespace GameServer
             return changed;
         }
 
-        // While the player is online, a task whose condition comes true (an upgrade ends) is pushed as it happens.
-        void WatchTasks(Player p, Session online)
+        // While the player is online, a task whose condition comes true (an upgrade ends) is pushed as it happens,
+        // and the union channel comes and goes with the union.
+        void Watch(Player p, Session online)
         {
             world.At(World.Now() + 1000, () =>
             {
@@ -306,7 +318,14 @@ namespace GameServer
                     notice.TaskList.AddRange(p.Tasks.Values);
                     Push(p, notice);
                 }
-                WatchTasks(p, online);
+                if ((p.UnionId > 0) != p.Channels.ContainsKey(ChannelType.union))
+                {
+                    ChannelInfoNotice channel = new ChannelInfoNotice { type = p.UnionId > 0 ? DataHandleType.add : DataHandleType.remove };
+                    channel.list.Add(Channel(p, ChannelType.union));
+                    if (p.UnionId == 0) p.Channels.Remove(ChannelType.union);
+                    Push(p, channel);
+                }
+                Watch(p, online);
             });
         }
 

@@ -29,14 +29,5 @@ namespace GameServer
         {
             return nextMailId++;
         }
-
-        public Player ByName(string name)
-        {
-            foreach (Player p in Players.Values)
-            {
-                if (p.Name == name) return p;
-            }
-            return null;
-        }
     }
 }
