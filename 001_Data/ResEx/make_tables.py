@@ -975,8 +975,9 @@ for cells in ROWS["t_task"]:
             cells.update(target="60001")
 LANG[19000001] = ("拥有1级指挥中心", "Have a level 1 Command Center")
 LANG[30150] = ("金币", "Coins")
-# chronicle: the galaxy's chapters (category 1) run one after another from the world's start; each planet's
-# (category 2) counts its commanders
+# chronicle: the galaxy's chapters (category 1) run from the world's start for their time, each unlocked once the
+# one before is reached (the first is over and reached, the third stays locked); each planet's record (category 2)
+# counts its commanders
 table("t_chronicle", "t_id:i name:s category:i type:i unlock:i predecessors:i chronicletarget:s targetValue:i "
                      "marquee:i target_display:s openfunction:s time:i reward_range:i targetReward:s "
                      "function_display:s targetDescription:s objectiveDescription:s")

@@ -360,8 +360,8 @@ namespace GameServer
     
         // ---------------------------------------------------------------- chronicle
         // t_chronicle rows of category 1 are the galaxy's chapters, of category 2 each planet's; a chapter runs
-        // from the world's start for its time (seconds), unlocked once its predecessor has run out; its rate
-        // is the number of commanders in the galaxy (on the planet)
+        // from the world's start for its time (seconds), unlocked once its predecessor is reached; its rate is
+        // the number of commanders in the galaxy (on the planet)
         GalaxyInfo Chapter(Player p, t_chronicleBean c)
         {
             GalaxyInfo g = new GalaxyInfo();
@@ -370,7 +370,7 @@ namespace GameServer
             g.isOver = World.Now() >= g.deadline;
             t_chronicleBean before;
             g.isUnlocked = c.predecessors == 0 || (Tables.Map<t_chronicleBean>().TryGetValue(c.predecessors, out before)
-                && World.Now() >= world.ChronicleStart + before.time * 1000L);
+                && ChronicleBase(before, 0).isFinished);
             g.rewardPrivilege = true;
             g.isGetReward = p.ChroniclesClaimed.Contains(c.t_id);
             return g;
