@@ -176,6 +176,7 @@ namespace GameServer
             bags.recruitInfo.AddRange(p.RecruitBags);
             Send(bags);
             SendMapState(p);
+            SendWarReportInfo(p);
             UnionAfterLogin(p);
             SendChatMailTaskState();
         }
