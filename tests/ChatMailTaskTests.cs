@@ -48,7 +48,7 @@ public class ChatMailTaskTests
             "type ReceiverInput Carla\ntype ContentInput Hello Carla\nclick SendButton\nwait 1\nscreen\n");
         Assert.Contains(Notify + "No player has this name", bob);
         Assert.Single(Regex.Matches(bob, "UIRoot/SendMailView/SendButton"));   // open after the refusal, closed after the send
-        string screen = GameRun.Host(GameRun.Enter + "click MailTip\nwait 1\nscreen\n", carol);
+        string screen = GameRun.Host(GameRun.Enter + "wait 1\nclick MailTip\nwait 1\nscreen\n", carol);
         Assert.Contains(Mail + "MailListView/Child0/MailCell(Clone)/CellTitle\tText\tFrom:Bodo", screen);
         Assert.Contains(Mail + "MailListView/Child0/MailCell(Clone)/CellContent\tText\tHello Carla", screen);
         Assert.Contains(Mail + "TopicTxt\tText\tMail from Bodo", screen);

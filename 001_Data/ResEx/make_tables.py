@@ -1018,7 +1018,7 @@ LANG.update({
     19804011: ("没有这个名字的玩家", "No player has this name"),
     19804012: ("不能给自己写邮件", "You cannot write to yourself"),
 })
-row("t_Reward", t_id=20, reward="5+100")      # the welcome mail's props
+row("t_Reward", t_id=900, reward="5+100")     # the welcome mail's props
 # black list and a player's detail
 LANG.update({
     20213: ("黑名单为空", "Your black list is empty"),

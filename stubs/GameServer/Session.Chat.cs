@@ -13,7 +13,7 @@ namespace GameServer
         // no limit; seconds between two lines (303)
         const int ChatCountPerDay = 300, ChatCooldown = 303;
         // the welcome mail's text (t_language) and props (t_Reward)
-        const int WelcomeText = 19804010, WelcomeReward = 20;
+        const int WelcomeText = 19804010, WelcomeReward = 900;
 
         // What the client keeps of chat, mail, the black list and tasks, sent after the player info and a reconnect.
         void SendChatMailTaskState()
