@@ -24,6 +24,17 @@ public class ChatMailTaskTests
         Assert.Contains(GameRun.MainCity + "NewLatestChatPanel/FirstChatText\tText\tBobby: Hello all", await dave);
     }
 
+    // A new union's founder gets its channel: the union tab takes a line, shown with the union's name.
+    [Fact]
+    public void UnionChannelOpensWithTheUnion()
+    {
+        string screen = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Ulla", 2) + "click MenuAlliance\nwait 1\n" +
+            "click thirdPopView\ntype InputFieldUnionName Owls\nclick CreattBtn\nwait 2\nclick BackButton\nclick ChatButton\n" +
+            "tab TagPanel 2\ntype InputFieldContent Hi owls\nclick SendBtn\nwait 2\nscreen\n");
+        Assert.Contains(Chat + "ChatListView/Child0/ChatCell(Clone)/NameText\tText\t[Owls]Ulla", screen);
+        Assert.Contains(Chat + "ChatListView/Child0/ChatCell(Clone)/WordTxt\tText\tHi owls", screen);
+    }
+
     [Fact]
     public void SecondLineWithinTheCooldownIsHeldBack()
     {
