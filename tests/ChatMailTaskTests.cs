@@ -53,15 +53,15 @@ public class ChatMailTaskTests
     public void MailReachesItsReceiver()
     {
         string carol = GameRun.NewDataFolder();
-        GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Carla", 1), carol);
+        GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Carina", 1), carol);
         string bob = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Bodo", 2) + "click MenuMail\nwait 1\n" +
             "click SendMailBtn\nwait 1\ntype ReceiverInput Nobodyhere\ntype ContentInput Hi\nclick SendButton\nwait 1\nscreen\n" +
-            "type ReceiverInput Carla\ntype ContentInput Hello Carla\nclick SendButton\nwait 1\nscreen\n");
+            "type ReceiverInput Carina\ntype ContentInput Hello Carina\nclick SendButton\nwait 1\nscreen\n");
         Assert.Contains(Notify + "No player has this name", bob);
         Assert.Single(Regex.Matches(bob, "UIRoot/SendMailView/SendButton"));   // open after the refusal, closed after the send
         string screen = GameRun.Host(GameRun.Enter + "wait 1\nclick MailTip\nwait 1\nscreen\n", carol);
         Assert.Contains(Mail + "MailListView/Child0/MailCell(Clone)/CellTitle\tText\tFrom:Bodo", screen);
-        Assert.Contains(Mail + "MailListView/Child0/MailCell(Clone)/CellContent\tText\tHello Carla", screen);
+        Assert.Contains(Mail + "MailListView/Child0/MailCell(Clone)/CellContent\tText\tHello Carina", screen);
         Assert.Contains(Mail + "TopicTxt\tText\tMail from Bodo", screen);
     }
 
