@@ -8,20 +8,40 @@ namespace GameServer
 {
     public partial class Session
     {
-        static readonly Random random = new Random();
+        static readonly Random recruitRandom = new Random();
 
-        static HeroDataNotice HeroNotice(DataHandleType type, IEnumerable<Hero> heroes)
+        static HeroDataNotice HeroesChanged(DataHandleType type, IEnumerable<Hero> heroes)
         {
             HeroDataNotice n = new HeroDataNotice { type = type };
             n.hero.AddRange(heroes);
             return n;
         }
 
-        static SkillNotice SkillNoticeOf(DataHandleType type, SkillInfo skill)
+        static SkillNotice SkillChanged(DataHandleType type, SkillInfo skill)
         {
             SkillNotice n = new SkillNotice { type = type };
             n.skill.Add(skill);
             return n;
+        }
+
+        // After the player info: the recruit bags, and the upgrades and drafts still running.
+        void SendSoldierAreaState(Player p)
+        {
+            RecruitInfoNotice bags = new RecruitInfoNotice { type = DataHandleType.add };
+            bags.recruitInfo.AddRange(p.RecruitBags);
+            Send(bags);
+            if (p.SoldierEvents.Count > 0)
+            {
+                SoldierEventNotice upgrades = new SoldierEventNotice();
+                upgrades.eventList.AddRange(p.SoldierEvents.Values);
+                Send(upgrades);
+            }
+            if (p.Drafts.Count > 0)
+            {
+                DraftNotice drafts = new DraftNotice();
+                drafts.eventList.AddRange(p.Drafts.ConvertAll(d => d.Event));
+                Send(drafts);
+            }
         }
 
         // ---------------------------------------------------------------- soldiers
@@ -29,7 +49,7 @@ namespace GameServer
         void On(ReqUpgradeSoldier req)
         {
             Player p = player;
-            SoldierData s = p == null ? null : p.Soldier(req.soldierType);
+            SoldierData s = p == null ? null : p.SoldierOfType(req.soldierType);
             if (s == null) return;
             t_soldierBean bean = Tables.Map<t_soldierBean>()[s.soldierCid];
             SoldierEvent running;
@@ -94,7 +114,7 @@ namespace GameServer
             Player p = player;
             t_soldier_techBean tech;
             if (p == null || !Tables.Map<t_soldier_techBean>().TryGetValue(req.techId, out tech)) return;
-            SoldierData s = p.Soldier(tech.soldier);
+            SoldierData s = p.SoldierOfType(tech.soldier);
             if (s.techPointCount <= 0) { Refuse(16130001); return; }
             if (tech.unlock_t_id != 0 && !s.techId.Exists(id => id / 100 == tech.unlock_t_id / 100 && id >= tech.unlock_t_id)) return;
             s.techId.RemoveAll(id => id / 100 == tech.tech_id);
@@ -106,7 +126,7 @@ namespace GameServer
         void On(ReqResetSoldierTechCount req)
         {
             Player p = player;
-            SoldierData s = p == null ? null : p.Soldier((int)req.type);
+            SoldierData s = p == null ? null : p.SoldierOfType((int)req.type);
             if (s == null || p.TechResets <= 0) return;
             Dictionary<int, t_soldier_techBean> rows = Tables.Map<t_soldier_techBean>();
             foreach (int id in s.techId) s.techPointCount += rows[id].level;
@@ -117,15 +137,83 @@ namespace GameServer
             Send(new SoldierTechCountNotice { count = p.TechResets, time = p.TechResetTime });
         }
 
+        // A draft: type 1 soldiers for the heroes of a troop's squads (the hero's position), paid per soldier (t_soldier of the hero's arms)
+        // and ended at its time (t_soldier.time ms per soldier) with the soldiers in the hero's squad; type 3 cancels.
+        void On(ReqRecruitSoldier req)
+        {
+            Player p = player;
+            Troop troop = p == null ? null : p.Troops.Find(t => t.uId == req.troopId);
+            if (troop == null) return;
+            DraftNotice notice = new DraftNotice();
+            ResRecruitSoldier res = new ResRecruitSoldier { cityId = req.cityId, troop = troop };
+            if (req.type == 3)
+            {
+                Draft d = p.Drafts.Find(x => x.Event.uId == req.eventId);
+                if (d == null) return;
+                p.Drafts.Remove(d);
+                p.Steel += d.Titanium;
+                p.H += d.H2;
+                p.Water += d.Water;
+                p.Coin += d.Cash;
+                notice.eventList.Add(new DraftEvent { uId = d.Event.uId, troopId = d.Event.troopId, squadId = d.Event.squadId, cityId = d.Event.cityId, type = DraftEventType.draftEnd });
+            }
+            else
+            {
+                p.Produce(World.Now());
+                List<Draft> drafts = new List<Draft>();
+                int titanium = 0, h2 = 0, water = 0, cash = 0;
+                foreach (RecruitSoldierInfo info in req.info)
+                {
+                    Hero h = p.HeroByUid(info.heroId);
+                    int squad = h == null || !troop.HeroIdList.Contains(h.uId) ? 0 : h.position;
+                    if (squad == 0 || info.count <= 0 || p.Drafts.Exists(x => x.Event.troopId == troop.uId && x.Event.squadId == squad)) return;
+                    t_soldierBean soldier = Tables.Map<t_soldierBean>()[p.SoldierOfType(Tables.Map<t_herolistBean>()[h.cId].amrs).soldierCid];
+                    Draft d = new Draft { Hero = h, Titanium = soldier.titanium * info.count, H2 = soldier.H2 * info.count, Water = soldier.water * info.count, Cash = soldier.cash * info.count };
+                    d.Event = new DraftEvent { uId = world.NextEventId(), num = info.count, troopId = troop.uId, squadId = squad, cityId = req.cityId, type = DraftEventType.drafting };
+                    d.Event.endTime = World.Now() + (long)soldier.time * info.count;
+                    drafts.Add(d);
+                    titanium += d.Titanium;
+                    h2 += d.H2;
+                    water += d.Water;
+                    cash += d.Cash;
+                }
+                if (p.Steel < titanium || p.H < h2 || p.Water < water || p.Coin < cash) { Refuse(10002); return; }
+                p.Steel -= titanium;
+                p.H -= h2;
+                p.Water -= water;
+                p.Coin -= cash;
+                foreach (Draft d in drafts)
+                {
+                    p.Drafts.Add(d);
+                    notice.eventList.Add(d.Event);
+                    world.At(d.Event.endTime, () => EndDraft(p, d));
+                }
+            }
+            Send(p.Resources());
+            Send(res);
+            Send(notice);
+        }
+
+        // The draft's end: the soldiers join the hero.
+        static void EndDraft(Player p, Draft d)
+        {
+            if (!p.Drafts.Remove(d)) return;
+            d.Hero.military += d.Event.num;
+            DraftNotice notice = new DraftNotice();
+            notice.eventList.Add(new DraftEvent { uId = d.Event.uId, num = d.Event.num, troopId = d.Event.troopId, squadId = d.Event.squadId, cityId = d.Event.cityId, endTime = d.Event.endTime, type = DraftEventType.draftEnd });
+            Push(p, notice);
+            Push(p, HeroesChanged(DataHandleType.modify, new[] { d.Hero }));
+        }
+
         // ---------------------------------------------------------------- heroes
 
         void On(ReqLockOrUnlockHero req)
         {
             Player p = player;
-            Hero h = p == null ? null : p.Hero(req.heroId);
+            Hero h = p == null ? null : p.HeroByUid(req.heroId);
             if (h == null) return;
             h.@protected = req.@lock;
-            Send(HeroNotice(DataHandleType.modify, new[] { h }));
+            Send(HeroesChanged(DataHandleType.modify, new[] { h }));
         }
 
         void On(ReqCheckRecruitPage req)
@@ -138,7 +226,7 @@ namespace GameServer
         }
 
         // The heroes of a bag by its weight_common "heroId+weight;...".
-        static List<Hero> Draw(World world, t_recruitBean bag, int count)
+        static List<Hero> DrawHeroes(World world, t_recruitBean bag, int count)
         {
             List<int[]> weights = new List<int[]>();
             int total = 0;
@@ -151,7 +239,7 @@ namespace GameServer
             List<Hero> heroes = new List<Hero>();
             for (int i = 0; i < count; i++)
             {
-                int pick = random.Next(total);
+                int pick = recruitRandom.Next(total);
                 foreach (int[] w in weights)
                 {
                     if (pick < w[1]) { heroes.Add(world.NewHero(w[0])); break; }
@@ -173,13 +261,52 @@ namespace GameServer
             if (goods == (int)GoodsTypeEnum.GoldCoin ? p.Coin < cost : p.Token < cost) { Refuse(20056); return; }
             if (goods == (int)GoodsTypeEnum.GoldCoin) p.Coin -= cost;
             else p.Token -= cost;
-            List<Hero> heroes = Draw(world, bag, count);
+            List<Hero> heroes = DrawHeroes(world, bag, count);
             p.Heroes.AddRange(heroes);
-            Send(HeroNotice(DataHandleType.add, heroes));
+            Send(HeroesChanged(DataHandleType.add, heroes));
             p.Produce(World.Now());
             Send(p.Resources());
             ResRecruitHeroNew res = new ResRecruitHeroNew();
             res.heroIdList.AddRange(heroes.ConvertAll(h => h.uId));
+            Send(res);
+        }
+
+        // Custom recruit: draws of the bag's ten-hero button, type 1 up to the count, 2 as long as the money lasts
+        // (at most t_anything 236 heroes), 3 both; reason 1 count reached, 2 money short, 3 hero limit reached.
+        void On(ReqCustomRecruitHero req)
+        {
+            Player p = player;
+            RecruitInfo info = p == null ? null : p.RecruitBags.Find(b => b.UId == req.bagUId);
+            if (info == null) return;
+            t_recruitBean bag = Tables.Map<t_recruitBean>()[info.bagCId];
+            string[] price = bag.button1.Split('+');
+            int goods = int.Parse(price[0]), cost = int.Parse(price[1]), count = int.Parse(price[2]);
+            int limit = req.type == 2 ? Tables.Any(236) : req.count;
+            ResCustomRecruitHero res = new ResCustomRecruitHero();
+            List<Hero> heroes = new List<Hero>();
+            while (true)
+            {
+                if (heroes.Count >= limit) { res.reason = 1; break; }
+                if ((goods == (int)GoodsTypeEnum.GoldCoin ? p.Coin : p.Token) < cost) { res.reason = 2; break; }
+                if (p.Heroes.Count + heroes.Count + count > p.HeroCountLimit) { res.reason = 3; break; }
+                if (goods == (int)GoodsTypeEnum.GoldCoin) p.Coin -= cost;
+                else p.Token -= cost;
+                res.recruitMoney += cost;
+                heroes.AddRange(DrawHeroes(world, bag, count));
+            }
+            foreach (Hero h in heroes)
+            {
+                int rank = Tables.Map<t_herolistBean>()[h.cId].rank;
+                if (rank <= 1) res.heroD++;
+                else if (rank == 2) res.heroC++;
+                else if (rank == 3) res.heroB++;
+                else res.heroAIdList.Add(h.cId);
+            }
+            res.allCount = heroes.Count;
+            p.Heroes.AddRange(heroes);
+            if (heroes.Count > 0) Send(HeroesChanged(DataHandleType.add, heroes));
+            p.Produce(World.Now());
+            Send(p.Resources());
             Send(res);
         }
 
@@ -201,7 +328,7 @@ namespace GameServer
             int exp = 0;
             foreach (long id in req.heroIdList)
             {
-                Hero h = p.Hero(id);
+                Hero h = p.HeroByUid(id);
                 if (h == null || h.troopId != 0 || h.@protected) { Send(new ResBreakHeroForExp { res = false }); return; }
                 heroes.Add(h);
                 exp += Tables.Map<t_herolistBean>()[h.cId].rank * 100;
@@ -213,7 +340,7 @@ namespace GameServer
             else p.Token -= cost;
             p.SkillExp += exp;
             foreach (Hero h in heroes) p.Heroes.Remove(h);
-            Send(HeroNotice(DataHandleType.remove, heroes));
+            Send(HeroesChanged(DataHandleType.remove, heroes));
             Send(p.RoleData());
             p.Produce(World.Now());
             Send(p.Resources());
@@ -225,18 +352,18 @@ namespace GameServer
         void On(ReqDeleteSkill req)
         {
             Player p = player;
-            SkillInfo s = p == null ? null : p.Skill(req.skillId);
+            SkillInfo s = p == null ? null : p.PoolSkill(req.skillId);
             if (s == null) return;
             if (s.learnHeroIdList.Count > 0) { Refuse(1037); return; }
             p.Skills.Remove(s);
-            Send(SkillNoticeOf(DataHandleType.remove, s));
+            Send(SkillChanged(DataHandleType.remove, s));
         }
 
         // A hero's skill at position 1/2/3 (first, second, awakened): modify upgrades it, remove forgets it.
         void On(ReqHandleHeroSkill req)
         {
             Player p = player;
-            Hero h = p == null ? null : p.Hero(req.heroId);
+            Hero h = p == null ? null : p.HeroByUid(req.heroId);
             if (h == null) return;
             int cId = req.skillPos == 1 ? h.fristSkillCId : req.skillPos == 2 ? h.secondSkillCId : h.wakeSkillCId;
             t_skillBean skill;
@@ -250,22 +377,22 @@ namespace GameServer
             }
             else if (req.type == DataHandleType.remove)
             {
-                SkillInfo pool = p.Skill(skill.baseId);
-                if (pool != null && pool.learnHeroIdList.Remove(h.uId)) Send(SkillNoticeOf(DataHandleType.modify, pool));
+                SkillInfo pool = p.PoolSkill(skill.baseId);
+                if (pool != null && pool.learnHeroIdList.Remove(h.uId)) Send(SkillChanged(DataHandleType.modify, pool));
                 cId = 0;
             }
             if (req.skillPos == 1) h.fristSkillCId = cId;
             else if (req.skillPos == 2) h.secondSkillCId = cId;
             else h.wakeSkillCId = cId;
-            Send(HeroNotice(DataHandleType.modify, new[] { h }));
+            Send(HeroesChanged(DataHandleType.modify, new[] { h }));
             if (req.type == DataHandleType.modify) Send(p.RoleData());
         }
 
         void On(ReqStudyHeroSkill req)
         {
             Player p = player;
-            Hero h = p == null ? null : p.Hero(req.heroId);
-            SkillInfo s = p == null ? null : p.Skill(req.skillId);
+            Hero h = p == null ? null : p.HeroByUid(req.heroId);
+            SkillInfo s = p == null ? null : p.PoolSkill(req.skillId);
             if (h == null || s == null || s.rate < 100) return;
             t_skillResearchBean research;
             if (Tables.Map<t_skillResearchBean>().TryGetValue(s.cId, out research) && research.learnLimit > 0 && s.learnHeroIdList.Count >= research.learnLimit) { Refuse(10182); return; }
@@ -273,8 +400,8 @@ namespace GameServer
             if (req.skillPos == 2) h.secondSkillCId = cId;
             else h.wakeSkillCId = cId;
             s.learnHeroIdList.Add(h.uId);
-            Send(HeroNotice(DataHandleType.modify, new[] { h }));
-            Send(SkillNoticeOf(DataHandleType.modify, s));
+            Send(HeroesChanged(DataHandleType.modify, new[] { h }));
+            Send(SkillChanged(DataHandleType.modify, s));
         }
     }
 }
