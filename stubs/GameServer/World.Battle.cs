@@ -47,7 +47,7 @@ namespace GameServer
             {
                 if (troop == null || !troop.HeroIdList.Contains(h.uId)) continue;
                 t_herolistBean bean = Tables.Map<t_herolistBean>()[h.cId];
-                SoldierData soldier = attacker.Soldier(bean.amrs);
+                SoldierData soldier = attacker.SoldierOfType(bean.amrs);
                 atk.Heroes.Add(h);
                 atk.User.heros.Add(NewWarHero(h.cId, soldier == null ? 0 : soldier.soldierCid, h.position, h.military, HeroLevel(h.exp), h.advancedCount));
             }
