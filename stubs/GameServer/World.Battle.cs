@@ -71,6 +71,7 @@ namespace GameServer
                 }
             }
 
+            bool fought = Alive(atk.User);
             ResFetchWarProcess process = new ResFetchWarProcess { brief = new BattleBrief() };
             BriefRoundData before = new BriefRoundData { index = 0 };
             foreach (WarHero h in atk.User.heros) before.texts.Add(BriefText(BriefEnter, HeroParam(h, true), Param(h.soldierBegin.ToString(), 4, true)));
@@ -108,9 +109,9 @@ namespace GameServer
                 process.process.Add(step);
                 process.brief.brief.Add(text);
             }
-            // 1 attacker won, 2 defender won; a fight that ends at the round limit is the defender's
+            // 1 attacker won, 2 defender won; a fight that ends at the round limit is the defender's; 0 no fight (no soldiers came)
             bool won = Alive(atk.User) && !Alive(dfd.User);
-            process.brief.brief.Add(new BriefRoundData { index = -1, texts = { BriefText(won ? BriefWin : BriefLose, Param(attacker.Name, 1, true)) } });
+            if (fought) process.brief.brief.Add(new BriefRoundData { index = -1, texts = { BriefText(won ? BriefWin : BriefLose, Param(attacker.Name, 1, true)) } });
 
             WarReport report = new WarReport();
             report.type = 0;
@@ -118,7 +119,7 @@ namespace GameServer
             report.dfdUId = dfd.Player == null ? 0 : dfd.Player.UserId;
             report.atkUser = atk.User;
             report.dfdUser = dfd.User;
-            report.result = won ? 1 : 2;
+            report.result = !fought ? 0 : won ? 1 : 2;
             report.tiledName = tile.buildingName;
             report.tiledType = tile.elementType;
             report.tiledLevel = guard == null ? 1 : guard.landLv;
