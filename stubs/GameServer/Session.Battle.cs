@@ -7,20 +7,46 @@ namespace GameServer
 {
     public partial class Session
     {
-        /// <summary>type 1 all personal reports, 2 those the player attacked in, 3 those defended; 4-7 (union, siege): none without a union.
-        /// Newest first, at most count, older than time when time is not 0; time echoed.</summary>
+        /// <summary>type 1 the player's reports, 2 those they attacked in, 3 those they defended in; 4 their union's, 5 its
+        /// attacks, 6 its defences, 7 its sieges (city tiles), sent as union reports. Newest first, at most count, older
+        /// than time when time is not 0; time echoed.</summary>
         void On(ReqFetchWarReport req)
         {
             Player p = player;
             if (p == null) return;
             ResFetchWarReport res = new ResFetchWarReport { type = req.type, time = req.time };
-            foreach (KeyValuePair<WarReport, bool> r in p.Reports)
+            List<WarReport> reports = p.Reports.ConvertAll(r => r.Key);
+            Union union = world.UnionOf(p);
+            if (req.type > 3)
             {
-                WarReport report = r.Key;
+                reports.Clear();
+                foreach (Player member in union == null ? new List<Player>() : union.Members)
+                {
+                    foreach (KeyValuePair<WarReport, bool> r in member.Reports)
+                    {
+                        if (!reports.Exists(k => k.warReportId == r.Key.warReportId)) reports.Add(r.Key);
+                    }
+                }
+                reports.Sort((a, b) => b.time.CompareTo(a.time));
+            }
+            long unionId = union == null ? 0 : union.Id;
+            foreach (WarReport report in reports)
+            {
                 if (res.reports.Count >= req.count) break;
                 if (req.time != 0 && report.time >= req.time) continue;
-                bool mine = report.type == 0 && (req.type == 1 || req.type == 2 && report.atkUId == p.UserId || req.type == 3 && report.dfdUId == p.UserId);
-                if (mine) res.reports.Add(report);
+                bool atk = req.type > 3 ? report.atkUnId == unionId : report.atkUId == p.UserId;
+                bool dfd = req.type > 3 ? report.dfdUnId == unionId : report.dfdUId == p.UserId;
+                bool kind = req.type == 2 || req.type == 5 ? atk : req.type == 3 || req.type == 6 ? dfd
+                    : req.type == 7 ? report.tiledType >= World.CityCentreElement : true;
+                if (!kind) continue;
+                if (req.type <= 3)
+                {
+                    res.reports.Add(report);
+                    continue;
+                }
+                WarReport unionReport = ProtoBuf.Serializer.DeepClone(report);
+                unionReport.type = 1;
+                res.reports.Add(unionReport);
             }
             Send(res);
         }

@@ -51,7 +51,11 @@ namespace GameServer
                 atk.Heroes.Add(h);
                 atk.User.heros.Add(NewWarHero(h.cId, soldier == null ? 0 : soldier.soldierCid, h.position, h.military, HeroLevel(h.exp), h.advancedCount));
             }
+            Union atkUnion = UnionOf(attacker);
+            atk.User.unionName = atkUnion == null ? string.Empty : atkUnion.Name;
             Side dfd = new Side { Player = Owner(tile) };
+            Union dfdUnion = UnionOf(dfd.Player);
+            dfd.User.unionName = dfdUnion == null ? string.Empty : dfdUnion.Name;
             dfd.User.userName = dfd.Player != null ? dfd.Player.Name : LanguageText(GuardName);
             t_guardBean guard;
             t_guardTroopBean guardTroop;
@@ -117,6 +121,8 @@ namespace GameServer
             report.type = 0;
             report.atkUId = attacker.UserId;
             report.dfdUId = dfd.Player == null ? 0 : dfd.Player.UserId;
+            report.atkUnId = atkUnion == null ? 0 : atkUnion.Id;
+            report.dfdUnId = dfdUnion == null ? 0 : dfdUnion.Id;
             report.atkUser = atk.User;
             report.dfdUser = dfd.User;
             report.result = !fought ? 0 : won ? 1 : 2;
