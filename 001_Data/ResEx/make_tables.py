@@ -419,6 +419,9 @@ LANG.update({
     # newbie buff
     10372: ("新手保护已结束", "Newbie protection has ended"), 19815007: ("新手保护", "Newbie protection"),
     19815008: ("剩余时间：", "Time left: "),
+    # union job and relation names (ToolsEx), apart from the personal info and rank texts at 10290-10293, 10301-10302
+    19809101: ("盟主", "Leader"), 19809102: ("副盟主", "Second leader"), 19809103: ("官员", "Officer"),
+    19809104: ("成员", "Member"), 19809111: ("友好", "Friendly"), 19809112: ("敌对", "Hostile"),
     # refusals of buying decree (the server's ResPrompt)
     90100101: ("今日购买次数已用完", "No decree purchases left"), 90100102: ("政令已满", "Decree is full"),
     90100103: ("金币不足", "Not enough coins"),

@@ -933,10 +933,10 @@ public static class ToolsEx
     {
         switch (job)
         {
-            case UnionJobType.leader: return BeanFactory.getLanguageContent(10290);
-            case UnionJobType.secondLeader: return BeanFactory.getLanguageContent(10291);
-            case UnionJobType.officer: return BeanFactory.getLanguageContent(10292);
-            default: return BeanFactory.getLanguageContent(10293);
+            case UnionJobType.leader: return BeanFactory.getLanguageContent(19809101);
+            case UnionJobType.secondLeader: return BeanFactory.getLanguageContent(19809102);
+            case UnionJobType.officer: return BeanFactory.getLanguageContent(19809103);
+            default: return BeanFactory.getLanguageContent(19809104);
         }
     }
 
@@ -947,8 +947,8 @@ public static class ToolsEx
     {
         switch (relation)
         {
-            case UnionRelationType.good: return BeanFactory.getLanguageContent(10301);
-            case UnionRelationType.bad: return BeanFactory.getLanguageContent(10302);
+            case UnionRelationType.good: return BeanFactory.getLanguageContent(19809111);
+            case UnionRelationType.bad: return BeanFactory.getLanguageContent(19809112);
             default: return BeanFactory.getLanguageContent(10300);
         }
     }
