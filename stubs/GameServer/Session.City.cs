@@ -18,6 +18,7 @@ namespace GameServer
             Dictionary<int, t_buildingBean> rows = Tables.Map<t_buildingBean>();
             CityBuildEvent open = p.BuildEvents.Find(e => e.cityId == city.uId && e.curCityBuildCId / 100 == building.cId / 100);
             long now = Now();
+            p.Produce(now);
             if (req.type == CityBuildHandleType.cityBuildUpgrade)
             {
                 t_buildingBean cur = rows[building.cId];
@@ -116,6 +117,7 @@ namespace GameServer
         static void FinishBuild(Player p, City city, CityBuildEvent evt)
         {
             p.BuildEvents.Remove(evt);
+            p.Produce(World.Now());     // what the old level gathered, before the new rises
             Building building = p.BuildingOf(city, evt.curCityBuildCId);
             building.cId = evt.curCityBuildCId + 1;
             CityBuildTechNotice notice = new CityBuildTechNotice();
@@ -199,6 +201,7 @@ namespace GameServer
         {
             Player p = player;
             if (p == null) return;
+            p.Produce(Now());
             // the client's rate: what one unit spent buys, in tenths; with tokens 100 units a token
             int rate = Tables.Any(119) / 10 + p.RoleBuff.exchange / 10;
             int spent = 0, bought = 0;
@@ -258,6 +261,7 @@ namespace GameServer
         {
             Player p = player;
             if (p == null || p.Occupier.unionId <= 0) return;
+            p.Produce(Now());
             // before the deadline the city is bought back with resources, after it for free
             if (req.type == (int)EnumShuhuiType.resource || Now() < p.RedeemDeadline)
             {
