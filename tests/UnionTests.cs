@@ -103,19 +103,23 @@ public class UnionTests
     public void LeaderAppointsKicksAndDisbands()
     {
         string leader = UnionWithMember("UnBoss", "UnCrew", "Anchors").leader;
-        // the member is the second row: the list is scrolled to its end before each click on a row
+        // the member is the second row: the list is scrolled to its end before each click on a row; first a city leader is
+        // asked for where the union has no city
         string[] screens = Screens(GameRun.Host(GameRun.Enter + "click MenuAlliance\nwait 1\nclick UnionMemberBtn\nwait 1\n" +
+            "set MemberListView 0\nclick memberCell(Clone)\nwait 1\nclick SetJobBtn\nclick CityLeaderBtn\nwait 2\nclick AppointBtn\nscreen\nclick BackButton\nwait 1\n" +
             "set MemberListView 0\nclick memberCell(Clone)\nwait 1\nclick SetJobBtn\nclick OfficeBtn\nwait 1\nset MemberListView 0\nscreen\n" +
             "click memberCell(Clone)\nwait 1\nclick PutoutBtn\nscreen\nclick okButton\nclick SetJobBtn\nclick OfficeBtn\nwait 1\n" +
             "set MemberListView 0\nclick memberCell(Clone)\nwait 1\nclick PutoutBtn\nclick okButton\nwait 1\nclick coordTxt\nscreen\n" +
             "click okButton\nclick BackButton\nclick UnionMgrBtn\nclick BreakBtn\nclick okButton\nwait 2\nscreen\n", leader));
-        Assert.Contains("memberCell(Clone)/UserName\tText\tUnCrew", screens[1]);
-        Assert.Contains("memberCell(Clone)/WorkTxt\tText\tOfficer", screens[1]);
-        Assert.Contains("thirdPopView(Clone)/contentText\tText\tOnly a plain member can be kicked or appointed", screens[2]);
-        Assert.DoesNotContain("memberCell(Clone)/UserName\tText\tUnCrew", screens[3]);
-        Assert.Matches("thirdPopView\\(Clone\\)/contentText\tText\t[^\n]*\\([0-9]+,[0-9]+\\)", screens[3]);
-        Assert.DoesNotContain(Main, screens[4]);
-        Assert.DoesNotContain(Manager, screens[4]);
+        Assert.Contains("UIRoot/SetUnionCityLeaderView/NOUniontCityText\tText\tThe union has no cities", screens[1]);
+        Assert.Contains(Notify + "Choose a city", screens[1]);
+        Assert.Contains("memberCell(Clone)/UserName\tText\tUnCrew", screens[2]);
+        Assert.Contains("memberCell(Clone)/WorkTxt\tText\tOfficer", screens[2]);
+        Assert.Contains("thirdPopView(Clone)/contentText\tText\tOnly a plain member can be kicked or appointed", screens[3]);
+        Assert.DoesNotContain("memberCell(Clone)/UserName\tText\tUnCrew", screens[4]);
+        Assert.Matches("thirdPopView\\(Clone\\)/contentText\tText\t[^\n]*\\([0-9]+,[0-9]+\\)", screens[4]);
+        Assert.DoesNotContain(Main, screens[5]);
+        Assert.DoesNotContain(Manager, screens[5]);
     }
 
     [Fact]
@@ -144,5 +148,15 @@ public class UnionTests
         Assert.Contains("MarkCell(Clone)/coordTxt\tButton\t60,200", screens[1]);
         Assert.DoesNotContain("MarkCell(Clone)", screens[2]);
         Assert.Contains("UIRoot/UnionMarkView/NOMarkTipTxt\tText\tNo marks yet", screens[2]);
+    }
+
+    [Fact]
+    public void UnionPowerListsTheUnionCityTypesAndTheSubordinates()
+    {
+        string screen = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("UnRuler", 1) + CreateUnion("Realm") +
+            "click UnionShengWangBtn\nwait 2\ntab TopTogPanel 1\nwait 1\nscreen\n");
+        Assert.Contains("UIRoot/UnionPowerView/TypeListContent/TypeCell(Clone)/TypeName\tText\tMain Base", screen);
+        Assert.Contains("UIRoot/UnionPowerView/TypeListContent/TypeCell(Clone)/TypeNum\tText\t0", screen);
+        Assert.Contains("UIRoot/UnionPowerView/NOUnionUnderText\tText\tNo subordinates", screen);
     }
 }

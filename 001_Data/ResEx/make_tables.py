@@ -944,6 +944,7 @@ LANG.update({
 ANY_VALUES[66] = 1     # Command Center level a new union needs
 ANY_VALUES[68] = 50    # coin a new union costs
 ANY_VALUES[74] = 0     # strength a donation needs
+row("t_icon_building", t_id=2, iconSmall="icon_union_city_2")     # the union-city type (t_guard occupyType 2)
 table("t_union", "t_id:i level:i exp:i UpperLimit:i official:i prestige:i resource:s")
 for lv, exp, limit in ((0, 0, 0), (1, 1000, 50), (2, 3000, 55), (3, 6000, 60), (4, 10000, 65), (5, 15000, 70)):
     row("t_union", t_id=lv, level=lv, exp=exp, UpperLimit=limit, official=2 + lv, prestige=100 * lv)

@@ -243,7 +243,7 @@ namespace GameServer
             {
                 foreach (Player m in u.Members)
                 {
-                    TerritoryInfo led = u.Territories.Find(t => t.leaderId == m.UserId);
+                    TerritoryInfo led = world.TerritoriesOf(u).Find(t => t.leaderId == m.UserId);
                     res.MemberList.Add(new UnionMemberInfo
                     {
                         userId = m.UserId, job = u.JobOf(m), nextLeaderId = u.NextLeaderId, userName = m.Name,
@@ -356,20 +356,27 @@ namespace GameServer
         {
             Union u = world.UnionOf(player);
             ResTerritory res = new ResTerritory();
-            if (u != null) res.territoryList.AddRange(u.Territories);
+            if (u != null) res.territoryList.AddRange(world.TerritoriesOf(u));
             Send(res);
         }
 
+        // the players this union holds (their OccupyUnion)
         void On(ReqOccupiedUser req)
         {
-            Send(new ResOccupiedUser());
+            Union u = world.UnionOf(player);
+            ResOccupiedUser res = new ResOccupiedUser();
+            foreach (Player q in world.Players.Values)
+            {
+                if (u != null && q.Occupier.unionId == u.Id) res.occupiedUserList.Add(new OccupiedUser { userName = q.Name, starId = q.StarId, point = World.PointOf(q) });
+            }
+            Send(res);
         }
 
         void On(ReqTerritoryWithTKYS req)
         {
             Union u = world.UnionOf(player);
             ResTerritoryWithTKYS res = new ResTerritoryWithTKYS();
-            if (u != null) res.territoryList.AddRange(u.Territories);
+            if (u != null) res.territoryList.AddRange(world.TerritoriesOf(u));
             Send(res);
         }
 
@@ -377,10 +384,8 @@ namespace GameServer
         {
             Union u = world.UnionOf(player);
             Player q = MemberOf(u, req.userId);
-            TerritoryInfo t = u == null ? null : u.Territories.Find(x => x.tileId == req.tileId);
-            if (q == null || t == null) return;
-            t.leaderId = q.UserId;
-            t.leaderName = q.Name;
+            if (q == null || !world.TerritoriesOf(u).Exists(t => t.tileId == req.tileId)) return;
+            u.CityLeaders[req.tileId] = q.UserId;
         }
 
         void On(ReqRelationshipList req)

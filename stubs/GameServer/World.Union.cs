@@ -28,7 +28,7 @@ namespace GameServer
         public readonly List<UnionLog> Log = new List<UnionLog>();
         public readonly Dictionary<long, UnionRelationType> Relations = new Dictionary<long, UnionRelationType>();
         public readonly List<UnionMarkInfo> Marks = new List<UnionMarkInfo>();
-        public readonly List<TerritoryInfo> Territories = new List<TerritoryInfo>();
+        public readonly Dictionary<int, long> CityLeaders = new Dictionary<int, long>();     // t_npcCityInfo id -> member
 
         public Player Leader
         {
@@ -136,6 +136,36 @@ namespace GameServer
                 else if (r.Value == UnionRelationType.bad) my.badUnionIdList.Add(r.Key);
             }
             return my;
+        }
+
+        public const int UnionCity = 2;     // t_guard.occupyType of a union city (the client's OccupyType.UNION_CITY)
+
+        /// <summary>The union's cities: the tiles its members hold whose t_guard row is a union city's, each with the
+        /// t_npcCityInfo row at its place and the leader appointed there.</summary>
+        public List<TerritoryInfo> TerritoriesOf(Union u)
+        {
+            List<TerritoryInfo> list = new List<TerritoryInfo>();
+            foreach (MapTileInfo tile in Tiles.Values)
+            {
+                Data.Beans.t_guardBean guard;
+                Player owner;
+                if (!Players.TryGetValue(tile.playerId, out owner) || owner.UnionId != u.Id
+                    || !Tables.Map<Data.Beans.t_guardBean>().TryGetValue(tile.elementType, out guard) || guard.occupyType != UnionCity) continue;
+                TerritoryInfo t = new TerritoryInfo { type = tile.elementType, starId = tile.starId, point = tile.coord, leaderName = string.Empty };
+                foreach (Data.Beans.t_npcCityInfoBean city in Tables.Map<Data.Beans.t_npcCityInfoBean>().Values)
+                {
+                    if (city.coordX == tile.coord.x && city.coordY == tile.coord.y && city.starId == tile.starId.ToString()) t.tileId = city.t_id;
+                }
+                long leaderId;
+                Player leader;
+                if (u.CityLeaders.TryGetValue(t.tileId, out leaderId) && Players.TryGetValue(leaderId, out leader) && leader.UnionId == u.Id)
+                {
+                    t.leaderId = leader.UserId;
+                    t.leaderName = leader.Name;
+                }
+                list.Add(t);
+            }
+            return list;
         }
 
         /// <summary>The main city's place, where a player is shown in the union's lists.</summary>
