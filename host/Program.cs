@@ -242,7 +242,8 @@ public static class Host
         catch (Exception e) { Debug.LogException(e); }
     }
 
-    // A Slider's value, a Toggle's isOn or a ScrollRect's vertical position (1 top, 0 bottom); it fires onValueChanged.
+    // A Slider's value, a Toggle's isOn or a ScrollRect's vertical position (1 top, 0 bottom); the control fires its
+    // onValueChanged.
     public static void Set(string path, string value)
     {
         GameObject go = Find(path);

@@ -101,7 +101,7 @@ namespace GameServer
             Troop troop = p.Troops.Find(t => t.uId == req.troopId);
             if (troop == null || p.Marches.Exists(e => e.troopId == req.troopId)) return;
             MarchEvent march = new MarchEvent();
-            march.uId = world.NextMapEventId();
+            march.uId = world.NextEventId();
             march.type = MarchEvtType.evtGoOut;
             march.troopId = req.troopId;
             march.userId = p.UserId;
@@ -114,6 +114,7 @@ namespace GameServer
             march.filedType = EnumFieldType.warnField;
             world.MarchHandles[march.uId] = req.type;
             p.Marches.Add(march);
+            Send(World.SetStatus(p, march.troopId, World.StatusDepart));
             SendMarch(p, march);
             long end = march.endTime;
             world.At(end, () => MarchEnd(world, p, march.uId, end));
@@ -136,6 +137,7 @@ namespace GameServer
                 evt.type = MarchEvtType.eveOver;
                 p.Marches.Remove(evt);
                 world.MarchHandles.Remove(uId);
+                Push(p, World.SetStatus(p, evt.troopId, World.StatusWait));
                 SendMarch(p, evt);
                 return;
             }
@@ -152,6 +154,11 @@ namespace GameServer
                 MapTiledNotice changed = new MapTiledNotice();
                 changed.tiledInfoList.Add(taken);
                 foreach (Player online in world.Players.Values) Push(online, changed);
+                // the prestige the tile's guard row gives its taker
+                t_guardBean guard;
+                if (Tables.Map<t_guardBean>().TryGetValue(tile.elementType, out guard))
+                    p.Prestige.value = System.Math.Min(p.Prestige.limit, p.Prestige.value + guard.prestige);
+                Push(p, p.RoleData());
                 Push(p, new tiledChangeNotice { land = world.Land(p), forces = p.Forces, oldMaxForces = p.OldMaxForces });
                 if (old != null) Push(old, new tiledChangeNotice { land = world.Land(old) });
             }
@@ -159,6 +166,7 @@ namespace GameServer
             {
                 // garrisoned: it stays on the tile until called back
                 evt.type = MarchEvtType.evtQuartere;
+                Push(p, World.SetStatus(p, evt.troopId, World.StatusGarrison));
                 SendMarch(p, evt);
                 return;
             }
@@ -173,6 +181,7 @@ namespace GameServer
             evt.endPoint = home;
             evt.startTime = now;
             evt.endTime = now + System.Math.Max(1000, duration);
+            Push(p, World.SetStatus(p, evt.troopId, World.StatusGoBack));
             SendMarch(p, evt);
             long end = evt.endTime;
             world.At(end, () => MarchEnd(world, p, evt.uId, end));
@@ -232,6 +241,8 @@ namespace GameServer
             troop.HeroIdList.Remove(hero.uId);
             hero.troopId = 0;
             hero.position = 0;
+            hero.statusList.Clear();
+            hero.statusList.Add(new HeroStatus { heroStatus = World.StatusNotInTroop });
             if (troop.HeroIdList.Count == 0) p.Troops.Remove(troop);
             else if (!res.troopList.Contains(troop)) res.troopList.Add(troop);
             if (!res.heroList.Contains(hero)) res.heroList.Add(hero);
@@ -244,6 +255,8 @@ namespace GameServer
             troop.HeroIdList.Add(hero.uId);
             hero.troopId = troop.uId;
             hero.position = position;
+            hero.statusList.Clear();
+            hero.statusList.Add(new HeroStatus { heroStatus = World.StatusWait });
             if (!res.troopList.Contains(troop)) res.troopList.Add(troop);
             if (!res.heroList.Contains(hero)) res.heroList.Add(hero);
         }
@@ -296,7 +309,7 @@ namespace GameServer
             }
             City city = p.Cities.Find(c => c.starId == req.starId && c.coord.x == req.point.x && c.coord.y == req.point.y);
             MapBuildEvent build = new MapBuildEvent();
-            build.uId = world.NextMapEventId();
+            build.uId = world.NextEventId();
             build.type = type;
             build.starId = req.starId;
             build.point = req.point;
@@ -332,7 +345,7 @@ namespace GameServer
             long seconds = Tables.Map<t_guardBean>().TryGetValue(tile.elementType, out guard) ? guard.time : 0;
             long now = World.Now();
             MapBuildEvent giveUp = new MapBuildEvent();
-            giveUp.uId = world.NextMapEventId();
+            giveUp.uId = world.NextEventId();
             giveUp.type = MapBuildEvtType.giveUp;
             giveUp.starId = req.starId;
             giveUp.point = req.point;
@@ -406,6 +419,9 @@ namespace GameServer
                     t_buildBean bean;
                     city.level = Tables.Map<t_buildBean>().TryGetValue(element, out bean) ? bean.level : 1;
                     Push(p, new CityChangeNotice { cityId = city.uId, type = how, City = city });
+                    ResCityBuff buff = new ResCityBuff();
+                    buff.cityBuff.Add(p.CityBuff(city));
+                    Push(p, buff);
                 }
             }
             evt.type = MapBuildEvtType.end;

@@ -88,14 +88,16 @@ namespace GameServer
             if (p.Coin < coin) { Refuse(20056); return; }
             p.Coin -= coin;
             world.CreateUnion(p, name);
-            Send(new resourseNotice { coin = p.Coin, steel = p.Steel, H = p.H, water = p.Water, crystal = p.Crystal, resourceLimit = Tables.Any(9) });
+            Send(p.Resources());
             Send(new ResCreatUnion { myUnion = world.MyUnionOf(p) });
         }
 
         void On(ReqUnionList req)
         {
             ResUnionList res = new ResUnionList();
-            foreach (Union u in world.Unions.Values)
+            List<Union> unions = new List<Union>(world.Unions.Values);
+            unions.Sort((a, b) => b.Applicants.Contains(player).CompareTo(a.Applicants.Contains(player)));   // the ones applied to first
+            foreach (Union u in unions)
             {
                 res.unionItemInfoList.Add(new UnionItemInfo
                 {
@@ -211,6 +213,7 @@ namespace GameServer
             Player p = player;
             Union u = world.UnionOf(p);
             if (u == null) return;
+            p.Produce(Now());
             if (req.steel < 0 || req.crystal < 0 || req.h2 < 0 || req.water < 0 || req.steel + req.crystal + req.h2 + req.water <= 0
                 || req.steel > p.Steel || req.crystal > p.Crystal || req.h2 > p.H || req.water > p.Water)
             {
@@ -240,7 +243,7 @@ namespace GameServer
             {
                 foreach (Player m in u.Members)
                 {
-                    TerritoryInfo led = u.Territories.Find(t => t.leaderId == m.UserId);
+                    TerritoryInfo led = world.TerritoriesOf(u).Find(t => t.leaderId == m.UserId);
                     res.MemberList.Add(new UnionMemberInfo
                     {
                         userId = m.UserId, job = u.JobOf(m), nextLeaderId = u.NextLeaderId, userName = m.Name,
@@ -353,20 +356,27 @@ namespace GameServer
         {
             Union u = world.UnionOf(player);
             ResTerritory res = new ResTerritory();
-            if (u != null) res.territoryList.AddRange(u.Territories);
+            if (u != null) res.territoryList.AddRange(world.TerritoriesOf(u));
             Send(res);
         }
 
+        // the players this union holds (their OccupyUnion)
         void On(ReqOccupiedUser req)
         {
-            Send(new ResOccupiedUser());
+            Union u = world.UnionOf(player);
+            ResOccupiedUser res = new ResOccupiedUser();
+            foreach (Player q in world.Players.Values)
+            {
+                if (u != null && q.Occupier.unionId == u.Id) res.occupiedUserList.Add(new OccupiedUser { userName = q.Name, starId = q.StarId, point = World.PointOf(q) });
+            }
+            Send(res);
         }
 
         void On(ReqTerritoryWithTKYS req)
         {
             Union u = world.UnionOf(player);
             ResTerritoryWithTKYS res = new ResTerritoryWithTKYS();
-            if (u != null) res.territoryList.AddRange(u.Territories);
+            if (u != null) res.territoryList.AddRange(world.TerritoriesOf(u));
             Send(res);
         }
 
@@ -374,10 +384,8 @@ namespace GameServer
         {
             Union u = world.UnionOf(player);
             Player q = MemberOf(u, req.userId);
-            TerritoryInfo t = u == null ? null : u.Territories.Find(x => x.tileId == req.tileId);
-            if (q == null || t == null) return;
-            t.leaderId = q.UserId;
-            t.leaderName = q.Name;
+            if (q == null || !world.TerritoriesOf(u).Exists(t => t.tileId == req.tileId)) return;
+            u.CityLeaders[req.tileId] = q.UserId;
         }
 
         void On(ReqRelationshipList req)

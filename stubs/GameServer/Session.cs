@@ -172,10 +172,9 @@ namespace GameServer
             SendActivitiesAtLogin();
             SendLoginNotices(p);
             SendBuildEvents(p);
-            RecruitInfoNotice bags = new RecruitInfoNotice { type = DataHandleType.add };
-            bags.recruitInfo.AddRange(p.RecruitBags);
-            Send(bags);
+            SendSoldierAreaState(p);
             SendMapState(p);
+            SendWarReportInfo(p);
             UnionAfterLogin(p);
             SendChatMailTaskState();
         }
@@ -216,6 +215,7 @@ namespace GameServer
             res.H = p.H;
             res.water = p.Water;
             res.crystal = p.Crystal;
+            res.leadership = p.Prestige.value;      // the client sets its prestige from this
             Send(res);
         }
 
