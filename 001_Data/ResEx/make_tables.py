@@ -724,7 +724,7 @@ LANG.update({
 row("t_prop", t_id=24, type=1, icon=24, name=L("政令", "Decree"), chinesename="政令")   # energy cost of map buildings
 LANG.update({
     30124: ("兵站坐标：{0}", "Fortress at {0}"), 30125: ("分基地坐标：{0}", "Sub-base at {0}"),
-    30017: ("提示", "Notice"), 10034: ("建造条件", "Requirements"), 30018: ("建筑信息", "Building info"),
+    30017: ("提示", "Notice"), 30018: ("建筑信息", "Building info"),
     19801176: ("请输入名字", "Enter a name"), 20055: ("政令不足", "Not enough decree"),
 })
 table("t_output", "t_id:i all:s")                  # resource land output: "propId+perHour;..."
