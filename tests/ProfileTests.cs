@@ -35,6 +35,7 @@ public class ProfileTests
         string open = "click " + GameRun.MainCity + "PlayInfoPanel\nwait 2\n";
         string screen = GameRun.Host(NewPlayer("PfPia") + open + "screen\nclick UIRoot/PersonalInfoView/EditIntroButton\n" +
             "type CommonInputField Hello there\nclick MiddleButton\nwait 1\n", device);
+        Assert.Contains("UIRoot/PersonalInfoView/IntroduceText\tText\tNo introduction yet", screen);
         Assert.Matches("UIRoot/PersonalInfoView/RankText\tText\tRank: <color=white>[0-9]+</color>", screen);
         screen = GameRun.Host(GameRun.Enter + open + "screen\n", device);
         Assert.Contains("UIRoot/PersonalInfoView/IntroduceText\tText\tHello there", screen);
