@@ -567,7 +567,7 @@ LANG.update({
     # soldiers
     10113: ("兵种", "Soldier type"), 20338: ("预览", "Preview"), 16120001: ("科技", "Tech"),
     20222: ("属性", "Attributes"), 20223: ("下一阶", "Next grade"), 20224: ("已满级", "Max level"),
-    19801124: ("兵种预览", "Soldier preview"), 16120006: ("科技点：{0}", "Tech points: {0}"), 20039: ("Lv.{0}", "Lv.{0}"),
+    19801124: ("兵种预览", "Soldier preview"), 16120006: ("科技点：{0}", "Tech points: {0}"),
     20249: ("{0}", "{0}"), 20331: ("<color=#ff0707>{0}</color>", "<color=#ff0707>{0}</color>"),
     10058: ("升级", "Upgrade"), 30083: ("提升", "Improve"), 10060: ("取消", "Cancel"),
     20056: ("金币不足", "Not enough coin"), 20282: ("蓝图不足", "Not enough blueprints"),
