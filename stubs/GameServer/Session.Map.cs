@@ -18,14 +18,27 @@ namespace GameServer
             {
                 res.userId = owner.UserId;
                 res.userName = owner.Name;
+                Union union = world.UnionOf(owner);
+                if (union != null) res.unionName = union.Name;
             }
             Send(res);
         }
 
-        // The satellite map: owners of NPC cities and the union members' cities (no NPC cities are held here).
+        // The satellite map: owners of NPC cities (none are held here) and the other union members' main cities.
         void On(ReqMoonMap req)
         {
-            Send(new ResMoonMap());
+            ResMoonMap res = new ResMoonMap();
+            Union union = player == null ? null : world.UnionOf(player);
+            if (union != null)
+            {
+                foreach (Player m in union.Members)
+                {
+                    if (m == player) continue;
+                    City main = m.Cities.Find(c => c.elementType == World.MainCityElement);
+                    if (main != null) res.unionMemPosList.Add(main.coord);
+                }
+            }
+            Send(res);
         }
 
         /// <summary>After login: the player's marks, marches and map buildings, which the client loads only from these notices.</summary>
@@ -150,6 +163,7 @@ namespace GameServer
                 Player old = world.Owner(tile);
                 MapTileInfo taken = World.NewTile(tile.starId, tile.coord.x, tile.coord.y, tile.elementType);
                 taken.playerId = p.UserId;
+                taken.unionId = p.UnionId;
                 world.SetTile(taken);
                 MapTiledNotice changed = new MapTiledNotice();
                 changed.tiledInfoList.Add(taken);
@@ -396,6 +410,7 @@ namespace GameServer
                 int element = evt.type == MapBuildEvtType.dismantle ? World.NatureElement : evt.elementType;
                 changed = World.NewTile(evt.starId, evt.point.x, evt.point.y, element);
                 changed.playerId = p.UserId;
+                changed.unionId = p.UnionId;
                 changed.buildingName = evt.type == MapBuildEvtType.dismantle ? string.Empty : !string.IsNullOrEmpty(name) ? name : city != null ? city.name : p.Name;
                 world.SetTile(changed);
                 if (evt.type == MapBuildEvtType.dismantle)
