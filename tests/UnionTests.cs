@@ -159,4 +159,16 @@ public class UnionTests
         Assert.Contains("UIRoot/UnionPowerView/TypeListContent/TypeCell(Clone)/TypeNum\tText\t0", screen);
         Assert.Contains("UIRoot/UnionPowerView/NOUnionUnderText\tText\tNo subordinates", screen);
     }
+
+    [Fact]
+    public void PlayerInAUnionCannotTakeASecondInvitation()
+    {
+        string guest = NewPlayer("UnTwice");
+        foreach (string name in new[] { "Alpha", "Beta" })
+            NewPlayer("Un" + name, CreateUnion("Clan" + name) + "click UnionMgrBtn\ntype InputFieldSearch UnTwice\nclick SearchBtn\nwait 1\n");
+        // the tip stays open, so the view stays after the first invitation is taken
+        string screen = GameRun.Host(GameRun.Enter + "click MenuAlliance\nwait 1\nclick AgreeBtn\nwait 2\nscreen\nclick AgreeBtn\nwait 1\nscreen\n", guest);
+        Assert.Contains(Join + "InviteListContent/InviteCell(Clone)/UnionName\tText\tClanBeta", Screens(screen)[1]);
+        Assert.Contains("thirdPopView(Clone)/contentText\tText\tYou are already in a union", Screens(screen)[2]);
+    }
 }
