@@ -1188,6 +1188,15 @@ LANG.update({
     10155: ("更新失败", "Update failed"), 10156: ("文件列表损坏，请重试", "The file list is broken, please retry"),
     30035: ("跳过", "Skip"),
 })
+# the strong guide: 1 (step 82, done by claiming the main task's reward, MainInterfaceView.getPorp) then 2, its end
+table("t_newbie", "t_id:i steps:i next:i")
+table("t_newbie_step", "t_id:i describe:s sound:s guider:s fingermove:i")
+row("t_newbie", t_id=1, steps=82, next=2)
+row("t_newbie", t_id=2, steps=2, next=0)
+row("t_newbie_step", t_id=82, describe=L("指挥官，先看看星图，再领取任务奖励", "Commander, look at the star map, then claim your mission reward"),
+    sound="", guider="", fingermove=0)
+row("t_newbie_step", t_id=2, describe=L("这里是你的基地", "This is your base"), sound="", guider="", fingermove=0)
+LANG.update({19801203: ("基地建设完成", "Your base is ready")})
 
 
 # ================================================================ end of the areas' parts

@@ -24,6 +24,7 @@ public class GuideNewbie
         GameObject go = (GameObject)Object.Instantiate(Resources.Load<GameObject>("UI/Guide/Step_" + bean.steps));
         CurStep = go.getOrAddComponent<GuideStepInfo>();
         CurStep.Guide = this;
+        CurStep.Trigger = GuideEventId.AutoTrigger;
         SingletonEx<CommonCtr>.Singleton.createNewbie(go);
         CurStep.initWithParam(bean.steps);
         SingletonTemplate<GuideMgr>.Singleton.onStepStart(bean.steps);

@@ -6,7 +6,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.Networking;
 using UnityEngine.UI;
 
-public class GuideStepInfo : MonoBehaviour
+public class GuideStepInfo : MonoBehaviour, IPointerClickHandler
 {
     protected const string maskLayer = "GuideUI";
     protected const string targetLayer = "GuideProtected";
@@ -900,6 +900,17 @@ public class GuideStepInfo : MonoBehaviour
         return data;
     }
 
+
+    /// <summary>
+    /// 指针在引导内容上的一次点击(按下再抬起)
+    /// </summary>
+    public void OnPointerClick(PointerEventData eventData)
+    {
+        if (Doing && Type != OperateType.CodingEvent)
+        {
+            triggerClick();
+        }
+    }
 
     private void triggerDown()
     {

@@ -2,6 +2,7 @@
 // settings; screen points map to rectangles as if the screen were the world plane (nothing is drawn).
 namespace UnityEngine
 {
+    [RequireComponent(typeof(RectTransform))]
     public sealed class Canvas : Behaviour
     {
         public Camera worldCamera { get; set; }
