@@ -1,3 +1,11 @@
+extern alias server;
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text.RegularExpressions;
+using System.Threading;
 using System.Text;
 using Xunit;
 
@@ -40,5 +48,62 @@ public class GuideUpdateTests
         Assert.Contains("thirdPopView(Clone)/contentText\tText\tSize: 1 KB", output);
         Assert.True(System.IO.File.Exists(System.IO.Path.Combine(device, "Config", "res", "subpackage_1.bytes")));
         Assert.Contains("UIRoot/CommonView/NotifyText\tText\tNothing to download", output);
+    }
+
+    // A new player of a game shipped with the guide on (appconfig OpenGuide 1): guide 1 (its click opens the star map,
+    // claiming the main task ends it), then guide 2 (a click ends the guide).
+    [Fact]
+    public void NewPlayerIsGuidedStepByStepToTheGuidesEnd()
+    {
+        string output = GuideOnHost(GameRun.Enter + GameRun.CreatePlayer("Gwen", 3) + "screen\nclick ActivityTip\n" +
+            "click GuiderTxt\nwait 1\nclick SatelliteMaps\nwait 1\nclick MissionButton\nwait 2\nscreen\nclick GuiderTxt\nscreen\n");
+        const string Guide = "UIRoot/CommonView/GuideView/";
+        Assert.Contains(Guide + "Step_82(Clone)/GuiderTxt\tText\tCommander, look at the star map, then claim your mission reward", output);
+        Assert.Contains("no object: ActivityTip", output);
+        Assert.Contains(Guide + "Step_2(Clone)/GuiderTxt\tText\tThis is your base", output);
+        string end = output.Substring(output.LastIndexOf("UIRoot/CommonView/RollNotifier"));
+        Assert.Contains(GameRun.MainCity + "MainInterfaceView/New Game Object\tText\tYour base is ready", end);
+        Assert.Contains(GameRun.MainCity + "ActivityTip\tButton", end);
+        Assert.DoesNotContain(Guide + "Step_", end);
+    }
+
+    // The host shipped with OpenGuide 1, run against a server of its own on a free port.
+    static string GuideOnHost(string commands)
+    {
+        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        string folder = Path.Combine(Path.GetTempPath(), "game-guide-" + port);
+        foreach (string file in Directory.GetFiles(AppContext.BaseDirectory, "*", SearchOption.AllDirectories))
+        {
+            string target = Path.Combine(folder, Path.GetRelativePath(AppContext.BaseDirectory, file));
+            Directory.CreateDirectory(Path.GetDirectoryName(target));
+            File.Copy(file, target, true);
+        }
+        string android = Path.Combine(folder, "ResEx", "Android");
+        File.WriteAllText(Path.Combine(android, "ServerIndexConfig.bytes"), Regex.Replace(
+            File.ReadAllText(Path.Combine(android, "ServerIndexConfig.bytes")), "\"Port\": *[0-9]+", "\"Port\": " + port));
+        File.WriteAllText(Path.Combine(android, "appconfig.bytes"), Regex.Replace(
+            File.ReadAllText(Path.Combine(android, "appconfig.bytes")), "\"OpenGuide\": *[0-9]+", "\"OpenGuide\": 1"));
+        new Thread(() => server::GameServer.Program.Main(new[] { port.ToString() })) { IsBackground = true }.Start();
+        Thread.Sleep(500);
+        var start = new ProcessStartInfo("dotnet", Path.Combine(folder, "Host.dll"))
+        {
+            RedirectStandardInput = true,
+            RedirectStandardOutput = true,
+            RedirectStandardError = true,
+            UseShellExecute = false,
+        };
+        start.Environment["UNITY_PERSISTENT_DATA_PATH"] = GameRun.NewDataFolder();
+        using (Process host = Process.Start(start))
+        {
+            host.BeginErrorReadLine();
+            host.StandardInput.Write(commands);
+            host.StandardInput.Close();
+            string output = host.StandardOutput.ReadToEnd();
+            host.WaitForExit();
+            return output;
+        }
     }
 }
