@@ -165,16 +165,14 @@ namespace GameServer
             res.switchBuffNotice.recruitBatch = true;
             res.autoFjStatusNotice = p.AutoFj;
             res.myUnion = world.MyUnionOf(p);
-            SendActivitiesAtLogin();
+            SendMonthCardAtLogin();
             Send(res);
             ResCityBuff buff = new ResCityBuff();
             foreach (City city in p.Cities) buff.cityBuff.Add(p.CityBuff(city));
             Send(buff);
             SendLoginNotices(p);
             SendBuildEvents(p);
-            RecruitInfoNotice bags = new RecruitInfoNotice { type = DataHandleType.add };
-            bags.recruitInfo.AddRange(p.RecruitBags);
-            Send(bags);
+            SendSoldierAreaState(p);
             SendMapState(p);
             SendWarReportInfo(p);
             UnionAfterLogin(p);
