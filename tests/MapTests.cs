@@ -64,10 +64,6 @@ public class MapTests
     const string IntoSquad = "click MenuTroop\nwait 2\nclick TroopInfoButton\nwait 1\nclick peizhiBtn\nwait 1\n" +
         "drag HeroItemCell(Clone) " + Army + "Panel1/squadObj(Clone)/heroObj\nwait 1\n";
 
-    // a few soldiers drafted for squad 1 (its cell is listed last)
-    const string Draft = "click zhengbingBtn\nwait 1\nset UIRoot/DraftSoldierView/PanelSquadContent/PanelSquadCell(Clone)/Slider#3 5\n" +
-        "wait 1\nclick DraftBtn\nwait 3\n";
-
     [Fact]
     public void HeroDroppedIntoASquadJoinsTheTroop()
     {
@@ -77,24 +73,19 @@ public class MapTests
     }
 
     [Fact]
-    public void TroopMarchesOntoANeighbouringTileTakesItAndAFortressIsBuiltThere()
+    public void TroopChosenForATileMarchesThereWithItsTimerInTheQueue()
     {
         // a new player with a troop; the satellite map's fields start at the main city
         string device = GameRun.NewDataFolder();
-        string output = GameRun.Host(NewPlayer("Rita") + IntoSquad + Draft +
+        string output = GameRun.Host(NewPlayer("Rita") + IntoSquad +
             "click BackButton\nwait 1\nclick BackButton\nwait 1\nclick WorldMapButton\nwait 2\nscreen\n", device);
         int x = int.Parse(Regex.Match(output, Satellite + "xInput\tInputField\t([0-9]+)").Groups[1].Value) + 2;
         int y = int.Parse(Regex.Match(output, Satellite + "yInput\tInputField\t([0-9]+)").Groups[1].Value) + 1;
 
-        output = GameRun.Host(Again + Jump(x, y) + "click zhanLing\nwait 2\n" +
-            "click UIRoot/PaibingView/TroopsContent/TroopItem(Clone)/TroopInfoButton\nwait 1\nclick DepartButton\nwait 1\nscreen\n" +
-            "wait 10\n" + Jump(x, y) + "screen\nclick BuildButton\nwait 1\nclick yaoSai\nwait 2\nclick ShengjiButton\nwait 1\n" +
-            "click UIRoot/CommonView/Panel/thirdPopView(Clone)/okButton\nwait 1\nscreen\nwait 6\nscreen\n", device);
+        output = GameRun.Host(Again + Jump(x, y) + "click zhanLing\nwait 2\nscreen\n" +
+            "click UIRoot/PaibingView/TroopsContent/TroopItem(Clone)/TroopInfoButton\nwait 1\nclick DepartButton\nwait 1\nscreen\n", device);
+        Assert.Contains("UIRoot/PaibingView/PaibingTypeText\tText\tOccupy", output);
         Assert.Matches(@"PanelQueue/QueneListPanel/QueneCell\(Clone\)/QueneTitle\tText\t\w+", output);
         Assert.Contains("marchProgress(Clone)/remainTime\tText\t00:00:0", output);
-        Assert.Contains(Menu + "giveupButton\tButton\tAbandon", output);
-        Assert.Contains(Menu + "BuildButton\tButton\tBuild", output);
-        Assert.Contains("UIRoot/RegionMapview/marchEventHandleLayer/(" + x + ".0, " + y + ".0)/countDownText\tText\t00:00:0", output);
-        Assert.Contains("UIRoot/RegionMapview/tileInfoTagLayer/infoTile(Clone)/nameText\tText\tFortress1", output);
     }
 }

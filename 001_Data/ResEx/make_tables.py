@@ -732,7 +732,7 @@ row("t_output", t_id=100001, all="1+100;2+100")
 table("t_guardTroop", "t_id:i level:i exp:i " + " ".join(
     "hero%d:i hero%dLv:i hero%dArmy:i hero%dArmyLevel:i hero%dSkill1Lv:i hero%dSkill2:i hero%dSkill3:i" % ((h,) * 7)
     for h in (1, 2, 3)))
-row("t_guardTroop", t_id=10101, level=1, hero1=1001, hero1Lv=1, hero1Army=2, hero1ArmyLevel=1)  # guard level 1: a few soldiers
+row("t_guardTroop", t_id=10101, level=1, hero1=1001, hero1Lv=1, hero1Army=100, hero1ArmyLevel=1)  # guard level 1
 # map buildings: sub-base 130000, fortress 140000 and its next level 140001 (cost and time of building each)
 table("t_build", "t_id:i name:s level:i levelCap:i time:i energy:i titanium:i crystal:i H2:i water:i desc:s "
       "attention:s functionDesc1:s numberDesc11:s numberDesc12:s value2:i functionDesc2:s numberDesc21:s "
