@@ -21,17 +21,17 @@ public class BattleTests
         Assert.True(city.Success, "no city position");
         int x = int.Parse(city.Groups[1].Value) + 2, y = int.Parse(city.Groups[2].Value) + 1;
         return GameRun.Host(GameRun.Enter + "click UIRoot/ActivityView/backButton\nclick WorldMapButton\nwait 2\n" +
-            "type xInput " + x + "\ntype yInput " + y + "\nclick okButton\nwait 3\nclick zhanLing\nwait 2\n" +
-            "click TroopInfoButton\nclick DepartButton\nwait 8\nclick MenuWarBrief\nwait 2\n" + then, device);
+            "type xInput " + x + "\ntype yInput " + y + "\nclick okButton\nwait 5\nclick zhanLing\nwait 2\n" +
+            "click TroopInfoButton\nclick DepartButton\nwait 10\nclick MenuWarBrief\nwait 2\n" + then, device);
     }
 
     [Fact]
     public void MarchOnAGuardedTileGivesAReportWithItsDetailAndRoundsAndReadingItClearsTheTip()
     {
-        string output = MarchOnTheGuard("Bella", 10, "screen\nclick ChakanButton\nwait 1\nclick textReportButton\nwait 2\nscreen\n" +
+        string output = MarchOnTheGuard("BtBella", 10, "screen\nclick ChakanButton\nwait 1\nclick textReportButton\nwait 2\nscreen\n" +
             "click okButton\nclick FenxiangButton\nclick btnUnionChanle\nclick YiduButton\nwait 1\nscreen\n");
         string[] screens = output.Split("UIRoot/CommonView/RollNotifier");
-        Assert.Contains("BattleReportListCell(Clone)/ReportTitleText\tText\tBella VS Guard", output);
+        Assert.Contains("BattleReportListCell(Clone)/ReportTitleText\tText\tBtBella VS Guard", output);
         Assert.Contains("BattleReportListCell(Clone)/ReportResultText\tText\tDefeat", output);
         // Ava's 10 soldiers fall in the first round; Hoshino's guard of 100 loses 2 (10 × attack 100 / (100 + armour 80) / 2)
         Assert.Contains(Detail + "ReportSelfTroopInfo/HeroContent/HeroCardPanel(Clone)/NameText\tText\tAva", output);
@@ -49,7 +49,7 @@ public class BattleTests
     [Fact]
     public void ReplayPlaysTheFightToItsResultAndClosesBackToTheReport()
     {
-        string output = MarchOnTheGuard("Cora", 10, "click ChakanButton\nwait 1\nclick HuifangButton\nwait 2\nscreen\nwait 20\nscreen\n" +
+        string output = MarchOnTheGuard("BtCora", 10, "click ChakanButton\nwait 1\nclick HuifangButton\nwait 2\nscreen\nwait 20\nscreen\n" +
             "click closeButton\nwait 1\nscreen\n");
         string[] screens = output.Split("UIRoot/CommonView/RollNotifier");
         Assert.Contains(Heads + "Ava_1/bloodTxt\tText\t10", screens[1]);
@@ -64,7 +64,7 @@ public class BattleTests
     [Fact]
     public void TroopWithoutSoldiersMakesNoFightAndItsReplayEndsInNoBattle()
     {
-        string output = MarchOnTheGuard("Dora", 0, "click ChakanButton\nwait 1\nclick HuifangButton\nwait 15\nscreen\n");
+        string output = MarchOnTheGuard("BtDora", 0, "click ChakanButton\nwait 1\nclick HuifangButton\nwait 15\nscreen\n");
         Assert.Contains("UIRoot/BattleResultView/resultText\tText\tNo battle", output);
         Assert.Contains(Heads + "Hoshino_-1/bloodTxt\tText\t100", output);
     }
