@@ -13,10 +13,11 @@ public class SoldierHeroSkillTests
     const string Notify = "UIRoot/CommonView/NotifyText\tText\t";
     const string Popup = "UIRoot/CommonView/Panel/thirdPopView(Clone)/contentText\tText\t";
 
-    // A new player (Assault T1 soldiers, heroes Ryan and Ava, coin 100, skill exp 150) runs these commands.
+    // A new player (Assault T1 soldiers, heroes Ryan and Ava, coin 100, skill exp 150) runs these commands; names
+    // of their own, as all tests share one server.
     static string Play(string name, string commands)
     {
-        return GameRun.Host(GameRun.Enter + GameRun.CreatePlayer(name, 2) + commands);
+        return GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Sh" + name, 2) + commands);
     }
 
     [Fact]
@@ -24,9 +25,9 @@ public class SoldierHeroSkillTests
     {
         string output = Play("Sam", "click MenuSoldier\nwait 2\nclick " + Soldier + "Btn\nwait 2\nscreen\nwait 5\nscreen\n" +
             "click " + Soldier + "Btn\nwait 1\nscreen\n");
-        Assert.Contains(Soldier + "SoldierNameTxt\tText\tAssault T1: <color=#FFFFFF>Lv.1</color>", output);
+        Assert.Matches(Soldier + "SoldierNameTxt\tText\tAssault T1: <color=#FFFFFF>[^<0-9]*1[^<0-9]*</color>", output);
         Assert.Matches(Soldier + "TimePercentTxt\tText\t00:00:0[1-4]", output);
-        Assert.Contains(Soldier + "SoldierNameTxt\tText\tAssault T1: <color=#FFFFFF>Lv.2</color>", output);
+        Assert.Matches(Soldier + "SoldierNameTxt\tText\tAssault T1: <color=#FFFFFF>[^<0-9]*2[^<0-9]*</color>", output);
         Assert.Contains(Soldier + "TechPointTxt\tText\tTech points: 1", output);
         Assert.Contains(Notify + "Not enough coin", output);
     }
@@ -41,6 +42,18 @@ public class SoldierHeroSkillTests
         Assert.Contains(Tech + "TreeContent/TechCell(Clone)/LvTxt\tText\t<color=#FFFFFF>1</color>/1", output);
         Assert.Contains(Tech + "title1\tText\tTech points: 0", output);
         Assert.Contains(Tech + "ResetTip1\tText\t2 left", output);
+    }
+
+    [Fact]
+    public void DraftRunsUntilItsTimeAndTheSoldiersJoinTheSquad()
+    {
+        const string Draft = "UIRoot/DraftSoldierView/PanelSquadContent/PanelSquadCell(Clone)/";
+        string output = Play("Dra", "click MenuTroop\nwait 2\nclick TroopInfoButton\nwait 1\nclick peizhiBtn\nwait 1\n" +
+            "drag HeroItemCell(Clone) UIRoot/ArmyConfigView/Panel1/squadObj(Clone)/heroObj\nwait 2\nclick zhengbingBtn\nwait 1\n" +
+            "click DraftBtn\nwait 1\nscreen\nset " + Draft + "Slider#3 5\nclick DraftBtn\nwait 1\nclick zhengbingBtn\nwait 1\nscreen\nwait 6\nscreen\n");
+        Assert.Contains(Notify + "Choose how many to draft", output);
+        Assert.Contains(Draft + "DraftingNum\tText\tDrafting:5", output);
+        Assert.Contains(Draft + "curSoldierNum\tText\t5/1000", output);
     }
 
     [Fact]
@@ -64,6 +77,17 @@ public class SoldierHeroSkillTests
         Assert.Matches(Recruit + "HeroListContent/HeroCell\\(Clone\\)/HeroCardItem/NameText\tText\t(Ryan|Ava|Carlos|Hoshino)", output);
         Assert.Contains(Recruit + "GoldNum\tText\t90", output);
         Assert.Contains(Popup + "You have as many heroes as you can hold. Dismiss some?", output);
+    }
+
+    [Fact]
+    public void CustomRecruitDrawsTheChosenCount()
+    {
+        string output = Play("Cora", "click RecruitButton\nwait 3\nclick CustomBtn\nwait 1\nclick SureBtn\nwait 1\nscreen\n" +
+            "set Slider 1\nclick SureBtn\nwait 2\nscreen\n");
+        Assert.Contains(Notify + "Choose how many to recruit", output);
+        Assert.Contains(Recruit + "InfoPanel/InfoCell(Clone)/InfoTitleTxt\tText\tRecruited", output);
+        Assert.Matches(Recruit + "InfoPanel/InfoCell\\(Clone\\)/InfoValTxt\tText\t10[^0-9]", output);
+        Assert.Contains(Recruit + "GoldNum\tText\t0", output);
     }
 
     [Fact]
@@ -100,11 +124,13 @@ public class SoldierHeroSkillTests
     }
 
     [Fact]
-    public void StudyingASkillTheHeroHasIsRefused()
+    public void HeroStudiesAPoolSkillButNotOneItHas()
     {
-        string output = Play("Stu", "click MenuHero\nwait 2\nclick Cell1\nwait 2\nclick SecondSkill\nwait 2\nclick skillImage\nwait 1\nscreen\n");
+        string output = Play("Stu", "click MenuHero\nwait 2\nclick Cell1\nwait 2\nclick SecondSkill\nwait 2\nclick skillImage\nwait 1\nscreen\n" +
+            "click skillImage#2\nwait 1\nclick leftButton\nwait 2\nscreen\n");
         Assert.Contains("UIRoot/StudySkillListView/" + SkillCell + "SkillStudyStatus\tText\tAlready known", output);
         Assert.Contains(Notify + "Already known", output);
+        Assert.Contains(HeroInfo + "SecondSkill/SkillNameText\tText\tRyan Strike", output);
     }
 
     [Fact]

@@ -165,11 +165,11 @@ namespace GameServer
             res.switchBuffNotice.recruitBatch = true;
             res.autoFjStatusNotice = p.AutoFj;
             res.myUnion = world.MyUnionOf(p);
-            SendActivitiesAtLogin();
             Send(res);
             ResCityBuff buff = new ResCityBuff();
             foreach (City city in p.Cities) buff.cityBuff.Add(p.CityBuff(city));
             Send(buff);
+            SendActivitiesAtLogin();
             SendLoginNotices(p);
             SendBuildEvents(p);
             SendSoldierAreaState(p);
@@ -215,6 +215,7 @@ namespace GameServer
             res.H = p.H;
             res.water = p.Water;
             res.crystal = p.Crystal;
+            res.leadership = p.Prestige.value;      // the client sets its prestige from this
             Send(res);
         }
 
