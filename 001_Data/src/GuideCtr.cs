@@ -19,13 +19,13 @@ public class GuideCtr : Controller<GuideCtr>
     }
 
     /// <summary>
-    /// 取引导进度: 记下的当前引导, 没有则从引导表第一条开始; 表里没有这条引导则不开引导
+    /// 取引导进度: 记下的当前引导, 没有则从引导表第一条开始; 表里没有这条引导或引导关闭(appconfig)则不开引导
     /// </summary>
     public void reqNewbieInfo()
     {
         currGuideIds = new List<int>();
         int guideId = LocalPlayerPrefs.GetInt(progressKey(), 1);
-        if (guideId > 0 && newbieMap().ContainsKey(guideId))
+        if (guideId > 0 && AppConfigList.Current.Guide == 1 && newbieMap().ContainsKey(guideId))
         {
             currGuideIds.Add(guideId);
         }
