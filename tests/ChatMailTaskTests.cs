@@ -24,6 +24,17 @@ public class ChatMailTaskTests
         Assert.Contains(GameRun.MainCity + "NewLatestChatPanel/FirstChatText\tText\tBobby: Hello all", await dave);
     }
 
+    // A new union's founder gets its channel: the union tab takes a line, shown with the union's name.
+    [Fact]
+    public void UnionChannelOpensWithTheUnion()
+    {
+        string screen = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Ulla", 2) + "click MenuAlliance\nwait 1\n" +
+            "click thirdPopView\ntype InputFieldUnionName Owls\nclick CreattBtn\nwait 2\nclick BackButton\nclick ChatButton\n" +
+            "tab TagPanel 2\ntype InputFieldContent Hi owls\nclick SendBtn\nwait 2\nscreen\n");
+        Assert.Contains(Chat + "ChatListView/Child0/ChatCell(Clone)/NameText\tText\t[Owls]Ulla", screen);
+        Assert.Contains(Chat + "ChatListView/Child0/ChatCell(Clone)/WordTxt\tText\tHi owls", screen);
+    }
+
     [Fact]
     public void SecondLineWithinTheCooldownIsHeldBack()
     {
@@ -42,15 +53,15 @@ public class ChatMailTaskTests
     public void MailReachesItsReceiver()
     {
         string carol = GameRun.NewDataFolder();
-        GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Carla", 1), carol);
+        GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Carina", 1), carol);
         string bob = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Bodo", 2) + "click MenuMail\nwait 1\n" +
             "click SendMailBtn\nwait 1\ntype ReceiverInput Nobodyhere\ntype ContentInput Hi\nclick SendButton\nwait 1\nscreen\n" +
-            "type ReceiverInput Carla\ntype ContentInput Hello Carla\nclick SendButton\nwait 1\nscreen\n");
+            "type ReceiverInput Carina\ntype ContentInput Hello Carina\nclick SendButton\nwait 1\nscreen\n");
         Assert.Contains(Notify + "No player has this name", bob);
         Assert.Single(Regex.Matches(bob, "UIRoot/SendMailView/SendButton"));   // open after the refusal, closed after the send
-        string screen = GameRun.Host(GameRun.Enter + "click MailTip\nwait 1\nscreen\n", carol);
+        string screen = GameRun.Host(GameRun.Enter + "wait 1\nclick MailTip\nwait 1\nscreen\n", carol);
         Assert.Contains(Mail + "MailListView/Child0/MailCell(Clone)/CellTitle\tText\tFrom:Bodo", screen);
-        Assert.Contains(Mail + "MailListView/Child0/MailCell(Clone)/CellContent\tText\tHello Carla", screen);
+        Assert.Contains(Mail + "MailListView/Child0/MailCell(Clone)/CellContent\tText\tHello Carina", screen);
         Assert.Contains(Mail + "TopicTxt\tText\tMail from Bodo", screen);
     }
 
@@ -102,6 +113,20 @@ public class ChatMailTaskTests
         Assert.Contains(Chat + "TypeTitleTxt\tText\tPlanet", screen);
         Assert.DoesNotContain("ChatCell(Clone)/NameText\tText\tBruno", screen);
         Assert.Contains("UserName\tText\tBruno", screen.Substring(screen.LastIndexOf("UIRoot/ChatView/TypeTitleTxt")));   // the black tab
+    }
+
+    // With a full warehouse the reward would be partly lost: the game asks first, and Cancel claims nothing.
+    [Fact]
+    public void TaskRewardPastTheWarehouseAsksAndCancelKeepsTheTask()
+    {
+        string screen = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Wanda", 3) +
+            "click GMBtn\ntype GMInputField addres 100000\nclick GMSend\nwait 1\nclick MissionButton\nwait 1\nscreen\n" +
+            "click cancelButton\nwait 1\nscreen\n");
+        int cancelled = screen.LastIndexOf("UIRoot/CommonView/RollNotifier");
+        Assert.Contains("thirdPopView(Clone)/contentText\tText\tThe warehouse is too small, the rest will be lost. Claim anyway?", screen);
+        Assert.DoesNotContain("thirdPopView", screen.Substring(cancelled));
+        Assert.DoesNotContain(Tips, screen);
+        Assert.Contains(GameRun.MainCity + "MissionText\tText\tHave a level 1 Command Center 1/1", screen.Substring(cancelled));
     }
 
     // The galaxy's first chapter is over and reached: its reward is claimed from the chronicle view.

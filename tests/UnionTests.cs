@@ -29,7 +29,7 @@ public class UnionTests
         string screen = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("UnFounder", 1) +
             "click MenuAlliance\nwait 1\nclick thirdPopView\nclick CreattBtn\nscreen\n" +
             "type InputFieldUnionName Stars\nclick CreattBtn\nwait 2\nscreen\n");
-        Assert.Contains(Notify + "The alliance name must not be empty", screen);
+        Assert.Contains(Notify + "The union name must not be empty", screen);
         Assert.Contains(Main + "UnionNameTxt\tText\tStars", screen);
         Assert.Contains(Main + "LeaderNameTxt\tText\tUnFounder", screen);
         Assert.Contains(Main + "NumTxt\tText\t1/50", screen);
@@ -52,7 +52,7 @@ public class UnionTests
         string member = NewPlayer("UnTail");
         string applied = GameRun.Host(GameRun.Enter + "click MenuAlliance\nwait 1\nclick thirdPopView\nclick SearchBtn\nscreen\n" +
             "type InputFieldSearch Comets\nclick SearchBtn\nwait 2\nscreen\n", member);
-        Assert.Contains(Notify + "Enter an alliance name", applied);
+        Assert.Contains(Notify + "Enter a union name", applied);
         Assert.Contains("UnionCell(Clone)/UnionName\tText\tComets", applied);
         Assert.Contains("UnionCell(Clone)/JoinBtnTxt\tText\tApplied", applied);
 
@@ -93,7 +93,7 @@ public class UnionTests
             "click contributeBtn\nclick btn1\nscreen\nset Slider1 1500\nset Slider2 1500\nclick btn1\nwait 2\nscreen\n" +
             "click BackButton\nclick BackButton\nclick BackButton\nwait 1\nscreen\n");
         Assert.Contains(Main + "NoticeContenTxt\tText\tHello all", screen);
-        Assert.Matches("LogContentCell\\(Clone\\)\tText\t[0-9]{2}:[0-9]{2}  UnScribe created the alliance", screen);
+        Assert.Matches("LogContentCell\\(Clone\\)\tText\t[0-9]{2}:[0-9]{2}  UnScribe created the union", screen);
         Assert.Contains(Notify + "Choose the resources to donate", screen);
         Assert.Contains(Main + "contributeTxt\tText\t30/1000", screen);
         Assert.Matches("MainInterfaceView/SteelText\tText\t<color=#[0-9A-F]+>35[0-9]{2}</color>", Last(screen));   // 5000 less 1500, and what was made since
@@ -103,19 +103,23 @@ public class UnionTests
     public void LeaderAppointsKicksAndDisbands()
     {
         string leader = UnionWithMember("UnBoss", "UnCrew", "Anchors").leader;
-        // the member is the second row: the list is scrolled to its end before each click on a row
+        // the member is the second row: the list is scrolled to its end before each click on a row; first a city leader is
+        // asked for where the union has no city
         string[] screens = Screens(GameRun.Host(GameRun.Enter + "click MenuAlliance\nwait 1\nclick UnionMemberBtn\nwait 1\n" +
+            "set MemberListView 0\nclick memberCell(Clone)\nwait 1\nclick SetJobBtn\nclick CityLeaderBtn\nwait 2\nclick AppointBtn\nscreen\nclick BackButton\nwait 1\n" +
             "set MemberListView 0\nclick memberCell(Clone)\nwait 1\nclick SetJobBtn\nclick OfficeBtn\nwait 1\nset MemberListView 0\nscreen\n" +
             "click memberCell(Clone)\nwait 1\nclick PutoutBtn\nscreen\nclick okButton\nclick SetJobBtn\nclick OfficeBtn\nwait 1\n" +
             "set MemberListView 0\nclick memberCell(Clone)\nwait 1\nclick PutoutBtn\nclick okButton\nwait 1\nclick coordTxt\nscreen\n" +
             "click okButton\nclick BackButton\nclick UnionMgrBtn\nclick BreakBtn\nclick okButton\nwait 2\nscreen\n", leader));
-        Assert.Contains("memberCell(Clone)/UserName\tText\tUnCrew", screens[1]);
-        Assert.Contains("memberCell(Clone)/WorkTxt\tText\tOfficer", screens[1]);
-        Assert.Contains("thirdPopView(Clone)/contentText\tText\tOnly a plain member can be kicked or appointed", screens[2]);
-        Assert.DoesNotContain("UnCrew", screens[3]);
-        Assert.Matches("thirdPopView\\(Clone\\)/contentText\tText\tGo to \\([0-9]+,[0-9]+\\)\\?", screens[3]);
-        Assert.DoesNotContain(Main, screens[4]);
-        Assert.DoesNotContain(Manager, screens[4]);
+        Assert.Contains("UIRoot/SetUnionCityLeaderView/NOUniontCityText\tText\tThe union has no cities", screens[1]);
+        Assert.Contains(Notify + "Choose a city", screens[1]);
+        Assert.Contains("memberCell(Clone)/UserName\tText\tUnCrew", screens[2]);
+        Assert.Contains("memberCell(Clone)/WorkTxt\tText\tOfficer", screens[2]);
+        Assert.Contains("thirdPopView(Clone)/contentText\tText\tOnly a plain member can be kicked or appointed", screens[3]);
+        Assert.DoesNotContain("memberCell(Clone)/UserName\tText\tUnCrew", screens[4]);
+        Assert.Matches("thirdPopView\\(Clone\\)/contentText\tText\t[^\n]*\\([0-9]+,[0-9]+\\)", screens[4]);
+        Assert.DoesNotContain(Main, screens[5]);
+        Assert.DoesNotContain(Manager, screens[5]);
     }
 
     [Fact]
@@ -126,9 +130,45 @@ public class UnionTests
             "click UnionWaiJiaoBtn\nwait 1\ntype InputFieldSearch Nobody\nclick SearchBtn\nwait 1\nscreen\n" +
             "type InputFieldSearch Suns\nclick SearchBtn\nwait 2\nclick SetWaijiaoBtn\nclick GoodBtn\nwait 1\n" +
             "click BackButton\nclick BackButton\nwait 2\nscreen\n");   // the first Back closes the relation panel
-        Assert.Contains(Notify + "No alliance by that name", screen);
+        Assert.Contains(Notify + "No union by that name", screen);
         Assert.Contains("WaijiaoCell(Clone)/UnionName\tButton\tSuns", screen);
         Assert.Contains("WaijiaoCell(Clone)/UnionMember\tText\t1/50", screen);
         Assert.Contains("WaijiaoCell(Clone)/RelationTxt\tText\tFriendly", screen);
+    }
+
+    [Fact]
+    public void LeaderMarksATileForTheUnionAndDeletesTheMark()
+    {
+        string[] screens = Screens(GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("UnScout", 1) + CreateUnion("Flags") +
+            "click BackButton\nwait 1\nclick WorldMapButton\nwait 2\ntype xInput 60\ntype yInput 200\nclick okButton\nwait 3\n" +
+            "click unionMarkButton\nwait 1\ntype InputFieldName Rally\nclick UIRoot/CommonView/Panel/thirdPopView(Clone)/okButton\nwait 2\n" +
+            "click MenuAlliance\nwait 2\nclick UnionMarkBtn\nwait 1\nscreen\nclick MangeBtn\nclick okButton\nwait 2\nscreen\n"));
+        Assert.Contains("MarkCell(Clone)/MarkName\tText\tRally", screens[1]);
+        Assert.Contains("MarkCell(Clone)/UserName\tText\tUnScout", screens[1]);
+        Assert.Contains("MarkCell(Clone)/coordTxt\tButton\t60,200", screens[1]);
+        Assert.DoesNotContain("MarkCell(Clone)", screens[2]);
+        Assert.Contains("UIRoot/UnionMarkView/NOMarkTipTxt\tText\tNo marks yet", screens[2]);
+    }
+
+    [Fact]
+    public void UnionPowerListsTheUnionCityTypesAndTheSubordinates()
+    {
+        string screen = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("UnRuler", 1) + CreateUnion("Realm") +
+            "click UnionShengWangBtn\nwait 2\ntab TopTogPanel 1\nwait 1\nscreen\n");
+        Assert.Contains("UIRoot/UnionPowerView/TypeListContent/TypeCell(Clone)/TypeName\tText\tMain Base", screen);
+        Assert.Contains("UIRoot/UnionPowerView/TypeListContent/TypeCell(Clone)/TypeNum\tText\t0", screen);
+        Assert.Contains("UIRoot/UnionPowerView/NOUnionUnderText\tText\tNo subordinates", screen);
+    }
+
+    [Fact]
+    public void PlayerInAUnionCannotTakeASecondInvitation()
+    {
+        string guest = NewPlayer("UnTwice");
+        foreach (string name in new[] { "Alpha", "Beta" })
+            NewPlayer("Un" + name, CreateUnion("Clan" + name) + "click UnionMgrBtn\ntype InputFieldSearch UnTwice\nclick SearchBtn\nwait 1\n");
+        // the tip stays open, so the view stays after the first invitation is taken
+        string screen = GameRun.Host(GameRun.Enter + "click MenuAlliance\nwait 1\nclick AgreeBtn\nwait 2\nscreen\nclick AgreeBtn\nwait 1\nscreen\n", guest);
+        Assert.Contains(Join + "InviteListContent/InviteCell(Clone)/UnionName\tText\tClanBeta", Screens(screen)[1]);
+        Assert.Contains("thirdPopView(Clone)/contentText\tText\tYou are already in a union", Screens(screen)[2]);
     }
 }

@@ -519,9 +519,11 @@ LANG.update({
     10333: ("赎回资源", "Resources to pay"),
     10334: ("资源不足", "Not enough resources"),
     10336: ("确定赎回？", "Redeem the city?"),
-    10337: ("免费赎回剩余", "Free redeem ends in "),
+    10337: ("距离免费赎回", "Free redeem in "),
+    # before the redeem deadline the city is bought back with resources, after it for free (BuildingInterfaceView.onShuhui)
+    10331: ("赎回", "Redeem"), 10335: ("免费赎回", "Free redeem"),
     19801095: ("资源总量不足", "The total is below the limit"),
-    19815030: ("被占领后可在期限内免费赎回，过期需支付资源", "Redeem for free before the deadline, with resources after"),
+    19815030: ("期限内用资源赎回，期满后可免费赎回", "Redeem with resources now, or for free once the time is up"),
 })
 for iid in (57, 58, 59, 60):     # city type icons (sub base, depot, outpost, bastion)
     row("t_iconList", t_id=iid, type="city", typeId=iid, pic="icon_city_%d" % iid)
@@ -531,9 +533,9 @@ next(r for r in ROWS["t_building"] if r["t_id"] == 61600)["unlockCondition"] = "
 
 # ---------------------------------------------------------------- area: soldiers, heroes and skills
 # soldiers: a level-2 row after each grade's first (the upgrade looks cid+1 up first); Assault upgrades cheaply,
-# Heavy and Sniper cost more coin than a new player has; upgrades take seconds, a draft 50 ms a soldier
+# Heavy and Sniper cost more coin than a new player has; upgrades take seconds, a draft a second a soldier
 for r in [r for r in ROWS["t_soldier"] if r["level"] == 1]:
-    r.update(upgradeCash=60 if r["arms"] == 1 else 1000, upgradeTime=5, time=50)
+    r.update(upgradeCash=60 if r["arms"] == 1 else 1000, upgradeTime=5, time=1000)
     row("t_soldier", **dict(r, t_id=r["t_id"] + 1, level=2, attack=r["attack"] + 10, armor=r["armor"] + 10))
 table("t_soldier_tech", "t_id:i tech_id:i tech_name:s soldier:i max_level:i level:i unlock_t_id:i battle_buff:s "
                         "normal_buff:s normal_buff_parameter:s position:s name:s description:s buff_number:s")
@@ -565,7 +567,7 @@ LANG.update({
     # soldiers
     10113: ("兵种", "Soldier type"), 20338: ("预览", "Preview"), 16120001: ("科技", "Tech"),
     20222: ("属性", "Attributes"), 20223: ("下一阶", "Next grade"), 20224: ("已满级", "Max level"),
-    19801124: ("兵种预览", "Soldier preview"), 16120006: ("科技点：{0}", "Tech points: {0}"), 20039: ("Lv.{0}", "Lv.{0}"),
+    19801124: ("兵种预览", "Soldier preview"), 16120006: ("科技点：{0}", "Tech points: {0}"),
     20249: ("{0}", "{0}"), 20331: ("<color=#ff0707>{0}</color>", "<color=#ff0707>{0}</color>"),
     10058: ("升级", "Upgrade"), 30083: ("提升", "Improve"), 10060: ("取消", "Cancel"),
     20056: ("金币不足", "Not enough coin"), 20282: ("蓝图不足", "Not enough blueprints"),
@@ -579,11 +581,11 @@ LANG.update({
     19801179: ("没有可重置的科技", "No tech to reset"),
     20235: ("兵种介绍", "About"), 20236: ("操控", "Control"), 20237: ("特点", "Traits"), 20238: ("消耗", "Costs"),
     # draft
-    20008: ("征兵", "Draft"), 20009: ("征兵数量", "Draft count"), 20010: ("征兵时间", "Draft time"),
-    20011: ("消耗", "Cost"), 20012: ("预备兵", "Reserves"), 20013: ("最大", "Max"), 20014: ("征兵中", "Drafting"),
-    20015: ("取消征兵", "Cancel draft"), 20025: ("{0}{1}", "{0}{1}"), 20316: ("征兵队列已满", "The draft queue is full"),
-    10002: ("资源不足", "Not enough resources"), 10101: ("兵力已满", "The squad is full"),
-    10103: ("请选择征兵数量", "Choose how many to draft"), 20240: ("征兵中：", "Drafting: "),
+    20008: ("征兵", "Draft"), 20009: ("征兵数量", "Draft count"), 20010: ("当前兵力", "Soldiers"),
+    20011: ("征兵数量", "Count"), 20012: ("预备兵", "Reserves"), 20013: ("征兵中", "Drafting"), 20014: ("立即完成", "Finish now"),
+    20015: ("征兵时长", "Draft time"), 20025: ("{0}{1}", "{0}{1}"), 20316: ("征兵消耗资源", "A draft costs resources"),
+    10002: ("征兵", "Draft"), 10101: ("征兵队列已满", "The draft queue is full"),
+    10103: ("请选择征兵数量", "Choose how many to draft"), 20240: ("确定取消征兵吗？", "Cancel this draft?"),
     # heroes
     30085: ("拆解", "Split"), 10109: ("保护", "Protect"), 10110: ("取消保护", "Unprotect"), 10111: ("体力", "Energy"),
     10112: ("定位", "Role"), 10115: ("未学习", "Not learnt"), 10116: ("解锁等级", "Unlocks at "),
@@ -607,7 +609,7 @@ LANG.update({
     19815038: ("已达到招募数量", "count reached"), 19815039: ("货币不足", "money ran out"),
     19815040: ("英雄数量已达上限", "hero limit reached"), 19815041: ("招募数量", "Recruited"),
     19815042: ("花费金币", "Coin spent"), 19815046: ("{0}级英雄", "Grade {0} heroes"),
-    20333: ("×{0}", " x{0}"), 19815049: ("金币不足", "Not enough coin"),
+    19815049: ("金币不足", "Not enough coin"),
     # skills
     30090: ("技能", "Skills"), 19801174: ("获取技能经验", "Get skill exp"), 19801175: ("获取技能", "Get skills"),
     19801112: ("暂无技能", "No skills yet"), 30066: ("技能类型", "Skill type"), 30067: ("学习兵种", "Soldier types"),
@@ -705,19 +707,39 @@ LANG.update({
 })
 row("t_iconList", t_id=9, type="prop", typeId=9, pic="icon_9")     # tile owner's union line in the tile menu
 LANG.update({10024: ("无联盟", "No union")})
+ANY_VALUES.update({1: 10, 2: 10})     # prestige for the first fortress and for each further one (one taken tile gives 10)
+LANG.update({
+    30004: ("建造", "Build"), 30063: ("分基地", "Sub Base"), 30062: ("兵站", "Fortress"),
+    30007: ("在领地上建造分基地，可驻扎部队", "A sub-base on your land holds troops"),
+    30008: ("在领地上建造兵站，部队可从这里出征", "Troops can march from a fortress on your land"),
+    30127: ("分基地需要周围8块都是己方资源地", "A sub-base needs the 8 tiles around to be your resource land"),
+    30029: ("威望不足，无法建造分基地", "Not enough prestige for a sub-base"),
+    30030: ("威望达到{0}可建造下一个分基地", "The next sub-base needs {0} prestige"),
+    30031: ("分基地数量已达上限", "You have the most sub-bases"),
+    30032: ("兵站数量已达上限", "You have the most fortresses"),
+    30033: ("威望不足，无法建造兵站", "Not enough prestige for a fortress"),
+    30034: ("威望达到{0}可建造下一个兵站", "The next fortress needs {0} prestige"),
+    10355: ("资源不足", "Not enough resources"), 10356: ("资源不足，无法升级", "Not enough resources to upgrade"),
+})
+row("t_prop", t_id=24, type=1, icon=24, name=L("政令", "Decree"), chinesename="政令")   # energy cost of map buildings
+LANG.update({
+    30124: ("兵站坐标：{0}", "Fortress at {0}"), 30125: ("分基地坐标：{0}", "Sub-base at {0}"),
+    30017: ("提示", "Notice"), 30018: ("建筑信息", "Building info"),
+    19801176: ("请输入名字", "Enter a name"), 20055: ("政令不足", "Not enough decree"),
+})
 table("t_output", "t_id:i all:s")                  # resource land output: "propId+perHour;..."
 row("t_output", t_id=100001, all="1+100;2+100")
 table("t_guardTroop", "t_id:i level:i exp:i " + " ".join(
     "hero%d:i hero%dLv:i hero%dArmy:i hero%dArmyLevel:i hero%dSkill1Lv:i hero%dSkill2:i hero%dSkill3:i" % ((h,) * 7)
     for h in (1, 2, 3)))
-row("t_guardTroop", t_id=10101, level=1, hero1=1001, hero1Lv=1, hero1Army=100, hero1ArmyLevel=1)  # guard level 1
+row("t_guardTroop", t_id=10101, level=1, hero1=1001, hero1Lv=1, hero1Army=2, hero1ArmyLevel=1)  # guard level 1: a few soldiers
 # map buildings: sub-base 130000, fortress 140000 and its next level 140001 (cost and time of building each)
 table("t_build", "t_id:i name:s level:i levelCap:i time:i energy:i titanium:i crystal:i H2:i water:i desc:s "
       "attention:s functionDesc1:s numberDesc11:s numberDesc12:s value2:i functionDesc2:s numberDesc21:s "
       "numberDesc22:s pic:s model:s scaleX_UI:s scaleY_UI:s scaleZ_UI:s offsetX_UI:s offsetY_UI:s offsetZ_UI:s "
       "rollX_UI:i rollY_UI:i rollZ_UI:i")
-for bid, zh, en, lv, cap, secs, cost in ((130000, "分基地", "Sub Base", 1, 1, 60, 1000),
-                                        (140000, "兵站", "Fortress", 1, 2, 30, 500),
+for bid, zh, en, lv, cap, secs, cost in ((130000, "分基地", "Sub Base", 1, 1, 10, 1000),
+                                        (140000, "兵站", "Fortress", 1, 2, 5, 500),
                                         (140001, "兵站", "Fortress", 2, 2, 60, 20000)):
     row("t_build", t_id=bid, name=L(zh, en), level=lv, levelCap=cap, time=secs, titanium=cost, crystal=cost,
         H2=cost // 2, water=cost // 2, desc=L(zh, en), pic="map_build_%d" % bid, model="map_build_%d" % bid,
@@ -781,47 +803,42 @@ for r in ROWS["t_guardTroop"]:
 # ---------------------------------------------------------------- area: union
 LANG.update({
     # join / create (JoinUnionView, UnionCellComponet, InviteUnionCellComponent)
-    10088: ("联盟", "Alliance"),
-    1044: ("联盟名称不能为空", "Enter an alliance name"),
-    1060: ("退出联盟后冷却中，暂时不能申请", "You left an alliance recently and cannot apply yet"),
-    10024: ("无", "None"),
+    10088: ("联盟", "Union"),
+    1044: ("联盟名称不能为空", "Enter a union name"),
+    1060: ("退出联盟后冷却中，暂时不能申请", "You left a union recently and cannot apply yet"),
     10053: ("威望", "Prestige"),
-    10085: ("是否前往坐标({0},{1})？", "Go to ({0},{1})?"),
     20016: ("盟主", "Leader"),
-    20019: ("已经在联盟中", "You are already in an alliance"),
-    20026: ("创建联盟", "Create Alliance"),
-    20027: ("加入联盟", "Join Alliance"),
+    20019: ("已经在联盟中", "You are already in a union"),
+    20026: ("创建联盟", "Create Union"),
+    20027: ("加入联盟", "Join Union"),
     20028: ("邀请", "Invitations"),
-    20029: ("联盟", "Alliances"),
+    20029: ("联盟", "Unions"),
     20030: ("团结就是力量", "Together we are strong"),
-    20031: ("加入联盟可以获得盟友的帮助", "Join an alliance to get help from your allies"),
-    20032: ("联盟名称", "Alliance name"),
-    20033: ("联盟名称", "Alliance name"),
+    20032: ("联盟名称", "Union name"),
+    20033: ("联盟名称", "Union name"),
     20034: ("名称最多12个字符", "At most 12 characters"),
-    20035: ("创建联盟所需条件", "To create an alliance you need"),
+    20035: ("创建联盟所需条件", "To create a union you need"),
     20036: ("指挥中心等级", "Command Center level"),
     20037: ("指挥官权威", "Authority"),
     20038: ("星币", "Coin"),
     20039: ("{0}级及以上", "Level {0} or higher"),
     20040: ("所属星球", "Planet"),
-    20041: ("联盟将建立在你所在的星球", "The alliance is founded on your planet"),
+    20041: ("联盟将建立在你所在的星球", "The union is founded on your planet"),
     20042: ("再次创建剩余时间", "Time until you can create again"),
-    20043: ("尚未搜索联盟", "Search for an alliance by name"),
+    20043: ("尚未搜索联盟", "Search for a union by name"),
     20044: ("申请", "Apply"),
-    20045: ("联盟名称", "Alliance"),
+    20045: ("联盟名称", "Union"),
     20046: ("等级", "Level"),
     20047: ("成员", "Members"),
-    20048: ("坐标", "Coordinates"),
     20049: ("申请", "Apply"),
     20050: ("申请", "Apply"),
     20051: ("暂无联盟邀请", "No invitations"),
-    20053: ("联盟名不能为空", "The alliance name must not be empty"),
-    20054: ("联盟创建冷却中", "Alliance creation is cooling down"),
+    20053: ("联盟名不能为空", "The union name must not be empty"),
+    20054: ("联盟创建冷却中", "Union creation is cooling down"),
     20055: ("指挥官权威不够", "Not enough authority"),
-    20056: ("星币不足", "Not enough coin"),
     20057: ("指挥中心等级不足", "Command Center level too low"),
     20284: ("已申请", "Applied"),
-    20304: ("请输入联盟名称", "Enter an alliance name"),
+    20304: ("请输入联盟名称", "Enter a union name"),
     19801001: ("加入联盟共享情报+联盟成员互相支援+占领联盟城池获得加成", "Allies share intelligence+Members support each other+Union cities give bonuses"),
     # main screen (UnionMainView)
     19801139: ("星球", "Planet"),
@@ -829,7 +846,7 @@ LANG.update({
     20123: ("成员", "Members"),
     20124: ("声望", "Renown"),
     20125: ("等级", "Level"),
-    20126: ("联盟经验", "Alliance EXP"),
+    20126: ("联盟经验", "Union EXP"),
     20077: ("联盟管理", "Manage"),
     20103: ("联盟成员", "Members"),
     20118: ("联盟外交", "Diplomacy"),
@@ -838,35 +855,33 @@ LANG.update({
     20088: ("联盟标记", "Marks"),
     20293: ("联盟势力", "Power"),
     20130: ("联盟公告", "Notice"),
-    20131: ("联盟加成", "Alliance bonus"),
+    20131: ("联盟加成", "Union bonus"),
     20132: ("资源产量", "Resource output"),
     20133: ("城池加成", "City bonus"),
-    20128: ("联盟日志", "Alliance log"),
+    20128: ("联盟日志", "Union log"),
     10383: ("暂无日志", "No log yet"),
-    10384: ("联盟等级", "Alliance level"),
+    10384: ("联盟等级", "Union level"),
     10385: ("本次贡献", "This donation"),
     10386: ("捐献", "Donate"),
     10387: ("请选择捐献的资源", "Choose the resources to donate"),
     20150: ("兵力达到{0}才能捐献", "You need {0} strength to donate"),
-    10046: ("钛", "Titanium"),
     10047: ("晶体", "Crystal"),
     10048: ("氢气", "Hydrogen"),
-    10049: ("水", "Water"),
     19801163: ("修改", "Save"),
     20307: ("请输入公告内容", "Enter the notice"),
     20134: ("外交关系", "Relation"),
     20135: ("盟主很懒，还没有写公告", "No notice yet"),
-    20136: ("无法查看其他联盟的日志", "Other alliances' logs are private"),
+    20136: ("无法查看其他联盟的日志", "Other unions' logs are private"),
     20137: ("取消敌对", "End hostility"),
     20138: ("取消友好", "End friendship"),
     20139: ("关系数量已达上限", "Relation limit reached"),
     20020: ("友好", "Friendly"),
     19806002: ("(沦陷)", "(occupied)"),
     10300: ("中立", "Neutral"),
-    10301: ("友好", "Friendly"),
-    10302: ("敌对", "Hostile"),
+    19809021: ("友好", "Friendly"),
+    19809022: ("敌对", "Hostile"),
     # log lines: "id|parameters"
-    19809001: ("{0}创建了联盟", "{0} created the alliance"),
+    19809001: ("{0}创建了联盟", "{0} created the union"),
     19809002: ("{0}加入了联盟", "{0} joined"),
     19809003: ("{0}离开了联盟", "{0} left"),
     19809004: ("{0}被移出联盟", "{0} was removed"),
@@ -881,24 +896,12 @@ LANG.update({
     20106: ("状态", "Status"),
     20322: ("在线", "Online"),
     20323: ("离线", "Offline"),
-    10290: ("盟主", "Leader"),
-    10291: ("副盟主", "Second leader"),
-    10292: ("官员", "Officer"),
-    10293: ("成员", "Member"),
+    19809010: ("盟主", "Leader"),
+    19809011: ("副盟主", "Second leader"),
+    19809012: ("官员", "Officer"),
+    19809013: ("成员", "Member"),
     19801126: ("禅让倒计时：", "Handover in: "),
-    20058: ("指挥官详情", "Commander"),
-    20059: ("威望", "Prestige"),
-    20060: ("联盟", "Alliance"),
-    10270: ("上级联盟", "Overlord"),
-    20061: ("介绍", "About"),
-    20062: ("加入黑名单", "Block"),
-    20063: ("任命", "Appoint"),
-    20064: ("踢出联盟", "Kick"),
-    20065: ("发送邮件", "Mail"),
-    20066: ("没有权限", "You have no right to do this"),
     20067: ("只能对普通成员执行此操作", "Only a plain member can be kicked or appointed"),
-    20068: ("确定将该成员踢出联盟？", "Kick this member out of the alliance?"),
-    20069: ("移出黑名单", "Unblock"),
     20070: ("任命职位", "Appoint"),
     20071: ("禅让中", "Handover pending"),
     20072: ("禅让盟主", "Hand over leadership"),
@@ -915,20 +918,19 @@ LANG.update({
     20081: ("解散联盟", "Disband"),
     10368: ("请输入玩家名字", "Enter a player name"),
     20082: ("暂无申请", "No applications"),
-    20083: ("名字", "Name"),
     20084: ("同意", "Accept"),
     20085: ("邀请", "Invite"),
     19801089: ("暂无可邀请的玩家", "No players to invite"),
     30017: ("提示", "Notice"),
-    19801003: ("退出后将失去联盟的所有加成", "Leaving loses all alliance bonuses"),
-    19801002: ("解散后联盟将不复存在", "The alliance will be gone"),
-    20086: ("确定退出联盟？", "Quit the alliance?"),
-    20087: ("确定解散联盟？", "Disband the alliance?"),
+    19801003: ("退出后将失去联盟的所有加成", "Leaving loses all union bonuses"),
+    19801002: ("解散后联盟将不复存在", "The union will be gone"),
+    20086: ("确定退出联盟？", "Quit the union?"),
+    20087: ("确定解散联盟？", "Disband the union?"),
     # diplomacy
     20119: ("暂无外交关系", "No relations yet"),
     20120: ("搜索", "Search"),
     20121: ("操作", "Action"),
-    20023: ("没有找到该联盟", "No alliance by that name"),
+    20023: ("没有找到该联盟", "No union by that name"),
     # marks
     20089: ("标记者", "Marked by"),
     20092: ("时间", "Time"),
@@ -939,16 +941,16 @@ LANG.update({
     20098: ("标记名称", "Mark name"),
     20099: ("标记描述", "Description"),
     20101: ("目标：", "Target: "),
-    20102: ("联盟标记已达上限", "The alliance has all the marks it can have"),
-    20208: ("联盟标记已达上限", "The alliance has all the marks it can have"),
+    20102: ("联盟标记已达上限", "The union has all the marks it can have"),
+    20208: ("联盟标记已达上限", "The union has all the marks it can have"),
     20209: ("没有标记的权限", "You have no right to mark"),
     20305: ("请输入描述", "Enter a description"),
     20306: ("请输入名称", "Enter a name"),
     # power and city leaders
-    20108: ("联盟势力", "Alliance power"),
+    20108: ("联盟势力", "Union power"),
     20109: ("联盟城池", "Cities"),
     20110: ("联盟附属", "Subordinates"),
-    20111: ("当前没有联盟城池", "The alliance has no cities"),
+    20111: ("当前没有联盟城池", "The union has no cities"),
     20112: ("城池名", "City"),
     20113: ("类型", "Type"),
     20114: ("城池类型", "City types"),
@@ -964,6 +966,7 @@ LANG.update({
 ANY_VALUES[66] = 1     # Command Center level a new union needs
 ANY_VALUES[68] = 50    # coin a new union costs
 ANY_VALUES[74] = 0     # strength a donation needs
+row("t_icon_building", t_id=2, iconSmall="icon_union_city_2")     # the union-city type (t_guard occupyType 2)
 table("t_union", "t_id:i level:i exp:i UpperLimit:i official:i prestige:i resource:s")
 for lv, exp, limit in ((0, 0, 0), (1, 1000, 50), (2, 3000, 55), (3, 6000, 60), (4, 10000, 65), (5, 15000, 70)):
     row("t_union", t_id=lv, level=lv, exp=exp, UpperLimit=limit, official=2 + lv, prestige=100 * lv)
@@ -1018,7 +1021,7 @@ LANG.update({
     19804011: ("没有这个名字的玩家", "No player has this name"),
     19804012: ("不能给自己写邮件", "You cannot write to yourself"),
 })
-row("t_Reward", t_id=20, reward="5+100")      # the welcome mail's props
+row("t_Reward", t_id=900, reward="5+100")     # the welcome mail's props
 # black list and a player's detail
 LANG.update({
     20213: ("黑名单为空", "Your black list is empty"),
@@ -1045,8 +1048,9 @@ for cells in ROWS["t_task"]:
             cells.update(target="60001")
 LANG[19000001] = ("拥有1级指挥中心", "Have a level 1 Command Center")
 LANG[30150] = ("金币", "Coins")
-# chronicle: the galaxy's chapters (category 1) run one after another from the world's start; each planet's
-# (category 2) counts its commanders
+# chronicle: the galaxy's chapters (category 1) run from the world's start for their time, each unlocked once the
+# one before is reached (the first is over and reached, the third stays locked); each planet's record (category 2)
+# counts its commanders
 table("t_chronicle", "t_id:i name:s category:i type:i unlock:i predecessors:i chronicletarget:s targetValue:i "
                      "marquee:i target_display:s openfunction:s time:i reward_range:i targetReward:s "
                      "function_display:s targetDescription:s objectiveDescription:s")
@@ -1115,8 +1119,6 @@ LANG.update({
     19818071: ("充值满额即可领取对应奖励", "Recharge the amount shown to claim each reward"),
     19818072: ("消费钻石满额即可领取对应奖励", "Spend the diamonds shown to claim each reward"),
     # prestige rank
-    10301: ("未上榜", "Not ranked"),
-    10302: ("我的排名", "My rank"),
     10319: ("领取", "Claim"),
     19818006: ("当前排名", "Current ranking"),
     19818011: ("奖励通过邮件发放", "Rank rewards are sent by mail"),

@@ -18,14 +18,27 @@ namespace GameServer
             {
                 res.userId = owner.UserId;
                 res.userName = owner.Name;
+                Union union = world.UnionOf(owner);
+                if (union != null) res.unionName = union.Name;
             }
             Send(res);
         }
 
-        // The satellite map: owners of NPC cities and the union members' cities (no NPC cities are held here).
+        // The satellite map: owners of NPC cities (none are held here) and the other union members' main cities.
         void On(ReqMoonMap req)
         {
-            Send(new ResMoonMap());
+            ResMoonMap res = new ResMoonMap();
+            Union union = player == null ? null : world.UnionOf(player);
+            if (union != null)
+            {
+                foreach (Player m in union.Members)
+                {
+                    if (m == player) continue;
+                    City main = m.Cities.Find(c => c.elementType == World.MainCityElement);
+                    if (main != null) res.unionMemPosList.Add(main.coord);
+                }
+            }
+            Send(res);
         }
 
         /// <summary>After login: the player's marks, marches and map buildings, which the client loads only from these notices.</summary>
@@ -101,7 +114,7 @@ namespace GameServer
             Troop troop = p.Troops.Find(t => t.uId == req.troopId);
             if (troop == null || p.Marches.Exists(e => e.troopId == req.troopId)) return;
             MarchEvent march = new MarchEvent();
-            march.uId = world.NextMapEventId();
+            march.uId = world.NextEventId();
             march.type = MarchEvtType.evtGoOut;
             march.troopId = req.troopId;
             march.userId = p.UserId;
@@ -150,10 +163,16 @@ namespace GameServer
                 Player old = world.Owner(tile);
                 MapTileInfo taken = World.NewTile(tile.starId, tile.coord.x, tile.coord.y, tile.elementType);
                 taken.playerId = p.UserId;
+                taken.unionId = p.UnionId;
                 world.SetTile(taken);
                 MapTiledNotice changed = new MapTiledNotice();
                 changed.tiledInfoList.Add(taken);
                 foreach (Player online in world.Players.Values) Push(online, changed);
+                // the prestige the tile's guard row gives its taker
+                t_guardBean guard;
+                if (Tables.Map<t_guardBean>().TryGetValue(tile.elementType, out guard))
+                    p.Prestige.value = System.Math.Min(p.Prestige.limit, p.Prestige.value + guard.prestige);
+                Push(p, p.RoleData());
                 Push(p, new tiledChangeNotice { land = world.Land(p), forces = p.Forces, oldMaxForces = p.OldMaxForces });
                 if (old != null) Push(old, new tiledChangeNotice { land = world.Land(old) });
             }
@@ -304,7 +323,7 @@ namespace GameServer
             }
             City city = p.Cities.Find(c => c.starId == req.starId && c.coord.x == req.point.x && c.coord.y == req.point.y);
             MapBuildEvent build = new MapBuildEvent();
-            build.uId = world.NextMapEventId();
+            build.uId = world.NextEventId();
             build.type = type;
             build.starId = req.starId;
             build.point = req.point;
@@ -340,7 +359,7 @@ namespace GameServer
             long seconds = Tables.Map<t_guardBean>().TryGetValue(tile.elementType, out guard) ? guard.time : 0;
             long now = World.Now();
             MapBuildEvent giveUp = new MapBuildEvent();
-            giveUp.uId = world.NextMapEventId();
+            giveUp.uId = world.NextEventId();
             giveUp.type = MapBuildEvtType.giveUp;
             giveUp.starId = req.starId;
             giveUp.point = req.point;
@@ -391,6 +410,7 @@ namespace GameServer
                 int element = evt.type == MapBuildEvtType.dismantle ? World.NatureElement : evt.elementType;
                 changed = World.NewTile(evt.starId, evt.point.x, evt.point.y, element);
                 changed.playerId = p.UserId;
+                changed.unionId = p.UnionId;
                 changed.buildingName = evt.type == MapBuildEvtType.dismantle ? string.Empty : !string.IsNullOrEmpty(name) ? name : city != null ? city.name : p.Name;
                 world.SetTile(changed);
                 if (evt.type == MapBuildEvtType.dismantle)
@@ -414,6 +434,9 @@ namespace GameServer
                     t_buildBean bean;
                     city.level = Tables.Map<t_buildBean>().TryGetValue(element, out bean) ? bean.level : 1;
                     Push(p, new CityChangeNotice { cityId = city.uId, type = how, City = city });
+                    ResCityBuff buff = new ResCityBuff();
+                    buff.cityBuff.Add(p.CityBuff(city));
+                    Push(p, buff);
                 }
             }
             evt.type = MapBuildEvtType.end;
