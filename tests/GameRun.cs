@@ -19,26 +19,37 @@ public static class GameRun
         probe.Start();
         int port = ((IPEndPoint)probe.LocalEndpoint).Port;
         probe.Stop();
-        string folder = Path.Combine(Path.GetTempPath(), "game-host-" + port);
-        foreach (string file in Directory.GetFiles(AppContext.BaseDirectory, "*", SearchOption.AllDirectories))
-        {
-            string target = Path.Combine(folder, Path.GetRelativePath(AppContext.BaseDirectory, file));
-            Directory.CreateDirectory(Path.GetDirectoryName(target));
-            File.Copy(file, target, true);
-        }
-        string config = Path.Combine(folder, "ResEx", "Android", "ServerIndexConfig.bytes");
-        File.WriteAllText(config, Regex.Replace(File.ReadAllText(config), "\"Port\": *[0-9]+", "\"Port\": " + port));
+        string folder = Copy(AppContext.BaseDirectory, Path.Combine(Path.GetTempPath(), "game-host-" + port),
+            "ServerIndexConfig.bytes", "\"Port\": *[0-9]+", "\"Port\": " + port);
         new Thread(() => server::GameServer.Program.Main(new[] { port.ToString() })) { IsBackground = true }.Start();
         Thread.Sleep(500);
         return folder;
     });
 
+    // A copy of that host shipped with the newbie guide on (appconfig OpenGuide 1), against the same server.
+    static readonly Lazy<string> guideHostFolder = new Lazy<string>(() =>
+        Copy(hostFolder.Value, hostFolder.Value + "-guide", "appconfig.bytes", "\"OpenGuide\": *[0-9]+", "\"OpenGuide\": 1"));
+
+    // Copies the program's folder, with one setting of its shipped ResEx/Android file changed.
+    static string Copy(string from, string folder, string setting, string pattern, string replacement)
+    {
+        foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+        {
+            string target = Path.Combine(folder, Path.GetRelativePath(from, file));
+            Directory.CreateDirectory(Path.GetDirectoryName(target));
+            File.Copy(file, target, true);
+        }
+        string config = Path.Combine(folder, "ResEx", "Android", setting);
+        File.WriteAllText(config, Regex.Replace(File.ReadAllText(config), pattern, replacement));
+        return folder;
+    }
+
     // The host's output for these commands. The data folder is the device: a fresh one unless one is given.
     // The game's error log (standard error) goes to log when one is given.
-    public static string Host(string commands, string dataFolder = null, System.Text.StringBuilder log = null)
+    public static string Host(string commands, string dataFolder = null, System.Text.StringBuilder log = null, bool guideOn = false)
     {
         dataFolder = dataFolder ?? NewDataFolder();
-        var start = new ProcessStartInfo("dotnet", Path.Combine(hostFolder.Value, "Host.dll"))
+        var start = new ProcessStartInfo("dotnet", Path.Combine((guideOn ? guideHostFolder : hostFolder).Value, "Host.dll"))
         {
             RedirectStandardInput = true,
             RedirectStandardOutput = true,

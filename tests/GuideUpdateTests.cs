@@ -1,11 +1,3 @@
-extern alias server;
-using System;
-using System.Diagnostics;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Text.RegularExpressions;
-using System.Threading;
 using System.Text;
 using Xunit;
 
@@ -55,8 +47,9 @@ public class GuideUpdateTests
     [Fact]
     public void NewPlayerIsGuidedStepByStepToTheGuidesEnd()
     {
-        string output = GuideOnHost(GameRun.Enter + GameRun.CreatePlayer("Gwen", 3) + "screen\nclick ActivityTip\n" +
-            "click GuiderTxt\nwait 1\nclick SatelliteMaps\nwait 1\nclick MissionButton\nwait 2\nscreen\nclick GuiderTxt\nscreen\n");
+        string output = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Gwen", 3) + "screen\nclick ActivityTip\n" +
+            "click GuiderTxt\nwait 1\nclick SatelliteMaps\nwait 1\nclick MissionButton\nwait 2\nscreen\nclick GuiderTxt\nscreen\n",
+            null, null, true);
         const string Guide = "UIRoot/CommonView/GuideView/";
         Assert.Contains(Guide + "Step_82(Clone)/GuiderTxt\tText\tCommander, look at the star map, then claim your mission reward", output);
         Assert.Contains("no object: ActivityTip", output);
@@ -65,45 +58,5 @@ public class GuideUpdateTests
         Assert.Contains(GameRun.MainCity + "MainInterfaceView/New Game Object\tText\tYour base is ready", end);
         Assert.Contains(GameRun.MainCity + "ActivityTip\tButton", end);
         Assert.DoesNotContain(Guide + "Step_", end);
-    }
-
-    // The host shipped with OpenGuide 1, run against a server of its own on a free port.
-    static string GuideOnHost(string commands)
-    {
-        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        string folder = Path.Combine(Path.GetTempPath(), "game-guide-" + port);
-        foreach (string file in Directory.GetFiles(AppContext.BaseDirectory, "*", SearchOption.AllDirectories))
-        {
-            string target = Path.Combine(folder, Path.GetRelativePath(AppContext.BaseDirectory, file));
-            Directory.CreateDirectory(Path.GetDirectoryName(target));
-            File.Copy(file, target, true);
-        }
-        string android = Path.Combine(folder, "ResEx", "Android");
-        File.WriteAllText(Path.Combine(android, "ServerIndexConfig.bytes"), Regex.Replace(
-            File.ReadAllText(Path.Combine(android, "ServerIndexConfig.bytes")), "\"Port\": *[0-9]+", "\"Port\": " + port));
-        File.WriteAllText(Path.Combine(android, "appconfig.bytes"), Regex.Replace(
-            File.ReadAllText(Path.Combine(android, "appconfig.bytes")), "\"OpenGuide\": *[0-9]+", "\"OpenGuide\": 1"));
-        new Thread(() => server::GameServer.Program.Main(new[] { port.ToString() })) { IsBackground = true }.Start();
-        Thread.Sleep(500);
-        var start = new ProcessStartInfo("dotnet", Path.Combine(folder, "Host.dll"))
-        {
-            RedirectStandardInput = true,
-            RedirectStandardOutput = true,
-            RedirectStandardError = true,
-            UseShellExecute = false,
-        };
-        start.Environment["UNITY_PERSISTENT_DATA_PATH"] = GameRun.NewDataFolder();
-        using (Process host = Process.Start(start))
-        {
-            host.BeginErrorReadLine();
-            host.StandardInput.Write(commands);
-            host.StandardInput.Close();
-            string output = host.StandardOutput.ReadToEnd();
-            host.WaitForExit();
-            return output;
-        }
     }
 }

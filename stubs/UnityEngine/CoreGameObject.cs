@@ -101,7 +101,6 @@ namespace UnityEngine
                 return tr;
             }
             if (type.Namespace == "UnityEngine.UI" && !(tr is RectTransform)) tr.BecomeRect();
-            if (type == typeof(Canvas) && tr is RectTransform) ((RectTransform)tr).sizeDelta = new Vector2(Screen.width, Screen.height);
             var c = (Component)Activator.CreateInstance(type, true);
             c.go = this;
             components.Add(c);
