@@ -158,12 +158,7 @@ namespace GameServer
         public Message.MapTileInfo Tile(int starId, int x, int y)
         {
             Message.MapTileInfo tile;
-            if (Tiles.TryGetValue(Tuple.Create(starId, x, y), out tile)) return tile;
-            return new Message.MapTileInfo
-            {
-                starId = starId, coord = new Message.Point { x = x, y = y, starId = starId }, elementType = NatureElement,
-                buildingName = string.Empty, durability = Durability(NatureElement),
-            };
+            return Tiles.TryGetValue(TileKey(starId, x, y), out tile) ? tile : NewTile(starId, x, y, NatureElement);
         }
 
         /// <summary>A full tile's durability: its t_guard row's.</summary>
@@ -266,12 +261,11 @@ namespace GameServer
             {
                 for (int dy = -1; dy <= 1; dy++)
                 {
-                    int element = dx == 0 && dy == 0 ? CityCentreElement : CityRingElement;
-                    Tiles[Tuple.Create(starId, city.coord.x + dx, city.coord.y + dy)] = new Message.MapTileInfo
-                    {
-                        starId = starId, coord = new Message.Point { x = city.coord.x + dx, y = city.coord.y + dy, starId = starId },
-                        elementType = element, buildingName = name, playerId = p.UserId, durability = Durability(element),
-                    };
+                    Message.MapTileInfo tile = NewTile(starId, city.coord.x + dx, city.coord.y + dy,
+                        dx == 0 && dy == 0 ? CityCentreElement : CityRingElement);
+                    tile.buildingName = name;
+                    tile.playerId = p.UserId;
+                    SetTile(tile);
                 }
             }
             for (int slot = 0; slot < ArmySlots; slot++)
