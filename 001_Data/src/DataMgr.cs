@@ -1112,7 +1112,7 @@ public class DataMgr : Controller<DataMgr>
     public int coordToKey(int starId, float x, float y)
     {
 
-        return (int)(starId * 100000000 + x * 10000 + y);
+        return (int)(starId * 100000000 + (double)x * 10000 + y);
     }
 
     public void InitUser(ResPlayerInfo res)
