@@ -142,7 +142,8 @@ public class ChatMailTaskTests
         Assert.Contains(Cell + "GetAward\tButton\tClaim", screen.Substring(0, claimed));
         Assert.Contains(Tips + "ItemName\tText\tDiamond", screen);
         Assert.Contains(Tips + "ItemNum\tText\t100", screen);
-        Assert.Contains(Cell + "TaskStatus\tText\tCompleted", screen.Substring(claimed));
+        // claimed, the view goes on to the chapter under way
+        Assert.Contains(Cell + "TaskName\tText\tChapter 2", screen.Substring(claimed));
         Assert.DoesNotContain(Cell + "GetAward", screen.Substring(claimed));
     }
 

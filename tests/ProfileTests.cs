@@ -68,12 +68,15 @@ public class ProfileTests
     }
 
     [Fact]
-    public void RankListsThePlayersAndOwnRank()
+    public void RankListsThePlayersAndOwnRankAndLocatesTheOwnCell()
     {
-        string screen = GameRun.Host(NewPlayer("PfRaul") + "click " + GameRun.MainCity + "PanelMoreFunctionMask/MenuRank\nwait 2\nscreen\n");
-        Assert.Contains("UIRoot/RankView/RankScrollView/Child0/RankCell(Clone)/RankNumText\tText\t1\n", screen);
+        string screen = GameRun.Host(NewPlayer("PfRaul") + "click " + GameRun.MainCity + "PanelMoreFunctionMask/MenuRank\nwait 2\nscreen\n" +
+            "click LocaltionBtn\nwait 1\nscreen\n");
+        string[] screens = screen.Split("UIRoot/CommonView/RollNotifier");
+        Assert.Contains("UIRoot/RankView/RankScrollView/Child0/RankCell(Clone)/RankNumText\tText\t1\n", screens[1]);
         Assert.Matches("UIRoot/RankView/RankScrollView/Child0/RankCell\\(Clone\\)/NameText\tText\t[^\n]+", screen);
         Assert.Matches("UIRoot/RankView/MyRank\tText\tMy rank [^\n]*[0-9]", screen);
+        Assert.Contains("UIRoot/RankView/RankScrollView/Child0/RankCell(Clone)/NameText\tText\tPfRaul", screens[2]);
     }
 
     [Fact]

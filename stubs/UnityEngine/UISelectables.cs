@@ -315,8 +315,10 @@ namespace UnityEngine.UI
         {
             get
             {
+                // a placeholder's content: its Viewport/Content, else the child its list container took as content
                 if (contentRect == null && gameObject.placeholder)
-                    contentRect = (RectTransform)transform.Find("Viewport/Content");
+                    contentRect = (RectTransform)(transform.FindExisting("Viewport/Content")
+                        ?? (transform.childCount > 0 ? transform.GetChild(0) : transform.Find("Viewport/Content")));
                 return contentRect;
             }
             set { contentRect = value; }
@@ -327,30 +329,64 @@ namespace UnityEngine.UI
 
         Vector2 position = new Vector2(0, 1);
 
+        // As in Unity, the position is where the content stands in the view (this object's rect), 0 to 1 along each
+        // axis, and setting it moves the content.
         public Vector2 normalizedPosition
         {
-            get { return position; }
+            get { return content == null ? position : new Vector2(Normalized(0), Normalized(1)); }
             set
             {
-                if (value == position)
+                if (value == normalizedPosition)
                 {
                     return;
                 }
                 position = value;
-                onValueChanged.Invoke(position);
+                if (content != null)
+                {
+                    Vector2 p = content.anchoredPosition;
+                    p.x = ContentMinOffset(0) - value.x * Hidden(0);
+                    p.y = ContentMinOffset(1) - value.y * Hidden(1);
+                    content.anchoredPosition = p;
+                }
+                onValueChanged.Invoke(value);
             }
+        }
+
+        // How much of the content the view hides along an axis.
+        float Hidden(int axis)
+        {
+            return At(content.sizeDelta, axis) - At(((RectTransform)transform).sizeDelta, axis);
+        }
+
+        // The content's anchored position at which its lower edge meets the view's.
+        float ContentMinOffset(int axis)
+        {
+            return At(content.pivot, axis) * At(content.sizeDelta, axis) - At(content.anchorMin, axis) * At(((RectTransform)transform).sizeDelta, axis);
+        }
+
+        float Normalized(int axis)
+        {
+            float hidden = Hidden(axis);
+            float offset = ContentMinOffset(axis) - At(content.anchoredPosition, axis);
+            if (hidden <= 0) return offset > 0.001f ? 1 : 0;
+            return offset / hidden;
+        }
+
+        static float At(Vector2 v, int axis)
+        {
+            return axis == 0 ? v.x : v.y;
         }
 
         public float horizontalNormalizedPosition
         {
-            get { return position.x; }
-            set { normalizedPosition = new Vector2(value, position.y); }
+            get { return normalizedPosition.x; }
+            set { normalizedPosition = new Vector2(value, normalizedPosition.y); }
         }
 
         public float verticalNormalizedPosition
         {
-            get { return position.y; }
-            set { normalizedPosition = new Vector2(position.x, value); }
+            get { return normalizedPosition.y; }
+            set { normalizedPosition = new Vector2(normalizedPosition.x, value); }
         }
 
         public void StopMovement()
@@ -372,7 +408,7 @@ namespace UnityEngine.UI
             }
             Vector2 d = eventData.delta;
             content.anchoredPosition = content.anchoredPosition + new Vector2(horizontal ? d.x : 0, vertical ? d.y : 0);
-            onValueChanged.Invoke(position);
+            onValueChanged.Invoke(normalizedPosition);
         }
 
         public virtual void OnEndDrag(PointerEventData eventData)
