@@ -12,7 +12,8 @@ using System.Threading;
 public static class GameRun
 {
     // A port of the run's own, so that several runs can go on at once: the server stand-in listens on it and a
-    // copy of the host, whose shipped server list names it, connects there.
+    // copy of the host, whose shipped server list names it, connects there. That copy has the newbie guide off
+    // (appconfig OpenGuide 0), as for a player past it, so that each job's test starts from the main city itself.
     static readonly Lazy<string> hostFolder = new Lazy<string>(() =>
     {
         TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
@@ -21,12 +22,13 @@ public static class GameRun
         probe.Stop();
         string folder = Copy(AppContext.BaseDirectory, Path.Combine(Path.GetTempPath(), "game-host-" + port),
             "ServerIndexConfig.bytes", "\"Port\": *[0-9]+", "\"Port\": " + port);
+        Set(folder, "appconfig.bytes", "\"OpenGuide\": *[0-9]+", "\"OpenGuide\": 0");
         new Thread(() => server::GameServer.Program.Main(new[] { port.ToString() })) { IsBackground = true }.Start();
         Thread.Sleep(500);
         return folder;
     });
 
-    // A copy of that host shipped with the newbie guide on (appconfig OpenGuide 1), against the same server.
+    // A copy of that host with the newbie guide on, as shipped (appconfig OpenGuide 1), against the same server.
     static readonly Lazy<string> guideHostFolder = new Lazy<string>(() =>
         Copy(hostFolder.Value, hostFolder.Value + "-guide", "appconfig.bytes", "\"OpenGuide\": *[0-9]+", "\"OpenGuide\": 1"));
 
@@ -39,9 +41,15 @@ public static class GameRun
             Directory.CreateDirectory(Path.GetDirectoryName(target));
             File.Copy(file, target, true);
         }
+        Set(folder, setting, pattern, replacement);
+        return folder;
+    }
+
+    // Changes one setting of the folder's shipped ResEx/Android file.
+    static void Set(string folder, string setting, string pattern, string replacement)
+    {
         string config = Path.Combine(folder, "ResEx", "Android", setting);
         File.WriteAllText(config, Regex.Replace(File.ReadAllText(config), pattern, replacement));
-        return folder;
     }
 
     // The host's output for these commands. The data folder is the device: a fresh one unless one is given.
