@@ -177,7 +177,7 @@ namespace GameServer
                     water += d.Water;
                     cash += d.Cash;
                 }
-                if (p.Steel < titanium || p.H < h2 || p.Water < water || p.Coin < cash) { Refuse(10002); return; }
+                if (p.Steel < titanium || p.H < h2 || p.Water < water || p.Coin < cash) { Refuse(10032); return; }
                 p.Steel -= titanium;
                 p.H -= h2;
                 p.Water -= water;
