@@ -59,4 +59,21 @@ public class GuideUpdateTests
         Assert.Contains(GameRun.MainCity + "ActivityTip\tButton", end);
         Assert.DoesNotContain(Guide + "Step_", end);
     }
+
+    // Past the strong guide, the draft view's weak guide (1010, then 1011) shows its texts, goes on at each click and,
+    // once ended, is not shown again to that player.
+    [Fact]
+    public void DraftViewWeakGuideAdvancesOnClicksAndEndsForGood()
+    {
+        const string Dialog = "UIRoot/CommonView/GuideChildView/WeakGuide(Clone)/PanelContent/PanelMeizi/ImageDialog/Text\tText\t";
+        string output = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Wilma", 1) + "click MenuTroop\nwait 2\nclick TroopInfoButton\nwait 1\n" +
+            "drag HeroItemCell(Clone) UIRoot/ArmyConfigView/Panel1/squadObj(Clone)/heroObj\nwait 1\nclick UIRoot/ArmyConfigView/BackButton\n" +
+            "click zhengbingBtn\nwait 2\nscreen\nclick PanelContent\nwait 1\nscreen\nclick PanelContent\nwait 1\nclick ButtonClose\nwait 1\n" +
+            "click zhengbingBtn\nwait 2\nscreen\n");
+        string[] screens = output.Split("UIRoot/CommonView/RollNotifier");
+        Assert.Contains(Dialog + "Drag the slider to choose how many to draft", screens[1]);
+        Assert.Contains(Dialog + "Tap Draft and the soldiers join the troop", screens[2]);
+        Assert.Contains("UIRoot/DraftSoldierView/", screens[3]);
+        Assert.DoesNotContain("WeakGuide(Clone)", screens[3]);
+    }
 }

@@ -1189,6 +1189,13 @@ row("t_newbie_step", t_id=82, describe=L("指挥官，先看看星图，再领�
     sound="", guider="", fingermove=0)
 row("t_newbie_step", t_id=2, describe=L("这里是你的基地", "This is your base"), sound="", guider="", fingermove=0)
 LANG.update({19801203: ("基地建设完成", "Your base is ready")})
+# a weak guide: the draft view's (DraftSoldierView, 1010), then its next step 1011
+row("t_newbie", t_id=1010, steps=1010, next=1011)
+row("t_newbie", t_id=1011, steps=1011, next=0)
+row("t_newbie_step", t_id=1010, describe=L("拖动滑条选择征兵数量", "Drag the slider to choose how many to draft"),
+    sound="", guider="", fingermove=0)
+row("t_newbie_step", t_id=1011, describe=L("点击征兵，士兵将补入部队", "Tap Draft and the soldiers join the troop"),
+    sound="", guider="", fingermove=0)
 
 
 # ================================================================ end of the areas' parts

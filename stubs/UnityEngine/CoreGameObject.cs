@@ -177,6 +177,8 @@ namespace UnityEngine
             for (Transform t = tr; t != null; t = t.parentTr)
                 foreach (var c in t.go.components)
                     if (c is T found) return found;
+            // a placeholder prefab not placed anywhere yet stands for its whole prefab: it answers as GetComponent
+            if (placeholder && tr.parentTr == null) return GetComponent<T>();
             return default(T);
         }
 
