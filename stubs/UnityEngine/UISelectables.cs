@@ -336,16 +336,18 @@ namespace UnityEngine.UI
             get { return content == null ? position : new Vector2(Normalized(0), Normalized(1)); }
             set
             {
-                if (value == normalizedPosition)
+                Vector2 now = normalizedPosition;
+                if (value == now)
                 {
                     return;
                 }
                 position = value;
                 if (content != null)
                 {
+                    // only the axes whose position changes move
                     Vector2 p = content.anchoredPosition;
-                    p.x = ContentMinOffset(0) - value.x * Hidden(0);
-                    p.y = ContentMinOffset(1) - value.y * Hidden(1);
+                    if (value.x != now.x) p.x = ContentMinOffset(0) - value.x * Hidden(0);
+                    if (value.y != now.y) p.y = ContentMinOffset(1) - value.y * Hidden(1);
                     content.anchoredPosition = p;
                 }
                 onValueChanged.Invoke(value);
