@@ -30,7 +30,7 @@ public class BattleTests
     {
         string output = MarchOnTheGuard("BtBella", 10, "screen\nclick ChakanButton\nwait 1\nclick textReportButton\nwait 2\nscreen\n" +
             "click okButton\nclick FenxiangButton\nclick btnUnionChanle\nclick YiduButton\nwait 1\nscreen\n");
-        string[] screens = output.Split("UIRoot/CommonView/RollNotifier");
+        string[] screens = GameRun.Screens(output);
         Assert.Contains("BattleReportListCell(Clone)/ReportTitleText\tText\tBtBella VS Guard", output);
         Assert.Contains("BattleReportListCell(Clone)/ReportResultText\tText\tDefeat", output);
         // Ava's 10 soldiers fall in the first round; Hoshino's guard of 100 loses 2 (10 × attack 100 / (100 + armour 80) / 2)
@@ -51,7 +51,7 @@ public class BattleTests
     {
         string output = MarchOnTheGuard("BtCora", 10, "click ChakanButton\nwait 1\nclick HuifangButton\nwait 2\nscreen\nwait 20\nscreen\n" +
             "click closeButton\nwait 1\nscreen\n");
-        string[] screens = output.Split("UIRoot/CommonView/RollNotifier");
+        string[] screens = GameRun.Screens(output);
         Assert.Contains(Heads + "Ava_1/bloodTxt\tText\t10", screens[1]);
         Assert.Contains(Heads + "Hoshino_-1/bloodTxt\tText\t100", screens[1]);
         Assert.Contains(Heads + "Ava_1/bloodTxt\tText\t0", screens[2]);

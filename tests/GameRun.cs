@@ -77,6 +77,9 @@ public static class GameRun
         }
     }
 
+    // The screen listings of a run's output, each from its first line on (the first part is what came before).
+    public static string[] Screens(string output) => output.Split("UIRoot/CommonView/RollNotifier");
+
     public static string NewDataFolder()
     {
         string folder = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));

@@ -70,7 +70,7 @@ public class GuideUpdateTests
             "drag HeroItemCell(Clone) UIRoot/ArmyConfigView/Panel1/squadObj(Clone)/heroObj\nwait 1\nclick UIRoot/ArmyConfigView/BackButton\n" +
             "click zhengbingBtn\nwait 2\nscreen\nclick PanelContent\nwait 1\nscreen\nclick PanelContent\nwait 1\nclick ButtonClose\nwait 1\n" +
             "click zhengbingBtn\nwait 2\nscreen\n");
-        string[] screens = output.Split("UIRoot/CommonView/RollNotifier");
+        string[] screens = GameRun.Screens(output);
         Assert.Contains(Dialog + "Drag the slider to choose how many to draft", screens[1]);
         Assert.Contains(Dialog + "Tap Draft and the soldiers join the troop", screens[2]);
         Assert.Contains("UIRoot/DraftSoldierView/", screens[3]);

@@ -72,7 +72,7 @@ public class ProfileTests
     {
         string screen = GameRun.Host(NewPlayer("PfRaul") + "click " + GameRun.MainCity + "PanelMoreFunctionMask/MenuRank\nwait 2\nscreen\n" +
             "click LocaltionBtn\nwait 1\nscreen\n");
-        string[] screens = screen.Split("UIRoot/CommonView/RollNotifier");
+        string[] screens = GameRun.Screens(screen);
         Assert.Contains("UIRoot/RankView/RankScrollView/Child0/RankCell(Clone)/RankNumText\tText\t1\n", screens[1]);
         Assert.Matches("UIRoot/RankView/RankScrollView/Child0/RankCell\\(Clone\\)/NameText\tText\t[^\n]+", screen);
         Assert.Matches("UIRoot/RankView/MyRank\tText\tMy rank [^\n]*[0-9]", screen);

@@ -15,10 +15,7 @@ public class UnionTests
         return device;
     }
 
-    // The screen listings of a run's output, each from its first line on (the first part is what came before).
-    static string[] Screens(string output) => output.Split("UIRoot/CommonView/RollNotifier");
-
-    static string Last(string output) => Screens(output)[^1];
+    static string Last(string output) => GameRun.Screens(output)[^1];
 
     static string CreateUnion(string name) =>
         "click MenuAlliance\nwait 1\nclick thirdPopView\ntype InputFieldUnionName " + name + "\nclick CreattBtn\nwait 2\n";
@@ -105,7 +102,7 @@ public class UnionTests
         string leader = UnionWithMember("UnBoss", "UnCrew", "Anchors").leader;
         // the member is the second row: the list is scrolled to its end before each click on a row; first a city leader is
         // asked for where the union has no city
-        string[] screens = Screens(GameRun.Host(GameRun.Enter + "click MenuAlliance\nwait 1\nclick UnionMemberBtn\nwait 1\n" +
+        string[] screens = GameRun.Screens(GameRun.Host(GameRun.Enter + "click MenuAlliance\nwait 1\nclick UnionMemberBtn\nwait 1\n" +
             "set MemberListView 0\nclick memberCell(Clone)\nwait 1\nclick SetJobBtn\nclick CityLeaderBtn\nwait 2\nclick AppointBtn\nscreen\nclick BackButton\nwait 1\n" +
             "set MemberListView 0\nclick memberCell(Clone)\nwait 1\nclick SetJobBtn\nclick OfficeBtn\nwait 1\nset MemberListView 0\nscreen\n" +
             "click memberCell(Clone)\nwait 1\nclick PutoutBtn\nscreen\nclick okButton\nclick SetJobBtn\nclick OfficeBtn\nwait 1\n" +
@@ -139,7 +136,7 @@ public class UnionTests
     [Fact]
     public void LeaderMarksATileForTheUnionAndDeletesTheMark()
     {
-        string[] screens = Screens(GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("UnScout", 1) + CreateUnion("Flags") +
+        string[] screens = GameRun.Screens(GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("UnScout", 1) + CreateUnion("Flags") +
             "click BackButton\nwait 1\nclick WorldMapButton\nwait 2\ntype xInput 60\ntype yInput 200\nclick okButton\nwait 3\n" +
             "click unionMarkButton\nwait 1\ntype InputFieldName Rally\nclick UIRoot/CommonView/Panel/thirdPopView(Clone)/okButton\nwait 2\n" +
             "click MenuAlliance\nwait 2\nclick UnionMarkBtn\nwait 1\nscreen\nclick MangeBtn\nclick okButton\nwait 2\nscreen\n"));
@@ -168,7 +165,7 @@ public class UnionTests
             NewPlayer("Un" + name, CreateUnion("Clan" + name) + "click UnionMgrBtn\ntype InputFieldSearch UnTwice\nclick SearchBtn\nwait 1\n");
         // the tip stays open, so the view stays after the first invitation is taken
         string screen = GameRun.Host(GameRun.Enter + "click MenuAlliance\nwait 1\nclick AgreeBtn\nwait 2\nscreen\nclick AgreeBtn\nwait 1\nscreen\n", guest);
-        Assert.Contains(Join + "InviteListContent/InviteCell(Clone)/UnionName\tText\tClanBeta", Screens(screen)[1]);
-        Assert.Contains("thirdPopView(Clone)/contentText\tText\tYou are already in a union", Screens(screen)[2]);
+        Assert.Contains(Join + "InviteListContent/InviteCell(Clone)/UnionName\tText\tClanBeta", GameRun.Screens(screen)[1]);
+        Assert.Contains("thirdPopView(Clone)/contentText\tText\tYou are already in a union", GameRun.Screens(screen)[2]);
     }
 }
