@@ -6,11 +6,12 @@ public class BattleTests
     const string Reports = "UIRoot/BattleReportView/";
     const string Detail = Reports + "MiddleReportInfoPanel/";
     const string Heads = "UIRoot/BattleView/heroHeadPanel/";
+    const string OpenReports = "click MenuWarBrief\nwait 2\n";
 
     // A new player puts Ava into the first troop and drafts soldiers for her (none when 0); a second start of the same
     // player sends the troop from the satellite map's coordinates to occupy the guarded tile beside the city, where it
-    // fights the guard on arrival. Returns that start's output, then the given commands'.
-    static string MarchOnTheGuard(string name, int soldiers, string then)
+    // fights the guard on arrival. Returns that start's output, then that of the commands given for the tile (x, y).
+    internal static string MarchOnTheGuard(string name, int soldiers, System.Func<int, int, string> then)
     {
         string device = GameRun.NewDataFolder();
         string setup = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer(name, 1) + "click MenuTroop\nwait 2\nscreen\n" +
@@ -22,25 +23,25 @@ public class BattleTests
         int x = int.Parse(city.Groups[1].Value) + 2, y = int.Parse(city.Groups[2].Value) + 1;
         return GameRun.Host(GameRun.Enter + "click UIRoot/ActivityView/backButton\nclick WorldMapButton\nwait 2\n" +
             "type xInput " + x + "\ntype yInput " + y + "\nclick okButton\nwait 5\nclick zhanLing\nwait 2\n" +
-            "click TroopInfoButton\nclick DepartButton\nwait 10\nclick MenuWarBrief\nwait 2\n" + then, device);
+            "click TroopInfoButton\nclick DepartButton\nwait 10\n" + then(x, y), device);
     }
 
     [Fact]
     public void MarchOnAGuardedTileGivesAReportWithItsDetailAndRoundsAndReadingItClearsTheTip()
     {
-        string output = MarchOnTheGuard("BtBella", 10, "screen\nclick ChakanButton\nwait 1\nclick textReportButton\nwait 2\nscreen\n" +
+        string output = MarchOnTheGuard("BtBella", 1, (x, y) => OpenReports + "screen\nclick ChakanButton\nwait 1\nclick textReportButton\nwait 2\nscreen\n" +
             "click okButton\nclick FenxiangButton\nclick btnUnionChanle\nclick YiduButton\nwait 1\nscreen\n");
         string[] screens = GameRun.Screens(output);
         Assert.Contains("BattleReportListCell(Clone)/ReportTitleText\tText\tBtBella VS Guard", output);
         Assert.Contains("BattleReportListCell(Clone)/ReportResultText\tText\tDefeat", output);
-        // Ava's 10 soldiers fall in the first round; Hoshino's guard of 100 loses 2 (10 × attack 100 / (100 + armour 80) / 2)
+        // Ava's one soldier falls in the first round; Hoshino's guard of 5 loses 1 (a blow kills at least one)
         Assert.Contains(Detail + "ReportSelfTroopInfo/HeroContent/HeroCardPanel(Clone)/NameText\tText\tAva", output);
-        Assert.Contains(Detail + "ReportSelfTroopInfo/ReportSoldierNum\tText\t<color=white>0</color>/10", output);
-        Assert.Contains(Detail + "ReportEmenyTroopInfo/HeroContent/HeroCardPanel(Clone)/SoldierNumText\tText\t98", output);
+        Assert.Contains(Detail + "ReportSelfTroopInfo/ReportSoldierNum\tText\t<color=white>0</color>/1", output);
+        Assert.Contains(Detail + "ReportEmenyTroopInfo/HeroContent/HeroCardPanel(Clone)/SoldierNumText\tText\t4", output);
         Assert.Contains(Detail + "BattleTesultText\tText\tAttack lost", output);
         Assert.Matches(Detail + @"BattleLocationText\tText\tAlpha Resource LandLv.1 \(\d+,\d+\)", output);
-        Assert.Matches(@"contentText\tText\tBefore the battle\n.*Ava】</color> joins with <color=#5EE06A>10</color> soldiers", output);
-        Assert.Contains("Hoshino】</color> attacks <color=#5EC8FF>【Ava】</color>: <color=#5EC8FF>【Ava】</color> loses <color=#5EE06A>10</color>", output);
+        Assert.Matches(@"contentText\tText\tBefore the battle\n.*Ava】</color> joins with <color=#5EE06A>1</color> soldiers", output);
+        Assert.Contains("Hoshino】</color> attacks <color=#5EC8FF>【Ava】</color>: <color=#5EC8FF>【Ava】</color> loses <color=#5EE06A>1</color>", output);
         Assert.Contains("MainInterfaceView/BattleReportTip\tButton", screens[screens.Length - 2]);
         Assert.DoesNotContain("MainInterfaceView/BattleReportTip\tButton", screens[screens.Length - 1]);
         Assert.Contains("UIRoot/CommonView/NotifyText\tText\tYou have not joined a union", output);
@@ -49,13 +50,13 @@ public class BattleTests
     [Fact]
     public void ReplayPlaysTheFightToItsResultAndClosesBackToTheReport()
     {
-        string output = MarchOnTheGuard("BtCora", 10, "click ChakanButton\nwait 1\nclick HuifangButton\nwait 2\nscreen\nwait 20\nscreen\n" +
+        string output = MarchOnTheGuard("BtCora", 1, (x, y) => OpenReports + "click ChakanButton\nwait 1\nclick HuifangButton\nwait 2\nscreen\nwait 20\nscreen\n" +
             "click closeButton\nwait 1\nscreen\n");
         string[] screens = GameRun.Screens(output);
-        Assert.Contains(Heads + "Ava_1/bloodTxt\tText\t10", screens[1]);
-        Assert.Contains(Heads + "Hoshino_-1/bloodTxt\tText\t100", screens[1]);
+        Assert.Contains(Heads + "Ava_1/bloodTxt\tText\t1", screens[1]);
+        Assert.Contains(Heads + "Hoshino_-1/bloodTxt\tText\t5", screens[1]);
         Assert.Contains(Heads + "Ava_1/bloodTxt\tText\t0", screens[2]);
-        Assert.Contains(Heads + "Hoshino_-1/bloodTxt\tText\t98", screens[2]);
+        Assert.Contains(Heads + "Hoshino_-1/bloodTxt\tText\t4", screens[2]);
         Assert.Contains("UIRoot/BattleResultView/resultText\tText\tDefeat", screens[2]);
         Assert.DoesNotContain("UIRoot/BattleView/", screens[3]);
         Assert.Contains(Detail + "BattleTesultText\tText\tAttack lost", screens[3]);
@@ -64,8 +65,8 @@ public class BattleTests
     [Fact]
     public void TroopWithoutSoldiersMakesNoFightAndItsReplayEndsInNoBattle()
     {
-        string output = MarchOnTheGuard("BtDora", 0, "click ChakanButton\nwait 1\nclick HuifangButton\nwait 15\nscreen\n");
+        string output = MarchOnTheGuard("BtDora", 0, (x, y) => OpenReports + "click ChakanButton\nwait 1\nclick HuifangButton\nwait 15\nscreen\n");
         Assert.Contains("UIRoot/BattleResultView/resultText\tText\tNo battle", output);
-        Assert.Contains(Heads + "Hoshino_-1/bloodTxt\tText\t100", output);
+        Assert.Contains(Heads + "Hoshino_-1/bloodTxt\tText\t5", output);
     }
 }

@@ -130,4 +130,30 @@ public class CityTests
         Assert.Contains(Popup + "contentText\tText\tFinish now for 1 diamonds?", screen);
         Assert.DoesNotContain(cell, screen.Substring(screen.LastIndexOf("UIRoot/CommonView/NotifyText")));
     }
+    // Moving the main city swaps it with the sub-base (a wrong confirm word is refused); the sub-base, now where the
+    // main city stood, is then dismantled from its Command Center and its tile is plain land again.
+    [Fact]
+    public void MainCityMovesToTheSubBaseWhichIsThenDismantled()
+    {
+        const string move = "UIRoot/InteriorView/QianchengPanel/";
+        const string menu = "UIRoot/RegionMapview/menuLayer/";
+        int cx, cy;
+        string device = MapTests.SubBase("Tove", out cx, out cy);
+        string jump = MapTests.Jump(cx, cy);
+        string output = GameRun.Host(MapTests.Again + "click MenuCommerce\nwait 2\ntab InteriorTag 2\nwait 1\n" +
+            "click XuanzeCityBtn\nwait 1\nclick CityBtn\nclick SelectBtn\nwait 1\nclick QianchengButton\nwait 1\n" +
+            "type InputFieldSure Ok\nclick SureBtn\nwait 1\nscreen\nclick QianchengButton\nwait 1\ntype InputFieldSure OK\nclick SureBtn\nwait 2\n" +
+            "click MenuTroop\nwait 2\nscreen\n", device);
+        output += GameRun.Host(MapTests.Again + jump + "screen\nclick BuildButton\nwait 2\n" +
+            "click UIRoot/BuildingInterfaceView/BuildingInfoButton\nwait 1\n" + Building(60001) + "click " + Info + "RemoveButton\nwait 1\n" +
+            "click " + Popup + "okButton\nwait 2\nscreen\nwait 10\n" + jump + "screen\n", device);
+        string[] screens = GameRun.Screens(output);
+        Assert.Contains(move + "XuanzeText\tText\tSub(" + cx + "," + (cy - 3) + ")", screens[1]);
+        Assert.Contains(Notify + "Please enter  OK", screens[1]);
+        Assert.Contains("CityInfoPanel(Clone)/LocationText\tText\t(" + cx + "," + (cy - 3) + ")", screens[2]);
+        Assert.Contains(menu + "groundName\tText\tSub(" + cx + "," + cy + ")", screens[3]);
+        Assert.Contains(Info + "RemoveTimeText\tText\t<color=white>Dismantling</color>  00:00:0", screens[4]);
+        Assert.Contains(menu + "groundName\tText\tResource Land(" + cx + "," + cy + ")", screens[5]);
+        Assert.Contains(menu + "BuildButton\tButton\tBuild", screens[5]);
+    }
 }

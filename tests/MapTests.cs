@@ -9,12 +9,12 @@ public class MapTests
 
     // The daily sign-in that opens at each login, closed.
     const string SignInClosed = "click UIRoot/ActivityView/backButton\nwait 1\n";
-    const string Again = GameRun.Enter + SignInClosed;
+    internal const string Again = GameRun.Enter + SignInClosed;
 
     static string NewPlayer(string name) => GameRun.Enter + GameRun.CreatePlayer(name, 1) + SignInClosed;
 
     // Through the satellite map's coordinate fields to a tile, whose menu then opens.
-    static string Jump(int x, int y) =>
+    internal static string Jump(int x, int y) =>
         "click WorldMapButton\nwait 2\ntype xInput " + x + "\ntype yInput " + y + "\nclick okButton\nwait 3\n";
 
     [Fact]
@@ -87,5 +87,52 @@ public class MapTests
         Assert.Contains("UIRoot/PaibingView/PaibingTypeText\tText\tOccupy", output);
         Assert.Matches(@"PanelQueue/QueneListPanel/QueneCell\(Clone\)/QueneTitle\tText\t\w+", output);
         Assert.Contains("marchProgress(Clone)/remainTime\tText\t00:00:0", output);
+    }
+    [Fact]
+    public void WonTileTakesAFortressAndIsGivenUpWithIt()
+    {
+        // the first draft of 10 beats the level-1 guard of 5, so the tile beside the city becomes the player's;
+        // a fortress named there stands on the map, and giving the tile up frees it again
+        string output = BattleTests.MarchOnTheGuard("Sven", 10, (x, y) => Jump(x, y) + "screen\n" +
+            "click BuildButton\nwait 1\nclick yaoSai\nwait 1\ntype nameInputField Fort\nclick ShengjiButton\nwait 1\n" +
+            "click UIRoot/CommonView/Panel/thirdPopView(Clone)/okButton\nwait 7\nscreen\n" +
+            Jump(x, y) + "click giveupButton\nwait 1\nscreen\nclick UIRoot/CommonView/Panel/thirdPopView(Clone)/okButton\nwait 7\n" +
+            Jump(x, y) + "screen\n");
+        string[] screens = GameRun.Screens(output);
+        Assert.Contains(Menu + "BuildButton\tButton\tBuild", screens[1]);
+        Assert.Contains(Menu + "giveupButton\tButton\tAbandon", screens[1]);
+        Assert.DoesNotContain(Menu + "zhanLing\t", screens[1]);
+        Assert.Contains("UIRoot/RegionMapview/tileInfoTagLayer/infoTile(Clone)/nameText\tText\tFort", screens[2]);
+        Assert.Contains("GiveUpTileView(Clone)/tipText\tText\tThe fortress goes with the tile", screens[3]);
+        Assert.Contains(Menu + "zhanLing\tButton\tOccupy", screens[4]);
+        Assert.DoesNotContain("tileInfoTagLayer/infoTile(Clone)/nameText\tText\tFort", screens[4]);
+    }
+    // A new player on planet 3 (fewer players, so the city stands in the first row with no city north of it) drafts
+    // 20 soldiers for Ava on GM coin, enough to beat each guard of 5 at the first blow; a second start sends her troop
+    // to take, tapped one by one, the 9 tiles 2 to 4 rows north of the main city (each beside land already held), and
+    // builds the sub-base "Sub" on the middle one. Returns the device; cx, cy: the main city's coordinates.
+    internal static string SubBase(string name, out int cx, out int cy)
+    {
+        string device = GameRun.NewDataFolder();
+        string output = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer(name, 3) + SignInClosed +
+            "click GMBtn\ntype GMInputField addres 1000\nclick GMSend\nwait 1\n" +
+            "click MenuTroop\nwait 2\nscreen\nclick UIRoot/CityView/BackButton\nwait 1\n" + IntoSquad + "click " + Army + "BackButton\n" +
+            "click zhengbingBtn\nwait 1\nset UIRoot/DraftSoldierView/PanelSquadContent/PanelSquadCell(Clone)/Slider#3 20\nclick DraftBtn\nwait 21\n", device);
+        Match city = Regex.Match(output, @"CityInfoPanel\(Clone\)/LocationText\tText\t\((\d+),(\d+)\)");
+        cx = int.Parse(city.Groups[1].Value);
+        cy = int.Parse(city.Groups[2].Value);
+        string take = Again + Jump(cx, cy - 3);
+        for (int d = 2; d <= 4; d++)
+        {
+            for (int dx = -1; dx <= 1; dx++)
+            {
+                // there and back at 2 s a tile
+                take += "click " + (cx + dx) + "_" + (cy - d) + "\nwait 1\nclick zhanLing\nwait 1\n" +
+                    "click UIRoot/PaibingView/TroopsContent/TroopItem(Clone)/TroopInfoButton\nwait 1\nclick DepartButton\nwait " + (4 * d + 2) + "\n";
+            }
+        }
+        GameRun.Host(take + "click " + cx + "_" + (cy - 3) + "\nwait 2\nclick BuildButton\nwait 1\nclick fenCheng\nwait 1\n" +
+            "type nameInputField Sub\nclick ShengjiButton\nwait 1\nclick UIRoot/CommonView/Panel/thirdPopView(Clone)/okButton\nwait 12\n", device);
+        return device;
     }
 }

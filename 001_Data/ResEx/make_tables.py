@@ -205,7 +205,7 @@ ANY_VALUES = {
     37: 10, 42: 2, 43: 2, 44: 5000, 49: 10, 50: 20, 55: 10, 58: 10, 59: 3000, 62: 100,
     65: 10, 66: 5, 67: 10, 68: 100000, 69: 12,   # AnyThingKey: union create level/decree/coin, name length
     70: 10, 71: 5, 74: 1000, 76: 30, 77: 50, 85: 600, 90: 5000, 94: 3000, 104: 100, 105: 300,
-    110: 50, 115: 100, 116: 50, 119: 500, 120: 200, 122: 100, 123: 100, 138: 60, 154: 50, 155: 50,
+    110: 50, 115: 100, 116: 50, 119: 500, 120: 50, 122: 100, 123: 100, 138: 60, 154: 50, 155: 50,
     169: 100000000, 177: 12, 183: 12, 184: 50, 185: 20, 186: 12, 187: 50, 188: 100, 189: 100,
     191: 100000000, 193: 100000000, 194: 100000000, 212: 500, 213: 500, 225: 300, 226: 9001,
     236: 100, 244: 25, 245: 25, 252: 5000, 253: 3, 254: 24, 258: 5, 259: 1000, 270: 1000,
@@ -658,8 +658,8 @@ ELEMENTS = [
 ]
 for eid, zh, en, value, occupy, b0, b1, b2, b3 in ELEMENTS:
     row("t_landName", t_id=eid, name=L(zh, en), level=1 if eid % 10 < 2 else eid % 10, value=value, desc="", tip="")
-    row("t_guard", t_id=eid, landLv=1, guardLv=1, guardLvSvr=1, guardAmount=100, durability=1000,
-        durabilityPlayer=1000, occupyType=0, occupyIntegral=10, time=60, prestige=10, collect=100,
+    row("t_guard", t_id=eid, landLv=1, guardLv=1, guardLvSvr=1, guardAmount=5, durability=1000,
+        durabilityPlayer=1000, occupyType=0, occupyIntegral=10, time=5, prestige=10, collect=100,
         reward="1+100", siegeReward="1+100", killReward="1+100", commanderReward="1+100")
     row("t_button", t_id=eid, buttonList0=b0, buttonList1=b1, buttonList2=b2, buttonList3=b3)
     if eid >= 120000 and eid != 120001:     # 120001: the shared part's row
@@ -698,6 +698,7 @@ LANG.update({
 row("t_iconList", t_id=9, type="prop", typeId=9, pic="icon_9")     # tile owner's union line in the tile menu
 LANG.update({10024: ("无联盟", "No union")})
 ANY_VALUES.update({1: 10, 2: 10})     # prestige for the first fortress and for each further one (one taken tile gives 10)
+ANY_VALUES.update({3: 90})            # prestige for the first sub-base: its tile and the 8 around taken
 LANG.update({
     30004: ("建造", "Build"), 30063: ("分基地", "Sub Base"), 30062: ("兵站", "Fortress"),
     30007: ("在领地上建造分基地，可驻扎部队", "A sub-base on your land holds troops"),
@@ -714,6 +715,15 @@ LANG.update({
 row("t_prop", t_id=24, type=1, icon=24, name=L("政令", "Decree"), chinesename="政令")   # energy cost of map buildings
 LANG.update({
     30124: ("兵站坐标：{0}", "Fortress at {0}"), 30125: ("分基地坐标：{0}", "Sub-base at {0}"),
+    30019: ("建造", "Build"), 30126: ("为建筑命名", "Name the building"),
+    # moving the main city to a sub-base (QianchengComp)
+    20151: ("输入“{0}”，把主基地迁到{1}", "Type \"{0}\" to move the main base to {1}"), 20152: ("被占领时不能迁城", "Cannot move while occupied"),
+    20153: ("迁城冷却：{0}", "Next move in {0}"), 20154: ("未选择分基地", "No sub-base chosen"), 20156: ("迁城", "Move city"),
+    20157: ("主基地与分基地互换位置", "The main base and a sub-base swap places"), 20158: ("选择分基地", "Choose a sub-base"),
+    20159: ("可迁往的分基地", "Sub-bases to move to"), 20160: ("请先选择分基地", "Choose a sub-base first"),
+    20161: ("建造中不能迁城", "Cannot move while building"), 20268: ("迁城", "Move"), 19803004: ("没有分基地", "No sub-base"),
+    30024: ("确定放弃({0},{1})？", "Give up ({0},{1})?"), 30025: ("放弃后地块不再属于你", "The tile will no longer be yours"),
+    30026: ("放弃后兵站随之消失", "The fortress goes with the tile"),
     30017: ("提示", "Notice"), 30018: ("建筑信息", "Building info"),
     19801176: ("请输入名字", "Enter a name"),
 })
@@ -722,7 +732,7 @@ row("t_output", t_id=100001, all="1+100;2+100")
 table("t_guardTroop", "t_id:i level:i exp:i " + " ".join(
     "hero%d:i hero%dLv:i hero%dArmy:i hero%dArmyLevel:i hero%dSkill1Lv:i hero%dSkill2:i hero%dSkill3:i" % ((h,) * 7)
     for h in (1, 2, 3)))
-row("t_guardTroop", t_id=10101, level=1, hero1=1001, hero1Lv=1, hero1Army=100, hero1ArmyLevel=1)  # guard level 1
+row("t_guardTroop", t_id=10101, level=1, hero1=1001, hero1Lv=1, hero1Army=5, hero1ArmyLevel=1)  # guard level 1: fewer than a new player's first draft (10)
 # map buildings: sub-base 130000, fortress 140000 and its next level 140001 (cost and time of building each)
 table("t_build", "t_id:i name:s level:i levelCap:i time:i energy:i titanium:i crystal:i H2:i water:i desc:s "
       "attention:s functionDesc1:s numberDesc11:s numberDesc12:s value2:i functionDesc2:s numberDesc21:s "
@@ -973,7 +983,7 @@ for job, allowed in ((0, set(RIGHTS) - {"quit"}),                     # leader
 # ---------------------------------------------------------------- area: chat, mail and tasks
 # chat: channel titles (20170 + channel type), input row, its notices
 LANG.update({
-    20155: ("请输入聊天内容", "Type a message"),
+    20155: ("请输入", "Please enter"),       # also the move-city confirm word's placeholder and notice
     20170: ("系统", "System"),
     20171: ("星球", "Planet"),
     20174: ("发送", "Send"),

@@ -1,5 +1,5 @@
 // Stand-in for the game's server: GM commands, logged as received; "addres N" adds N of each resource, up to the
-// warehouse.
+// warehouse, and N coin.
 using System;
 using Message;
 
@@ -19,6 +19,7 @@ namespace GameServer
             player.Crystal = Math.Min(cap, player.Crystal + amount);
             player.H = Math.Min(cap, player.H + amount);
             player.Water = Math.Min(cap, player.Water + amount);
+            player.Coin += amount;
             Send(player.Resources());
         }
     }

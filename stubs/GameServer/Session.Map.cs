@@ -413,20 +413,13 @@ namespace GameServer
                 changed.unionId = p.UnionId;
                 changed.buildingName = evt.type == MapBuildEvtType.dismantle ? string.Empty : !string.IsNullOrEmpty(name) ? name : city != null ? city.name : p.Name;
                 world.SetTile(changed);
-                if (evt.type == MapBuildEvtType.dismantle)
-                {
-                    if (city != null)
-                    {
-                        p.Cities.Remove(city);
-                        Push(p, new CityChangeNotice { cityId = city.uId, type = DataHandleType.remove, City = city });
-                    }
-                }
-                else
+                if (evt.type != MapBuildEvtType.dismantle)
                 {
                     DataHandleType how = DataHandleType.modify;
                     if (city == null)
                     {
                         city = new City { uId = world.NextCityId(), starId = evt.starId, coord = evt.point, name = changed.buildingName };
+                        if (element == World.SubBaseElement) World.AddBuildings(city);
                         p.Cities.Add(city);
                         how = DataHandleType.add;
                     }
@@ -438,6 +431,12 @@ namespace GameServer
                     buff.cityBuff.Add(p.CityBuff(city));
                     Push(p, buff);
                 }
+            }
+            // a city given up or dismantled is gone with its tile
+            if (city != null && (evt.type == MapBuildEvtType.giveUp || evt.type == MapBuildEvtType.dismantle))
+            {
+                p.Cities.Remove(city);
+                Push(p, new CityChangeNotice { cityId = city.uId, type = DataHandleType.remove, City = city });
             }
             evt.type = MapBuildEvtType.end;
             SendBuild(p, evt);
@@ -458,6 +457,14 @@ namespace GameServer
                 Send(new ResQianCheng { res = 1 });
                 return;
             }
+            // the tokens the client asks for (t_anything 120)
+            if (p.Token < Tables.Any(120))
+            {
+                Refuse(10229);
+                return;
+            }
+            p.Token -= Tables.Any(120);
+            Send(p.Resources());
             // the two swap places: the main city (its centre and ring) stands where the sub-base stood, the sub-base where the main city stood
             Point mainAt = main.coord, subAt = sub.coord;
             MapTileInfo subTile = world.Tile(sub.starId, subAt.x, subAt.y);

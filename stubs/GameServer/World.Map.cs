@@ -16,7 +16,7 @@ namespace GameServer
     public partial class World
     {
         public const int StarWidth = 110;               // each planet a band of the world map this wide (worldmap.json)
-        public const int MarchSecondsPerTile = 3;       // the stand-in's march pace (no table names one)
+        public const int MarchSecondsPerTile = 2;       // the stand-in's march pace (no table names one)
         public const int MoveCityCdSeconds = 3600;
         public readonly Dictionary<long, MarchHandleType> MarchHandles = new Dictionary<long, MarchHandleType>();    // what each march was sent to do
         public readonly Dictionary<long, string> BuildNames = new Dictionary<long, string>();    // the name each map building gets

@@ -141,7 +141,7 @@ namespace GameServer
         public const int BornLimit = 1000;
         public const int MainCityElement = 120001;
         public const int CommandCenter = 600;
-        public const int CityCentreElement = 120000, CityRingElement = 120002, NatureElement = 100001;
+        public const int CityCentreElement = 120000, CityRingElement = 120002, NatureElement = 100001, SubBaseElement = 130000;
         public const int ArmySlots = 5;
         public const int NewbieBuffDays = 3;
 
@@ -251,11 +251,7 @@ namespace GameServer
             city.starId = starId;
             city.elementType = MainCityElement;
             city.coord = new Message.Point { x = (starId - 1) * StarWidth + 10 + (born % 20) * 5, y = 10 + (born / 20) * 5, starId = starId };
-            // one building of each type: the Command Center at level 1, the others at level 0 (cId = type * 100 + level)
-            foreach (int cId in Tables.Map<Data.Beans.t_buildingBean>().Keys)
-            {
-                if (cId % 100 == (cId / 100 == CommandCenter ? 1 : 0)) city.buildingList.Add(new Message.Building { cId = cId });
-            }
+            AddBuildings(city);
             // the city's centre tile and the ring of tiles around it
             for (int dx = -1; dx <= 1; dx++)
             {
@@ -278,6 +274,15 @@ namespace GameServer
             StartSoldiersAndHeroes(p);
             Players[p.UserId] = p;
             return p;
+        }
+
+        /// <summary>A new city's buildings, one of each type: the Command Center at level 1, the others at level 0 (cId = type * 100 + level).</summary>
+        public static void AddBuildings(Message.City city)
+        {
+            foreach (int cId in Tables.Map<Data.Beans.t_buildingBean>().Keys)
+            {
+                if (cId % 100 == (cId / 100 == CommandCenter ? 1 : 0)) city.buildingList.Add(new Message.Building { cId = cId });
+            }
         }
     }
 }
