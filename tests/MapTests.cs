@@ -92,20 +92,25 @@ public class MapTests
     public void WonTileTakesAFortressAndIsGivenUpWithIt()
     {
         // the first draft of 10 beats the level-1 guard of 5, so the tile beside the city becomes the player's;
-        // a fortress named there stands on the map, and giving the tile up frees it again
+        // a fortress named there stands on the map, its upgrade asks for more than there is, and giving the tile up
+        // frees it again
         string output = BattleTests.MarchOnTheGuard("Sven", 10, (x, y) => Jump(x, y) + "screen\n" +
             "click BuildButton\nwait 1\nclick yaoSai\nwait 1\ntype nameInputField Fort\nclick ShengjiButton\nwait 1\n" +
             "click UIRoot/CommonView/Panel/thirdPopView(Clone)/okButton\nwait 7\nscreen\n" +
-            Jump(x, y) + "click giveupButton\nwait 1\nscreen\nclick UIRoot/CommonView/Panel/thirdPopView(Clone)/okButton\nwait 7\n" +
+            Jump(x, y) + "click BuildButton\nwait 2\nclick UIRoot/BuildingInterfaceView/BuildingInfoButton\nwait 1\n" +
+            "click UIRoot/MapBuildInfoView/ShengjiButton\nwait 1\nscreen\nclick UIRoot/MapBuildInfoView/BackButton\nwait 1\n" +
+            "click UIRoot/BuildingInterfaceView/BackButton\nwait 1\n" + Jump(x, y) + "click giveupButton\nwait 1\nscreen\nclick UIRoot/CommonView/Panel/thirdPopView(Clone)/okButton\nwait 7\n" +
             Jump(x, y) + "screen\n");
         string[] screens = GameRun.Screens(output);
         Assert.Contains(Menu + "BuildButton\tButton\tBuild", screens[1]);
         Assert.Contains(Menu + "giveupButton\tButton\tAbandon", screens[1]);
         Assert.DoesNotContain(Menu + "zhanLing\t", screens[1]);
         Assert.Contains("UIRoot/RegionMapview/tileInfoTagLayer/infoTile(Clone)/nameText\tText\tFort", screens[2]);
-        Assert.Contains("GiveUpTileView(Clone)/tipText\tText\tThe fortress goes with the tile", screens[3]);
-        Assert.Contains(Menu + "zhanLing\tButton\tOccupy", screens[4]);
-        Assert.DoesNotContain("tileInfoTagLayer/infoTile(Clone)/nameText\tText\tFort", screens[4]);
+        // its next level (t_build 140001) costs more than the warehouse holds
+        Assert.Contains(Notice + "Not enough resources to upgrade", screens[3]);
+        Assert.Contains("GiveUpTileView(Clone)/tipText\tText\tThe fortress goes with the tile", screens[4]);
+        Assert.Contains(Menu + "zhanLing\tButton\tOccupy", screens[5]);
+        Assert.DoesNotContain("tileInfoTagLayer/infoTile(Clone)/nameText\tText\tFort", screens[5]);
     }
     // A new player on planet 3 (fewer players, so the city stands in the first row with no city north of it) drafts
     // 20 soldiers for Ava on GM coin, enough to beat each guard of 5 at the first blow; a second start sends her troop
