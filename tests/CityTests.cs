@@ -130,6 +130,7 @@ public class CityTests
         Assert.Contains(Popup + "contentText\tText\tFinish now for 1 diamonds?", screen);
         Assert.DoesNotContain(cell, screen.Substring(screen.LastIndexOf("UIRoot/CommonView/NotifyText")));
     }
+
     // Moving the main city swaps it with the sub-base (a wrong confirm word is refused); the sub-base, now where the
     // main city stood, is then dismantled from its Command Center and its tile is plain land again.
     [Fact]

@@ -1,3 +1,4 @@
+extern alias server;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -88,6 +89,7 @@ public class MapTests
         Assert.Matches(@"PanelQueue/QueneListPanel/QueneCell\(Clone\)/QueneTitle\tText\t\w+", output);
         Assert.Contains("marchProgress(Clone)/remainTime\tText\t00:00:0", output);
     }
+
     [Fact]
     public void WonTileTakesAFortressAndIsGivenUpWithIt()
     {
@@ -112,6 +114,7 @@ public class MapTests
         Assert.Contains(Menu + "zhanLing\tButton\tOccupy", screens[5]);
         Assert.DoesNotContain("tileInfoTagLayer/infoTile(Clone)/nameText\tText\tFort", screens[5]);
     }
+
     // A new player on planet 3 (fewer players, so the city stands in the first row with no city north of it) drafts
     // 20 soldiers for Ava on GM coin, enough to beat each guard of 5 at the first blow; a second start sends her troop
     // to take, tapped one by one, the 9 tiles 2 to 4 rows north of the main city (each beside land already held), and
@@ -131,9 +134,10 @@ public class MapTests
         {
             for (int dx = -1; dx <= 1; dx++)
             {
-                // there and back at 2 s a tile
+                // there and back at the server stand-in's march pace
                 take += "click " + (cx + dx) + "_" + (cy - d) + "\nwait 1\nclick zhanLing\nwait 1\n" +
-                    "click UIRoot/PaibingView/TroopsContent/TroopItem(Clone)/TroopInfoButton\nwait 1\nclick DepartButton\nwait " + (4 * d + 2) + "\n";
+                    "click UIRoot/PaibingView/TroopsContent/TroopItem(Clone)/TroopInfoButton\nwait 1\nclick DepartButton\nwait " +
+                    (2 * d * server::GameServer.World.MarchSecondsPerTile + 2) + "\n";
             }
         }
         GameRun.Host(take + "click " + cx + "_" + (cy - 3) + "\nwait 2\nclick BuildButton\nwait 1\nclick fenCheng\nwait 1\n" +

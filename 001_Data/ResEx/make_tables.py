@@ -697,8 +697,9 @@ LANG.update({
 })
 row("t_iconList", t_id=9, type="prop", typeId=9, pic="icon_9")     # tile owner's union line in the tile menu
 LANG.update({10024: ("无联盟", "No union")})
-ANY_VALUES.update({1: 10, 2: 10})     # prestige for the first fortress and for each further one (one taken tile gives 10)
-ANY_VALUES.update({3: 90})            # prestige for the first sub-base: its tile and the 8 around taken
+# prestige for the first fortress and for each further one (one taken tile gives 10), and for the first sub-base (its
+# tile and the 8 around taken)
+ANY_VALUES.update({1: 10, 2: 10, 3: 90})
 LANG.update({
     30004: ("建造", "Build"), 30063: ("分基地", "Sub Base"), 30062: ("兵站", "Fortress"),
     30007: ("在领地上建造分基地，可驻扎部队", "A sub-base on your land holds troops"),
