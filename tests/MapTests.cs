@@ -9,7 +9,7 @@ public class MapTests
     const string Notice = "UIRoot/CommonView/NotifyText\tText\t";
 
     // The daily sign-in that opens at each login, closed.
-    const string SignInClosed = "click UIRoot/ActivityView/backButton\nwait 1\n";
+    internal const string SignInClosed = "click UIRoot/ActivityView/backButton\nwait 1\n";
     internal const string Again = GameRun.Enter + SignInClosed;
 
     static string NewPlayer(string name) => GameRun.Enter + GameRun.CreatePlayer(name, 1) + SignInClosed;
@@ -119,26 +119,29 @@ public class MapTests
     // 20 soldiers for Ava on GM coin, enough to beat each guard of 5 at the first blow; a second start sends her troop
     // to take, tapped one by one, the 9 tiles 2 to 4 rows north of the main city (each beside land already held), and
     // builds the sub-base "Sub" on the middle one. Returns the device; cx, cy: the main city's coordinates.
+    // GM resources and coin, then the first hero into squad 1 and 20 soldiers drafted for it; the city list is on
+    // screen on the way (its LocationText).
+    internal static string ReadyToMarch(int resources) => "click GMBtn\ntype GMInputField addres " + resources + "\nclick GMSend\nwait 1\n" +
+        "click MenuTroop\nwait 2\nscreen\nclick UIRoot/CityView/BackButton\nwait 1\n" + IntoSquad + "click " + Army + "BackButton\n" +
+        "click zhengbingBtn\nwait 1\nset UIRoot/DraftSoldierView/PanelSquadContent/PanelSquadCell(Clone)/Slider#3 20\nclick DraftBtn\nwait 21\n";
+
+    // The troop sent to occupy the tile x_y (on the map), this many tiles from the city, there and back at the server
+    // stand-in's march pace.
+    internal static string Occupy(int x, int y, int distance) => "click " + x + "_" + y + "\nwait 1\nclick zhanLing\nwait 1\n" +
+        "click UIRoot/PaibingView/TroopsContent/TroopItem(Clone)/TroopInfoButton\nwait 1\nclick DepartButton\nwait " +
+        (2 * distance * server::GameServer.World.MarchSecondsPerTile + 2) + "\n";
+
     internal static string SubBase(string name, out int cx, out int cy)
     {
         string device = GameRun.NewDataFolder();
-        string output = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer(name, 3) + SignInClosed +
-            "click GMBtn\ntype GMInputField addres 1000\nclick GMSend\nwait 1\n" +
-            "click MenuTroop\nwait 2\nscreen\nclick UIRoot/CityView/BackButton\nwait 1\n" + IntoSquad + "click " + Army + "BackButton\n" +
-            "click zhengbingBtn\nwait 1\nset UIRoot/DraftSoldierView/PanelSquadContent/PanelSquadCell(Clone)/Slider#3 20\nclick DraftBtn\nwait 21\n", device);
+        string output = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer(name, 3) + SignInClosed + ReadyToMarch(1000), device);
         Match city = Regex.Match(output, @"CityInfoPanel\(Clone\)/LocationText\tText\t\((\d+),(\d+)\)");
         cx = int.Parse(city.Groups[1].Value);
         cy = int.Parse(city.Groups[2].Value);
         string take = Again + Jump(cx, cy - 3);
         for (int d = 2; d <= 4; d++)
         {
-            for (int dx = -1; dx <= 1; dx++)
-            {
-                // there and back at the server stand-in's march pace
-                take += "click " + (cx + dx) + "_" + (cy - d) + "\nwait 1\nclick zhanLing\nwait 1\n" +
-                    "click UIRoot/PaibingView/TroopsContent/TroopItem(Clone)/TroopInfoButton\nwait 1\nclick DepartButton\nwait " +
-                    (2 * d * server::GameServer.World.MarchSecondsPerTile + 2) + "\n";
-            }
+            for (int dx = -1; dx <= 1; dx++) take += Occupy(cx + dx, cy - d, d);
         }
         GameRun.Host(take + "click " + cx + "_" + (cy - 3) + "\nwait 2\nclick BuildButton\nwait 1\nclick fenCheng\nwait 1\n" +
             "type nameInputField Sub\nclick ShengjiButton\nwait 1\nclick UIRoot/CommonView/Panel/thirdPopView(Clone)/okButton\nwait 12\n", device);

@@ -1,3 +1,5 @@
+extern alias server;
+using System.Text.RegularExpressions;
 using Xunit;
 
 public class UnionTests
@@ -17,7 +19,7 @@ public class UnionTests
 
     static string Last(string output) => GameRun.Screens(output)[^1];
 
-    static string CreateUnion(string name) =>
+    internal static string CreateUnion(string name) =>
         "click MenuAlliance\nwait 1\nclick thirdPopView\ntype InputFieldUnionName " + name + "\nclick CreattBtn\nwait 2\n";
 
     [Fact]
@@ -148,16 +150,6 @@ public class UnionTests
     }
 
     [Fact]
-    public void UnionPowerListsTheUnionCityTypesAndTheSubordinates()
-    {
-        string screen = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("UnRuler", 1) + CreateUnion("Realm") +
-            "click UnionShengWangBtn\nwait 2\ntab TopTogPanel 1\nwait 1\nscreen\n");
-        Assert.Contains("UIRoot/UnionPowerView/TypeListContent/TypeCell(Clone)/TypeName\tText\tMain Base", screen);
-        Assert.Contains("UIRoot/UnionPowerView/TypeListContent/TypeCell(Clone)/TypeNum\tText\t0", screen);
-        Assert.Contains("UIRoot/UnionPowerView/NOUnionUnderText\tText\tNo subordinates", screen);
-    }
-
-    [Fact]
     public void PlayerInAUnionCannotTakeASecondInvitation()
     {
         string guest = NewPlayer("UnTwice");
@@ -167,5 +159,77 @@ public class UnionTests
         string screen = GameRun.Host(GameRun.Enter + "click MenuAlliance\nwait 1\nclick AgreeBtn\nwait 2\nscreen\nclick AgreeBtn\nwait 1\nscreen\n", guest);
         Assert.Contains(Join + "InviteListContent/InviteCell(Clone)/UnionName\tText\tClanBeta", GameRun.Screens(screen)[1]);
         Assert.Contains("thirdPopView(Clone)/contentText\tText\tYou are already in a union", GameRun.Screens(screen)[2]);
+    }
+}
+
+// Runs alone, after the tests that run side by side, so that two players made one after the other are born next to
+// each other (the server stand-in places each new city 5 tiles east of the last, 20 to a row).
+[CollectionDefinition("Neighbours", DisableParallelization = true)]
+public class Neighbours
+{
+}
+
+[Collection("Neighbours")]
+public class UnionWarTests
+{
+    const string Menu = "UIRoot/RegionMapview/menuLayer/";
+    const string Power = "UIRoot/UnionPowerView/";
+    const string Popup = "UIRoot/CommonView/Panel/thirdPopView(Clone)/";
+    const string Redeem = "UIRoot/BuildingInterfaceView/ShuhuiPanel/";
+
+    static Match CityOf(string output) => Regex.Match(output, @"CityInfoPanel\(Clone\)/LocationText\tText\t\((\d+),(\d+)\)");
+
+    // A union takes the outpost between two cities, declares war on the union of the player west of it and occupies
+    // that player's main city; the occupied player redeems it with resources.
+    [Fact]
+    public void UnionTakesAnOutpostDeclaresWarAndOccupiesAPlayerWhoRedeems()
+    {
+        // the occupied player, in a union with renown from one tile taken south of its city; made again while its city
+        // is the last of its row, which has no neighbour east
+        string prey, victim;
+        int x, y, attempt = 0;
+        do
+        {
+            prey = "UnPrey" + attempt;
+            victim = GameRun.NewDataFolder();
+            Match city = CityOf(GameRun.Host(GameRun.Enter + GameRun.CreatePlayer(prey, 3) + MapTests.SignInClosed +
+                UnionTests.CreateUnion("Moons" + attempt++) + "click BackButton\nwait 1\n" + MapTests.ReadyToMarch(10000), victim));
+            x = int.Parse(city.Groups[1].Value);
+            y = int.Parse(city.Groups[2].Value);
+        } while (x % server::GameServer.World.StarWidth == 10 + 19 * 5);
+        GameRun.Host(MapTests.Again + MapTests.Jump(x, y + 2) + MapTests.Occupy(x, y + 2, 2), victim);
+
+        string raider = GameRun.NewDataFolder();
+        Match east = CityOf(GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("UnRaider", 3) + MapTests.SignInClosed +
+            UnionTests.CreateUnion("Raiders") + "click BackButton\nwait 1\n" + MapTests.ReadyToMarch(1000), raider));
+        Assert.Equal((x + 5) + "," + y, east.Groups[1].Value + "," + east.Groups[2].Value);
+        GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("UnWarden", 1) + MapTests.SignInClosed +
+            "click MenuAlliance\nwait 1\nclick thirdPopView\ntype InputFieldSearch Raiders\nclick SearchBtn\nwait 2\n");
+        string ring = "click " + (x + 1) + "_" + y + "\nwait 2\n";     // the tile of the occupied player's city next to the outpost
+        string[] screens = GameRun.Screens(GameRun.Host(MapTests.Again + "click MenuAlliance\nwait 1\nclick UnionMgrBtn\nclick AgreeBtn\nwait 1\n" +
+            "click BackButton\nclick BackButton\nwait 1\n" + MapTests.Jump(x + 2, y) + MapTests.Occupy(x + 3, y, 2) + MapTests.Occupy(x + 2, y, 3) +
+            ring + "screen\nclick declareWar\nwait 1\nscreen\nclick " + Popup + "okButton\nwait 2\n" + ring + "click declareWar\nwait 1\nscreen\n" +
+            MapTests.Occupy(x + 1, y, 4) +
+            "click MenuAlliance\nwait 1\nclick UnionShengWangBtn\nwait 2\ntab TopTogPanel 1\nwait 1\nscreen\nclick BackButton\nwait 1\n" +
+            "click UnionMemberBtn\nwait 1\nset MemberListView 0\nclick memberCell(Clone)\nwait 1\nclick SetJobBtn\nclick CityLeaderBtn\nwait 2\n" +
+            "click CityCell(Clone)\nclick AppointBtn\nwait 1\nclick BackButton\nwait 1\nclick UnionMemberBtn\nwait 1\nset MemberListView 0\nscreen\n", raider));
+        Assert.Contains(Menu + "groundName\tText\t" + prey + "(" + (x + 1) + "," + y + ")", screens[1]);
+        Assert.Contains(Popup + "contentText\tText\tDeclare war on this union?", screens[2]);
+        Assert.Contains("UIRoot/CommonView/NotifyText\tText\tYour union is already at war", screens[3]);
+        Assert.Contains(Power + "CityListView/Child0/CityCell(Clone)/CityType\tText\tOutpost", screens[4]);
+        Assert.Contains(Power + "CityListView/Child0/CityCell(Clone)/CoordTxt\tButton\t" + (x + 2) + "," + y, screens[4]);
+        Assert.Contains(Power + "TypeListContent/TypeCell(Clone)/TypeNum\tText\t1", screens[4]);
+        Assert.Contains(Power + "UnderListView/Child0/UnderCell(Clone)/UserName\tText\t" + prey, screens[4]);
+        Assert.Contains("memberCell(Clone)/LeaderCityTxt\tText\tOutpost", screens[5]);
+
+        const string slider = Redeem + "ResListPanel/SliderCellPanel(Clone)/Slider#";
+        screens = GameRun.Screens(GameRun.Host(MapTests.Again + "click MenuTroop\nwait 1\nclick UIRoot/CityView/CityListPanel/CityInfoPanel(Clone)/SkipButton\nwait 2\n" +
+            "click UIRoot/BuildingInterfaceView/ShuhuiBtn\nwait 1\nclick " + Redeem + "okButton\nwait 1\nscreen\n" +
+            "set " + slider + "1 12500\nset " + slider + "2 12500\nset " + slider + "3 12500\nset " + slider + "4 12500\nclick " + Redeem + "okButton\nwait 1\n" +
+            "click " + Popup + "okButton\nwait 2\nscreen\n", victim));
+        Assert.Contains("UIRoot/CommonView/NotifyText\tText\tThe total is below the limit", screens[1]);
+        Assert.Contains(Redeem + "contentText\tText\tResources to pay  <color=white>0</color>/50000", screens[1]);
+        Assert.DoesNotContain("UIRoot/BuildingInterfaceView/ShuhuiBtn", screens[2]);
+        Assert.DoesNotContain(Redeem, screens[2]);
     }
 }

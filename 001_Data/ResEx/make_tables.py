@@ -353,7 +353,7 @@ for lid, zh, en in LANDS:
     row("t_landName", t_id=lid, name=L(zh, en), level=1, value=lid, desc=L(zh, en),
         tip=L("无法通行", "Impassable") if lid == 10 else "")
     row("t_guard", t_id=lid, landLv=1, guardLv=1, guardLvSvr=1, guardAmount=1, durability=1000,
-        durabilityPlayer=1000, occupyType=lid, occupyIntegral=10, time=60, prestige=10, collect=100,
+        durabilityPlayer=1000, occupyType=0, occupyIntegral=10, time=60, prestige=10, collect=100,
         reward="1+100", siegeReward="1+100", killReward="1+100", commanderReward="1+100")
     row("t_button", t_id=lid, buttonList0="3;5;6;9", buttonList1="1;7;9;11", buttonList2="8;9", buttonList3="3;4;9")
 BUTTONS = [
@@ -628,9 +628,15 @@ for q, zh, en in ((1, "普通", "Common"), (2, "优秀", "Fine"), (3, "精良", 
 # STAR_WIDTH columns (x), as the server stand-in places the cities born on them (World.StarWidth).
 STAR_WIDTH = 110
 MAP_SIZE = 3 * STAR_WIDTH
+TERRAIN_RES, TERRAIN_OUTPOST = 82, 86    # terrain tile ids of resource land and of an outpost (the map's value + 81)
+# the NPC cities (t_npcCityInfo): an outpost east of each of a planet's first 60 city places (three rows of 20), where
+# the server stand-in places its cities (World.Create)
+OUTPOSTS = [(star, (star - 1) * STAR_WIDTH + 10 + place % 20 * 5 + 2, 10 + place // 20 * 5)
+            for star in (1, 2, 3) for place in range(60)]
 with open(os.path.join(os.path.dirname(OUT), "worldmap.json"), "w") as f:
     f.write('{"width":%d,"height":%d,"terrain":[%s]}' % (MAP_SIZE, MAP_SIZE, ",".join(
-        "1,%d,0" % ((x // STAR_WIDTH + 1) * 10) for x in range(MAP_SIZE) for y in range(MAP_SIZE))))
+        "%d,%d,0" % ((TERRAIN_OUTPOST if (x // STAR_WIDTH + 1, x, y) in OUTPOSTS else TERRAIN_RES) - 81, (x // STAR_WIDTH + 1) * 10)
+        for x in range(MAP_SIZE) for y in range(MAP_SIZE))))
 
 # planets as the satellite map draws them: coordinate "bg x,y,z+info x,y+panel x,y,z", icon "bg+select+bgScale+infoScale"
 STARS = {1: ("阿尔法星", "Alpha"), 2: ("贝塔星", "Beta"), 3: ("伽马星", "Gamma"), 4: ("德尔塔星", "Delta"),
@@ -644,22 +650,23 @@ for star in range(4, 14):
         icon="star_bg_%d+star_sel_%d+1+1" % (star, star), xLength=200, yLength=200, quantity="1000",
         coordinate="0,0,0+0,0+0,0,0", scale="1", type=1, maxCityCount=1000, recommendCoord="0;0")
 
-# map elements by element id: resource land, main base centre / its city / its ring, sub-base, fortress
-TERRAIN_RES = 82        # terrain tile id of resource land (worldmap.json's 1 + 81)
+# map elements by element id: resource land, main base centre / its city / its ring, sub-base, fortress, outpost;
+# occupy: t_guard occupyType, 1 a union city, which only a union member may occupy
 ELEMENTS = [
     (100001, "资源地", "Resource Land", TERRAIN_RES, 0, "3;4;5;6", "7;8", "7;8", "3;30"),
-    (120000, "主基地", "Main Base", 0, 2, "", "", "8", "3"),
-    (120001, "主基地", "Main Base", 0, 2, "", "", "8", "3"),
-    (120002, "主基地", "Main Base", 0, 2, "", "", "8", "3"),
-    (130000, "分基地", "Sub Base", 0, 3, "", "7;8", "8", "3"),
-    (130001, "分基地", "Sub Base", 0, 3, "", "7;8", "8", "3"),
-    (140000, "兵站", "Fortress", 0, 4, "", "7;8", "8", "3"),
-    (140001, "兵站", "Fortress", 0, 4, "", "7;8", "8", "3"),
+    (120000, "主基地", "Main Base", 0, 0, "", "", "8", "3;28"),
+    (120001, "主基地", "Main Base", 0, 0, "", "", "8", "3;28"),
+    (120002, "主基地", "Main Base", 0, 0, "", "", "8", "3;28"),
+    (130000, "分基地", "Sub Base", 0, 0, "", "7;8", "8", "3"),
+    (130001, "分基地", "Sub Base", 0, 0, "", "7;8", "8", "3"),
+    (140000, "兵站", "Fortress", 0, 0, "", "7;8", "8", "3"),
+    (140001, "兵站", "Fortress", 0, 0, "", "7;8", "8", "3"),
+    (150001, "哨所", "Outpost", TERRAIN_OUTPOST, 1, "3;9", "7;8", "8", "3"),       # the NPC cities below, a union's cities once taken
 ]
 for eid, zh, en, value, occupy, b0, b1, b2, b3 in ELEMENTS:
     row("t_landName", t_id=eid, name=L(zh, en), level=1 if eid % 10 < 2 else eid % 10, value=value, desc="", tip="")
     row("t_guard", t_id=eid, landLv=1, guardLv=1, guardLvSvr=1, guardAmount=5, durability=1000,
-        durabilityPlayer=1000, occupyType=0, occupyIntegral=10, time=5, prestige=10, collect=100,
+        durabilityPlayer=1000, occupyType=occupy, occupyIntegral=10, time=5, prestige=10, collect=100,
         reward="1+100", siegeReward="1+100", killReward="1+100", commanderReward="1+100")
     row("t_button", t_id=eid, buttonList0=b0, buttonList1=b1, buttonList2=b2, buttonList3=b3)
     if eid >= 120000 and eid != 120001:     # 120001: the shared part's row
@@ -967,7 +974,20 @@ LANG.update({
 ANY_VALUES[66] = 1     # Command Center level a new union needs
 ANY_VALUES[68] = 50    # coin a new union costs
 ANY_VALUES[74] = 0     # strength a donation needs
-row("t_icon_building", t_id=2, iconSmall="icon_union_city_2")     # the union-city type (t_guard occupyType 2)
+ANY_VALUES[115] = 10   # renown a union needs before war is declared on it
+LANG[19801078] = ("加入联盟后才能占领", "Join a union to occupy it")
+LANG.update({     # declaring war from another union's tile (MapTileMenu.declareWar)
+    30117: ("被占领时不能宣战", "An occupied player cannot declare war"),
+    30118: ("该联盟的盟主已被占领", "That union's leader is occupied"),
+    30119: ("该地块正在联盟战中", "This tile is in a union war"),
+    30120: ("联盟已在宣战中", "Your union is already at war"),
+    30121: ("确定向该联盟宣战？", "Declare war on this union?"),
+})
+# the NPC cities, each an outpost (map element 150001, a union city)
+table("t_npcCityInfo", "t_id:i name:s desc:s level:i cityType:i executiveLevel:i starId:s coordX:i coordY:i")
+OUTPOST = L("哨所", "Outpost")
+for i, (star, x, y) in enumerate(OUTPOSTS):
+    row("t_npcCityInfo", t_id=i + 1, name=OUTPOST, desc="", level=1, cityType=0, executiveLevel=0, starId=str(star), coordX=x, coordY=y)
 table("t_union", "t_id:i level:i exp:i UpperLimit:i official:i prestige:i resource:s")
 for lv, exp, limit in ((0, 0, 0), (1, 1000, 50), (2, 3000, 55), (3, 6000, 60), (4, 10000, 65), (5, 15000, 70)):
     row("t_union", t_id=lv, level=lv, exp=exp, UpperLimit=limit, official=2 + lv, prestige=100 * lv)

@@ -253,8 +253,7 @@ public class RandName : SingletonTemplate<RandName>
 /// </summary>
 public static class OccupyType
 {
-    public const int NORMAL = 1;
-    public const int UNION_CITY = 2;
+    public const int UNION_CITY = 1;
 }
 
 /// <summary>

@@ -19,15 +19,24 @@ namespace GameServer
                 res.userId = owner.UserId;
                 res.userName = owner.Name;
                 Union union = world.UnionOf(owner);
-                if (union != null) res.unionName = union.Name;
+                if (union != null)
+                {
+                    res.unionName = union.Name;
+                    res.unionPrestige = union.Renown();
+                }
             }
             Send(res);
         }
 
-        // The satellite map: owners of NPC cities (none are held here) and the other union members' main cities.
+        // The satellite map: the unions holding NPC cities and the other union members' main cities.
         void On(ReqMoonMap req)
         {
             ResMoonMap res = new ResMoonMap();
+            foreach (t_npcCityInfoBean city in Tables.Map<t_npcCityInfoBean>().Values)
+            {
+                MapTileInfo tile = world.Tile(int.Parse(city.starId), city.coordX, city.coordY);
+                if (tile.unionId > 0) res.NPCBelongInfoList.Add(new NPCBelongInfo { CId = city.t_id, unionId = tile.unionId });
+            }
             Union union = player == null ? null : world.UnionOf(player);
             if (union != null)
             {
@@ -161,6 +170,13 @@ namespace GameServer
                 && world.Fight(p, evt, tile) && handle == MarchHandleType.mapExpedition)
             {
                 Player old = world.Owner(tile);
+                if (old != null && World.IsMainCity(tile.elementType))
+                {
+                    // a main city is not taken: its owner comes under the winner's union
+                    world.Occupy(old, p);
+                    GoBack(world, p, evt, evt.endPoint, evt.startPoint, evt.endTime - evt.startTime);
+                    return;
+                }
                 MapTileInfo taken = World.NewTile(tile.starId, tile.coord.x, tile.coord.y, tile.elementType);
                 taken.playerId = p.UserId;
                 taken.unionId = p.UnionId;

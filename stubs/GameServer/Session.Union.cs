@@ -72,6 +72,7 @@ namespace GameServer
             d.member = u.MemberCount();
             d.starId = u.StarId;
             d.exp = u.Exp;
+            d.shengwang = u.Renown();
             d.notice = u.Notice;
             return d;
         }
@@ -246,7 +247,7 @@ namespace GameServer
                     TerritoryInfo led = world.TerritoriesOf(u).Find(t => t.leaderId == m.UserId);
                     res.MemberList.Add(new UnionMemberInfo
                     {
-                        userId = m.UserId, job = u.JobOf(m), nextLeaderId = u.NextLeaderId, userName = m.Name,
+                        userId = m.UserId, job = u.JobOf(m), nextLeaderId = u.NextLeaderId, userName = m.Name, prestigeValue = m.Prestige.value,
                         contributionAll = m.ContributionAll, contributionWeek = m.ContributionWeek, isOnline = m.Online != null,
                         tileId = led == null ? 0 : led.tileId, point = World.PointOf(m), retireTime = u.RetireTime,
                     });

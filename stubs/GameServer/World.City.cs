@@ -35,6 +35,22 @@ namespace GameServer
     public partial class World
     {
         long nextEventId = 1;
+        public const int RedeemSeconds = 3600;     // how long an occupied player redeems with resources before it is free (no table names it)
+
+        public static bool IsMainCity(int element)
+        {
+            return element >= CityCentreElement && element < SubBaseElement;
+        }
+
+        /// <summary>A union member's win at another player's main city: that player comes under the winner's union.</summary>
+        public void Occupy(Player owner, Player winner)
+        {
+            Union u = UnionOf(winner);
+            if (u == null || owner.UnionId == u.Id) return;
+            owner.Occupier = new OccupyUnion { unionId = (int)u.Id, unionName = u.Name };
+            owner.RedeemDeadline = Now() + RedeemSeconds * 1000L;
+            Session.Push(owner, new OccupyUnionNotice { occupyUnion = owner.Occupier, redeemDeadline = owner.RedeemDeadline });
+        }
 
         public long NextEventId()
         {

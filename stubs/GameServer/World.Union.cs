@@ -48,6 +48,14 @@ namespace GameServer
             return new VLimit { value = Members.Count, limit = limit };
         }
 
+        /// <summary>The union's renown: its members' prestige.</summary>
+        public int Renown()
+        {
+            int sum = 0;
+            foreach (Player m in Members) sum += m.Prestige.value;
+            return sum;
+        }
+
         /// <summary>A log line: a language id and its parameters, "id|p1|p2".</summary>
         public void AddLog(int languageId, params string[] parms)
         {
@@ -138,7 +146,18 @@ namespace GameServer
             return my;
         }
 
-        public const int UnionCity = 2;     // t_guard.occupyType of a union city (the client's OccupyType.UNION_CITY)
+        public const int UnionCity = 1;     // t_guard.occupyType of a union city (the client's OccupyType.UNION_CITY)
+        public const int NpcCityElement = 150001;   // the map element the NPC cities of t_npcCityInfo stand as
+
+        /// <summary>The t_npcCityInfo row of the NPC city at a place, or null.</summary>
+        public static Data.Beans.t_npcCityInfoBean NpcCityAt(int starId, int x, int y)
+        {
+            foreach (Data.Beans.t_npcCityInfoBean city in Tables.Map<Data.Beans.t_npcCityInfoBean>().Values)
+            {
+                if (city.coordX == x && city.coordY == y && city.starId == starId.ToString()) return city;
+            }
+            return null;
+        }
 
         /// <summary>The union's cities: the tiles its members hold whose t_guard row is a union city's, each with the
         /// t_npcCityInfo row at its place and the leader appointed there.</summary>
@@ -152,10 +171,8 @@ namespace GameServer
                 if (!Players.TryGetValue(tile.playerId, out owner) || owner.UnionId != u.Id
                     || !Tables.Map<Data.Beans.t_guardBean>().TryGetValue(tile.elementType, out guard) || guard.occupyType != UnionCity) continue;
                 TerritoryInfo t = new TerritoryInfo { type = tile.elementType, starId = tile.starId, point = tile.coord, leaderName = string.Empty };
-                foreach (Data.Beans.t_npcCityInfoBean city in Tables.Map<Data.Beans.t_npcCityInfoBean>().Values)
-                {
-                    if (city.coordX == tile.coord.x && city.coordY == tile.coord.y && city.starId == tile.starId.ToString()) t.tileId = city.t_id;
-                }
+                Data.Beans.t_npcCityInfoBean city = NpcCityAt(tile.starId, tile.coord.x, tile.coord.y);
+                if (city != null) t.tileId = city.t_id;
                 long leaderId;
                 Player leader;
                 if (u.CityLeaders.TryGetValue(t.tileId, out leaderId) && Players.TryGetValue(leaderId, out leader) && leader.UnionId == u.Id)

@@ -154,11 +154,19 @@ namespace GameServer
         /// <summary>Every tile that is not untouched nature, by (star, x, y).</summary>
         public readonly Dictionary<Tuple<int, int, int>, Message.MapTileInfo> Tiles = new Dictionary<Tuple<int, int, int>, Message.MapTileInfo>();
 
-        /// <summary>The tile at a place: its state, or untouched nature.</summary>
+        /// <summary>The tile at a place: its state, or untouched nature or NPC city.</summary>
         public Message.MapTileInfo Tile(int starId, int x, int y)
         {
             Message.MapTileInfo tile;
-            return Tiles.TryGetValue(TileKey(starId, x, y), out tile) ? tile : NewTile(starId, x, y, NatureElement);
+            if (!Tiles.TryGetValue(TileKey(starId, x, y), out tile)) return NewTile(starId, x, y, NpcCityAt(starId, x, y) != null ? NpcCityElement : NatureElement);
+            Player owner = Owner(tile);
+            if (owner != null)
+            {
+                // the owner's union and the union occupying the owner, as they are now
+                tile.unionId = owner.UnionId;
+                tile.supUnionId = owner.Occupier.unionId;
+            }
+            return tile;
         }
 
         /// <summary>A full tile's durability: its t_guard row's.</summary>
