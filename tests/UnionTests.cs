@@ -212,7 +212,7 @@ public class UnionWarTests
             MapTests.Occupy(x + 1, y, 4) +
             "click MenuAlliance\nwait 1\nclick UnionShengWangBtn\nwait 2\ntab TopTogPanel 1\nwait 1\nscreen\nclick BackButton\nwait 1\n" +
             "click UnionMemberBtn\nwait 1\nset MemberListView 0\nclick memberCell(Clone)\nwait 1\nclick SetJobBtn\nclick CityLeaderBtn\nwait 2\n" +
-            "click CityCell(Clone)\nclick AppointBtn\nwait 1\nclick BackButton\nwait 1\nclick UnionMemberBtn\nwait 1\nset MemberListView 0\nscreen\n", raider));
+            "click CityCell(Clone)\nscreen\nclick AppointBtn\nwait 1\nclick BackButton\nwait 1\nclick UnionMemberBtn\nwait 1\nset MemberListView 0\nscreen\n", raider));
         Assert.Contains(Menu + "groundName\tText\t" + prey + "(" + (x + 1) + "," + y + ")", screens[1]);
         Assert.Contains(Popup + "contentText\tText\tDeclare war on this union?", screens[2]);
         Assert.Contains("UIRoot/CommonView/NotifyText\tText\tYour union is already at war", screens[3]);
@@ -220,7 +220,8 @@ public class UnionWarTests
         Assert.Contains(Power + "CityListView/Child0/CityCell(Clone)/CoordTxt\tButton\t" + (x + 2) + "," + y, screens[4]);
         Assert.Contains(Power + "TypeListContent/TypeCell(Clone)/TypeNum\tText\t1", screens[4]);
         Assert.Contains(Power + "UnderListView/Child0/UnderCell(Clone)/UserName\tText\t" + prey, screens[4]);
-        Assert.Contains("memberCell(Clone)/LeaderCityTxt\tText\tOutpost", screens[5]);
+        Assert.Contains("UIRoot/SetUnionCityLeaderView/TipTxt\tText\tAppoint as leader of Outpost", screens[5]);
+        Assert.Contains("memberCell(Clone)/LeaderCityTxt\tText\tOutpost", screens[6]);
 
         const string slider = Redeem + "ResListPanel/SliderCellPanel(Clone)/Slider#";
         screens = GameRun.Screens(GameRun.Host(MapTests.Again + "click MenuTroop\nwait 1\nclick UIRoot/CityView/CityListPanel/CityInfoPanel(Clone)/SkipButton\nwait 2\n" +

@@ -967,7 +967,7 @@ LANG.update({
     10286: ("城主", "City leader"),
     19801113: ("任命城主", "Appoint a city leader"),
     19801114: ("请选择城池", "Choose a city"),
-    19801115: ("任命为{0}的城主", "Made leader of {0}"),
+    19801115: ("任命为{0}的城主", "Appoint as leader of {0}"),
     19801120: ("当前城主：{0}", "Current leader: {0}"),
     19801121: ("更换", "Replace"),
 })
