@@ -18,7 +18,7 @@ public class BattleTests
             "click TroopInfoButton\nwait 1\ndrag HeroItemCell(Clone) UIRoot/ArmyConfigView/Panel1/squadObj(Clone)/heroObj\nwait 1\n" +
             (soldiers == 0 ? "" : "click UIRoot/ArmyConfigView/BackButton\nclick zhengbingBtn\nwait 1\n" +
                 "set UIRoot/DraftSoldierView/PanelSquadContent/PanelSquadCell(Clone)/Slider#3 " + soldiers + "\nclick DraftBtn\nwait 2\n"), device);
-        Match city = Regex.Match(setup, @"CityInfoPanel\(Clone\)/LocationText\tText\t\((\d+),(\d+)\)");
+        Match city = GameRun.City(setup);
         Assert.True(city.Success, "no city position");
         int x = int.Parse(city.Groups[1].Value) + 2, y = int.Parse(city.Groups[2].Value) + 1;
         return GameRun.Host(GameRun.Enter + "click UIRoot/ActivityView/backButton\nclick WorldMapButton\nwait 2\n" +

@@ -80,6 +80,9 @@ public static class GameRun
     // The screen listings of a run's output, each from its first line on (the first part is what came before).
     public static string[] Screens(string output) => output.Split("UIRoot/CommonView/RollNotifier");
 
+    // The main city's coordinates (groups 1 and 2) on its card in the city list, in a run's output.
+    public static Match City(string output) => Regex.Match(output, @"CityInfoPanel\(Clone\)/LocationText\tText\t\((\d+),(\d+)\)");
+
     public static string NewDataFolder()
     {
         string folder = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));

@@ -115,10 +115,6 @@ public class MapTests
         Assert.DoesNotContain("tileInfoTagLayer/infoTile(Clone)/nameText\tText\tFort", screens[5]);
     }
 
-    // A new player on planet 3 (fewer players, so the city stands in the first row with no city north of it) drafts
-    // 20 soldiers for Ava on GM coin, enough to beat each guard of 5 at the first blow; a second start sends her troop
-    // to take, tapped one by one, the 9 tiles 2 to 4 rows north of the main city (each beside land already held), and
-    // builds the sub-base "Sub" on the middle one. Returns the device; cx, cy: the main city's coordinates.
     // GM resources and coin, then the first hero into squad 1 and 20 soldiers drafted for it; the city list is on
     // screen on the way (its LocationText).
     internal static string ReadyToMarch(int resources) => "click GMBtn\ntype GMInputField addres " + resources + "\nclick GMSend\nwait 1\n" +
@@ -131,11 +127,15 @@ public class MapTests
         "click UIRoot/PaibingView/TroopsContent/TroopItem(Clone)/TroopInfoButton\nwait 1\nclick DepartButton\nwait " +
         (2 * distance * server::GameServer.World.MarchSecondsPerTile + 2) + "\n";
 
+    // A new player on planet 3 (fewer players, so the city stands in the first row with no city north of it) drafts
+    // 20 soldiers for Ava on GM coin, enough to beat each guard of 5 at the first blow; a second start sends her troop
+    // to take, tapped one by one, the 9 tiles 2 to 4 rows north of the main city (each beside land already held), and
+    // builds the sub-base "Sub" on the middle one. Returns the device; cx, cy: the main city's coordinates.
     internal static string SubBase(string name, out int cx, out int cy)
     {
         string device = GameRun.NewDataFolder();
         string output = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer(name, 3) + SignInClosed + ReadyToMarch(1000), device);
-        Match city = Regex.Match(output, @"CityInfoPanel\(Clone\)/LocationText\tText\t\((\d+),(\d+)\)");
+        Match city = GameRun.City(output);
         cx = int.Parse(city.Groups[1].Value);
         cy = int.Parse(city.Groups[2].Value);
         string take = Again + Jump(cx, cy - 3);

@@ -177,8 +177,6 @@ public class UnionWarTests
     const string Popup = "UIRoot/CommonView/Panel/thirdPopView(Clone)/";
     const string Redeem = "UIRoot/BuildingInterfaceView/ShuhuiPanel/";
 
-    static Match CityOf(string output) => Regex.Match(output, @"CityInfoPanel\(Clone\)/LocationText\tText\t\((\d+),(\d+)\)");
-
     // A union takes the outpost between two cities, declares war on the union of the player west of it and occupies
     // that player's main city; the occupied player redeems it with resources.
     [Fact]
@@ -192,7 +190,7 @@ public class UnionWarTests
         {
             prey = "UnPrey" + attempt;
             victim = GameRun.NewDataFolder();
-            Match city = CityOf(GameRun.Host(GameRun.Enter + GameRun.CreatePlayer(prey, 3) + MapTests.SignInClosed +
+            Match city = GameRun.City(GameRun.Host(GameRun.Enter + GameRun.CreatePlayer(prey, 3) + MapTests.SignInClosed +
                 UnionTests.CreateUnion("Moons" + attempt++) + "click BackButton\nwait 1\n" + MapTests.ReadyToMarch(10000), victim));
             x = int.Parse(city.Groups[1].Value);
             y = int.Parse(city.Groups[2].Value);
@@ -200,7 +198,7 @@ public class UnionWarTests
         GameRun.Host(MapTests.Again + MapTests.Jump(x, y + 2) + MapTests.Occupy(x, y + 2, 2), victim);
 
         string raider = GameRun.NewDataFolder();
-        Match east = CityOf(GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("UnRaider", 3) + MapTests.SignInClosed +
+        Match east = GameRun.City(GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("UnRaider", 3) + MapTests.SignInClosed +
             UnionTests.CreateUnion("Raiders") + "click BackButton\nwait 1\n" + MapTests.ReadyToMarch(1000), raider));
         Assert.Equal((x + 5) + "," + y, east.Groups[1].Value + "," + east.Groups[2].Value);
         GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("UnWarden", 1) + MapTests.SignInClosed +

@@ -633,9 +633,10 @@ TERRAIN_RES, TERRAIN_OUTPOST = 82, 86    # terrain tile ids of resource land and
 # the server stand-in places its cities (World.Create)
 OUTPOSTS = [(star, (star - 1) * STAR_WIDTH + 10 + place % 20 * 5 + 2, 10 + place // 20 * 5)
             for star in (1, 2, 3) for place in range(60)]
+OUTPOST_AT = set(OUTPOSTS)
 with open(os.path.join(os.path.dirname(OUT), "worldmap.json"), "w") as f:
     f.write('{"width":%d,"height":%d,"terrain":[%s]}' % (MAP_SIZE, MAP_SIZE, ",".join(
-        "%d,%d,0" % ((TERRAIN_OUTPOST if (x // STAR_WIDTH + 1, x, y) in OUTPOSTS else TERRAIN_RES) - 81, (x // STAR_WIDTH + 1) * 10)
+        "%d,%d,0" % ((TERRAIN_OUTPOST if (x // STAR_WIDTH + 1, x, y) in OUTPOST_AT else TERRAIN_RES) - 81, (x // STAR_WIDTH + 1) * 10)
         for x in range(MAP_SIZE) for y in range(MAP_SIZE))))
 
 # planets as the satellite map draws them: coordinate "bg x,y,z+info x,y+panel x,y,z", icon "bg+select+bgScale+infoScale"

@@ -149,14 +149,23 @@ namespace GameServer
         public const int UnionCity = 1;     // t_guard.occupyType of a union city (the client's OccupyType.UNION_CITY)
         public const int NpcCityElement = 150001;   // the map element the NPC cities of t_npcCityInfo stand as
 
+        // the t_npcCityInfo rows by their place (star, x, y), read once: every tile asked for is looked up here
+        static readonly System.Lazy<Dictionary<System.Tuple<int, int, int>, Data.Beans.t_npcCityInfoBean>> npcCities =
+            new System.Lazy<Dictionary<System.Tuple<int, int, int>, Data.Beans.t_npcCityInfoBean>>(() =>
+            {
+                Dictionary<System.Tuple<int, int, int>, Data.Beans.t_npcCityInfoBean> map = new Dictionary<System.Tuple<int, int, int>, Data.Beans.t_npcCityInfoBean>();
+                foreach (Data.Beans.t_npcCityInfoBean city in Tables.Map<Data.Beans.t_npcCityInfoBean>().Values)
+                {
+                    map[TileKey(int.Parse(city.starId), city.coordX, city.coordY)] = city;
+                }
+                return map;
+            });
+
         /// <summary>The t_npcCityInfo row of the NPC city at a place, or null.</summary>
         public static Data.Beans.t_npcCityInfoBean NpcCityAt(int starId, int x, int y)
         {
-            foreach (Data.Beans.t_npcCityInfoBean city in Tables.Map<Data.Beans.t_npcCityInfoBean>().Values)
-            {
-                if (city.coordX == x && city.coordY == y && city.starId == starId.ToString()) return city;
-            }
-            return null;
+            Data.Beans.t_npcCityInfoBean city;
+            return npcCities.Value.TryGetValue(TileKey(starId, x, y), out city) ? city : null;
         }
 
         /// <summary>The union's cities: the tiles its members hold whose t_guard row is a union city's, each with the
