@@ -76,15 +76,49 @@ public class ActivityMallTests
     }
 
     [Fact]
+    public void SpendingPastATierLetsItBeClaimed()
+    {
+        // 110 diamonds with the sign-in's 10: the Barracks finished now (1) and two paid taxes (50 each) spend 101
+        const string tree = "UIRoot/BuildingTreeView/", info = "UIRoot/BuildingInfoView/";
+        const string tax = "click UIRoot/InteriorView/ShuishouPanel/ZhengshouButton\nwait 2\n";
+        string output = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Spender", 2) +
+            "click ActivityTip\nwait 1\nclick GetButton\nwait 1\nclick " + Activity + "backButton\nwait 1\n" +
+            "click MenuCitys\nwait 1\nclick " + tree + "BuildingPanel/60200/BuildingButton\nwait 1\nclick " + info + "ShengjiButton\nwait 1\n" +
+            "click " + info + "ShengjiButton\nwait 1\nclick " + info + "BackButton\nwait 1\nclick " + tree + "BackButton\nwait 1\n" +
+            "click MenuCommerce\nwait 2\n" + tax + tax + tax + "click UIRoot/InteriorView/BackButton\nwait 1\n" +
+            "click ActivityTip\nwait 1\nclick TilteCellBg#3\nscreen\nclick GetButton\nwait 1\nscreen\n");
+        string[] screens = Screens(output);
+        Assert.Contains(GameRun.MainCity + "MoneyNum\tText\t9", screens[0]);
+        Assert.Contains("ChargeCell(Clone)/SignInConditionTxt\tText\tSpent: 100/100", screens[0]);
+        Assert.Contains(Charge + "SliderTxt\tText\t101/500", screens[0]);
+        Assert.Contains("NumTipItem_new(Clone)/ItemNum\tText\t2000", screens[1]);
+        Coins(3400, screens[1]);
+    }
+
+    [Fact]
+    public void WonTileRaisesThePrestige()
+    {
+        // the tile's guard row gives 10 prestige: the main interface's prestige (the player's forces)
+        string output = BattleTests.MarchOnTheGuard("Victor", 10, (x, y) => "screen\n");
+        Assert.Contains(GameRun.MainCity + "PrestigeText\tText\tPrestige\n<color=#8DD0FF>10</color>", output);
+    }
+
+    [Fact]
     public void MallListsThePacksAndBuyingEndsUnpaidWithNothingCredited()
     {
         string output = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Mallory", 1) +
-            "click MoneyBg\nwait 1\nscreen\nclick SPCell(Clone)#2\nwait 1\nscreen\n");
+            "click MoneyBg\nwait 1\nscreen\nclick SPCell(Clone)#2\nwait 1\nscreen\nclick LBTogBtn#2\nscreen\nclick LBImage#2\nscreen\n");
         Assert.Contains(Mall + "TitleText\tText\tMall", output);
         Assert.Contains(Mall + "SPListContent/SPCell(Clone)/SPBuyNumTxt\tText\t60", output);
         Assert.Contains(Mall + "SPListContent/SPCell(Clone)/SPBuyBtnTxt\tText\t98", output);
         string[] screens = Screens(output);
         Assert.Contains(GameRun.MainCity + "MoneyNum\tText\t100", screens[1]);
+        // the second gift pack's page, then its contents by name, with no discount and no limit
+        Assert.Contains(Mall + "LBNameTxt\tText\tResource pack", screens[2]);
+        Assert.Contains(Mall + "LBDetailPanel/PropContent/Cell0/Text\tText\tCoinX10000", screens[3]);
+        Assert.Contains(Mall + "LBDetailPanel/PropContent/Cell1/Text\tText\tDiamondX300", screens[3]);
+        Assert.Contains(Mall + "LBDetailPanel/DiscountText\tText\t\n", screens[3]);
+        Assert.DoesNotContain("RemainCountText", screens[3]);
     }
 
     [Fact]

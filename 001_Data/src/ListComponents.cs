@@ -234,12 +234,14 @@ public class LBDetailComponent : ComponentEx
     public void Display(GiftInfoModel data)
     {
         ui_NameText.text = BeanFactory.getLanguageContent(data.info.giftName);
-        ui_DiscountText.text = data.info.disCount + "%";
+        // the discount as the pack's cell shows it (none: empty); -1 is no limit, and no count shows
+        ui_DiscountText.text = data.info.disCount;
+        ui_RemainCountText.gameObject.SetActive(data.info.remainCount != -1 && data.info.payLimit != -1);
         ui_RemainCountText.text = data.info.remainCount + "/" + data.info.payLimit;
         List<PropItemInfo> props = data.info.propList;
         ViewList.fill(ui_PropContent, props.Count, (i, btn, txt) =>
         {
-            txt.text = props[i].id + " x" + props[i].num;
+            txt.text = BeanFactory.getPropBean(props[i].id).name + "X" + props[i].num;
         });
     }
 }

@@ -88,7 +88,7 @@ namespace GameServer
                     Refuse(10229);
                     return;
                 }
-                p.Token -= cost;
+                p.Spend(cost);
                 Send(p.Resources());
                 FinishBuild(p, city, open);
             }
@@ -188,7 +188,7 @@ namespace GameServer
                 Refuse(10229);
                 return;
             }
-            if (!free) p.Token -= Tables.Any(116);
+            if (!free) p.Spend(Tables.Any(116));
             TaxInfo tax = new TaxInfo { taxNum = view.curTaxCityNum + view.curTaxNPCNum, taxTime = now };
             p.Taxes.Add(tax);
             p.LastTaxTime = now;

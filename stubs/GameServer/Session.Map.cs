@@ -190,7 +190,7 @@ namespace GameServer
                     p.Prestige.value = System.Math.Min(p.Prestige.limit, p.Prestige.value + guard.prestige);
                 Push(p, p.RoleData());
                 Push(p, new tiledChangeNotice { land = world.Land(p), forces = p.Forces, oldMaxForces = p.OldMaxForces });
-                if (old != null) Push(old, new tiledChangeNotice { land = world.Land(old) });
+                if (old != null) Push(old, new tiledChangeNotice { land = world.Land(old), forces = old.Forces, oldMaxForces = old.OldMaxForces });
             }
             if (handle == MarchHandleType.mapDefend || handle == MarchHandleType.mapDispatch)
             {
@@ -457,7 +457,7 @@ namespace GameServer
             evt.type = MapBuildEvtType.end;
             SendBuild(p, evt);
             SendTile(world, changed);
-            Push(p, new tiledChangeNotice { land = world.Land(p) });
+            Push(p, new tiledChangeNotice { land = world.Land(p), forces = p.Forces, oldMaxForces = p.OldMaxForces });
         }
 
         // ---------------------------------------------------------------- moving the main city to a sub-base
@@ -479,7 +479,7 @@ namespace GameServer
                 Refuse(10229);
                 return;
             }
-            p.Token -= Tables.Any(120);
+            p.Spend(Tables.Any(120));
             Send(p.Resources());
             // the two swap places: the main city (its centre and ring) stands where the sub-base stood, the sub-base where the main city stood
             Point mainAt = main.coord, subAt = sub.coord;

@@ -260,7 +260,7 @@ namespace GameServer
             if (p.Heroes.Count + count > p.HeroCountLimit) { Refuse(20263); return; }
             if (goods == (int)GoodsTypeEnum.GoldCoin ? p.Coin < cost : p.Token < cost) { Refuse(20056); return; }
             if (goods == (int)GoodsTypeEnum.GoldCoin) p.Coin -= cost;
-            else p.Token -= cost;
+            else p.Spend(cost);
             List<Hero> heroes = DrawHeroes(world, bag, count);
             p.Heroes.AddRange(heroes);
             Send(HeroesChanged(DataHandleType.add, heroes));
@@ -290,7 +290,7 @@ namespace GameServer
                 if ((goods == (int)GoodsTypeEnum.GoldCoin ? p.Coin : p.Token) < cost) { res.reason = 2; break; }
                 if (p.Heroes.Count + heroes.Count + count > p.HeroCountLimit) { res.reason = 3; break; }
                 if (goods == (int)GoodsTypeEnum.GoldCoin) p.Coin -= cost;
-                else p.Token -= cost;
+                else p.Spend(cost);
                 res.recruitMoney += cost;
                 heroes.AddRange(DrawHeroes(world, bag, count));
             }
@@ -337,7 +337,7 @@ namespace GameServer
             int cost = Tables.Any(gold ? 104 : 105) * heroes.Count;
             if ((gold ? p.Coin : p.Token) < cost) { Send(new ResBreakHeroForExp { res = false }); return; }
             if (gold) p.Coin -= cost;
-            else p.Token -= cost;
+            else p.Spend(cost);
             p.SkillExp += exp;
             foreach (Hero h in heroes) p.Heroes.Remove(h);
             Send(HeroesChanged(DataHandleType.remove, heroes));

@@ -15,6 +15,13 @@ namespace GameServer
         public string CardProductId;                    // the month card bought, its end and the day last claimed
         public long CardEnd, CardClaimedDay = -1;
 
+        /// <summary>Takes diamonds the player spends; they count towards the spending awards.</summary>
+        public void Spend(int tokens)
+        {
+            Token -= tokens;
+            TokenSpent += tokens;
+        }
+
         public bool Claimed(int activityId, int awardId)
         {
             HashSet<int> ids;

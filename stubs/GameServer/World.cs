@@ -105,6 +105,9 @@ namespace GameServer
         /// <summary>The whole role record, as the client copies it.</summary>
         public Message.BasicRoleDataNotice RoleData()
         {
+            // the forces are the prestige kept (its tiles won, its rewards), the highest forces stay
+            Forces = Prestige.value;
+            OldMaxForces = Math.Max(OldMaxForces, Forces);
             return new Message.BasicRoleDataNotice
             {
                 decree_limit = DecreeNow(World.Now()), forces = Forces, prestige = Prestige,

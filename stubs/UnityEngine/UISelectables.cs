@@ -315,13 +315,21 @@ namespace UnityEngine.UI
         {
             get
             {
-                // a placeholder's content: its Viewport/Content, else the child its list container took as content
+                // a placeholder's content: its Viewport/Content, else the child its list container took as content,
+                // else the placeholder beside it named for it (a list "XView" and the "XContent" its prefab holds)
                 if (contentRect == null && gameObject.placeholder)
                     contentRect = (RectTransform)(transform.FindExisting("Viewport/Content")
-                        ?? (transform.childCount > 0 ? transform.GetChild(0) : transform.Find("Viewport/Content")));
+                        ?? (transform.childCount > 0 ? transform.GetChild(0) : Beside() ?? transform.Find("Viewport/Content")));
                 return contentRect;
             }
             set { contentRect = value; }
+        }
+
+        Transform Beside()
+        {
+            string name = gameObject.name;
+            return transform.parent == null || !name.EndsWith("View") ? null
+                : transform.parent.FindExisting(name.Substring(0, name.Length - 4) + "Content");
         }
         public bool horizontal { get; set; } = true;
         public bool vertical { get; set; } = true;
