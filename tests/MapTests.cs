@@ -21,14 +21,20 @@ public class MapTests
     [Fact]
     public void TileMenuShowsTheTileFromTheServerAndOccupyingAFarTileIsRefused()
     {
-        string output = GameRun.Host(NewPlayer("Mira") + Jump(50, 200) + "screen\n" +
-            "click zhanLing\nwait 1\nscreen\n");
+        // first the satellite map's fields as they start, at the main city: the city's own menu
+        string output = GameRun.Host(NewPlayer("Mira") + "click WorldMapButton\nwait 2\nclick okButton\nwait 3\nscreen\n" +
+            Jump(50, 200) + "screen\nclick zhanLing\nwait 1\nscreen\n");
+        string own = GameRun.Screens(output)[1];
         Assert.Contains(Menu + "groundName\tText\tResource Land(50,200)", output);
         Assert.Contains(Menu + "durableText\tText\t1000/1000", output);
         Assert.Contains(Menu + "locationName\tText\tAlpha", output);
         Assert.Contains(Menu + "zhanLing\tButton\tOccupy", output);
         Assert.Contains(Menu + "markButton\tButton\tMark", output);
         Assert.Contains(Notice + "You can only occupy a tile next to your own land", output);
+        Assert.Contains(Menu + "groundName\tText\tMira(", own);
+        Assert.Contains(Menu + "BuildButton\tButton\tEnter", own);
+        Assert.DoesNotContain(Menu + "zhanLing\t", own);
+        Assert.DoesNotContain(Menu + "zhenYa\t", own);
     }
 
     [Fact]

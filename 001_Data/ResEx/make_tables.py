@@ -493,7 +493,7 @@ LANG.update({
     10204: ("今日还可征收{0}次", "{0} taxes left today"),
     10205: ("钻石征收", "Diamonds to collect"),
     20266: ("下次免费征收", "Next free tax"),
-    30111: ("立即征收", "Collect now"),
+    30111: ("立即", "Now"),
     # interior: exchange
     10330: ("黑市尚未解锁", "The exchange is locked"),
     19801160: ("兑换", "Exchange"),
@@ -655,9 +655,9 @@ for star in range(4, 14):
 # occupy: t_guard occupyType, 1 a union city, which only a union member may occupy
 ELEMENTS = [
     (100001, "资源地", "Resource Land", TERRAIN_RES, 0, "3;4;5;6", "7;8", "7;8", "3;30"),
-    (120000, "主基地", "Main Base", 0, 0, "", "", "8", "3;28"),
-    (120001, "主基地", "Main Base", 0, 0, "", "", "8", "3;28"),
-    (120002, "主基地", "Main Base", 0, 0, "", "", "8", "3;28"),
+    (120000, "主基地", "Main Base", 0, 0, "", "1;7;8", "8", "3;28"),
+    (120001, "主基地", "Main Base", 0, 0, "", "1;7;8", "8", "3;28"),
+    (120002, "主基地", "Main Base", 0, 0, "", "1;7;8", "8", "3;28"),
     (130000, "分基地", "Sub Base", 0, 0, "", "7;8", "8", "3"),
     (130001, "分基地", "Sub Base", 0, 0, "", "7;8", "8", "3"),
     (140000, "兵站", "Fortress", 0, 0, "", "7;8", "8", "3"),
@@ -690,6 +690,9 @@ LANG.update({
     10347: ("短程跃迁站", "Short warp station"), 10348: ("地图边缘", "Map edge"), 10349: ("高级要塞", "High fortress"),
     10350: ("中级要塞", "Mid fortress"), 10351: ("低级要塞", "Low fortress"), 10352: ("地图", "Map"),
     10353: ("城邦", "Cities"), 10371: ("暂无位置", "No places"),
+    11200012: ("短程跃迁站", "Short warp stations"),
+    20196: ("地图标记", "Map marks"), 20197: ("全部", "All"), 20198: ("普通", "Normal"), 20199: ("友好", "Friendly"),
+    20200: ("敌对", "Hostile"), 20201: ("暂无标记", "No marks yet"), 20202: ("分享标记", "Share mark"), 20203: ("聊天", "Chat"),
 })
 
 # march path icons by whose march it is (MarchPathProgress.setIconByBelong): own, others, union
@@ -702,6 +705,8 @@ LANG.update({
     30040: ("待命", "Ready"), 30041: ("征兵中", "Drafting"), 30042: ("疲劳", "Tired"), 30043: ("出征中", "Marching"),
     30044: ("重伤", "Wounded"), 30045: ("未编入", "No troop"), 30046: ("驻守中", "Garrisoned"), 30047: ("返回中", "Returning"),
     30048: ("调动中", "Dispatched"), 30049: ("采集中", "Gathering"), 30050: ("演习中", "Drilling"), 30051: ("僵持", "Stalemate"),
+    30037: ("未知", "Unknown"), 30038: ("未知", "Unknown"), 30039: ("未知", "Unknown"),
+    30113: ("确定撤退吗？", "Retreat this troop?"),
 })
 row("t_iconList", t_id=9, type="prop", typeId=9, pic="icon_9")     # tile owner's union line in the tile menu
 LANG.update({10024: ("无联盟", "No union")})
