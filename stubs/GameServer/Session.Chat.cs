@@ -243,7 +243,7 @@ namespace GameServer
             reward.awardList.AddRange(items);
             Send(reward);
             Send(p.Resources());
-            if (role) Send(p.RoleData());
+            if (role) Send(p.RoleData(world));
         }
 
         // a resource past the warehouse is lost

@@ -77,7 +77,7 @@ namespace GameServer
             p.BuyDecreeRemainCount--;
             decree.value = Math.Min(decree.limit, decree.value + Tables.Any(310));
             Send(p.Resources());
-            Send(p.RoleData());
+            Send(p.RoleData(world));
         }
 
         // language rows of the refusals (make_tables.py, login and profile)

@@ -188,7 +188,7 @@ namespace GameServer
                 t_guardBean guard;
                 if (Tables.Map<t_guardBean>().TryGetValue(tile.elementType, out guard))
                     p.Prestige.value = System.Math.Min(p.Prestige.limit, p.Prestige.value + guard.prestige);
-                Push(p, p.RoleData());
+                Push(p, p.RoleData(world));
                 Push(p, new tiledChangeNotice { land = world.Land(p), forces = p.Forces, oldMaxForces = p.OldMaxForces });
                 if (old != null) Push(old, new tiledChangeNotice { land = world.Land(old) });
             }

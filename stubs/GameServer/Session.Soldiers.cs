@@ -341,7 +341,7 @@ namespace GameServer
             p.SkillExp += exp;
             foreach (Hero h in heroes) p.Heroes.Remove(h);
             Send(HeroesChanged(DataHandleType.remove, heroes));
-            Send(p.RoleData());
+            Send(p.RoleData(world));
             p.Produce(World.Now());
             Send(p.Resources());
             Send(new ResBreakHeroForExp { res = true, AddExp = exp, coin = gold ? cost : 0, token = gold ? 0 : cost });
@@ -385,7 +385,7 @@ namespace GameServer
             else if (req.skillPos == 2) h.secondSkillCId = cId;
             else h.wakeSkillCId = cId;
             Send(HeroesChanged(DataHandleType.modify, new[] { h }));
-            if (req.type == DataHandleType.modify) Send(p.RoleData());
+            if (req.type == DataHandleType.modify) Send(p.RoleData(world));
         }
 
         void On(ReqStudyHeroSkill req)

@@ -143,7 +143,7 @@ namespace GameServer
             res.HRise = r.HRise;
             res.waterRise = r.waterRise;
             res.crystalRise = r.crystalRise;
-            BasicRoleDataNotice role = p.RoleData();
+            BasicRoleDataNotice role = p.RoleData(world);
             res.land = role.land;
             res.prestige = role.prestige;
             res.forces = role.forces;

@@ -102,13 +102,13 @@ namespace GameServer
             };
         }
 
-        /// <summary>The whole role record, as the client copies it.</summary>
-        public Message.BasicRoleDataNotice RoleData()
+        /// <summary>The whole role record, as the client copies it; its land is the world's count of the tiles held.</summary>
+        public Message.BasicRoleDataNotice RoleData(World world)
         {
             return new Message.BasicRoleDataNotice
             {
                 decree_limit = DecreeNow(World.Now()), forces = Forces, prestige = Prestige,
-                land = new Message.VLimit { value = Cities.Count, limit = 100 }, skillExp = SkillExp,
+                land = world.Land(this), skillExp = SkillExp,
                 decreeRecoveTime = DecreeRecoveTime, buyDecreeRemainCount = BuyDecreeRemainCount,
                 oldMaxForces = OldMaxForces,
             };
