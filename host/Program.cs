@@ -242,8 +242,8 @@ public static class Host
         catch (Exception e) { Debug.LogException(e); }
     }
 
-    // A Slider's value, a Toggle's isOn or a ScrollRect's vertical position (1 top, 0 bottom); the control fires its
-    // onValueChanged.
+    // A Slider's value, a Toggle's isOn or a ScrollRect's vertical position (1 top, 0 bottom), or its horizontal one
+    // (0 left, 1 right) when it scrolls only sideways; the control fires its onValueChanged.
     public static void Set(string path, string value)
     {
         GameObject go = Find(path);
@@ -254,6 +254,7 @@ public static class Host
         {
             if (slider != null) slider.value = float.Parse(value, CultureInfo.InvariantCulture);
             else if (toggle != null) toggle.isOn = value == "1" || value.Equals("true", StringComparison.OrdinalIgnoreCase);
+            else if (scroll != null && !scroll.vertical) scroll.horizontalNormalizedPosition = float.Parse(value, CultureInfo.InvariantCulture);
             else if (scroll != null) scroll.verticalNormalizedPosition = float.Parse(value, CultureInfo.InvariantCulture);
             else Console.WriteLine("no slider, toggle or scroll view: " + path);
         }

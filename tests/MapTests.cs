@@ -74,9 +74,34 @@ public class MapTests
     [Fact]
     public void HeroDroppedIntoASquadJoinsTheTroop()
     {
-        string output = GameRun.Host(NewPlayer("Quin") + IntoSquad + "screen\n");
-        Assert.Contains(Army + "costNum\tText\tCOST  3/10", output);
-        Assert.Matches(Army + @"Panel1/squadObj\(Clone\)/heroObj/HeroItem/NameText\tText\t\w+", output);
+        // the hero moves from squad 1 to squad 3, leaving squad 1 empty; the second hero's card, scrolled to along the
+        // horizontal hero list, goes into squad 2
+        string device = GameRun.NewDataFolder();
+        string output = GameRun.Host(NewPlayer("Quin") + IntoSquad + "screen\n" +
+            "drag " + Army + "Panel1/squadObj(Clone)/heroObj " + Army + "Panel3/squadObj(Clone)/heroObj\nwait 1\nscreen\n" +
+            "set " + Army + "HeroCardList 1\ndrag HeroItemCell(Clone) " + Army + "Panel2/squadObj(Clone)/heroObj\nwait 1\nscreen\n", device);
+        string[] screens = GameRun.Screens(output);
+        Assert.Contains(Army + "costNum\tText\tCOST  3/10", screens[1]);
+        Assert.Contains(Army + "Panel1/squadObj(Clone)/heroObj/HeroItem/NameText\tText\tAva", screens[1]);
+        Assert.Contains(Army + "costNum\tText\tCOST  3/10", screens[2]);
+        Assert.Contains(Army + "Panel3/squadObj(Clone)/heroObj/HeroItem/NameText\tText\tAva", screens[2]);
+        Assert.Contains(Army + "Panel1/squadObj(Clone)/heroObj/HeroItem/TroopTypeText\t", screens[2]);
+        Assert.Contains(Army + "costNum\tText\tCOST  6/10", screens[3]);
+        Assert.Contains(Army + "Panel2/squadObj(Clone)/heroObj/HeroItem/NameText\tText\tRyan", screens[3]);
+
+        // ten heroes recruited; the third card (of 12), the best hero not in the troop, dropped into squad 1 passes the
+        // COST limit unless the draw held no hero dearer than 4
+        GameRun.Host(Again + "click RecruitButton\nwait 3\nclick CustomBtn\nwait 1\nset Slider 1\nclick SureBtn\nwait 2\n", device);
+        output = GameRun.Host(Again + "click MenuTroop\nwait 2\nclick TroopInfoButton\nwait 1\nclick peizhiBtn\nwait 1\n" +
+            "set " + Army + "HeroCardList 0.1818182\nscreen\ndrag HeroItemCell(Clone) " + Army + "Panel1/squadObj(Clone)/heroObj\nwait 1\nscreen\n", device);
+        screens = GameRun.Screens(output);
+        int cost = int.Parse(Regex.Match(screens[1], @"HeroItemCell\(Clone\)/CostText\tText\t(\d+)").Groups[1].Value);
+        if (6 + cost > 10)
+        {
+            Assert.Contains(Notice + "The heroes' COST passes the limit", screens[2]);
+            Assert.Contains(Army + "costNum\tText\tCOST  6/10", screens[2]);
+        }
+        else Assert.Contains(Army + "costNum\tText\tCOST  " + (6 + cost) + "/10", screens[2]);
     }
 
     [Fact]

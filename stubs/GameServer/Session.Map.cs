@@ -233,10 +233,11 @@ namespace GameServer
             ResHeroShangzhen res = new ResHeroShangzhen();
             Troop from = p.Troops.Find(t => t.HeroIdList.Contains(hero.uId));
             int fromPosition = hero.position;
+            // the target troop is found before the hero leaves: a troop that she empties is gone from the list then
+            Troop to = p.Troops.Find(t => t.uId == army.troopid);
             if (from != null) LeaveTroop(p, from, hero, res);
             if (req.flag)
             {
-                Troop to = p.Troops.Find(t => t.uId == army.troopid);
                 if (to == null)
                 {
                     to = new Troop { uId = world.NextTroopId(), cityId = city.uId, curCityId = city.uId };
