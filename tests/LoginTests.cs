@@ -65,6 +65,18 @@ public class LoginTests
         Assert.Contains("UIRoot/AnnouncementView/ContentText\tText\tServer 1 is open.", screen);
     }
 
+    [Fact]
+    public void UserAgreementOpensClosesAndOpensAgain()
+    {
+        string panel = "UIRoot/LoginMainView/ZUI/LoginMainFinalInterfaceView/LicensePanel/IconFrame/";
+        string text = "LicenseTxtCell(Clone)/LicenseTxt\tText\tWelcome. By entering the game you accept this agreement.";
+        string[] screens = GameRun.Screens(GameRun.Host("click LicenseBtn\nscreen\nclick sureBtn\nscreen\nclick LicenseBtn\nscreen\n"));
+        Assert.Contains(text, screens[1]);
+        Assert.Contains(panel + "MayBtnPanel/sureBtn\tButton\tOK", screens[1]);
+        Assert.DoesNotContain(panel, screens[2]);
+        Assert.Contains(text, screens[3]);
+    }
+
     const string ServerList = "click " + GameRun.Login + "Server\nclick serverItem(Clone)#2\n";
 
     [Fact]

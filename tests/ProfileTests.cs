@@ -23,9 +23,13 @@ public class ProfileTests
     [Fact]
     public void NewbieBuffCountsDownFromTheCreation()
     {
-        string screen = GameRun.Host(NewPlayer("PfNina") + "click " + GameRun.MainCity + "NewbieBuffTip\nwait 2\nscreen\n");
+        string screen = GameRun.Host(NewPlayer("PfNina") + "click " + GameRun.MainCity + "NewbieBuffTip\nwait 2\nscreen\nwait 5\nscreen\n");
         Assert.Matches("UIRoot/NewbieBuffView/TimeText\tText\tTime left: 71:59:[45][0-9]", screen);
         Assert.Contains("UIRoot/NewbieBuffView/ContentPanel/TitleCellBg(Clone)/TitleDesText\tText\tCity", screen);
+        // the countdown goes on: 5 s later it shows 5 s less
+        string[] screens = GameRun.Screens(screen);
+        Regex left = new Regex("UIRoot/NewbieBuffView/TimeText\tText\tTime left: 71:59:([0-9]+)");
+        Assert.Equal(int.Parse(left.Match(screens[1]).Groups[1].Value) - 5, int.Parse(left.Match(screens[2]).Groups[1].Value));
     }
 
     [Fact]

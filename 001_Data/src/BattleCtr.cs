@@ -35,7 +35,7 @@ public class BattleCtr : Controller<BattleCtr>
 
     public long delayCall(float delay, UnityAction action)
     {
-        return TimeInfoMgr.Singleton.AddTimer(delay, action);
+        return TimeInfoMgr.Singleton.AddTimer(delay, action, 1);
     }
 
     public bool isLoadView()

@@ -156,7 +156,7 @@ public class CommonView : UIView
             {
                 ui_Notify.gameObject.SetActive(false);
             }
-        });
+        }, 1);
     }
 
     /// <summary>
@@ -189,7 +189,7 @@ public class CommonView : UIView
                 ui_RollAddTip.gameObject.SetActive(false);
                 checkRollAddTip();
             }
-        });
+        }, 1);
     }
     #endregion
 

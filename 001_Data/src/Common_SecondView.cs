@@ -68,7 +68,7 @@ public class Common_SecondView : UIView {
 		TimeInfoMgr.Singleton.AddTimer(0.5f, () =>
 		{
 			ui_ChangeMap.gameObject.SetActive(false);
-		});
+		}, 1);
 	}
 
 	public void PlayClickSound()
@@ -144,7 +144,7 @@ public class Common_SecondView : UIView {
 		autoHide = autoClose;
 		ui_ConnectingService.gameObject.SetActive(true);
         ui_ImageLoading.gameObject.SetActive(false);
-		lockScreenTimer = TimeInfoMgr.Singleton.AddTimer(1f, showConnectingService);
+		lockScreenTimer = TimeInfoMgr.Singleton.AddTimer(1f, showConnectingService, 1);
 	}
 
     public void showConnectingService()
@@ -173,7 +173,7 @@ public class Common_SecondView : UIView {
 		}
 		else 
 		{
-			TimeInfoMgr.Singleton.AddTimer(0.5f, showMask);
+			TimeInfoMgr.Singleton.AddTimer(0.5f, showMask, 1);
 		}
 	}
 

@@ -592,7 +592,7 @@ public class LoginMainView : UIView
             {
                 mCooldownManager.addCoolDown("Login", (long)(15 * 1000), false);
                 SingletonEx<LoginMainCtr>.Singleton.startLogin(_uid);
-                mCoroutineID = SingletonBase<TimeInfoMgr>.Singleton.AddTimer(LoginTimeout, canLoginText);
+                mCoroutineID = SingletonBase<TimeInfoMgr>.Singleton.AddTimer(LoginTimeout, canLoginText, 1);
                 TipNotifier.Singleton.AddNotify(BeanFactory.getLanguageContent(20218), 2f, true);        // 链接服务器中
             }
             else                                                                            //关闭服务器列表无法登陆
@@ -615,7 +615,7 @@ public class LoginMainView : UIView
             mCooldownManager.addCoolDown("Login", (long)(15 * 1000), false);
             SingletonEx<LoginMainCtr>.Singleton.startLogin(_uid);
             ui_ButtonEnterGame.GetComponentInChildren<Text>().text = BeanFactory.getLanguageContent(20216);
-            mCoroutineID = SingletonBase<TimeInfoMgr>.Singleton.AddTimer(LoginTimeout, canLoginText);
+            mCoroutineID = SingletonBase<TimeInfoMgr>.Singleton.AddTimer(LoginTimeout, canLoginText, 1);
         }
         else
         {

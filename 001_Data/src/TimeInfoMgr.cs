@@ -42,9 +42,9 @@ public class TimeInfoMgr : SingletonBase<TimeInfoMgr>
     }
 
     /// <summary>
-    /// interval 秒后回调, 共 count 次(-1 一直重复)
+    /// interval 秒后回调, 共 count 次(-1 一直重复, 默认: 直到 StopTimer)
     /// </summary>
-    public long AddTimer(float interval, UnityAction action, int count = 1, string name = "")
+    public long AddTimer(float interval, UnityAction action, int count = -1, string name = "")
     {
         return add(interval, interval, action, count, name);
     }

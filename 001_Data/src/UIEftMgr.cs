@@ -85,7 +85,7 @@ public class UIEftMgr
                 {
                     OnComplete();
                 }
-            });
+            }, 1);
         }
         return obj;
     }

@@ -1,6 +1,7 @@
 // Stand-in for Unity's Resources, AssetBundle, AssetBundleCreateRequest, Caching, WWW and SceneManager.
 // The game's art, prefabs and scenes are not shipped: a loaded asset is a blank placeholder of the type asked for
-// (a GameObject named after the asset, that makes the children and components asked of it). WWW really reads its URL.
+// (a GameObject named after the asset, that makes the children and components asked of it; a view shipped as the
+// paths of its objects has those in place). WWW really reads its URL.
 using System;
 using System.IO;
 using System.Net.Http;
@@ -14,6 +15,10 @@ namespace UnityEngine
         {
             string name = Path.GetFileNameWithoutExtension(path.Replace('\\', '/'));
             var go = new GameObject(name, false, true, true);
+            // a view shipped in its plainest form (Resources/PATH.txt beside the player, one object's path a line) has
+            // those objects in place; the rest is made when asked for, as in any placeholder
+            string view = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".txt");
+            if (File.Exists(view)) foreach (string line in File.ReadAllLines(view)) if (line.Length > 0) go.transform.Find(line);
             if (type == typeof(Object) || type == typeof(GameObject)) return go;
             if (typeof(Component).IsAssignableFrom(type)) return go.GetComponent(type);
             var asset = (Object)Activator.CreateInstance(type, true);
