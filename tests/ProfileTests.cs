@@ -74,13 +74,17 @@ public class ProfileTests
     [Fact]
     public void RankListsThePlayersAndOwnRankAndLocatesTheOwnCell()
     {
-        string screen = GameRun.Host(NewPlayer("PfRaul") + "click " + GameRun.MainCity + "PanelMoreFunctionMask/MenuRank\nwait 2\nscreen\n" +
-            "click LocaltionBtn\nwait 1\nscreen\n");
+        string screen = GameRun.Host(NewPlayer("PfRaul") + UnionTests.CreateUnion("Ravens") + "click UIRoot/UnionMainView/BackButton\nwait 1\n" +
+            "click " + GameRun.MainCity + "PanelMoreFunctionMask/MenuRank\nwait 2\nscreen\n" +
+            "click LocaltionBtn\nwait 1\nscreen\ntab RankTag 1\nclick LocaltionBtn\nwait 1\nscreen\n");
         string[] screens = GameRun.Screens(screen);
         Assert.Contains("UIRoot/RankView/RankScrollView/Child0/RankCell(Clone)/RankNumText\tText\t1\n", screens[1]);
         Assert.Matches("UIRoot/RankView/RankScrollView/Child0/RankCell\\(Clone\\)/NameText\tText\t[^\n]+", screen);
         Assert.Matches("UIRoot/RankView/MyRank\tText\tMy rank [^\n]*[0-9]", screen);
         Assert.Contains("UIRoot/RankView/RankScrollView/Child0/RankCell(Clone)/NameText\tText\tPfRaul", screens[2]);
+        // the union tab lists the unions, and locates the own union and its rank
+        Assert.Contains("UIRoot/RankView/RankScrollView/Child0/RankCell(Clone)/NameText\tText\tRavens", screens[3]);
+        Assert.Matches("UIRoot/RankView/MyRank\tText\tUnion rank [^\n]*[0-9]", screens[3]);
     }
 
     [Fact]

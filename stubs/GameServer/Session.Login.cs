@@ -30,7 +30,18 @@ namespace GameServer
             int shown = Math.Min(ranked.Count, Tables.Any(123));
             for (int i = 0; i < shown; i++) res.playerList.Add(RankInfo(ranked[i], i + 1));
             res.selfInfo = RankInfo(player, ranked.IndexOf(player) + 1);
+            // unions in renown order, then the earlier id
+            List<Union> unions = new List<Union>(world.Unions.Values);
+            unions.Sort((a, b) => a.Renown() != b.Renown() ? b.Renown().CompareTo(a.Renown()) : a.Id.CompareTo(b.Id));
+            for (int i = 0; i < Math.Min(unions.Count, Tables.Any(123)); i++) res.unionList.Add(UnionRankInfo(unions[i], i + 1));
+            Union mine = world.UnionOf(player);
+            if (mine != null) res.myUnionInfo = UnionRankInfo(mine, unions.IndexOf(mine) + 1);
             Send(res);
+        }
+
+        static UnionInfoInRank UnionRankInfo(Union u, int rank)
+        {
+            return new UnionInfoInRank { rank = rank, starId = u.StarId, unionName = u.Name, unionId = u.Id };
         }
 
         static PlayerInfoInRank RankInfo(Player p, int rank)
