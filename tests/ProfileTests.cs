@@ -41,8 +41,13 @@ public class ProfileTests
             "type CommonInputField Hello there\nclick MiddleButton\nwait 1\n", device);
         Assert.Contains("UIRoot/PersonalInfoView/IntroduceText\tText\tNo introduction yet", screen);
         Assert.Matches("UIRoot/PersonalInfoView/RankText\tText\tRank: <color=white>[0-9]+</color>", screen);
-        screen = GameRun.Host(GameRun.Enter + open + "screen\n", device);
+        // a troop takes the tile beside the city: its output (t_output 100001, +100/h titanium and crystal) is the territory's
+        Match city = GameRun.City(GameRun.Host(MapTests.Again + MapTests.ReadyToMarch(1000), device));
+        int x = int.Parse(city.Groups[1].Value) + 2, y = int.Parse(city.Groups[2].Value) + 1;
+        screen = GameRun.Host(MapTests.Again + MapTests.Jump(x, y) + MapTests.Occupy(x, y, 2) + open +
+            "click UIRoot/PersonalInfoView/ResourceInfoPanel\nwait 2\nscreen\n", device);
         Assert.Contains("UIRoot/PersonalInfoView/IntroduceText\tText\tHello there", screen);
+        Assert.Contains("UIRoot/PersonalInfoView/ResInfoView/TerritoryText\tText\t100 / 100 / 0 / 0", screen);
     }
 
     [Fact]

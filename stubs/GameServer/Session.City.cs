@@ -156,11 +156,42 @@ namespace GameServer
         {
             Player p = player;
             if (p == null) return;
+            // territory: the land tiles held; union: the union's cities; city: those of them the player leads
+            int[] territory = new int[4], union = new int[4], city = new int[4];
+            foreach (MapTileInfo tile in world.Tiles.Values)
+            {
+                if (tile.playerId == p.UserId && tile.elementType < 110000) Output(tile.elementType, territory);
+            }
+            Union u = world.UnionOf(p);
+            if (u != null)
+            {
+                foreach (TerritoryInfo t in world.TerritoriesOf(u))
+                {
+                    Output(t.type, union);
+                    if (t.leaderId == p.UserId) Output(t.type, city);
+                }
+            }
             Send(new ResResourceBonus
             {
                 BuildingProSteel = p.Effect(Player.SteelRise), BuildingProCrystal = p.Effect(Player.CrystalRise),
                 BuildingProH = p.Effect(Player.HRise), BuildingProWater = p.Effect(Player.WaterRise),
+                TerritoryProSteel = territory[0], TerritoryProCrystal = territory[1], TerritoryProH = territory[2], TerritoryProWater = territory[3],
+                UnionProSteel = union[0], UnionProCrystal = union[1], UnionProH = union[2], UnionProWater = union[3],
+                CityProSteel = city[0], CityProCrystal = city[1], CityProH = city[2], CityProWater = city[3],
             });
+        }
+
+        /// <summary>A tile's output an hour, as its tile menu shows it (t_output all "resource+amount;...", resource 1 to
+        /// 4: steel, crystal, H, water), added to into.</summary>
+        static void Output(int element, int[] into)
+        {
+            t_outputBean row;
+            if (!Tables.Map<t_outputBean>().TryGetValue(element, out row) || string.IsNullOrEmpty(row.all)) return;
+            foreach (string item in row.all.Split(';'))
+            {
+                string[] part = item.Split('+');
+                into[int.Parse(part[0]) - 1] += int.Parse(part[1]);
+            }
         }
 
         void On(ReqTax req)
