@@ -13,9 +13,12 @@ public class LoginTests
     [Fact]
     public void StartShowsTheLoginScreen()
     {
-        string screen = GameRun.Host("screen\n");
+        System.Text.StringBuilder log = new System.Text.StringBuilder();
+        string screen = GameRun.Host("screen\n", null, log);
         Assert.Contains(GameRun.Login + "EnterGame\tButton\tEnter Game", screen);
         Assert.Contains(GameRun.Login + "enterGame/InputField\tInputField", screen);
+        // every language row read at start is there
+        Assert.DoesNotContain("找不到语言包数据", log.ToString());
     }
 
     [Fact]
@@ -23,6 +26,7 @@ public class LoginTests
     {
         string screen = GameRun.Host(GameRun.Enter + "screen\n" + GameRun.CreatePlayer("Alice", 2) + "screen\n");
         Assert.Contains(GameRun.PlaceSelect + "starMap2\tButton\tBeta", screen);
+        Assert.Contains(GameRun.MainCity + "NameText\tText\tCommander", screen);
         Assert.Contains(GameRun.MainCity + "NameText1\tText\t<color=#8DD0FF>Alice</color>", screen);
         Assert.Contains(GameRun.MainCity + "SteelText\tText\t<color=#8DB6D9>5000</color> /100K", screen);
     }

@@ -37,10 +37,11 @@ public class ProfileTests
     {
         string device = GameRun.NewDataFolder();
         string open = "click " + GameRun.MainCity + "PlayInfoPanel\nwait 2\n";
-        string screen = GameRun.Host(NewPlayer("PfPia") + open + "screen\nclick UIRoot/PersonalInfoView/EditIntroButton\n" +
+        string screen = GameRun.Host(NewPlayer("PfPia") + open + "screen\nclick UIRoot/PersonalInfoView/EditIntroButton\nscreen\n" +
             "type CommonInputField Hello there\nclick MiddleButton\nwait 1\n", device);
         Assert.Contains("UIRoot/PersonalInfoView/IntroduceText\tText\tNo introduction yet", screen);
         Assert.Matches("UIRoot/PersonalInfoView/RankText\tText\tRank: <color=white>[0-9]+</color>", screen);
+        Assert.Contains("CommonInputText/MiddleButton\tButton\tConfirm", screen);
         // a troop takes the tile beside the city: its output (t_output 100001, +100/h titanium and crystal) is the territory's
         Match city = GameRun.City(GameRun.Host(MapTests.Again + MapTests.ReadyToMarch(1000), device));
         int x = int.Parse(city.Groups[1].Value) + 2, y = int.Parse(city.Groups[2].Value) + 1;

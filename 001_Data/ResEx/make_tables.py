@@ -396,7 +396,7 @@ LANG.update({
     10277: ("金币", "Coin"),
     10279: ("领地信息", "Territory info"), 10280: ("资源产量", "Resource output"),
     10290: ("请输入个人简介", "Write your introduction"), 10291: ("这个人很懒，什么也没写", "No introduction yet"),
-    10373: ("修改简介", "Edit introduction"), 30012: ("分城", "Sub cities"),
+    10373: ("修改简介", "Edit introduction"), 30012: ("确定", "Confirm"),    # the description's OK, the build-confirm title
     30079: ("无", "None"),
     # rank
     10292: ("排行榜", "Ranking"), 10293: ("个人排行", "Players"),
@@ -412,6 +412,8 @@ LANG.update({
     20063: ("任命", "Appoint"), 20064: ("踢出", "Expel"),
     20066: ("你没有权限", "You have no right to do this"),
     20068: ("确定踢出该成员吗", "Expel this member?"),
+    # read at start: the main interface's name label, the map marks' kinds
+    10050: ("指挥官", "Commander"), 20198: ("普通", "Normal"), 20199: ("友好", "Friendly"), 20200: ("敌对", "Hostile"),
     # newbie buff
     10372: ("新手保护已结束", "Newbie protection has ended"), 19815007: ("新手保护", "Newbie protection"),
     19815008: ("剩余时间：", "Time left: "),
