@@ -13,9 +13,12 @@ public class LoginTests
     [Fact]
     public void StartShowsTheLoginScreen()
     {
-        string screen = GameRun.Host("screen\n");
+        System.Text.StringBuilder log = new System.Text.StringBuilder();
+        string screen = GameRun.Host("screen\n", null, log);
         Assert.Contains(GameRun.Login + "EnterGame\tButton\tEnter Game", screen);
         Assert.Contains(GameRun.Login + "enterGame/InputField\tInputField", screen);
+        // every language row read at start is there
+        Assert.DoesNotContain("找不到语言包数据", log.ToString());
     }
 
     [Fact]
@@ -23,6 +26,7 @@ public class LoginTests
     {
         string screen = GameRun.Host(GameRun.Enter + "screen\n" + GameRun.CreatePlayer("Alice", 2) + "screen\n");
         Assert.Contains(GameRun.PlaceSelect + "starMap2\tButton\tBeta", screen);
+        Assert.Contains(GameRun.MainCity + "NameText\tText\tCommander", screen);
         Assert.Contains(GameRun.MainCity + "NameText1\tText\t<color=#8DD0FF>Alice</color>", screen);
         Assert.Contains(GameRun.MainCity + "SteelText\tText\t<color=#8DB6D9>5000</color> /100K", screen);
     }
@@ -63,6 +67,18 @@ public class LoginTests
         Assert.Contains("UIRoot/AnnouncementView/TitleScrollContent/TtleCell(Clone)/AnnouncementText\tText\tWelcome", screen);
         Assert.Contains("UIRoot/AnnouncementView/TitleScrollContent/TtleCell(Clone)/AnnouncementText\tText\tUpdate", screen);
         Assert.Contains("UIRoot/AnnouncementView/ContentText\tText\tServer 1 is open.", screen);
+    }
+
+    [Fact]
+    public void UserAgreementOpensClosesAndOpensAgain()
+    {
+        string panel = "UIRoot/LoginMainView/ZUI/LoginMainFinalInterfaceView/LicensePanel/IconFrame/";
+        string text = "LicenseTxtCell(Clone)/LicenseTxt\tText\tWelcome. By entering the game you accept this agreement.";
+        string[] screens = GameRun.Screens(GameRun.Host("click LicenseBtn\nscreen\nclick sureBtn\nscreen\nclick LicenseBtn\nscreen\n"));
+        Assert.Contains(text, screens[1]);
+        Assert.Contains(panel + "MayBtnPanel/sureBtn\tButton\tOK", screens[1]);
+        Assert.DoesNotContain(panel, screens[2]);
+        Assert.Contains(text, screens[3]);
     }
 
     const string ServerList = "click " + GameRun.Login + "Server\nclick serverItem(Clone)#2\n";
