@@ -82,12 +82,13 @@ public class MapTests
             "set " + Army + "HeroCardList 1\ndrag HeroItemCell(Clone) " + Army + "Panel2/squadObj(Clone)/heroObj\nwait 1\nscreen\n", device);
         string[] screens = GameRun.Screens(output);
         Assert.Contains(Army + "costNum\tText\tCOST  3/10", screens[1]);
-        Assert.Contains(Army + "Panel1/squadObj(Clone)/heroObj/HeroItem/NameText\tText\tAva", screens[1]);
+        Assert.Contains(Army + "Panel1/squadObj(Clone)/heroObj/HeroItem/HeroImageRoot/NameText\tText\tAva", screens[1]);
         Assert.Contains(Army + "costNum\tText\tCOST  3/10", screens[2]);
-        Assert.Contains(Army + "Panel3/squadObj(Clone)/heroObj/HeroItem/NameText\tText\tAva", screens[2]);
+        Assert.Contains(Army + "Panel3/squadObj(Clone)/heroObj/HeroItem/HeroImageRoot/NameText\tText\tAva", screens[2]);
+        Assert.DoesNotContain(Army + "Panel1/squadObj(Clone)/heroObj/HeroItem/HeroImageRoot/NameText\tText\tAva", screens[2]);
         Assert.Contains(Army + "Panel1/squadObj(Clone)/heroObj/HeroItem/TroopTypeText\t", screens[2]);
         Assert.Contains(Army + "costNum\tText\tCOST  6/10", screens[3]);
-        Assert.Contains(Army + "Panel2/squadObj(Clone)/heroObj/HeroItem/NameText\tText\tRyan", screens[3]);
+        Assert.Contains(Army + "Panel2/squadObj(Clone)/heroObj/HeroItem/HeroImageRoot/NameText\tText\tRyan", screens[3]);
 
         // ten heroes recruited; the third card (of 12), the best hero not in the troop, dropped into squad 1 passes the
         // COST limit unless the draw held no hero dearer than 4
