@@ -15,6 +15,7 @@ namespace UnityEngine
         internal bool placeholder;
         internal bool keepOnLoad;
         internal bool selfActive = true;
+        internal bool undecided;
 
         public GameObject() : this("New Game Object") { }
 
@@ -46,6 +47,7 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
+            undecided = false;
             if (selfActive == value) return;
             ChangeActivation(() => selfActive = value);
         }

@@ -9,6 +9,11 @@ namespace UnityEngine
         internal bool destroyed;
         string objName;
 
+        public Object()
+        {
+            PrefabState.Register(this);
+        }
+
         public virtual string name
         {
             get { return objName; }

@@ -88,6 +88,7 @@ namespace UnityEngine
             var doomed = pendingDestroy.ToArray();
             pendingDestroy.Clear();
             foreach (var obj in doomed) Object.DestroyImmediate(obj);
+            PrefabState.Settle();
 
             if (quitRequested && !HasQuit)
             {

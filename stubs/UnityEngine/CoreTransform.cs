@@ -113,7 +113,11 @@ namespace UnityEngine
         public Transform GetChild(int index)
         {
             while (go.placeholder && index >= children.Count)
-                new GameObject("Child" + children.Count, go.inScene, true, true).tr.SetParent(this, false);
+            {
+                var child = new GameObject("Child" + children.Count, go.inScene, true, true);
+                child.tr.SetParent(this, false);
+                PrefabState.Made(child);
+            }
             return children[index];
         }
 
@@ -152,6 +156,7 @@ namespace UnityEngine
                     if (!go.placeholder) return null;
                     next = new GameObject(part, go.inScene, true, true).tr;
                     next.SetParent(t, false);
+                    PrefabState.Made(next.go);
                 }
                 t = next;
             }
