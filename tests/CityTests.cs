@@ -37,12 +37,16 @@ public class CityTests
     {
         string screen = GameRun.Host(NewPlayer("Uma") + "click MenuCitys\nwait 1\n" +
             Building(60500) + Upgrade + "screen\n" + InfoBack + Building(60600) + Upgrade + InfoBack +
-            Building(60700) + Upgrade + "screen\nclick " + Popup + "okButton\nwait 1\n" + InfoBack +
+            Building(60700) + Upgrade + "screen\nclick " + Popup + "okButton\nwait 1\n" + InfoBack + "screen\n" +
             Building(60500) + "wait 30\nscreen\n");
         Assert.Contains(Info + "CurLvText\tText\tLv. 0", screen);
         Assert.Contains(Info + "NextLvText\tText\tLv. 1", screen);
         Assert.Contains(Tree + "60500/TimeText\tText\t00:00:2", screen);
         Assert.Contains(Popup + "contentText\tText\tQueues are busy. Spend 10 coins on a paid queue?", screen);
+        // after the third upgrade the first two still count down in the open tree
+        string third = screen.Substring(screen.IndexOf(Popup + "contentText"));
+        Assert.Matches(Regex.Escape(Tree) + "60500/TimeText\tText\t00:00:[0-5][0-9]", third);
+        Assert.Matches(Regex.Escape(Tree) + "60600/TimeText\tText\t00:00:[0-5][0-9]", third);
         Assert.Contains(Info + "BuildingNumText\tText\t<color=white>1</color>/3", screen);
     }
 
@@ -123,6 +127,10 @@ public class CityTests
         Assert.Matches(Regex.Escape(card) + @"NaijiuText\tText\tDurability:  [0-9]+/21000", screen);
         Assert.Contains("UIRoot/CityView/CityListPanel/CityListCellPanel(Clone)/CityCellPanel/CityTypeText\tText\tBastion", screen);
         Assert.Contains(panel + "BuduiNumText\tText\tTroop count<color=white>  0/2</color>", screen);
+        Assert.Contains(panel + "PanelDown/TroopsScrollView(Clone)/TroopsContent/TroopItem(Clone)/HeroItem/TroopTypeText\tText\t" +
+            "<color=#8dd0ff>Hero card \nTroop 3 locked</color>", screen);
+        // the redeem panel, which the view opens itself, is hidden for a player nobody occupies
+        Assert.DoesNotContain("ShuhuiPanel", screen);
         Assert.Contains(panel + "CangkuText\tText\tWarehouse capacity<color=white>  100000</color>", screen);
         int queued = screen.IndexOf(cell + "DuilieTitle\tText\tLv.0  <color=#ffffff>Tech Center</color>");
         Assert.True(queued > 0);

@@ -35,13 +35,17 @@ public class SoldierHeroSkillTests
     [Fact]
     public void SoldierTechTakesTheTechPointTheUpgradeGaveAndAResetReturnsIt()
     {
-        string output = Play("Tess", "click MenuSoldier\nwait 2\nclick TechBtn\nwait 2\nclick TechIcon\nclick UpdateBtn\nwait 1\nscreen\n" +
+        string output = Play("Tess", "click MenuSoldier\nwait 2\nclick TechBtn\nwait 2\nclick " + Tech + "BackButton\nwait 1\nscreen\n" +
+            "click TechBtn\nwait 2\nclick TechIcon\nclick UpdateBtn\nwait 1\nscreen\n" +
             "click " + Tech + "BackButton\nwait 1\nclick " + Soldier + "Btn\nwait 7\nclick TechBtn\nwait 2\nclick TechIcon\nclick UpdateBtn\nwait 2\nscreen\n" +
             "click " + Tech + "okButton\nwait 1\nclick ResetBtn\nwait 2\nscreen\n");
         Assert.Contains(Notify + "Not enough tech points", output);
         Assert.Contains(Tech + "TreeContent/TechCell(Clone)/LvTxt\tText\t<color=#FFFFFF>1</color>/1", output);
         Assert.Contains(Tech + "title1\tText\tTech points: 0", output);
         Assert.Contains(Tech + "ResetTip1\tText\t2 left", output);
+        // a freshly opened tech view closes
+        int first = output.IndexOf("UIRoot/CommonView/NotifyText");
+        Assert.DoesNotContain(Tech, output.Substring(first, output.IndexOf("UIRoot/CommonView/NotifyText", first + 1) - first));
     }
 
     [Fact]

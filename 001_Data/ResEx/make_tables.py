@@ -441,6 +441,8 @@ LANG.update({
     10216: ("主基地", "Main base"), 10217: ("分基地", "Sub base"), 10218: ("兵站", "Depot"),
     10219: ("哨所", "Outpost"), 10220: ("堡垒", "Bastion"),
     10081: ("免费队列", "Free queue"), 10082: ("付费队列", "Paid queue"),
+    # the city panel's troop cells: a hero card's heading, a troop past the city's troop count ("Troop 3 locked")
+    10023: ("武将卡牌", "Hero card "), 20005: ("第", "Troop "), 20006: ("部队未解锁", " locked"),
     19815001: ("主基地是你的核心城市。", "The main base is your core city."),
     19815010: ("兵站可以驻扎部队。", "A depot keeps troops."),
     19815011: ("分基地可以建造建筑。", "A sub base has buildings of its own."),

@@ -189,7 +189,7 @@ public class BuildingTreeView : UIView{
         for (int i = 0; i < buildingCellList.Count; i++) {
             BuildingCellComp buildingCell = buildingCellList[i];
             CityBuildEvent curEvt = evtData.curCityBuildCId == buildingCell.buildingData.cId ? evtData : null;
-            buildingCell.refreshBuildingCell(treeModel.GetBuildingData(buildingCell.buildingData.cId), curEvt, true);
+            buildingCell.refreshBuildingCell(treeModel.GetBuildingData(buildingCell.buildingData.cId), curEvt, curEvt != null);
         }
     }
 
