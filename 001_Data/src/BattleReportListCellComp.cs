@@ -55,7 +55,7 @@ public class BattleReportListCellComp : ComponentEx
         ui_ReportTimeText.text = System.DateTimeOffset.FromUnixTimeMilliseconds(report.time).LocalDateTime.ToString("yyyy-MM-dd HH:mm");
         bool selfIsAttacker = report.atkUId == DataMgr.Singleton.user.userId;
         bool win = selfIsAttacker ? report.result == 1 : report.result == 2;
-        ui_ReportResultText.text = BeanFactory.getLanguageContent(win ? 10089 : 10090);
+        ui_ReportResultText.text = BeanFactory.getLanguageContent(report.result == 0 ? 10132 : win ? 10089 : 10092);
     }
 
     /// <summary>

@@ -168,7 +168,7 @@ public class BattleResultView : UIView
         AutoSetGoProperty(this);
         RootObject.SetActive(true);
         BattleResultType result = SingletonEx<BattleCtr>.Singleton.Model.selfResultInfo.resultType;
-        ui_resultText.text = BeanFactory.getLanguageContent(result == BattleResultType.win ? 10089 : result == BattleResultType.fail ? 10090 : 10132);
+        ui_resultText.text = BeanFactory.getLanguageContent(result == BattleResultType.win ? 10089 : result == BattleResultType.fail ? 10092 : 10132);
     }
 
     public override void AddListener()

@@ -221,7 +221,12 @@ namespace GameServer
         // Adds props to the player and tells the client: the award tips, then the new totals.
         void GiveAward(List<PropItemInfo> items)
         {
-            Player p = player;
+            GiveAward(player, items);
+        }
+
+        /// <summary>The award to a player, online or not (a fight's winner at a march's end).</summary>
+        public static void GiveAward(Player p, List<PropItemInfo> items)
+        {
             int limit = p.Effect(Player.Warehouse);
             bool role = false;
             foreach (PropItemInfo item in items)
@@ -241,9 +246,9 @@ namespace GameServer
             }
             RewardNotice reward = new RewardNotice();
             reward.awardList.AddRange(items);
-            Send(reward);
-            Send(p.Resources());
-            if (role) Send(p.RoleData());
+            Push(p, reward);
+            Push(p, p.Resources());
+            if (role) Push(p, p.RoleData());
         }
 
         // a resource past the warehouse is lost
@@ -252,7 +257,7 @@ namespace GameServer
             return Math.Max(have, Math.Min(have + add, limit));
         }
 
-        static List<PropItemInfo> Props(string list)
+        public static List<PropItemInfo> Props(string list)
         {
             List<PropItemInfo> items = new List<PropItemInfo>();
             foreach (string part in list.Split(';'))

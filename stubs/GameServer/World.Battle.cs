@@ -97,8 +97,7 @@ namespace GameServer
                     if (from.soldierEnd <= 0 || target == null) continue;
                     int loss = System.Math.Min(target.soldierEnd, Damage(from, target));
                     target.soldierEnd -= loss;
-                    from.hurtAtk += loss;
-                    target.solderHurt += loss;
+                    from.hurtAtk += loss;       // the soldiers lost are dead (lost), none come back wounded
                     WarProcessAction action = new WarProcessAction();
                     action.skills.Add(new WarSkillEffect { type = 1, id = NormalAttack, fromHeroId = from.cId, targetHeroId = from.cId, fromSkillId = NormalAttack });
                     action.atks.Add(new WarSkillEffect { type = 2, id = HitEffect, fromHeroId = from.cId, targetHeroId = target.cId, result = -loss, fromSkillId = NormalAttack });
@@ -132,6 +131,17 @@ namespace GameServer
             report.starId = tile.starId;
             report.x = tile.coord.x;
             report.y = tile.coord.y;
+            // the tip: who won; with no fight, the guard's soldiers left (10138)
+            report.desc = !fought ? 0 : won ? WonTip : HeldTip;
+            dfd.User.heros.ForEach(h => report.restCount += h.soldierEnd);
+            // the winner's award: the tile's t_guard reward and kill reward
+            Player winner = won ? attacker : fought ? dfd.Player : null;
+            if (guard != null && winner != null)
+            {
+                List<PropItemInfo> award = Session.Props(guard.reward + ";" + guard.killReward);
+                award.ForEach(a => report.items.Add(new GameItem { id = a.id, count = a.num }));
+                Session.GiveAward(winner, award);
+            }
             report.sDesc = string.Empty;
             report.sPara = string.Empty;
             report.warReportId = nextReportId++;
@@ -165,6 +175,7 @@ namespace GameServer
         public const int NormalAttack = 1000000;        // t_skill: the normal attack
         public const int HitEffect = 1;                 // t_skillEffect: soldiers lost
         public const int GuardName = 10091;             // t_language: the guard's name in reports
+        public const int WonTip = 10139, HeldTip = 10140;   // t_language: a report's tip when the attacker won / the defence held
 
         static WarHero NewWarHero(int cId, int soldierCId, int pos, int soldiers, int level, int advance)
         {
