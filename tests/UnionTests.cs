@@ -59,10 +59,14 @@ public class UnionTests
         Assert.Contains("ApplyCell(Clone)/UserName\tText\tUnTail", agreed);
 
         string joined = GameRun.Host(GameRun.Enter + "click MenuAlliance\nwait 2\nscreen\n" +
-            "click UnionMgrBtn\nclick QuitBtn\nclick okButton\nwait 2\nclick MenuAlliance\nwait 1\nscreen\n", member);
+            "click UnionMgrBtn\nclick QuitBtn\nclick okButton\nwait 2\nclick MenuAlliance\nwait 1\nscreen\n" +
+            "type InputFieldSearch Comets\nclick SearchBtn\nwait 1\nscreen\n", member);
         Assert.Contains(Main + "NumTxt\tText\t2/50", joined);
         Assert.Contains(Main + "LogContentTxt\tText\tUnTail joined", joined);
         Assert.Contains(Join + "CreattBtn", Last(joined));
+        // quitting starts the cool-down (t_anything 72, an hour): applying within it is refused
+        Assert.Contains(Join + "remainTimeTxt\tText\t00:59:", Last(joined));
+        Assert.Contains(Notify + "Cooling down after leaving a union", Last(joined));
     }
 
     // A member invites a new player, who accepts: returns the leader's device, the member's device and the member's
@@ -104,21 +108,30 @@ public class UnionTests
         string leader = UnionWithMember("UnBoss", "UnCrew", "Anchors").leader;
         // the member is the second row: the list is scrolled to its end before each click on a row; first a city leader is
         // asked for where the union has no city
+        // first the leadership is handed to the member and the handover cancelled again
         string[] screens = GameRun.Screens(GameRun.Host(GameRun.Enter + "click MenuAlliance\nwait 1\nclick UnionMemberBtn\nwait 1\n" +
+            "set MemberListView 0\nclick memberCell(Clone)\nwait 1\nclick SetJobBtn\nclick LeaderBtn\nwait 1\n" +
+            "set MemberListView 0\nclick memberCell(Clone)\nwait 1\nclick SetJobBtn\nscreen\nclick LeaderBtn\nwait 1\n" +
             "set MemberListView 0\nclick memberCell(Clone)\nwait 1\nclick SetJobBtn\nclick CityLeaderBtn\nwait 2\nclick AppointBtn\nscreen\nclick BackButton\nwait 1\n" +
             "set MemberListView 0\nclick memberCell(Clone)\nwait 1\nclick SetJobBtn\nclick OfficeBtn\nwait 1\nset MemberListView 0\nscreen\n" +
             "click memberCell(Clone)\nwait 1\nclick PutoutBtn\nscreen\nclick okButton\nclick SetJobBtn\nclick OfficeBtn\nwait 1\n" +
             "set MemberListView 0\nclick memberCell(Clone)\nwait 1\nclick PutoutBtn\nclick okButton\nwait 1\nclick coordTxt\nscreen\n" +
             "click okButton\nclick BackButton\nclick UnionMgrBtn\nclick BreakBtn\nclick okButton\nwait 2\nscreen\n", leader));
-        Assert.Contains("UIRoot/SetUnionCityLeaderView/NOUniontCityText\tText\tThe union has no cities", screens[1]);
-        Assert.Contains(Notify + "Choose a city", screens[1]);
-        Assert.Contains("memberCell(Clone)/UserName\tText\tUnCrew", screens[2]);
-        Assert.Contains("memberCell(Clone)/WorkTxt\tText\tOfficer", screens[2]);
-        Assert.Contains("thirdPopView(Clone)/contentText\tText\tOnly a plain member can be kicked or appointed", screens[3]);
-        Assert.DoesNotContain("memberCell(Clone)/UserName\tText\tUnCrew", screens[4]);
-        Assert.Matches("thirdPopView\\(Clone\\)/contentText\tText\t[^\n]*\\([0-9]+,[0-9]+\\)", screens[4]);
-        Assert.DoesNotContain(Main, screens[5]);
-        Assert.DoesNotContain(Manager, screens[5]);
+        Assert.Contains("SetJobPanel(Clone)/LeaderBtnTxt\tText\tCancel handover", screens[1]);
+        Assert.Matches("SetJobPanel\\(Clone\\)/RetireTimeTxt\tText\t00:00:5[0-9]", screens[1]);
+        Assert.Matches("memberCell\\(Clone\\)/RetireTxt\tText\tHandover in: 00:00:5[0-9]", screens[1]);
+        Assert.Contains("UIRoot/SetUnionCityLeaderView/NOUniontCityText\tText\tThe union has no cities", screens[2]);
+        Assert.Contains(Notify + "Choose a city", screens[2]);
+        Assert.Contains("UIRoot/UnionMembersView/titleTxt8\tText\tCity led", screens[3]);
+        Assert.Contains("memberCell(Clone)/UserName\tText\tUnCrew", screens[3]);
+        Assert.Contains("memberCell(Clone)/WorkTxt\tText\tOfficer", screens[3]);
+        Assert.Contains("memberCell(Clone)/StarName\tText\t1", screens[3]);     // the member's planet
+        Assert.DoesNotContain("memberCell(Clone)/RetireTxt", screens[3]);
+        Assert.Contains("thirdPopView(Clone)/contentText\tText\tOnly a plain member can be kicked or appointed", screens[4]);
+        Assert.DoesNotContain("memberCell(Clone)/UserName\tText\tUnCrew", screens[5]);
+        Assert.Matches("thirdPopView\\(Clone\\)/contentText\tText\t[^\n]*\\([0-9]+,[0-9]+\\)", screens[5]);
+        Assert.DoesNotContain(Main, screens[6]);
+        Assert.DoesNotContain(Manager, screens[6]);
     }
 
     [Fact]
@@ -127,9 +140,12 @@ public class UnionTests
         NewPlayer("UnRival", CreateUnion("Suns"));
         string screen = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("UnEnvoy", 1) + CreateUnion("Planets") +
             "click UnionWaiJiaoBtn\nwait 1\ntype InputFieldSearch Nobody\nclick SearchBtn\nwait 1\nscreen\n" +
+            "type InputFieldSearch Planets\nclick SearchBtn\nwait 1\nscreen\n" +
             "type InputFieldSearch Suns\nclick SearchBtn\nwait 2\nclick SetWaijiaoBtn\nclick GoodBtn\nwait 1\n" +
             "click BackButton\nclick BackButton\nwait 2\nscreen\n");   // the first Back closes the relation panel
         Assert.Contains(Notify + "No union by that name", screen);
+        Assert.Contains(Notify + "That is your own union", screen);
+        Assert.Contains(Main + "BadBtnTxt\tText\tHostile", screen);
         Assert.Contains("WaijiaoCell(Clone)/UnionName\tButton\tSuns", screen);
         Assert.Contains("WaijiaoCell(Clone)/UnionMember\tText\t1/50", screen);
         Assert.Contains("WaijiaoCell(Clone)/RelationTxt\tText\tFriendly", screen);
@@ -141,12 +157,13 @@ public class UnionTests
         string[] screens = GameRun.Screens(GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("UnScout", 1) + CreateUnion("Flags") +
             "click BackButton\nwait 1\nclick WorldMapButton\nwait 2\ntype xInput 60\ntype yInput 200\nclick okButton\nwait 3\n" +
             "click unionMarkButton\nwait 1\ntype InputFieldName Rally\nclick UIRoot/CommonView/Panel/thirdPopView(Clone)/okButton\nwait 2\n" +
-            "click MenuAlliance\nwait 2\nclick UnionMarkBtn\nwait 1\nscreen\nclick MangeBtn\nclick okButton\nwait 2\nscreen\n"));
+            "click MenuAlliance\nwait 2\nclick UnionMarkBtn\nwait 1\nscreen\nclick MangeBtn\nscreen\nclick okButton\nwait 2\nscreen\n"));
         Assert.Contains("MarkCell(Clone)/MarkName\tText\tRally", screens[1]);
         Assert.Contains("MarkCell(Clone)/UserName\tText\tUnScout", screens[1]);
         Assert.Contains("MarkCell(Clone)/coordTxt\tButton\t60,200", screens[1]);
-        Assert.DoesNotContain("MarkCell(Clone)", screens[2]);
-        Assert.Contains("UIRoot/UnionMarkView/NOMarkTipTxt\tText\tNo marks yet", screens[2]);
+        Assert.Matches("thirdPopView\\(Clone\\)/[A-Za-z]+\tText\tMark details", screens[2]);
+        Assert.DoesNotContain("MarkCell(Clone)", screens[3]);
+        Assert.Contains("UIRoot/UnionMarkView/NOMarkTipTxt\tText\tNo marks yet", screens[3]);
     }
 
     [Fact]
@@ -222,13 +239,23 @@ public class UnionWarTests
         Assert.Contains("memberCell(Clone)/LeaderCityTxt\tText\tOutpost", screens[6]);
 
         const string slider = Redeem + "ResListPanel/SliderCellPanel(Clone)/Slider#";
-        screens = GameRun.Screens(GameRun.Host(MapTests.Again + "click MenuTroop\nwait 1\nclick UIRoot/CityView/CityListPanel/CityInfoPanel(Clone)/SkipButton\nwait 2\n" +
+        screens = GameRun.Screens(GameRun.Host(MapTests.Again + "click MenuAlliance\nwait 2\nscreen\nclick BackButton\nwait 1\n" +
+            "click MenuTroop\nwait 1\nclick UIRoot/CityView/CityListPanel/CityInfoPanel(Clone)/SkipButton\nwait 2\n" +
             "click UIRoot/BuildingInterfaceView/ShuhuiBtn\nwait 1\nclick " + Redeem + "okButton\nwait 1\nscreen\n" +
             "set " + slider + "1 12500\nset " + slider + "2 12500\nset " + slider + "3 12500\nset " + slider + "4 12500\nclick " + Redeem + "okButton\nwait 1\n" +
             "click " + Popup + "okButton\nwait 2\nscreen\n", victim));
-        Assert.Contains("UIRoot/CommonView/NotifyText\tText\tThe total is below the limit", screens[1]);
-        Assert.Contains(Redeem + "contentText\tText\tResources to pay  <color=white>0</color>/50000", screens[1]);
-        Assert.DoesNotContain("UIRoot/BuildingInterfaceView/ShuhuiBtn", screens[2]);
-        Assert.DoesNotContain(Redeem, screens[2]);
+        Assert.Contains("UIRoot/UnionMainView/PropertTitle\tText\tUnion bonus(occupied)", screens[1]);    // its leader is occupied
+        Assert.Contains("UIRoot/CommonView/NotifyText\tText\tThe total is below the limit", screens[2]);
+        Assert.Contains(Redeem + "contentText\tText\tResources to pay  <color=white>0</color>/50000", screens[2]);
+        Assert.DoesNotContain("UIRoot/BuildingInterfaceView/ShuhuiBtn", screens[3]);
+        Assert.DoesNotContain(Redeem, screens[3]);
+
+        // the war is kept: logged in again, the raider cannot declare it again; the union made hostile shows its renown
+        screens = GameRun.Screens(GameRun.Host(MapTests.Again + MapTests.Jump(x + 2, y) + ring + "click declareWar\nwait 1\nscreen\n" +
+            "click MenuAlliance\nwait 1\nclick UnionWaiJiaoBtn\nwait 1\ntype InputFieldSearch Moons" + (attempt - 1) + "\nclick SearchBtn\nwait 2\n" +
+            "click SetWaijiaoBtn\nclick BadBtn\nwait 1\nclick BackButton\nclick BackButton\nwait 2\nscreen\n", raider));
+        Assert.Contains("UIRoot/CommonView/NotifyText\tText\tYour union is already at war", screens[1]);
+        Assert.DoesNotContain(Popup, screens[1]);
+        Assert.Matches("WaijiaoCell\\(Clone\\)/Shengwang\tText\t[1-9]", screens[2]);
     }
 }

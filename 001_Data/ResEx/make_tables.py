@@ -126,8 +126,8 @@ LANG.update({
     19801173: ("选择服务器", "Select Server"),
     20017: ("检查更新中", "Checking for updates"),
     20018: ("更新完成", "Update finished"),
-    20021: ("文件校验失败", "File check failed"),
-    20024: ("获取更新列表失败", "Could not get the update list"),
+    20021: ("敌对", "Hostile"),                  # the union's relation button (the update flow's failures are not reached)
+    20024: ("这是你自己的联盟", "That is your own union"),   # diplomacy's search of one's own union
     20144: ("服务器未开放", "Server not open"),
     20148: ("服务器维护中", "Server under maintenance"),
     20299: ("服务器说明", "Server info"),
@@ -843,7 +843,7 @@ LANG.update({
     20050: ("申请", "Apply"),
     20051: ("暂无联盟邀请", "No invitations"),
     20053: ("联盟名不能为空", "The union name must not be empty"),
-    20054: ("联盟创建冷却中", "Union creation is cooling down"),
+    20054: ("退出联盟后冷却中", "Cooling down after leaving a union"),
     20055: ("指挥官权威不够", "Not enough authority"),
     20057: ("指挥中心等级不足", "Command Center level too low"),
     20284: ("已申请", "Applied"),
@@ -903,6 +903,7 @@ LANG.update({
     19806003: ("周贡献", "This week"),
     20091: ("坐标", "Coordinates"),
     20106: ("状态", "Status"),
+    20107: ("管辖城池", "City led"),
     20322: ("在线", "Online"),
     20323: ("离线", "Offline"),
     19809010: ("盟主", "Leader"),
@@ -946,6 +947,7 @@ LANG.update({
     20093: ("暂无联盟标记", "No marks yet"),
     20094: ("删除", "Delete"),
     20095: ("查看", "View"),
+    20096: ("标记详情", "Mark details"),
     20097: ("标记者", "Marked by"),
     20098: ("标记名称", "Mark name"),
     20099: ("标记描述", "Description"),
@@ -975,6 +977,7 @@ LANG.update({
 ANY_VALUES[66] = 1     # Command Center level a new union needs
 ANY_VALUES[68] = 50    # coin a new union costs
 ANY_VALUES[74] = 0     # strength a donation needs
+ANY_VALUES[72] = 3600  # seconds after quitting a union before applying to or creating one (server stand-in's cool-down)
 ANY_VALUES[115] = 10   # renown a union needs before war is declared on it
 LANG[19801078] = ("加入联盟后才能占领", "Join a union to occupy it")
 LANG.update({     # declaring war from another union's tile (MapTileMenu.declareWar)

@@ -39,16 +39,17 @@ namespace GameServer
                 if (other.Invited.Contains(p)) invites.unionList.Add(InviteItem(other));
             }
             if (u == null && invites.unionList.Count > 0) Send(invites);
+            if (world.AtWar(u)) Send(WarNotice());
         }
 
         static ApplyUserItemInfo ApplyItem(Player a)
         {
-            return new ApplyUserItemInfo { userId = a.UserId, userName = a.Name, starId = a.StarId, point = World.PointOf(a) };
+            return new ApplyUserItemInfo { userId = a.UserId, userName = a.Name, prestigeValue = a.Prestige.value, starId = a.StarId, point = World.PointOf(a) };
         }
 
         static InviteUnionItemInfo InviteItem(Union u)
         {
-            return new InviteUnionItemInfo { unionId = u.Id, unionName = u.Name, leaderName = u.Leader.Name, level = u.Level, starId = u.StarId };
+            return new InviteUnionItemInfo { unionId = u.Id, unionName = u.Name, leaderName = u.Leader.Name, level = u.Level, prestigeValue = u.Renown(), starId = u.StarId };
         }
 
         void PushApplications(Union u, List<Player> applicants, DataHandleType type)
@@ -74,6 +75,7 @@ namespace GameServer
             d.exp = u.Exp;
             d.shengwang = u.Renown();
             d.notice = u.Notice;
+            d.isOccupied = u.Occupied();
             return d;
         }
 
@@ -103,7 +105,7 @@ namespace GameServer
                 res.unionItemInfoList.Add(new UnionItemInfo
                 {
                     unionId = u.Id, unionName = u.Name, level = u.Level, member = u.MemberCount(), starId = u.StarId,
-                    point = World.PointOf(u.Leader), isApplied = u.Applicants.Contains(player),
+                    point = World.PointOf(u.Leader), isApplied = u.Applicants.Contains(player), isOccupied = u.Occupied(),
                 });
             }
             Send(res);
@@ -117,6 +119,7 @@ namespace GameServer
             if (!world.Unions.TryGetValue(req.unionId, out u)) u = world.UnionNamed(req.name);
             if (u == null) { Refuse(20023); return; }
             if (p.UnionId > 0) { Refuse(20019); return; }
+            if (p.UnionCdEnd > World.Now()) { Refuse(20054); return; }
             if (!u.Applicants.Contains(p))
             {
                 u.Applicants.Add(p);
@@ -150,7 +153,7 @@ namespace GameServer
                 if (q.UnionId > 0) continue;
                 res.UserItemInfoList.Add(new InviteUserItemInfo
                 {
-                    userId = q.UserId, userName = q.Name, starId = q.StarId, point = World.PointOf(q), isInvited = u.Invited.Contains(q),
+                    userId = q.UserId, userName = q.Name, prestigeValue = q.Prestige.value, starId = q.StarId, point = World.PointOf(q), isInvited = u.Invited.Contains(q),
                 });
             }
             Send(res);
@@ -249,7 +252,7 @@ namespace GameServer
                     {
                         userId = m.UserId, job = u.JobOf(m), nextLeaderId = u.NextLeaderId, userName = m.Name, prestigeValue = m.Prestige.value,
                         contributionAll = m.ContributionAll, contributionWeek = m.ContributionWeek, isOnline = m.Online != null,
-                        tileId = led == null ? 0 : led.tileId, point = World.PointOf(m), retireTime = u.RetireTime,
+                        tileId = led == null ? 0 : led.tileId, kv = m.StarId, point = World.PointOf(m), retireTime = u.RetireTime,
                     });
                 }
             }
@@ -326,7 +329,7 @@ namespace GameServer
                 info.unionName = u.Name;
                 info.jobType = u.JobOf(q);
                 info.nextLeaderId = u.NextLeaderId;
-                info.retireTime = (int)(u.RetireTime / 1000);
+                info.retireTime = u.RetireTime;
             }
             Send(new ResPowerDetail { info = info });
         }
@@ -337,6 +340,7 @@ namespace GameServer
             Union u = world.UnionOf(p);
             if (u == null) return;
             world.Leave(u, p);
+            p.UnionCdEnd = World.Now() + Tables.Any(World.QuitCooldown) * 1000L;
             u.AddLog(World.LogLeft, p.Name);
             PushMyUnion(p);
         }
@@ -399,7 +403,7 @@ namespace GameServer
                 {
                     Union o;
                     if (r.Value == UnionRelationType.peace || !world.Unions.TryGetValue(r.Key, out o)) continue;
-                    res.infoList.Add(new RelationshipInfo { unionId = o.Id, unionName = o.Name, level = o.Level, member = o.MemberCount(), type = r.Value, starId = o.StarId });
+                    res.infoList.Add(new RelationshipInfo { unionId = o.Id, unionName = o.Name, level = o.Level, member = o.MemberCount(), shengwang = o.Renown(), type = r.Value, starId = o.StarId });
                 }
             }
             Send(res);
@@ -424,9 +428,18 @@ namespace GameServer
             Union u = world.UnionOf(player);
             Union o;
             if (u == null || !world.Unions.TryGetValue(req.unionId, out o) || o == u) return;
-            UnionWarNotice notice = new UnionWarNotice { declareWar = new DeclareWar { isDeclareWar = true }, resType = UnionWarEnum.DeclareWarStart };
+            if (world.AtWar(u) || world.AtWar(o)) { Refuse(30120); return; }
+            u.WarWith = o.Id;
+            o.WarWith = u.Id;
+            UnionWarNotice notice = WarNotice();
             foreach (Player m in u.Members) Push(m, notice);
             foreach (Player m in o.Members) Push(m, notice);
+        }
+
+        // the war the union has declared or has been declared on, where the client reads its state (unionWarStatus)
+        static UnionWarNotice WarNotice()
+        {
+            return new UnionWarNotice { declareWar = new DeclareWar { isDeclareWar = true }, resType = UnionWarEnum.DeclareWarStart };
         }
 
         void On(ReqHandlerUnionMark req)

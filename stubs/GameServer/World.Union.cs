@@ -8,6 +8,7 @@ namespace GameServer
     public partial class Player
     {
         public long UnionId;
+        public long UnionCdEnd;     // until when (ms) the player may not apply after quitting (MyUnion.cdRemainTime)
         public int ContributionAll, ContributionWeek;
     }
 
@@ -22,6 +23,7 @@ namespace GameServer
         public readonly List<Player> Members = new List<Player>();
         public readonly Dictionary<long, UnionJobType> Jobs = new Dictionary<long, UnionJobType>();
         public long NextLeaderId;
+        public long WarWith;    // the union this one has declared war on or has been declared on by, kept while both stand
         public long RetireTime;
         public readonly List<Player> Applicants = new List<Player>();
         public readonly List<Player> Invited = new List<Player>();
@@ -56,6 +58,12 @@ namespace GameServer
             return sum;
         }
 
+        /// <summary>A union has fallen when its leader is occupied (the union list's and info's isOccupied).</summary>
+        public bool Occupied()
+        {
+            return Leader.Occupier.unionId > 0;
+        }
+
         /// <summary>A log line: a language id and its parameters, "id|p1|p2".</summary>
         public void AddLog(int languageId, params string[] parms)
         {
@@ -68,6 +76,8 @@ namespace GameServer
         // language ids of the union log lines
         public const int LogCreated = 19809001, LogJoined = 19809002, LogLeft = 19809003, LogKicked = 19809004,
             LogDonated = 19809005, LogAppointed = 19809006;
+        public const int QuitCooldown = 72;     // t_anything: seconds after quitting before applying again
+
 
         public readonly Dictionary<long, Union> Unions = new Dictionary<long, Union>();
         long nextUnionId = 1;
@@ -76,6 +86,12 @@ namespace GameServer
         {
             Union u;
             return p != null && Unions.TryGetValue(p.UnionId, out u) ? u : null;
+        }
+
+        /// <summary>Whether the union is in a war, with a union that still stands.</summary>
+        public bool AtWar(Union u)
+        {
+            return u != null && u.WarWith != 0 && Unions.ContainsKey(u.WarWith);
         }
 
         public Union UnionNamed(string name)
@@ -132,6 +148,7 @@ namespace GameServer
         {
             MyUnion my = new MyUnion();
             my.unionName = string.Empty;
+            my.cdRemainTime = p.UnionCdEnd;
             Union u = UnionOf(p);
             if (u == null) return my;
             my.unionId = u.Id;

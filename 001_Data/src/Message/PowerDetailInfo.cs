@@ -89,10 +89,10 @@ namespace Message
 			get { return _nextLeaderId; }
 			set { _nextLeaderId = value; }
 		}
-		private int _retireTime = default(int);
+		private long _retireTime = default(long);
 		[ProtoMember(11, IsRequired = false, Name=@"retireTime", DataFormat = DataFormat.TwosComplement)]
-		[System.ComponentModel.DefaultValue(default(int))]
-		public int retireTime
+		[System.ComponentModel.DefaultValue(default(long))]
+		public long retireTime
 		{
 			get { return _retireTime; }
 			set { _retireTime = value; }
