@@ -50,18 +50,29 @@ public class SoldierHeroSkillTests
         const string Draft = "UIRoot/DraftSoldierView/PanelSquadContent/PanelSquadCell(Clone)/";
         string output = Play("Dra", "click MenuTroop\nwait 2\nclick TroopInfoButton\nwait 1\nclick peizhiBtn\nwait 1\n" +
             "drag HeroItemCell(Clone) UIRoot/ArmyConfigView/Panel1/squadObj(Clone)/heroObj\nwait 2\nclick zhengbingBtn\nwait 1\n" +
-            "click DraftBtn\nwait 1\nscreen\nset " + Draft + "Slider#3 5\nclick DraftBtn\nwait 1\nclick zhengbingBtn\nwait 1\nscreen\nwait 6\nscreen\n");
+            "click DraftBtn\nwait 1\nscreen\nset " + Draft + "Slider#3 5\nclick DraftBtn\nwait 1\nclick zhengbingBtn\nwait 1\nscreen\nwait 6\nscreen\n" +
+            "set " + Draft + "Slider#3 5\nclick DraftBtn\nclick zhengbingBtn\nwait 1\nscreen\nclick " + Draft + "cancelBtn#3\nclick okButton\nwait 1\nscreen\n");
         Assert.Contains(Notify + "Choose how many to draft", output);
         Assert.Contains(Draft + "DraftingNum\tText\tDrafting:5", output);
         Assert.Contains(Draft + "curSoldierNum\tText\t5/1000", output);
+        string[] screens = GameRun.Screens(output);
+        string cancelled = screens[screens.Length - 1];
+        Assert.Contains(Draft + "DraftingNum\tText\tDrafting:5", screens[screens.Length - 2]);
+        Assert.DoesNotContain("Drafting:5", cancelled);
+        Assert.Contains(Draft + "curSoldierNum\tText\t5/1000", cancelled);
     }
 
     [Fact]
     public void HeroIsLockedAndAHeroWithoutASplitSkillIsRefused()
     {
-        string output = Play("Hana", "click MenuHero\nwait 2\nclick Cell0\nwait 2\nscreen\nclick ProtectButton\nwait 2\nscreen\n" +
-            "click " + HeroInfo + "BackButton\nwait 1\nclick Cell1\nwait 2\nclick ChaijieSkill\nwait 1\nscreen\n");
-        Assert.Contains("heroListContent/Cell0\tButton\tRyan Lv.1", output);
+        string output = Play("Hana", "click MenuHero\nwait 2\nclick Cell1\nwait 2\nscreen\nclick ProtectButton\nwait 2\nscreen\n" +
+            "click " + HeroInfo + "BackButton\nwait 1\nclick Cell0\nwait 2\nclick ChaijieSkill\nwait 1\nscreen\n");
+        Assert.Contains("heroListContent/Cell0\tButton\tAva Lv.10", output);
+        Assert.Contains("heroListContent/Cell1\tButton\tRyan Lv.1", output);
+        string locked = GameRun.Screens(output)[2];
+        Assert.Contains(HeroInfo + "NameText\tText\tRyan", locked);
+        Assert.Contains(HeroInfo + "LeftButton\tButton", locked);
+        Assert.DoesNotContain(HeroInfo + "RightButton", locked);
         Assert.Contains(HeroInfo + "NameText\tText\tRyan", output);
         Assert.Contains(HeroInfo + "ExpNumText\tText\t0/100", output);
         Assert.Contains(HeroInfo + "ProtectText\tText\tProtect", output);
@@ -116,8 +127,8 @@ public class SoldierHeroSkillTests
     [Fact]
     public void HeroSkillUpgradeTakesSkillExpUntilItRunsShort()
     {
-        string output = Play("Uma", "click MenuHero\nwait 2\nclick Cell0\nwait 2\nclick FirstSkill\nwait 1\nclick rightButton\nwait 2\nscreen\n" +
-            "click " + HeroInfo + "BackButton\nwait 1\nclick Cell1\nwait 2\nclick FirstSkill\nwait 1\nclick rightButton\nwait 1\nscreen\n");
+        string output = Play("Uma", "click MenuHero\nwait 2\nclick Cell1\nwait 2\nclick FirstSkill\nwait 1\nclick rightButton\nwait 2\nscreen\n" +
+            "click " + HeroInfo + "BackButton\nwait 1\nclick Cell0\nwait 2\nclick FirstSkill\nwait 1\nclick rightButton\nwait 1\nscreen\n");
         Assert.Contains(Detail + "numText\tText\tLv.2", output);
         Assert.Contains(HeroInfo + "FirstSkill\tButton\tLv2", output);
         Assert.Contains(Popup + "Not enough skill exp", output);
@@ -126,7 +137,7 @@ public class SoldierHeroSkillTests
     [Fact]
     public void HeroStudiesAPoolSkillButNotOneItHas()
     {
-        string output = Play("Stu", "click MenuHero\nwait 2\nclick Cell1\nwait 2\nclick SecondSkill\nwait 2\nclick skillImage\nwait 1\nscreen\n" +
+        string output = Play("Stu", "click MenuHero\nwait 2\nclick Cell0\nwait 2\nclick SecondSkill\nwait 2\nclick skillImage\nwait 1\nscreen\n" +
             "click skillImage#2\nwait 1\nclick leftButton\nwait 2\nscreen\n");
         Assert.Contains("UIRoot/StudySkillListView/" + SkillCell + "SkillStudyStatus\tText\tAlready known", output);
         Assert.Contains(Notify + "Already known", output);

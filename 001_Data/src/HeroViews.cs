@@ -41,6 +41,7 @@ public class HeroCardInterfaceView : UIView
     public void refresh()
     {
         List<c_HeroData> heros = SingletonEx<DataMgr>.Singleton.getAllHerosWithSquad();
+        heros.Sort(SingletonEx<ArmyConfigCtr>.Singleton.SortHeroInfoByStatusAndStar);
         ui_heroCountText.text = heros.Count.ToString();
         ViewList.fill(ui_heroListContent, heros.Count, (i, btn, txt) =>
         {

@@ -190,8 +190,8 @@ namespace GameServer
                 }
             }
             Send(p.Resources());
-            Send(res);
             Send(notice);
+            Send(res);
         }
 
         // The draft's end: the soldiers join the hero.
