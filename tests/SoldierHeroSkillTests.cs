@@ -125,6 +125,38 @@ public class SoldierHeroSkillTests
     }
 
     [Fact]
+    public void SkillResearchConsumesTheChosenHeroAndRaisesTheRate()
+    {
+        const string YanJiu = "UIRoot/YanJiuSkillView/";
+        string output = Play("Yana", "click MenuSkill\nwait 2\nclick skillImage\nwait 1\nclick rightButton\nwait 1\n" +
+            "click " + YanJiu + "ResearchButton\nwait 1\nscreen\nclick " + YanJiu + "heroListContent/Cell0\nclick " + YanJiu + "ResearchButton\nwait 1\nscreen\n");
+        string[] screens = GameRun.Screens(output);
+        Assert.Contains(YanJiu + "skillNameText\tText\tHoshino Strike", screens[1]);
+        Assert.Contains(YanJiu + "rateText\tText\t40%", screens[1]);
+        Assert.Contains(YanJiu + "heroListContent/Cell0\tButton\tRyan", screens[1]);
+        Assert.Contains(YanJiu + "heroListContent/Cell1\tButton\tAva", screens[1]);
+        Assert.Contains(YanJiu + "rateText\tText\t70%", screens[2]);
+        Assert.Contains(YanJiu + "heroListContent/Cell0\tButton\tAva", screens[2]);
+        Assert.DoesNotContain(YanJiu + "heroListContent/Cell1", screens[2]);
+    }
+
+    [Fact]
+    public void DecomposingAHeroPutsItsSkillIntoThePoolButNotAProtectedOne()
+    {
+        const string Decompose = "UIRoot/DecomposeSkillView/";
+        string output = Play("Deco", "click MenuSkill\nwait 2\nclick skillImage#3\nwait 1\nclick leftButton\nclick okButton\nwait 2\n" +
+            "click " + SkillMain + "BackButton\nwait 1\nclick MenuHero\nwait 2\nclick Cell1\nwait 2\nclick ProtectButton\nwait 1\n" +
+            "click ChaijieSkill\nwait 1\nclick leftButton\nwait 1\nscreen\nclick ProtectButton\nwait 1\nclick ChaijieSkill\nwait 1\nclick leftButton\nwait 1\nscreen\n" +
+            "click " + Decompose + "DecomposeButton\nwait 1\nclick leftButton\nwait 1\nscreen\nclick " + Decompose + "BackButton\nwait 1\nclick MenuSkill\nwait 2\nscreen\n");
+        string[] screens = GameRun.Screens(output);
+        Assert.Contains(Notify + "A protected hero cannot be split", screens[1]);
+        Assert.Contains(Decompose + "heroListContent/Cell0\tButton\tRyan", screens[2]);
+        Assert.Contains(Decompose + "skillNameText\tText\tRyan Strike", screens[2]);
+        Assert.DoesNotContain(Decompose + "heroListContent/Cell0", screens[3]);
+        Assert.Contains(SkillMain + SkillCell + "skillImage\tButton\tRyan Strike", screens[4]);
+    }
+
+    [Fact]
     public void HeroSkillUpgradeTakesSkillExpUntilItRunsShort()
     {
         string output = Play("Uma", "click MenuHero\nwait 2\nclick Cell1\nwait 2\nclick FirstSkill\nwait 1\nclick rightButton\nwait 2\nscreen\n" +

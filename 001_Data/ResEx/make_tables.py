@@ -547,7 +547,7 @@ table("t_skillResearch", "t_id:i learnLimit:i baseProgress:i sourceProgress:i ar
                          "learnArmsLimit:s")
 for base in (101, 102, 103, 104):
     row("t_skillResearch", t_id=base, learnLimit=2, baseProgress=20, sourceProgress=10, armsLimit="1+2+3",
-        qualityLimit=3, progress=100, learnArmsLimit="1+2+3")
+        qualityLimit=3, progress=30, learnArmsLimit="1+2+3")
 table("t_recruit", "t_id:i type:i position:i name:s pic:s effect:i flat:s grade:s unlock:s time:i free:s limit:i "
                    "daily:i button1:s discount1:s button2:s discount2:s bouns:s child:s weight_common:s "
                    "weight_bouns:s weight_free:s")
@@ -616,6 +616,9 @@ LANG.update({
     10182: ("学习人数已满", "No more heroes can learn it"), 10184: ("已拥有", "Already known"),
     10304: ("该英雄已拥有此技能", "The hero already has this skill"), 10234: ("请选择英雄", "Choose a hero"),
     10188: ("该英雄已学习其他技能，不能拆解", "This hero has learnt other skills and cannot be split"),
+    30092: ("该英雄已被保护，不能拆解", "A protected hero cannot be split"),
+    30093: ("该英雄在部队中，不能拆解", "A hero in a troop cannot be split"),
+    1036: ("该技能已在技能池中", "This skill is already in the pool"),
 })
 # quality names (ToolsEx.getHeroQualityName): ids of their own
 for q, zh, en in ((1, "普通", "Common"), (2, "优秀", "Fine"), (3, "精良", "Rare"), (4, "史诗", "Epic"), (5, "传说", "Legendary")):

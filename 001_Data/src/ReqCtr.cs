@@ -106,6 +106,21 @@ public class ReqCtr : Controller<ReqCtr>
         sendMessage(req);
     }
 
+    public void reqResearchSkill(int skillId, List<long> heroIdList)
+    {
+        ReqResearchSkill req = new ReqResearchSkill();
+        req.skillId = skillId;
+        req.heroIdList.AddRange(heroIdList);
+        sendMessage(req);
+    }
+
+    public void reqDecomposeSkill(long heroId)
+    {
+        ReqDecomposeSkill req = new ReqDecomposeSkill();
+        req.heroId = heroId;
+        sendMessage(req);
+    }
+
     public void reqHandleHeroSkill(long heroId, int skillPos, DataHandleType type)
     {
         ReqHandleHeroSkill req = new ReqHandleHeroSkill();

@@ -696,6 +696,12 @@ public class SkillDetailView : ComponentEx
 
             if (decomposeHeroId > 0)
             {
+                if (UIMgr.isTopScene<DecomposeSkillView>())
+                {
+                    SingletonEx<ReqCtr>.Singleton.reqDecomposeSkill(decomposeHeroId);
+                    SingletonEx<CommonCtr>.Singleton.hideAllPopUpView();
+                    return;
+                }
                 SingletonTemplate<UIMgr>.Singleton.PopView<HeroInfoView>(false);
                 SingletonTemplate<UIMgr>.Singleton.PopView<HeroCardInterfaceView>(false);
                 SingletonEx<CommonCtr>.Singleton.hideAllPopUpView();

@@ -5,7 +5,7 @@ using UnityEngine.Events;
 using UnityEngine.UI;
 
 /// <summary>
-/// 技能研究界面: 研究中技能的名字、进度和可研究英雄数
+/// 技能研究界面: 研究中技能的名字、进度和可研究英雄数; 选择研究条件品质、兵种的英雄, 研究消耗他们提升进度
 /// </summary>
 public class YanJiuSkillView : UIView
 {
@@ -13,7 +13,11 @@ public class YanJiuSkillView : UIView
     public Text ui_skillNameText;
     public Text ui_rateText;
     public Text ui_learnLimitText;
+    public Transform ui_heroListContent;
+    public Button ui_ResearchButton;
     public Button ui_BackButton;
+
+    List<long> selected = new List<long>();
 
     public override void OnLoadCompleted()
     {
@@ -31,7 +35,21 @@ public class YanJiuSkillView : UIView
     public override void AddListener()
     {
         base.AddListener();
+        GlobalED.addListener(EventId.onSkillUpdate, onSkillUpdate);
+        ui_ResearchButton.onClick.AddListener(onResearch);
         ui_BackButton.onClick.AddListener(Back);
+    }
+
+    void onSkillUpdate(BaseEvent evt)
+    {
+        SkillInfo info = evt.Data as SkillInfo;
+        SkillModel model = SingletonEx<YanJiuSkillCtr>.Singleton.Model.skillMode;
+        if (info != null && model != null && model.skillConfig != null && info.cId == model.skillConfig.baseId)
+        {
+            SingletonEx<YanJiuSkillCtr>.Singleton.setModel(info);
+            updateData();
+            SingletonEx<SkillMainCtr>.Singleton.yanjiuSkillCompelet(info);
+        }
     }
 
     public void updateData()
@@ -44,6 +62,45 @@ public class YanJiuSkillView : UIView
         ui_skillNameText.text = model.skillConfig.name;
         ui_rateText.text = (model.skillInfo != null ? model.skillInfo.rate : 0) + "%";
         ui_learnLimitText.text = model.skillResearch != null ? model.skillResearch.learnLimit.ToString() : string.Empty;
+        selected.Clear();
+        List<Hero> heros = new List<Hero>();
+        List<Data.Beans.t_herolistBean> named = ToolsEx.getReseachHeroBySkillBaseId(model.skillConfig.baseId);
+        foreach (Hero hero in SingletonEx<DataMgr>.Singleton.getAllHeros())
+        {
+            Data.Beans.t_herolistBean bean = BeanFactory.getHerolistBean(hero.cId);
+            if (model.skillResearch != null && hero.troopId <= 0 && !hero.@protected && bean.rank == model.skillResearch.qualityLimit
+                && (model.ResearchSoldierTypes.Contains(bean.amrs) || named.Exists(b => b.t_id == hero.cId)))
+            {
+                heros.Add(hero);
+            }
+        }
+        ViewList.fill(ui_heroListContent, heros.Count, (i, btn, txt) =>
+        {
+            Hero hero = heros[i];
+            string name = BeanFactory.getHerolistBean(hero.cId).name;
+            txt.text = name;
+            btn.onClick.AddListener(() =>
+            {
+                if (selected.Remove(hero.uId))
+                {
+                    txt.text = name;
+                }
+                else
+                {
+                    selected.Add(hero.uId);
+                    txt.text = "* " + name;
+                }
+            });
+        });
+    }
+
+    void onResearch()
+    {
+        SkillModel model = SingletonEx<YanJiuSkillCtr>.Singleton.Model.skillMode;
+        if (selected.Count > 0 && model != null && model.skillConfig != null)
+        {
+            SingletonEx<ReqCtr>.Singleton.reqResearchSkill(model.skillConfig.baseId, new List<long>(selected));
+        }
     }
 
     public override void Back()
@@ -55,12 +112,13 @@ public class YanJiuSkillView : UIView
     public override void OnDestroy()
     {
         base.OnDestroy();
+        GlobalED.removeListener(EventId.onSkillUpdate, onSkillUpdate);
         SingletonEx<YanJiuSkillCtr>.Singleton.view = null;
     }
 }
 
 /// <summary>
-/// 技能分解界面: 有可分解技能的英雄列表, 选中后显示其技能, 分解走技能详情
+/// 技能分解界面: 有可分解技能的英雄列表, 选中后显示其技能, 分解走技能详情(其检查), 在此界面确认后发送分解请求
 /// </summary>
 public class DecomposeSkillView : UIView
 {
@@ -86,8 +144,15 @@ public class DecomposeSkillView : UIView
     public override void AddListener()
     {
         base.AddListener();
+        GlobalED.addListener(EventId.onSkillUpdate, onSkillUpdate);
         ui_DecomposeButton.onClick.AddListener(onDecompose);
         ui_BackButton.onClick.AddListener(Back);
+    }
+
+    void onSkillUpdate(BaseEvent evt)
+    {
+        SingletonEx<DecomposeSkillCtr>.Singleton.setModel();
+        refresh();
     }
 
     public void refresh()
@@ -131,6 +196,7 @@ public class DecomposeSkillView : UIView
     public override void OnDestroy()
     {
         base.OnDestroy();
+        GlobalED.removeListener(EventId.onSkillUpdate, onSkillUpdate);
         SingletonEx<DecomposeSkillCtr>.Singleton.view = null;
     }
 }

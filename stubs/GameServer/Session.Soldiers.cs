@@ -1,4 +1,4 @@
-// Stand-in for the game's server: soldiers (upgrade, tech), heroes (lock, recruit, break for skill exp) and the skill pool.
+// Stand-in for the game's server: soldiers (upgrade, tech), heroes (lock, recruit, break for skill exp) and the skill pool (research, decompose).
 using System;
 using System.Collections.Generic;
 using Data.Beans;
@@ -402,6 +402,53 @@ namespace GameServer
             s.learnHeroIdList.Add(h.uId);
             Send(HeroesChanged(DataHandleType.modify, new[] { h }));
             Send(SkillChanged(DataHandleType.modify, s));
+        }
+
+        // Research: the chosen free, unprotected heroes of t_skillResearch's qualityLimit and armsLimit (soldier types, or
+        // hero ids named for sourceProgress) are consumed, each raising the pool skill's rate by progress% (sourceProgress%), up to 100.
+        void On(ReqResearchSkill req)
+        {
+            Player p = player;
+            SkillInfo s = p == null ? null : p.PoolSkill(req.skillId);
+            t_skillResearchBean research;
+            if (s == null || s.rate >= 100 || req.heroIdList.Count == 0 || !Tables.Map<t_skillResearchBean>().TryGetValue(s.cId, out research)) return;
+            List<string> limits = new List<string>(research.armsLimit.Split('+'));
+            List<Hero> heroes = new List<Hero>();
+            int rate = s.rate;
+            foreach (long id in req.heroIdList)
+            {
+                Hero h = p.HeroByUid(id);
+                t_herolistBean bean = h == null ? null : Tables.Map<t_herolistBean>()[h.cId];
+                if (bean == null || h.troopId != 0 || h.@protected || bean.rank != research.qualityLimit) return;
+                if (limits.Contains(bean.t_id.ToString())) rate += research.sourceProgress;
+                else if (limits.Contains(bean.amrs.ToString())) rate += research.progress;
+                else return;
+                heroes.Add(h);
+            }
+            s.rate = Math.Min(100, rate);
+            foreach (Hero h in heroes) p.Heroes.Remove(h);
+            Send(HeroesChanged(DataHandleType.remove, heroes));
+            Send(SkillChanged(DataHandleType.modify, s));
+        }
+
+        // Decompose: a free, unprotected hero without a second or awakened skill is consumed and its t_herolist makeSkill
+        // joins the pool at t_skillResearch's baseProgress; refused (1036) when the pool holds it already.
+        void On(ReqDecomposeSkill req)
+        {
+            Player p = player;
+            Hero h = p == null ? null : p.HeroByUid(req.heroId);
+            int makeSkill = h == null ? 0 : Tables.Map<t_herolistBean>()[h.cId].makeSkill;
+            if (makeSkill <= 0) return;
+            if (p.PoolSkill(makeSkill) != null) { Refuse(1036); return; }
+            if (h.secondSkillCId > 0 || h.wakeSkillCId > 0) { Refuse(10188); return; }
+            if (h.@protected) { Refuse(30092); return; }
+            if (h.troopId != 0) { Refuse(30093); return; }
+            t_skillResearchBean research;
+            SkillInfo s = new SkillInfo { cId = makeSkill, rate = Tables.Map<t_skillResearchBean>().TryGetValue(makeSkill, out research) ? research.baseProgress : 0 };
+            p.Skills.Add(s);
+            p.Heroes.Remove(h);
+            Send(HeroesChanged(DataHandleType.remove, new[] { h }));
+            Send(SkillChanged(DataHandleType.add, s));
         }
     }
 }
