@@ -42,7 +42,7 @@ public class ChatMailTaskTests
             "type InputFieldContent one\nclick SendBtn\nwait 1\ntype InputFieldContent two\nclick SendBtn\nscreen\n");
         Assert.Contains(Notify + "Wait before sending again", screen);
         Assert.Contains(Chat + "ChatListView/Child0/ChatCell(Clone)/WordTxt\tText\tone", screen);
-        Assert.DoesNotContain(Chat + "ChatListView/Child1/", screen);
+        Assert.Single(Regex.Matches(screen, @"ChatCell\(Clone\)/WordTxt\t"));
     }
 
     const string Mail = "UIRoot/MailMainView/";
@@ -93,13 +93,14 @@ public class ChatMailTaskTests
         Assert.Contains("UIRoot/BuildingTreeView/TitleText\tText\tBuildings", screen);   // an unfinished one leads to the buildings
     }
 
-    // A mail's sender opens his detail; blocking him there hides his chat from then on.
+    // A mail's sender opens his detail; blocking him there hides his chat from then on. The black tab shows his union.
     [Fact]
     public async Task BlockedSendersChatIsHidden()
     {
         string cilla = GameRun.NewDataFolder(), bruno = GameRun.NewDataFolder();
         GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Cilla", 2), cilla);
-        GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Bruno", 2) + "click MenuMail\nwait 1\nclick SendMailBtn\nwait 1\n" +
+        GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Bruno", 2) + "click MenuAlliance\nwait 1\nclick thirdPopView\n" +
+            "type InputFieldUnionName Bears\nclick CreattBtn\nwait 2\nclick BackButton\nclick MenuMail\nwait 1\nclick SendMailBtn\nwait 1\n" +
             "type ReceiverInput Cilla\ntype ContentInput Hi Cilla\nclick SendButton\nwait 1\n", bruno);
         Task<string> blocker = Task.Run(() => GameRun.Host(GameRun.Enter + "click MailTip\nwait 1\nclick NameTXt\nwait 1\n" +
             "click AddBlackBtn\nwait 1\nscreen\nclick CloseBtn\nclick BackButton\nwait 1\nclick ChatButton\nwait 14\nscreen\n" +
@@ -109,10 +110,13 @@ public class ChatMailTaskTests
         string screen = await blocker;
         Assert.Contains("UIRoot/PowerDetailView/DetailUserName\tText\tBruno", screen);
         Assert.Contains("UIRoot/PowerDetailView/AddBlackBtnTxt\tText\tUnblock", screen);
-        Assert.Contains(Chat + "ChatListView/Child0/ChatCell(Clone)/NameText\tText\tBruno", sender);
+        Assert.Contains(Chat + "ChatListView/Child0/ChatCell(Clone)/NameText\tText\t[Bears]Bruno", sender);
         Assert.Contains(Chat + "TypeTitleTxt\tText\tPlanet", screen);
-        Assert.DoesNotContain("ChatCell(Clone)/NameText\tText\tBruno", screen);
-        Assert.Contains("UserName\tText\tBruno", screen.Substring(screen.LastIndexOf("UIRoot/ChatView/TypeTitleTxt")));   // the black tab
+        Assert.DoesNotContain("ChatCell(Clone)/NameText\tText\t[Bears]Bruno", screen);
+        string black = screen.Substring(screen.LastIndexOf("UIRoot/ChatView/TypeTitleTxt"));
+        Assert.Contains(Chat + "TypeTitleTxt\tText\tBlack list", black);
+        Assert.Contains("BlackCell(Clone)/UserName\tText\tBruno", black);
+        Assert.Contains("BlackCell(Clone)/UserUnion\tText\tBears", black);
     }
 
     // With a full warehouse the reward would be partly lost: the game asks first, and Cancel claims nothing.

@@ -1003,11 +1003,14 @@ for job, allowed in ((0, set(RIGHTS) - {"quit"}),                     # leader
 
 
 # ---------------------------------------------------------------- area: chat, mail and tasks
-# chat: channel titles (20170 + channel type), input row, its notices
+# chat: channel titles (20170 + channel type; the black list's 20175, as 20173 is the mail's Write), input row,
+# its notices
 LANG.update({
     20155: ("请输入", "Please enter"),       # also the move-city confirm word's placeholder and notice
     20170: ("系统", "System"),
     20171: ("星球", "Planet"),
+    20172: ("联盟", "Union"),
+    20175: ("黑名单", "Black list"),
     20174: ("发送", "Send"),
     20189: ("您尚未加入联盟", "You have not joined a union"),
     20031: ("加入联盟", "Join a union"),

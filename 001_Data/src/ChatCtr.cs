@@ -91,7 +91,7 @@ public class ChatCtr : Controller<ChatCtr>
 
     public string getChannelTypeStr(ChannelType channelType)
     {
-        return BeanFactory.getLanguageContent(20170 + (int)channelType);
+        return BeanFactory.getLanguageContent(channelType == ChannelType.black ? 20175 : 20170 + (int)channelType);
     }
 
     public List<ChatItemData> getChatListData(ChannelType channelType)

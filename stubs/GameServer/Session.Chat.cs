@@ -194,9 +194,10 @@ namespace GameServer
         }
 
         // ---------------------------------------------------------------- black list
-        static UserSimpleData Simple(Player p)
+        UserSimpleData Simple(Player p)
         {
-            return new UserSimpleData { userId = p.UserId, userName = p.Name, userUnion = string.Empty };
+            Union u = world.UnionOf(p);
+            return new UserSimpleData { userId = p.UserId, userName = p.Name, userUnion = u != null ? u.Name : string.Empty };
         }
 
         void On(ReqBlackList req)

@@ -319,7 +319,7 @@ namespace GameServer
             Player q;
             if (!world.Players.TryGetValue(req.userId, out q)) return;
             Union u = world.UnionOf(q);
-            PowerDetailInfo info = new PowerDetailInfo { userId = q.UserId, userName = q.Name, unionName = string.Empty, userDse = q.PersonalDes, supUnionName = string.Empty, shengwang = q.Prestige.value };
+            PowerDetailInfo info = new PowerDetailInfo { userId = q.UserId, userName = q.Name, unionName = string.Empty, userDse = q.PersonalDes, supUnionName = string.Empty, shengwang = q.Prestige.value, jobType = UnionJobType.loser };
             if (u != null)
             {
                 info.unionId = u.Id;
