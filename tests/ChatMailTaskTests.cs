@@ -119,6 +119,29 @@ public class ChatMailTaskTests
         Assert.Contains("BlackCell(Clone)/UserUnion\tText\tBears", black);
     }
 
+    // Past the main line the task list opens: a finished task of it is claimed there and the next one of its
+    // category takes its place.
+    [Fact]
+    public void TaskListTaskIsClaimed()
+    {
+        const string View = "UIRoot/TaskView/";
+        const string Tree = "UIRoot/BuildingTreeView/BuildingPanel/", Info = "UIRoot/BuildingInfoView/";
+        const string Upgrade = "click " + Info + "ShengjiButton\n", Now = Upgrade + Upgrade;   // begun, then finished for tokens
+        Func<int, string> building = cId => "click " + Tree + cId + "/BuildingButton\n";
+        const string Back = "click " + Info + "BackButton\n";
+        string screen = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Tilda", 3) + "click MissionButton\n" +
+            "click MenuCitys\n" + building(60001) + Now + Back + building(60400) + Now + Now + Back + building(60500) + Now + Now +
+            Back + building(60600) + Now + Back + "click UIRoot/BuildingTreeView/BackButton\n" +
+            "click MissionButton\nwait 1\nclick MissionButton\nwait 1\nclick MissionButton\nwait 1\nscreen\nclick HandleButton\nwait 1\nscreen\n");
+        int claimed = screen.LastIndexOf("UIRoot/CommonView/RollNotifier");
+        Assert.Contains(View + "TaskListContent/GrowPanel(Clone)/CellTitleText\tText\tGrowth task", screen);
+        Assert.Contains(View + "TaskNameText\tText\tBuild the Crystal Mine", screen.Substring(0, claimed));
+        Assert.Contains(View + "HandleText\tText\tClaim reward", screen.Substring(0, claimed));
+        Assert.Contains(Tips + "ItemNum\tText\t200", screen.Substring(claimed));
+        Assert.DoesNotContain("TaskCellNameText\tText\tBuild the Crystal Mine", screen.Substring(claimed));
+        Assert.Contains(View + "TaskListContent/TaskCell(Clone)/TaskCellNameText\tText\tBuild the Hydrogen Plant", screen.Substring(claimed));
+    }
+
     // With a full warehouse the reward would be partly lost: the game asks first, and Cancel claims nothing.
     [Fact]
     public void TaskRewardPastTheWarehouseAsksAndCancelKeepsTheTask()

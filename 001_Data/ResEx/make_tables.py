@@ -1073,6 +1073,24 @@ for cells in ROWS["t_task"]:
             cells.update(target="60001")
 LANG[19000001] = ("拥有1级指挥中心", "Have a level 1 Command Center")
 LANG[30150] = ("金币", "Coins")
+# the task list (TaskView, categories 1-5, group titles 12440001-12440005) follows the main line: two building
+# tasks of each category, the first after the last main task, the second after the first
+TASK_GROUPS = {12440001: ("建设任务", "Build task"), 12440002: ("军事任务", "Forces task"),
+               12440003: ("成长任务", "Growth task"), 12440004: ("战略任务", "Strategic task"),
+               12440005: ("其他任务", "Other task")}
+LANG.update(TASK_GROUPS)
+TASK_LIST_TEXT = L("发展你的城市", "Develop your city")
+for category, targets in ((1, ((606, "晶体矿", "Crystal Mine"), (608, "氢气厂", "Hydrogen Plant"))),
+                          (2, ((602, "兵营", "Barracks"), (603, "科技中心", "Tech Center"))),
+                          (3, ((607, "训练场", "Training Ground"), (612, "医院", "Hospital"))),
+                          (4, ((614, "市场", "Market"), (615, "大使馆", "Embassy"))),
+                          (5, ((611, "雷达", "Radar"), (613, "指挥所", "Command Post")))):
+    for n, (btype, zh, en) in enumerate(targets):
+        tid = 2000 + category * 100 + n + 1
+        row("t_task", t_id=tid, name=L("建造%s" % zh, "Build the %s" % en), category=category, type=1, link=1,
+            predecessors1=tid - 1 if n else 1003, target=str(btype * 100 + 1), taskValue="1", taskShowValue="1",
+            objectiveDescription=L("将%s升到1级" % zh, "Upgrade the %s to level 1" % en),
+            taskDescription=TASK_LIST_TEXT, taskReward="5+100;1+200")
 # chronicle: the galaxy's chapters (category 1) run from the world's start for their time, each unlocked once the
 # one before is reached (the first is over and reached, the third stays locked); each planet's record (category 2)
 # counts its commanders
