@@ -74,24 +74,7 @@ public class YanJiuSkillView : UIView
                 heros.Add(hero);
             }
         }
-        ViewList.fill(ui_heroListContent, heros.Count, (i, btn, txt) =>
-        {
-            Hero hero = heros[i];
-            string name = BeanFactory.getHerolistBean(hero.cId).name;
-            txt.text = name;
-            btn.onClick.AddListener(() =>
-            {
-                if (selected.Remove(hero.uId))
-                {
-                    txt.text = name;
-                }
-                else
-                {
-                    selected.Add(hero.uId);
-                    txt.text = "* " + name;
-                }
-            });
-        });
+        ObtainSkillExpView.fillChoice(ui_heroListContent, heros, selected);
     }
 
     void onResearch()
@@ -251,7 +234,16 @@ public class ObtainSkillExpView : UIView
                 heros.Add(hero);
             }
         }
-        ViewList.fill(ui_heroListContent, heros.Count, (i, btn, txt) =>
+        fillChoice(ui_heroListContent, heros, selected);
+        ui_SkillExpNum.text = SingletonEx<DataMgr>.Singleton.user.skillExp.ToString();
+    }
+
+    /// <summary>
+    /// 英雄选择列表: 点击选中(名字前加 *)或取消, 选中的英雄 id 记在 selected
+    /// </summary>
+    public static void fillChoice(Transform content, List<Hero> heros, List<long> selected)
+    {
+        ViewList.fill(content, heros.Count, (i, btn, txt) =>
         {
             Hero hero = heros[i];
             string name = BeanFactory.getHerolistBean(hero.cId).name;
@@ -269,7 +261,6 @@ public class ObtainSkillExpView : UIView
                 }
             });
         });
-        ui_SkillExpNum.text = SingletonEx<DataMgr>.Singleton.user.skillExp.ToString();
     }
 
     void onObtain()
