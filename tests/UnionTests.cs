@@ -257,5 +257,10 @@ public class UnionWarTests
         Assert.Contains("UIRoot/CommonView/NotifyText\tText\tYour union is already at war", screens[1]);
         Assert.DoesNotContain(Popup, screens[1]);
         Assert.Matches("WaijiaoCell\\(Clone\\)/Shengwang\tText\t[1-9]", screens[2]);
+
+        // the outpost's output (t_output 150001) counts in the union's row of the resource output
+        string output = GameRun.Host(MapTests.Again + "click " + GameRun.MainCity + "PlayInfoPanel\nwait 2\n" +
+            "click UIRoot/PersonalInfoView/ResourceInfoPanel\nwait 2\nscreen\n", raider);
+        Assert.Contains("UIRoot/PersonalInfoView/ResInfoView/UnionText\tText\t0 / 0 / 200 / 200", output);
     }
 }

@@ -1006,6 +1006,7 @@ table("t_npcCityInfo", "t_id:i name:s desc:s level:i cityType:i executiveLevel:i
 OUTPOST = L("哨所", "Outpost")
 for i, (star, x, y) in enumerate(OUTPOSTS):
     row("t_npcCityInfo", t_id=i + 1, name=OUTPOST, desc="", level=1, cityType=0, executiveLevel=0, starId=str(star), coordX=x, coordY=y)
+row("t_output", t_id=150001, all="3+200;4+200")   # an outpost's output an hour: its union's, and its leader's city row
 table("t_union", "t_id:i level:i exp:i UpperLimit:i official:i prestige:i resource:s")
 for lv, exp, limit in ((0, 0, 0), (1, 1000, 50), (2, 3000, 55), (3, 6000, 60), (4, 10000, 65), (5, 15000, 70)):
     row("t_union", t_id=lv, level=lv, exp=exp, UpperLimit=limit, official=2 + lv, prestige=100 * lv)
