@@ -41,6 +41,7 @@ public class BattleTests
         Assert.Contains(Detail + "BattleMyHerosPanel/HeroCellPanel(Clone)/LossSoldierNumText\tText\t2", output);
         Assert.Contains(Detail + "BattleMyHerosPanel/HeroCellPanel(Clone)/ShangbingNumText\tText\t0", output);
         Assert.Contains(Detail + "BattleTesultText\tText\tAttack won", output);
+        Assert.Contains(GameRun.MainCity + "OccupyText\tText\tLand: <color=#8DD0FF>2/100</color>", output);
         Assert.Matches(Detail + @"BattleLocationText\tText\tAlpha Resource LandLv.1 \(\d+,\d+\)", output);
         // the tip, and the tile's t_guard reward and kill reward (100 titanium each), given to the winner: her titanium
         // passes the crystal by the 200 less the draft's 100

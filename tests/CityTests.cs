@@ -118,10 +118,12 @@ public class CityTests
         const string card = "UIRoot/CityView/CityListPanel/CityInfoPanel(Clone)/";
         const string panel = "UIRoot/BuildingInterfaceView/";
         const string cell = panel + "PanelQueue/DuilieListPanel/DuilieCell(Clone)/";
+        System.Text.StringBuilder log = new System.Text.StringBuilder();
         string screen = GameRun.Host(NewPlayer("Zack") + "click MenuTroop\nwait 1\nscreen\nclick " + card +
             "SkipButton\nwait 2\nclick " + panel + "ZonglanButton\nwait 2\nclick " + panel + "BuildingInfoButton\nwait 1\n" +
             Building(60300) + Upgrade + InfoBack + "click UIRoot/BuildingTreeView/BackButton\nwait 1\nscreen\nclick " +
-            cell + "JiasuButton\nwait 1\nscreen\nclick " + Popup + "okButton\nwait 2\nscreen\n");
+            cell + "JiasuButton\nwait 1\nscreen\nclick " + Popup + "okButton\nwait 2\nscreen\n", null, log);
+        Assert.DoesNotContain("Exception", log.ToString());     // the panel's bottom bar starts with its list and sliding part
         Assert.Contains(card + "CityNameText\tText\tZack", screen);
         Assert.Contains(card + "YubeibingText\tText\tReserves:  ", screen);
         Assert.Matches(Regex.Escape(card) + @"NaijiuText\tText\tDurability:  [0-9]+/21000", screen);
@@ -159,6 +161,7 @@ public class CityTests
         string[] screens = GameRun.Screens(output);
         Assert.Contains(move + "XuanzeText\tText\tSub(" + cx + "," + (cy - 3) + ")", screens[1]);
         Assert.Contains(Notify + "Please enter  OK", screens[1]);
+        Assert.Contains(move + "SureTipContent\tText\tA move cannot be undone; please confirm", screens[1]);
         Assert.Contains("CityInfoPanel(Clone)/LocationText\tText\t(" + cx + "," + (cy - 3) + ")", screens[2]);
         Assert.Contains(menu + "groundName\tText\tSub(" + cx + "," + cy + ")", screens[3]);
         Assert.Contains(Info + "RemoveTimeText\tText\t<color=white>Dismantling</color>  00:00:0", screens[4]);

@@ -82,6 +82,7 @@ public class MapTests
             "set " + Army + "HeroCardList 1\ndrag HeroItemCell(Clone) " + Army + "Panel2/squadObj(Clone)/heroObj\nwait 1\nscreen\n", device);
         string[] screens = GameRun.Screens(output);
         Assert.Contains(Army + "costNum\tText\tCOST  3/10", screens[1]);
+        Assert.Contains(Army + "peizhiTxt\tText\tAssign", screens[1]);
         Assert.Contains(Army + "Panel1/squadObj(Clone)/heroObj/HeroItem/HeroImageRoot/NameText\tText\tAva", screens[1]);
         Assert.Contains(Army + "costNum\tText\tCOST  3/10", screens[2]);
         Assert.Contains(Army + "Panel3/squadObj(Clone)/heroObj/HeroItem/HeroImageRoot/NameText\tText\tAva", screens[2]);
@@ -115,9 +116,14 @@ public class MapTests
         int x = int.Parse(Regex.Match(output, Satellite + "xInput\tInputField\t([0-9]+)").Groups[1].Value) + 2;
         int y = int.Parse(Regex.Match(output, Satellite + "yInput\tInputField\t([0-9]+)").Groups[1].Value) + 1;
 
+        System.Text.StringBuilder log = new System.Text.StringBuilder();
         output = GameRun.Host(Again + Jump(x, y) + "click zhanLing\nwait 2\nscreen\n" +
-            "click UIRoot/PaibingView/TroopsContent/TroopItem(Clone)/TroopInfoButton\nwait 1\nclick DepartButton\nwait 1\nscreen\n", device);
+            "click UIRoot/PaibingView/TroopsContent/TroopItem(Clone)/TroopInfoButton\nwait 1\nclick DepartButton\nwait 1\nscreen\n" +
+            "click QueneCell(Clone)\nscreen\n", device, log);
         Assert.Contains("UIRoot/PaibingView/PaibingTypeText\tText\tOccupy", output);
+        Assert.Contains("UIRoot/PaibingView/DepartText\tText\tDepart", output);
+        Assert.Contains("troopInfoItem(Clone)/chetuiText\tText\tRetreat", output);
+        Assert.DoesNotContain("Exception", log.ToString());
         Assert.Matches(@"PanelQueue/QueneListPanel/QueneCell\(Clone\)/QueneTitle\tText\t\w+", output);
         Assert.Contains("marchProgress(Clone)/remainTime\tText\t00:00:0", output);
     }

@@ -79,6 +79,7 @@ public class SoldierHeroSkillTests
         Assert.DoesNotContain(HeroInfo + "RightButton", locked);
         Assert.Contains(HeroInfo + "NameText\tText\tRyan", output);
         Assert.Contains(HeroInfo + "ExpNumText\tText\t0/100", output);
+        Assert.Contains(HeroInfo + "GongjijuliDesText\tText\tRange: <color=#8dd0ff>1</color>", output);
         Assert.Contains(HeroInfo + "ProtectText\tText\tProtect", output);
         Assert.Contains(HeroInfo + "ProtectText\tText\tUnprotect", output);
         Assert.Contains(Notify + "This hero has no skill to split", output);

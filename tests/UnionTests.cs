@@ -229,6 +229,7 @@ public class UnionWarTests
             "click UnionMemberBtn\nwait 1\nset MemberListView 0\nclick memberCell(Clone)\nwait 1\nclick SetJobBtn\nclick CityLeaderBtn\nwait 2\n" +
             "click CityCell(Clone)\nscreen\nclick AppointBtn\nwait 1\nclick BackButton\nwait 1\nclick UnionMemberBtn\nwait 1\nset MemberListView 0\nscreen\n", raider));
         Assert.Contains(Menu + "groundName\tText\t" + prey + "(" + (x + 1) + "," + y + ")", screens[1]);
+        Assert.Contains(Menu + "MiediText\tText\tKill reward", screens[1]);
         Assert.Contains(Popup + "contentText\tText\tDeclare war on this union?", screens[2]);
         Assert.Contains("UIRoot/CommonView/NotifyText\tText\tYour union is already at war", screens[3]);
         Assert.Contains(Power + "CityListView/Child0/CityCell(Clone)/CityType\tText\tOutpost", screens[4]);

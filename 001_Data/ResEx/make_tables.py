@@ -414,6 +414,8 @@ LANG.update({
     20068: ("确定踢出该成员吗", "Expel this member?"),
     # read at start: the main interface's name label, the map marks' kinds
     10050: ("指挥官", "Commander"), 20198: ("普通", "Normal"), 20199: ("友好", "Friendly"), 20200: ("敌对", "Hostile"),
+    # the main interface's land count label, before "3/100"
+    10051: ("领地：", "Land: "),
     # newbie buff
     10372: ("新手保护已结束", "Newbie protection has ended"), 19815007: ("新手保护", "Newbie protection"),
     19815008: ("剩余时间：", "Time left: "),
@@ -588,6 +590,7 @@ LANG.update({
     10120: ("需要{0}", "Needs {0}"), 10121: ("需要{0}", "Needs {0}"), 10122: ("英雄介绍", "About the hero"),
     10125: ("攻击", "Attack"), 10126: ("防御", "Armor"), 10127: ("攻城", "Siege"), 10128: ("速度", "Speed"),
     10129: ("谋略", "Tactics"), 19801129: ("品质", "Quality"), 19815051: ("进阶", "Advance"),
+    19801130: ("攻击距离", "Range"),
     10191: ("该英雄没有可拆解的技能", "This hero has no skill to split"),
     10114: ("英雄{0}级解锁", "Unlocks at hero level {0}"),
     19801141: ("近战", "Melee"), 19801142: ("远程", "Ranged"), 19801143: ("飞行", "Flying"),
@@ -714,6 +717,14 @@ LANG.update({
     30048: ("调动中", "Dispatched"), 30049: ("采集中", "Gathering"), 30050: ("演习中", "Drilling"), 30051: ("僵持", "Stalemate"),
     30037: ("未知", "Unknown"), 30038: ("未知", "Unknown"), 30039: ("未知", "Unknown"),
     30113: ("确定撤退吗？", "Retreat this troop?"),
+    # the deploy view's button and its choose-a-troop text; a marching troop's retreat button
+    20317: ("出征", "Depart"), 20318: ("请选择出征的部队", "Choose a troop to send"), 30109: ("撤退", "Retreat"),
+    # the army view: its tabs, hint and column titles, a squad drafting
+    20002: ("配置", "Assign"), 20003: ("互换", "Swap"), 10013: ("攻城", "Siege"), 10014: ("速度", "Speed"),
+    19801165: ("把英雄拖入小队来配置部队", "Drag heroes into the squads to set up the troop"), 20004: ("征兵中", "Drafting"),
+    # the tile menu's award labels: kill, siege (also its ranking cells), union and rank
+    10170: ("消灭奖励", "Kill reward"), 10171: ("攻城奖励", "Siege reward"), 10172: ("联盟奖励", "Union reward"),
+    10173: ("排名奖励", "Rank reward"),
 })
 row("t_iconList", t_id=9, type="prop", typeId=9, pic="icon_9")     # tile owner's union line in the tile menu
 LANG.update({10024: ("无联盟", "No union")})
@@ -743,6 +754,9 @@ LANG.update({
     20157: ("主基地与分基地互换位置", "The main base and a sub-base swap places"), 20158: ("选择分基地", "Choose a sub-base"),
     20159: ("可迁往的分基地", "Sub-bases to move to"), 20160: ("请先选择分基地", "Choose a sub-base first"),
     20161: ("建造中不能迁城", "Cannot move while building"), 20268: ("迁城", "Move"), 19803004: ("没有分基地", "No sub-base"),
+    19803001: ("迁城会让主基地与一个分基地互换位置，需消耗钻石，之后需要冷却",
+               "Moving swaps your main base with one of your sub-bases; it costs diamonds and then cools down"),
+    19803002: ("迁城后无法撤销，请确认", "A move cannot be undone; please confirm"),
     30024: ("确定放弃({0},{1})？", "Give up ({0},{1})?"), 30025: ("放弃后地块不再属于你", "The tile will no longer be yours"),
     30026: ("放弃后兵站随之消失", "The fortress goes with the tile"),
     30017: ("提示", "Notice"), 30018: ("建筑信息", "Building info"),

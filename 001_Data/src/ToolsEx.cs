@@ -1180,10 +1180,11 @@ public static class ToolsEx
         {
             return list;
         }
+        // armsLimit holds soldier types as well as hero ids: only the ids of t_herolist rows are heroes
         foreach (int heroId in bean.armsLimit.splitToIntArray('+'))
         {
-            t_herolistBean hero = BeanFactory.getHerolistBean(heroId);
-            if (hero != null)
+            t_herolistBean hero;
+            if (GameDataManager.Instance.t_herolistContainer.getMap().TryGetValue(heroId, out hero))
             {
                 list.Add(hero);
             }

@@ -125,15 +125,21 @@ namespace UnityEngine
         }
 
         // A game component made inside a placeholder misses the prefab's wiring: its public references to Unity's own
-        // components (a Text, an Image) left empty after Awake are made on a placeholder child named after the field.
+        // components (a Text, an Image) left empty after Awake are made on a placeholder child named after the field;
+        // a reference to a GameObject or a game component takes the child of its name already in place (as a shipped
+        // view holds it).
         Component Wire(Component c)
         {
             if (c.GetType().Assembly == typeof(Component).Assembly) return c;
             foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
             {
-                if (f.FieldType.Assembly == typeof(Component).Assembly && typeof(Component).IsAssignableFrom(f.FieldType)
-                    && !f.FieldType.IsAbstract && f.GetValue(c) == null)
+                if (f.GetValue(c) != null || f.FieldType.IsAbstract) continue;
+                bool unity = f.FieldType.Assembly == typeof(Component).Assembly;
+                if (unity && typeof(Component).IsAssignableFrom(f.FieldType))
                     f.SetValue(c, tr.Find(f.Name).gameObject.GetComponent(f.FieldType));
+                else if ((f.FieldType == typeof(GameObject) || !unity && typeof(Component).IsAssignableFrom(f.FieldType))
+                         && tr.FindExisting(f.Name) is Transform shipped)
+                    f.SetValue(c, f.FieldType == typeof(GameObject) ? shipped.gameObject : shipped.gameObject.GetComponent(f.FieldType));
             }
             return c;
         }

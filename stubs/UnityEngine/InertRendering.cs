@@ -190,7 +190,13 @@ namespace UnityEngine
     {
         public bool enabled { get; set; } = true;
         public Material material { get; set; }
-        public Material sharedMaterial { get; set; }
+        Material shared;
+        // a placeholder's renderer has the (blank) material its prefab would give it
+        public Material sharedMaterial
+        {
+            get { return shared ?? (shared = go != null && go.placeholder ? new Material() : null); }
+            set { shared = value; }
+        }
         public Material[] sharedMaterials { get; set; } = new Material[0];
     }
 
