@@ -9,13 +9,14 @@ public class ChatMailTaskTests
     const string Chat = "UIRoot/ChatView/";
     const string Notify = "UIRoot/CommonView/NotifyText\tText\t";
 
-    // Two players on one planet: the second one's line reaches the first one's main city while it waits.
+    // Two players on one planet: the second one's line reaches the first one's main city while it waits. Planet 2,
+    // where the other classes' tests, run alongside, share no lines that would come after it.
     [Fact]
     public async Task ChatLineReachesThePlanet()
     {
-        Task<string> dave = Task.Run(() => GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Davin", 1) + "wait 14\nscreen\n"));
+        Task<string> dave = Task.Run(() => GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Davin", 2) + "wait 18\nscreen\n"));
         Thread.Sleep(4000);
-        string bob = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Bobby", 1) + "click ChatButton\nwait 1\n" +
+        string bob = GameRun.Host(GameRun.Enter + GameRun.CreatePlayer("Bobby", 2) + "click ChatButton\nwait 1\n" +
             "type InputFieldContent Hello all\nclick SendBtn\nwait 2\nscreen\n");
         Assert.Contains(Chat + "TypeTitleTxt\tText\tPlanet", bob);
         Assert.Contains(Chat + "ChatListView/Child0/ChatCell(Clone)/NameText\tText\tBobby", bob);
