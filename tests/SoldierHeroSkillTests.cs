@@ -58,6 +58,7 @@ public class SoldierHeroSkillTests
             "set " + Draft + "Slider#3 5\nclick DraftBtn\nclick zhengbingBtn\nwait 1\nscreen\nclick " + Draft + "cancelBtn#3\nclick okButton\nwait 1\nscreen\n");
         Assert.Contains(Notify + "Choose how many to draft", output);
         Assert.Contains(Draft + "DraftingNum\tText\tDrafting:5", output);
+        Assert.Contains("UIRoot/ArmyConfigView/zhengbingTxt\tText\tDrafting", output);    // the army view, its squad drafting
         Assert.Contains(Draft + "curSoldierNum\tText\t5/1000", output);
         string[] screens = GameRun.Screens(output);
         string cancelled = screens[screens.Length - 1];
