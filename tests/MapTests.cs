@@ -84,6 +84,7 @@ public class MapTests
         Assert.Contains(Army + "costNum\tText\tCOST  3/10", screens[1]);
         Assert.Contains(Army + "peizhiTxt\tText\tAssign", screens[1]);
         Assert.Contains(Army + "Panel1/squadObj(Clone)/heroObj/HeroItem/HeroImageRoot/NameText\tText\tAva", screens[1]);
+        Assert.Contains(Army + "gongchengNum\tText\t250", screens[1]);    // Ava's siege, as her hero info shows it
         Assert.Contains(Army + "costNum\tText\tCOST  3/10", screens[2]);
         Assert.Contains(Army + "Panel3/squadObj(Clone)/heroObj/HeroItem/HeroImageRoot/NameText\tText\tAva", screens[2]);
         Assert.DoesNotContain(Army + "Panel1/squadObj(Clone)/heroObj/HeroItem/HeroImageRoot/NameText\tText\tAva", screens[2]);

@@ -84,6 +84,8 @@ public class SoldierHeroSkillTests
         Assert.Contains(HeroInfo + "ProtectText\tText\tProtect", output);
         Assert.Contains(HeroInfo + "ProtectText\tText\tUnprotect", output);
         Assert.Contains(Notify + "This hero has no skill to split", output);
+        // Ava's siege, TroopModel's rule: 100 + 10 x 9 levels + her Heavy T1's 60, as the army view adds it up
+        Assert.Contains(HeroInfo + "GongchengNum\tText\t250", GameRun.Screens(output)[3]);
     }
 
     [Fact]

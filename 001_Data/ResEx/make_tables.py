@@ -293,14 +293,17 @@ for btype, zh, en, coord in BUILDINGS:
             scaleX_UI="1", scaleY_UI="1", scaleZ_UI="1", offsetX_UI="0", offsetY_UI="0", offsetZ_UI="0")
 
 # ---------------------------------------------------------------- soldiers (id = arms * 10000 + grade * 100 + level)
+# hero and soldier figures are in ten-thousandths: TroopModel adds them and divides by 10000 (Const.NumRadio)
+RADIO = 10000
 SOLDIERS = [(1, "突击兵", "Assault"), (2, "重装兵", "Heavy"), (3, "狙击兵", "Sniper")]
 for arms, zh, en in SOLDIERS:
     for grade in (1, 2):
         sid = arms * 10000 + grade * 100 + 1
         row("t_soldier", t_id=sid, arms=arms, name=L("%s%d阶" % (zh, grade), "%s T%d" % (en, grade)),
             grade=grade, level=1, titanium=10 * grade, H2=5 * grade, water=5 * grade, waterCost=1, cash=10 * grade,
-            time=5, upgradeCash=1000, upgradeBlueprint=10, upgradeTime=60, attack=100 * grade,
-            armor=80 * grade, technic=50 * grade, siege=60 * grade, speed=100, rate=1, hp=1000 * grade, range=arms,
+            time=5, upgradeCash=1000, upgradeBlueprint=10, upgradeTime=60, attack=100 * grade * RADIO,
+            armor=80 * grade * RADIO, technic=50 * grade * RADIO, siege=60 * grade * RADIO, speed=100 * RADIO, rate=1,
+            hp=1000 * grade, range=arms,
             desc=L(zh, en), model="soldier_%d" % sid, picture="soldier_%d" % sid, icon="soldier_icon_%d" % arms,
             scaleX_UI="1", scaleY_UI="1", scaleZ_UI="1", offsetX_UI="0", offsetY_UI="0", offsetZ_UI="0",
             modelRate=1, attackTimes=1, modelRange="1", moveSpeed="1", formation=1, troopNumber="1")
@@ -312,8 +315,9 @@ HEROES = [
 ]
 for hid, zh, en, rank, arms, skill in HEROES:
     row("t_herolist", t_id=hid, name=L(zh, en), desc=L(zh + "是一名出色的指挥官", "%s is a fine commander" % en),
-        rank=rank, cost=rank, amrs=arms, range=arms, attackRatio=100, attackGrow=10, armorRatio=100, armorGrow=10,
-        siegeRatio=100, siegeGrow=10, speed=100, speedGrow=5, technic=100, technicGrow=10, skill=skill * 100 + 1,
+        rank=rank, cost=rank, amrs=arms, range=arms, attackRatio=100 * RADIO,
+        attackGrow=10 * RADIO, armorRatio=100 * RADIO, armorGrow=10 * RADIO, siegeRatio=100 * RADIO, siegeGrow=10 * RADIO,
+        speed=100 * RADIO, speedGrow=5 * RADIO, technic=100 * RADIO, technicGrow=10 * RADIO, skill=skill * 100 + 1,
         makeSkill=skill, tag="hero_tag_%d" % arms, tagText=L("输出", "Damage"), cardPic="hero_card_%d" % hid,
         big_card="hero_big_%d" % hid, avatarBattle="hero_head_%d" % hid)
     for lv in (1, 2):
@@ -533,7 +537,7 @@ next(r for r in ROWS["t_building"] if r["t_id"] == 61600)["unlockCondition"] = "
 # Heavy and Sniper cost more coin than a new player has; upgrades take seconds, a draft a second a soldier
 for r in [r for r in ROWS["t_soldier"] if r["level"] == 1]:
     r.update(upgradeCash=60 if r["arms"] == 1 else 1000, upgradeTime=5, time=1000)
-    row("t_soldier", **dict(r, t_id=r["t_id"] + 1, level=2, attack=r["attack"] + 10, armor=r["armor"] + 10))
+    row("t_soldier", **dict(r, t_id=r["t_id"] + 1, level=2, attack=r["attack"] + 10 * RADIO, armor=r["armor"] + 10 * RADIO))
 table("t_soldier_tech", "t_id:i tech_id:i tech_name:s soldier:i max_level:i level:i unlock_t_id:i battle_buff:s "
                         "normal_buff:s normal_buff_parameter:s position:s name:s description:s buff_number:s")
 TECH_BUFFS = [(L("攻击", "Attack"), L("攻击+{0}%", "Attack +{0}%")), (L("防御", "Armor"), L("防御+{0}%", "Armor +{0}%"))]

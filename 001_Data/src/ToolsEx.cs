@@ -1101,11 +1101,16 @@ public static class ToolsEx
     }
 
     /// <summary>
-    /// 英雄属性：(基础比例 + 成长 × (等级-1)) × 兵种属性 / 10000
+    /// 英雄属性：(基础比例 + 成长 × (等级-1) + 成长 × 进阶次数 + 兵种属性) / 10000，同 TroopModel
     /// </summary>
     public static string propertyText(int level, int ratio, int grow, int soldierValue, c_HeroData hero)
     {
-        long value = (long)(ratio + grow * (level - 1)) * soldierValue / 10000;
+        int advanceValue = 0;
+        if (hero.heroSD != null)
+        {
+            advanceValue = hero.heroSD.advancedCount * grow;
+        }
+        int value = (ratio + grow * (level - 1) + advanceValue + soldierValue) / 10000;
         return value.ToString();
     }
 
