@@ -88,6 +88,16 @@ public class AnimationCall : MonoBehaviour
 
         }
         
+        AnimationEvent[] events = cl.events;
+        for (int i = 0; i < events.Length; i++)
+        {
+            if (events[i].functionName == ai.functionName)
+            {
+                events[i] = ai;
+                cl.events = events;
+                return;
+            }
+        }
         cl.AddEvent(ai);
     }
 

@@ -32,6 +32,12 @@ namespace UnityEngine
 
         public float length { get; set; }
 
+        public AnimationEvent[] events
+        {
+            get { return clipEvents.ToArray(); }
+            set { clipEvents.Clear(); clipEvents.AddRange(value); }
+        }
+
         public void AddEvent(AnimationEvent evt)
         {
             clipEvents.Add(evt);
