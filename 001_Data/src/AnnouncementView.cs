@@ -57,7 +57,7 @@ public class AnnouncementView : UIView
         base.OnDestroy();
         this.ui_backButton.onClick.RemoveAllListeners();
         this.ui_FrameCloseBtn.onClick.RemoveAllListeners();
-        GlobalED.addListener(EventId.announceDownSuc, new UnityAction<BaseEvent>(this.displayView));
+        GlobalED.removeListener(EventId.announceDownSuc, new UnityAction<BaseEvent>(this.displayView));
     }
 
     public override void Back()
