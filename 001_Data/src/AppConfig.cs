@@ -31,6 +31,7 @@ public class AppConfigList
         if(temp == null)
         {
             UnityEngine.Debug.LogError("app_config is null");
+            temp = new AppConfig();
         }
         Init(temp);
     }
