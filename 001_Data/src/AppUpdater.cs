@@ -22,7 +22,7 @@ public class AppUpdater : SingletonTemplate<AppUpdater>
             else
             {
                 DirectoryInfo d1 = new DirectoryInfo(d);
-                if (d1.GetFiles().Length != 0)
+                if (d1.GetFileSystemInfos().Length != 0)
                 {
                     ClearFolder(d1.FullName);////递归删除子文件夹
                 }
