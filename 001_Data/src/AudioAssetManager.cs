@@ -87,6 +87,7 @@ public class AudioAssetManager : SingletonTemplate<AudioAssetManager>
     /// </summary>
     public long PlaySound(string clipName, bool loop = false)
     {
+        removeFinished();
         AudioSource source = root.AddComponent<AudioSource>();
         source.clip = Resources.Load<AudioClip>("Sound/" + clipName);
         source.loop = loop;
@@ -147,6 +148,22 @@ public class AudioAssetManager : SingletonTemplate<AudioAssetManager>
         mMuted = flag < -1;
         mKeepId = keepId;
         applyVolume();
+    }
+
+    void removeFinished()
+    {
+        List<long> done = new List<long>();
+        foreach (KeyValuePair<long, AudioSource> pair in mSounds)
+        {
+            if (pair.Value == null || (!pair.Value.loop && !pair.Value.isPlaying))
+            {
+                done.Add(pair.Key);
+            }
+        }
+        foreach (long doneId in done)
+        {
+            RemoveSound(doneId);
+        }
     }
 
     void applyVolume()

@@ -147,7 +147,9 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
         public bool loop { get; set; }
-        // Nothing is heard.
+        // Nothing is heard: a placeholder clip is over as soon as it starts.
+        public bool isPlaying { get { return false; } }
+
         public void Play()
         {
         }
