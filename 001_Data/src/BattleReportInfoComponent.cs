@@ -523,6 +523,7 @@ public class BattleReportInfoComponent : ComponentEx
             else
             {
                 tiledName = curBattleReportData.tiledName;
+                langData.parms.Add(new LanguageParmDate() { type = 0, parm = tiledName });
                 langData.parms.Add(new LanguageParmDate() { type = 0, parm = string.Empty });
             }
 
