@@ -650,6 +650,11 @@ public class BuildingInfoView : UIView
 	private void showRemainProgressBar(long perTime,int throughtime)
 	{
 		ui_RemainTimeListView.gameObject.SetActive(true) ;
+		for (int k = 0; k < timeCells.Count; k++)
+		{
+			timeCells[k].stopTimer();
+		}
+		timeCells.Clear();
 		//切换语言的时候  children是越来越大的，只能销毁了
 		int i =0;
         for (; i < ui_RemainTimePanel.childCount; i--, i++)

@@ -653,6 +653,11 @@ public class MapBuildInfoView : UIView
         remainTime = curEvt.endTime - TimeUtils.currentMilliseconds();
         throughTime = (int)(totalTime - remainTime) / 1000;
         baseTime = totalTime / 10;
+        for (int k = 0; k < timeCells.Count; k++)
+        {
+            timeCells[k].stopTimer();
+        }
+        timeCells.Clear();
         int i = 0;
         for (i = 0; i < ui_RemainTimePanel.childCount; i++)
         {
