@@ -596,7 +596,7 @@ public class BuildingInterfaceView : UIView
             {
                 guardDurability = guardCfg.durability;
             }
-            int maxDurability = cityBuff.centerDurability + guardDurability;
+            int maxDurability = (cityBuff != null ? cityBuff.centerDurability : 0) + guardDurability;
             this.ui_NaijiuText.text = BeanFactory.getLanguageContent(10028) + "<color=white> " + curDurability + "/" + maxDurability + "</color>";
             if (cityBuff != null)
             {
@@ -660,11 +660,11 @@ public class BuildingInterfaceView : UIView
                     }
                 }
             }
-            this.ui_BianzhiNumText.text = BeanFactory.getLanguageContent(10255) + "<color=white>  " + cityBuff.forward + "</color>";
+            this.ui_BianzhiNumText.text = BeanFactory.getLanguageContent(10255) + "<color=white>  " + (cityBuff != null ? cityBuff.forward.ToString() : "0") + "</color>";
             TaxViewInfo taxViewInfo = SingletonEx<DataMgr>.Singleton.taxViewInfo;
             int count = taxViewInfo.curTaxCityNum + taxViewInfo.curTaxNPCNum;
             this.ui_TaxText.text = BeanFactory.getLanguageContent(10251) + "<color=white>  " + count + "</color>";
-            int maxCount = SingletonEx<DataMgr>.Singleton.getCityBuff(curCity.city.uId).troopsCount;
+            int maxCount = cityBuff != null ? cityBuff.troopsCount : 0;
             int num = 0;
             for (int i = 0; i < curCity.troops.Count; i++)
             {
@@ -1031,7 +1031,7 @@ public class BuildingInterfaceView : UIView
             {
                 guardDurability = guardCfg.durability;
             }
-            int maxDurability = cityBuff.centerDurability + guardDurability;
+            int maxDurability = (cityBuff != null ? cityBuff.centerDurability : 0) + guardDurability;
             this.ui_NaijiuNum.text = BeanFactory.getLanguageContent(10028) + "\n<color=#ffffffff>" + curDurability + "</color>/" + maxDurability;
         }
         else
