@@ -267,6 +267,7 @@ public class ChronicleView : UIView
     public void displayChronicleInfoList(int idx, ChronicleType chronicleType, int starId)
     {
         curType = chronicleType;
+        curStarId = starId;
         ui_ChronicleContentScrollView.gameObject.SetActive(false);
         ui_ChronicleContentScrollView1.gameObject.SetActive(false);
         if (curType == ChronicleType.GalaxyType)
