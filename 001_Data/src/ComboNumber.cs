@@ -59,6 +59,7 @@ public class ComboNumber : BaseBehaviour
         mComboNumber++;
         if (mComboNumber <= 1)
         {
+            mCoroutineDisappear = CoroutineManager.Singleton.startCoroutine(disappearProgress(DisappearDelayTime / 1000f, 0, 0, DisappearKeepTime / 1000f));
             return; //不到1就不显示
         }
 
