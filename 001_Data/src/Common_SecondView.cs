@@ -55,7 +55,7 @@ public class Common_SecondView : UIView {
 		ui_ChangeMap.gameObject.SetActive(true);
 		Animator ani = ui_ChangeMap.GetComponent<Animator>();
 		if (ani == null) return;
-		ani.speed *= 3;
+		ani.speed = 3;
 		ani.Play("together");
 	}
 
