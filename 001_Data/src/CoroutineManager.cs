@@ -60,7 +60,7 @@ public class CoroutineManager : SingletonBehaviour<CoroutineManager>
 
     private IEnumerator run(long id, IEnumerator routine)
     {
-        yield return StartCoroutine(routine);
+        yield return routine;
         mRoutines.Remove(id);
     }
 }
