@@ -2902,12 +2902,13 @@ public class DataMgr : Controller<DataMgr>
     /// <returns></returns>
     public Dictionary<int, VLimit> getCitiesTroopsCount(int starId)
     {
-        Dictionary<int, VLimit> _cityDic = null;
+        Dictionary<int, VLimit> _cityDic = new Dictionary<int, VLimit>();
         Dictionary<int, City> dic = getStarCities(starId);
         foreach (City city in dic.Values)
         {
             VLimit vl = new VLimit();
             vl.limit = city.armyList.Count;
+            _cityDic[city.uId] = vl;
         }
         return _cityDic;
     }
