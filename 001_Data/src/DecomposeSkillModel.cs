@@ -18,6 +18,7 @@ public class DecomposeSkillModel
     public void setModel(long heroId=-1)
     {
         this.heroId = heroId;
+        skillMode = null;
         if (heroId > 0)
         {
             var b= BeanFactory.getHerolistBean(SingletonEx<DataMgr>.Singleton.getHero(heroId).cId);
