@@ -55,7 +55,7 @@ public class DownLoadInBackground : SingletonTemplate<DownLoadInBackground>     
     {
         if (www == null || www.isDone == false || needdownloadList.Count == 0)
         {
-            Logger.err("FileAB下载失败:" + www.url);
+            Logger.err("FileAB下载失败:" + (www != null ? www.url : "null"));
             CurFailNum++;
             StartDownloadNextResFile();
             return;

@@ -88,7 +88,7 @@ public class FileEntryDownLoader : SingletonTemplate<FileEntryDownLoader>
     {
         if (www == null || !www.isDone || abfiles.Count == 0)
         {
-            Logger.err("FileAB下载失败:" + www.url);
+            Logger.err("FileAB下载失败:" + (www != null ? www.url : "null"));
             return;
         }
         ServerUrlEntry.resetAll(ServerList.Singleton.ResourceServer);
