@@ -59,6 +59,10 @@ public class DuilieCellComponent : ComponentEx
 	//确认升级
 	private void querenShengji()
 	{
+		if(cityBuildEvent == null)
+		{
+			return;
+		}
 		SingletonEx<BuildingInterfaceCtr>.Singleton.reqUpgradeCityBuild(cityBuildEvent.cityId, cityBuildEvent.curCityBuildCId, CityBuildHandleType.cityBuildComplete);
 	}
 
@@ -111,6 +115,11 @@ public class DuilieCellComponent : ComponentEx
 
 	private void updateCell()
 	{
+		if(ui_TimeSlider == null)
+		{
+			TimeInfoMgr.Singleton.StopTimer(timeId);
+			return;
+		}
 		runTime -- ;
 		if(runTime <= 0)
 		{
