@@ -420,6 +420,7 @@ public class EffectMono : MonoBehaviour {
         if(mFllowObj!=null)
         {
             targetPos = this.mFllowObj.transform.position;
+            this.mFllowLastPos = targetPos;
         }
         HandleUpdateMoveToEndPos(targetPos);
     }
@@ -548,7 +549,7 @@ public class EffectMono : MonoBehaviour {
             return;
         }
 
-        EffectMono t = BattleSys.instance.eftSys.instantiateEft(hitEft.id, Vector3.zero, null);
+        EffectMono t = BattleSys.instance.eftSys.instantiateEft(hitEft.id, this.transform.position, null);
         t.mUnit = this.mUnit;
         t.eftData = hitEft;
     }
