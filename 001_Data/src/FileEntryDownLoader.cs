@@ -96,6 +96,8 @@ public class FileEntryDownLoader : SingletonTemplate<FileEntryDownLoader>
         if (md5str != abfiles[0].md5)
         {
             TipNotifier.Singleton.AddNotify(BeanFactory.getLanguageContent(Convert.ToInt16(StrFixedLanguage.lang_20021)), 2, true);
+            OnABFailCallBack();
+            return;
         }
         else
         {
