@@ -232,9 +232,14 @@ public class GalaxyCellComp : ComponentEx
                         this.ui_timeText.gameObject.SetActive(true);
                     }
                 }
-                for (int i = 0; i < ui_unionRankPanel.childCount; i--, i++)
+                for (int i = ui_unionRankPanel.childCount - 1; i >= 0; i--)
                 {
-                    GameObject.DestroyImmediate(ui_unionRankPanel.GetChild(i).gameObject);
+                    Transform child = ui_unionRankPanel.GetChild(i);
+                    if (child == ui_finishTitle.transform || child == ui_finishUnion.transform || child == ui_unionRankCell)
+                    {
+                        continue;
+                    }
+                    GameObject.DestroyImmediate(child.gameObject);
                 }
 
                 if (curGalsxyInfo.baseInfo.targetAndUnionList == null ||curGalsxyInfo.baseInfo.targetAndUnionList.list.Count <= 0)
