@@ -335,7 +335,7 @@ public class GalaxyInfoComp : ComponentEx
                 if (chronicleBean.t_id == 100013)
                 {
                     string unionName = string.Empty;
-                    for (int i = 0; i < curInfo.baseInfo.targetAndUnionList.list.Count; ++i)
+                    for (int i = 0; curInfo.baseInfo.targetAndUnionList != null && i < curInfo.baseInfo.targetAndUnionList.list.Count; ++i)
                     {
                         if (i == 0)
                         {
