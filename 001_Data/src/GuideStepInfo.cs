@@ -109,6 +109,7 @@ public class GuideStepInfo : MonoBehaviour, IPointerClickHandler
 
 
             finishStep();
+            return;
         }
 
         if (Trigger == GuideEventId.AutoTrigger)
@@ -471,9 +472,9 @@ public class GuideStepInfo : MonoBehaviour, IPointerClickHandler
     private void showRect()
     {
         Transform test = transform.FindChild("PanelContent/PanelBG/ImageRect");
-        if (ImageRect == null)
+        if (test == null)
         {
-            ImageRect = transform.FindChild("PanelContent/PanelBG/arrowGroup/ImageRect");
+            test = transform.FindChild("PanelContent/PanelBG/arrowGroup/ImageRect");
         }
 
         Transform imgBg = transform.FindChild("PanelContent/PanelBG");
@@ -902,11 +903,11 @@ public class GuideStepInfo : MonoBehaviour, IPointerClickHandler
 
 
     /// <summary>
-    /// 指针在引导内容上的一次点击(按下再抬起)
+    /// 指针在引导内容上的一次点击(按下再抬起)，只在 Update 没有从 Input 读到这次点击时处理
     /// </summary>
     public void OnPointerClick(PointerEventData eventData)
     {
-        if (Doing && Type != OperateType.CodingEvent)
+        if (Doing && Type != OperateType.CodingEvent && !Input.GetMouseButtonUp(0) && Input.touchCount == 0)
         {
             triggerClick();
         }
