@@ -138,6 +138,7 @@ public class HeroCardComponent : ComponentEx
                 {
                     ui_zhuangtaiText.text = BeanFactory.getLanguageContent(10068);
                     ui_zhuangtaiTextBg.gameObject.SetActive(true);
+                    ui_zhuangtaiText.gameObject.SetActive(true);
                 }
                 else
                 {
