@@ -275,7 +275,7 @@ public class HeroHeadComp : ComponentEx {
         int pos = buffData.batPos;
         if (BattleSys.instance.mRoleSys.allPlayerDic.ContainsKey(pos))
         {
-            UnitTeam team = BattleSys.instance.mRoleSys.allPlayerDic.get(data.hero.heroSD.pos);
+            UnitTeam team = BattleSys.instance.mRoleSys.allPlayerDic.get(pos);
             team.addDynamicString(buffData);
         }
     }
