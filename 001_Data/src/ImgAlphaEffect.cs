@@ -20,6 +20,7 @@ using UnityEngine.UI;
 
         public void doEffect(Image targetImg, float alpha, float time, UnityAction callBack = null)
         {
+            reset();
             mTargetImg = targetImg;
             mCallBack = callBack;
 
