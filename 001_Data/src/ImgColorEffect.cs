@@ -21,6 +21,7 @@ using UnityEngine.UI;
 
         public void doEffect(Image targetImg, Color32 desColor, float time, UnityAction callBack = null)
         {
+            kill();
             mTargetImg = targetImg;
             mCallBack = callBack;
 
