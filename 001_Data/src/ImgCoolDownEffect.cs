@@ -22,6 +22,7 @@ public class ImgCoolDownEffect
     /// <param name="showTxt">是否要显示时间文字(真实时间)</param>
     public void doEffect(float coolDownTime,Text coolDownTxt, Image coolDownImg, bool showTxt = true, UnityAction callBack = null)
     {
+        reset();
         mCoolDownTime = coolDownTime;
         mCoolDownImg = coolDownImg;
         mCoolDownTxt = coolDownTxt;
