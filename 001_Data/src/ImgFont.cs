@@ -128,7 +128,8 @@ public class ImgFont : BaseBehaviour, IRecyclable
 				 blockX += mSizes[i].x * 0.5f;
 			}
 			img.rectTransform.localPosition = new Vector3(blockX, 0, 0);
-			img.rectTransform.localScale = new Vector3(mScale, mScale, 1);
+			scale2 = array[i] == 'B' ? mBaoJiScale : mScale;
+			img.rectTransform.localScale = new Vector3(scale2, scale2, 1);
 			blockX += mSizes[i].x * 0.5f + mGap;
 		}
 	}
@@ -210,7 +211,8 @@ public class ImgFont : BaseBehaviour, IRecyclable
 			go2.transform.SetParent(transform, false);
 			lX += mSizes[i].x * 0.5f;
 			img.rectTransform.localPosition = new Vector3(lX, 0, 0);
-			img.rectTransform.localScale = new Vector3(mScale, mScale, 1);
+			scale2 = array[i] == 'B' ? baoJiScale : mScale;
+			img.rectTransform.localScale = new Vector3(scale2, scale2, 1);
 			lX += mSizes[i].x * 0.5f + mGap;
 		}
 	}
