@@ -118,10 +118,8 @@ public class InputfieldComp : ComponentEx
     {
         if (str.Contains("😄"))
         {
-            str = StringToUnicode(str);
-
             t_biaoqingBean beanQing = BeanFactory.getBiaoqingBean(@"\ud83d\ude04");
-            str = str.Replace("//uD83D//uDE04", "[BQ=" + beanQing.pic + "]");
+            str = str.Replace("😄", "[BQ=" + beanQing.pic + "]");
         }
 
         mDatas = getDatas(str);
