@@ -28,6 +28,7 @@ public class LineRenderHelp : MonoBehaviour
     {
         if (points.Count < 2)
         {
+            line.positionCount = points.Count;
             line.SetPositions(points.ToArray());
             return;
         }
@@ -35,12 +36,14 @@ public class LineRenderHelp : MonoBehaviour
         List<Vector3> rest = new List<Vector3>();
         rest.Add(start);
         rest.Add(points[points.Count - 1]);
+        line.positionCount = rest.Count;
         line.SetPositions(rest.ToArray());
     }
 
     public void updatePositions(List<Vector3> points, float width)
     {
         this.points = points;
+        line.positionCount = points.Count;
         line.SetPositions(points.ToArray());
     }
 

@@ -215,7 +215,9 @@ namespace UnityEngine
 
     public class LineRenderer : Renderer
     {
-        // Nothing is drawn, so the line's points and colours have no use.
+        // Nothing is drawn, so the line's points and colours have no use; its point count is kept.
+        public int positionCount { get; set; }
+
         public void SetPositions(Vector3[] points)
         {
         }
