@@ -316,7 +316,8 @@ public class LoginMainCtr : Controller<LoginMainCtr>
         Message.ResPrompt rev = rMsg.deserialize<Message.ResPrompt>();
 
         int count = rev.count > 1 ? rev.count : 1;
-        string content = BeanFactory.getLanguageContent(int.Parse(rev.content));
+        int langId;
+        string content = int.TryParse(rev.content, out langId) ? BeanFactory.getLanguageContent(langId) : rev.content;
         Color col = Color.white;
         switch (rev.type)
         {
