@@ -199,10 +199,10 @@ public class LoginServerListView : UIView
     public static void saveServerToHistory(Int32 id)
     {
         string sLastserver = LocalPlayerPrefs.GetString("S_H_L", string.Empty);
-        sLastserver = sLastserver.Replace(id + "+", string.Empty);
-        sLastserver = sLastserver.Replace("+" + id, string.Empty);
-        if (sLastserver.Contains(id.ToString()))
+        if (sLastserver == id.ToString())
             return;
+        sLastserver = ("+" + sLastserver + "+").Replace("+" + id + "+", "+");
+        sLastserver = sLastserver.Trim('+');
         var splitStrs = sLastserver.split('+');
         if (splitStrs != null && splitStrs.Length >= 1)
             sLastserver = splitStrs[splitStrs.Length - 1] + "+" + id.ToString();
