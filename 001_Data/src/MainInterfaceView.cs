@@ -476,6 +476,13 @@ public partial class MainInterfaceView :ComponentEx
 			ditudingweitexture.Release ();
 			RenderTexture.ReleaseTemporary(DownLoadtexture);
 			DownLoadtexture.Release ();
+			if(finishTaskTexture != null)
+			{
+				SingletonEx<CommonCtr>.Singleton.removeEffect(taskClaimEftRes);
+				RenderTexture.ReleaseTemporary (finishTaskTexture);
+				finishTaskTexture.Release ();
+				finishTaskTexture = null;
+			}
 			SingletonEx<MainInterfaceCtr>.Singleton.view = null;
 			SingletonBase<TimeInfoMgr>.Singleton.StopTimer (timerid);
 			SingletonBase<TimeInfoMgr>.Singleton.StopTimer (recruitTimerId);
@@ -1220,7 +1227,8 @@ public partial class MainInterfaceView :ComponentEx
 				ui_MissionTipNum.text = finishCount.ToString();
 				ui_MissionTip.gameObject.SetActive (true);
 				ui_MissionTip.gameObject.SetActive (true);
-				finishTaskTexture = RenderTexture.GetTemporary(256, 256, 1, RenderTextureFormat.ARGB32, RenderTextureReadWrite.sRGB);
+				if(finishTaskTexture == null)
+					finishTaskTexture = RenderTexture.GetTemporary(256, 256, 1, RenderTextureFormat.ARGB32, RenderTextureReadWrite.sRGB);
 				finishTaskTexture.name = "finishTaskRenderTexture";
 				ui_modelFinishTskRawImage.texture = finishTaskTexture;
 				SingletonEx<CommonCtr>.Singleton.addEffect(taskClaimEftRes, ui_modelFinishTskRawImage);
