@@ -86,6 +86,14 @@ public class MaincityZhankaiShejiao : BaseBehaviour
         }
         showing = false;
         tweening = false;
+        var pos = moveContent.transform.localPosition;
+        pos.y = hideX;
+        moveContent.transform.localPosition = pos;
+        if (contentList != null)
+        {
+            contentList.GetComponent<Image>().enabled = true;
+            contentList.GetComponent<Mask>().enabled = true;
+        }
     }
 
     private void Show()
