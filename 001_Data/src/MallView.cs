@@ -131,7 +131,7 @@ public class MallView : UIView {
         }
 
 
-        this.giftDataList = SingletonEx<MallCtr>.Singleton.Model.getShowGifts();
+        this.giftDataList = new List<GiftInfoModel>(SingletonEx<MallCtr>.Singleton.Model.getShowGifts());
 
         if (this.giftDataList.Count == 0)
         {
@@ -142,7 +142,7 @@ public class MallView : UIView {
         this.ui_LBDefaultImg.gameObject.SetActive(false);
         
 
-        int remainTime = 0;
+        int remainTime = int.MaxValue;
         for (int i = 0; i < giftDataList.Count; i++)
         {
             var item = giftDataList[i];
