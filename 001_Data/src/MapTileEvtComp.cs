@@ -1034,6 +1034,7 @@ public class MapTileEvtComp : ComponentEx {
 			 }
              else if (!this.um_BuildEffect.name.Equals(resName))
              {
+				 GameObject.DestroyImmediate(this.um_BuildEffect);
 				 this.um_BuildEffect = SingletonTemplate<Res>.Singleton.InstantiateModel(resName);
                  this.um_BuildEffect.gameObject.name = resName;
 			 }
