@@ -933,6 +933,20 @@ public class MapTileMenu : ComponentEx
                     ui_ZhangAiPanelBg.gameObject.getOrAddComponent<CanvasGroup>().alpha = 1;
                 });
             }
+            if (!ui_groundInfoAnim.gameObject.activeSelf && !ui_ZhangAiPanelBg.gameObject.activeSelf)
+            {
+                switch (type)
+                {
+                    case HideType.all:
+                        mGo.SetActive(false);
+                        ui_3dTileMenuSelectedImage.gameObject.SetActive(false);
+                        isShowMenu(false);
+                        break;
+                    case HideType.disTile:
+                        isShowMenu(false);
+                        break;
+                }
+            }
             if (ui_menuPanel.gameObject.activeSelf)
             {
                 var re = ui_menuPanel.gameObject.getOrAddComponent<CanvasGroup>().DOFade(0, 0.5f * timeScale).SetDelay(0.2f * timeScale).OnPlay(() =>
@@ -1963,7 +1977,7 @@ public class MapTileMenu : ComponentEx
         bool isCanDeclareWark = false;
         bool isDeclareWark = false;
         if (ToolsEx.hasUnionRight(ToolsEx.UnionRightType.declaredWar) 
-            && tile.DataSd != null && tile.DataSd.unionId > 0 && tile.DataSd.unionId != SingletonEx<DataMgr>.Singleton.user.myUnion.unionId)
+            && tile.DataSd != null && tile.DataDetailSD != null && tile.DataSd.unionId > 0 && tile.DataSd.unionId != SingletonEx<DataMgr>.Singleton.user.myUnion.unionId)
         {
             int unionPrestige = tile.DataDetailSD.unionPrestige;
             int minUnionPrestige =  BeanFactory.getAnythingBean(115).value;
