@@ -143,7 +143,11 @@ public class MapTradeEvtComp : ComponentEx
 			evtModel.name = name;
 		}
 
-		RenderTexture renderTexture = createTexture("modelRender");
+		RenderTexture renderTexture = this.ui_modelCamera.targetTexture;
+        if (renderTexture == null || renderTexture.name != "modelRender")
+        {
+            renderTexture = createTexture("modelRender");
+        }
         this.ui_modelCamera.targetTexture = renderTexture;
         this.ui_modelRawImage.texture = this.ui_modelCamera.targetTexture;
     }
