@@ -550,7 +550,7 @@ public class MarchPathItem : ComponentEx
             pathTweener.Kill();
         }
         pathTweener =
-        lineRender.sharedMaterial.DOFloat(1, "_PasssScale", (float)remainTime).SetEase(Ease.Linear);
+        lineRender.material.DOFloat(1, "_PasssScale", (float)remainTime).SetEase(Ease.Linear);
 
 
         TimeInfoMgr.Singleton.StopTimer(timerId);

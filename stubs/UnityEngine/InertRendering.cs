@@ -127,6 +127,14 @@ namespace UnityEngine
         {
         }
 
+        // A copy of the source, as a renderer's own material starts.
+        internal Material(Material source)
+        {
+            shader = source.shader;
+            renderQueue = source.renderQueue;
+            floats = new Dictionary<string, float>(source.floats);
+        }
+
         public Shader shader { get; set; }
         public int renderQueue { get; set; }
 
@@ -189,7 +197,13 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled { get; set; } = true;
-        public Material material { get; set; }
+        Material own;
+        // the renderer's own copy of its shared material, made when first asked for
+        public Material material
+        {
+            get { return own ?? (own = sharedMaterial != null ? new Material(sharedMaterial) : null); }
+            set { own = value; }
+        }
         Material shared;
         // a placeholder's renderer has the (blank) material its prefab would give it
         public Material sharedMaterial
