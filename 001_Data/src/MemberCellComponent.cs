@@ -112,6 +112,7 @@ public class MemberCellComponent : ComponentEx {
     }
 
     public void onPointClick() {
+        if (info == null || info.point == null) return;
         SingletonEx<CommonCtr>.Singleton.ShowThirdView<string>(BeanFactory.getLanguageContent(20001), string.Format(BeanFactory.getLanguageContent(10085),info.point.x+"",info.point.y+""), PopupBtnType.SingleBtn,
             null, moveToPos, null, null, null);
     }
