@@ -278,6 +278,10 @@ public class PopUpView : ComponentEx
                     }
                 });
             }
+            else if (this.okHandle != null)
+            {
+                this.okHandle();
+            }
         }, 0f, 0.2f, 0f, 1.5f, popUpBtnTimeScale, HideAnimEnum.onClickBtn);
     }
     public float popUpBtnTimeScale = 1f;
@@ -296,6 +300,10 @@ public class PopUpView : ComponentEx
                         this.cancelHandle = null;
                     }
                 });
+            }
+            else if (this.cancelHandle != null)
+            {
+                this.cancelHandle();
             }
         }, 0f, 0.2f, 0f, 1.5f, popUpBtnTimeScale, HideAnimEnum.onClickBtn);
     }
