@@ -133,9 +133,14 @@ public class RandomEvtComp : ComponentEx
             evtModel.name = downModelName;
         }
 
+        RenderTexture oldTexture = this.ui_modelCamera.targetTexture;
         RenderTexture renderTexture = createTexture("modelRender");
         this.ui_modelCamera.targetTexture = renderTexture;
         this.ui_modelRawImage.texture = this.ui_modelCamera.targetTexture;
+        if (oldTexture != null && oldTexture != renderTexture && oldTexture.name == "modelRender")
+        {
+            RenderTexture.ReleaseTemporary(oldTexture);
+        }
     }
 
 
