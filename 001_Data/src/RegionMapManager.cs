@@ -603,6 +603,11 @@ public class RegionMapManager{
             foreach (var item in SingletonEx<RegionMapviewCtr>.Singleton.Model.viewPoint)
             {
                 var itemNode = CreateMapNode();
+                var tileObj = GameObject.Instantiate(mapTilePrefab);
+                var tileComp = tileObj.getOrAddComponent<MapTile>();
+                tileComp.DoStart(tileObj);
+                itemNode.tile = tileComp;
+                itemNode.tile.node = itemNode;
                 itemNode.Coord = new Vector2(item.position.x, item.position.y);
                 itemNode.tile.isFixedView = true;
                 itemNode.tile.updateCoordForView(itemNode.Coord);
@@ -1099,7 +1104,7 @@ public class RegionMapManager{
     public void toPositionAndFollowObj(Vector2 position,MarchPathItem target = null)
     {
         Message.MarchEvent targetEvt = target != null ? target.evt.evtSD : null;
-        if (curMarchPathItem != null && target != null && curMarchPathItem.evt.evtSD.uId == targetEvt.uId
+        if (curMarchPathItem != null && curMarchPathItem.evt != null && target != null && curMarchPathItem.evt.evtSD.uId == targetEvt.uId
             && curMarchPathItem.evt.evtSD.type == target.evt.evtSD.type)
         {
             //目标没有发生变化
@@ -1324,9 +1329,9 @@ public class RegionMapManager{
 
         DoCameraMove(destPos, duration, enableTouch: false, endAction: vec3 =>
         {
+            SingletonEx<Common_SecCtr>.Singleton.view.showBackground(false);
             if (endAction != null)
             {
-                SingletonEx<Common_SecCtr>.Singleton.view.showBackground(false);
                 endAction.Invoke();
             }
         });
