@@ -45,6 +45,8 @@ public class RollAddTipCellComponent : ComponentEx
 
     private float timeScale = 1;
 
+    private RenderTexture tempTexture;
+
     public override void DoStart(GameObject obj, params object[] param)
     {
         this.AutoSetGoProperty(this, obj, param);
@@ -107,6 +109,7 @@ public class RollAddTipCellComponent : ComponentEx
         {
             texture = RenderTexture.GetTemporary(256, 256, 1, RenderTextureFormat.ARGB32, RenderTextureReadWrite.sRGB);
             texture.name = "RollAddNumTipRender";
+            tempTexture = texture;
         }
 
         ui_TipRawImage.texture = texture;
@@ -119,6 +122,12 @@ public class RollAddTipCellComponent : ComponentEx
         ui_Content.gameObject.getOrAddComponent<CanvasGroup>().DOKill(false);
         ui_Content.DOKill(false);
         SingletonEx<CommonCtr>.Singleton.removeEffect("UIeffect_shengwanghuode_" + index);
+        if (tempTexture != null)
+        {
+            ui_TipRawImage.texture = null;
+            RenderTexture.ReleaseTemporary(tempTexture);
+            tempTexture = null;
+        }
         DestroyImmediate(gameObject);
     }
 }
