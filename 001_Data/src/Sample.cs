@@ -240,7 +240,7 @@ public class SampleCell
 		}
 		var insmono = mObjInstance.GetComponent<SampleCellMono> ();
 		if (insmono != null) {
-			insmono.sampleBaseInit (mObjInstance, mObjData, ignoreSameData);
+			insmono.sampleBaseInit (mObjInstance, mObjData, false);
 			insmono.setIndex (mIndex);
 		}
 
