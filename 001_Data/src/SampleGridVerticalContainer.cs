@@ -83,7 +83,7 @@ public class SampleGridVerticalContainer : SampleContainer
         index = index - (index % rowNum);
         Vector2 pos = this.mCells[index].getPos();
         pos.y = Mathf.Min(pos.y - BeginOffset, Mathf.Max(0, RtContent.sizeDelta.y - MaskContent.sizeDelta.y));
-        RtContent.anchoredPosition = new Vector2(-pos.x + BeginOffset, pos.y);
+        RtContent.anchoredPosition = new Vector2(-pos.x, pos.y);
     }
 
     public override void gotoOffset(float offset)
