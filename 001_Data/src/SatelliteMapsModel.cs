@@ -21,6 +21,8 @@ public class SatelliteMapsModel{
 
     public SatelliteMapsModel(List<NPCBelongInfo> npcList, List<Point> unionMemPosList)
     {
+        NPCInfoList = new List<NPCBelongInfo>();
+        UnionMemPosList = new List<Point>();
         if (npcList != null)
         {
             NPCInfoList = npcList;
