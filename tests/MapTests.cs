@@ -48,10 +48,15 @@ public class MapTests
     [Fact]
     public void SatelliteMapShowsAPlanetAndRefusesCoordinatesOffTheMap()
     {
+        // Beta's map, a Go off the map refused, then back to the planet map with the x field emptied: it reads 0
+        System.Text.StringBuilder log = new System.Text.StringBuilder();
         string output = GameRun.Host(NewPlayer("Olga") + "click WorldMapButton\nwait 2\n" +
-            "click starMap2\nwait 1\nscreen\ntype xInput 2000\nclick okButton\nwait 1\nscreen\n");
+            "click starMap2\nwait 1\nscreen\ntype xInput 2000\nclick okButton\nwait 1\nscreen\n" +
+            "type xInput\nclick BackToxingqiuBtn\nwait 1\nscreen\n", null, log);
         Assert.Contains(Satellite + "XingqiuNameText\tText\tBeta", output);
         Assert.Contains(Notice + "The coordinates are out of range", output);
+        Assert.Contains(Satellite + "xInput\tInputField\t0", GameRun.Screens(output)[3]);
+        Assert.DoesNotContain("Exception", log.ToString());
     }
 
     [Fact]

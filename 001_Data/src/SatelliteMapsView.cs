@@ -397,8 +397,12 @@ public class SatelliteMapsView : UIView
         setScaleValue();
 
         Point pos = new Point();
-        pos.x = Convert.ToInt32(ui_xInput.text);
-        pos.y = Convert.ToInt32(ui_yInput.text);
+        int x = 0;
+        int y = 0;
+        int.TryParse(ui_xInput.text, out x);
+        int.TryParse(ui_yInput.text, out y);
+        pos.x = x;
+        pos.y = y;
         setCurPos(pos);
 
         selectStar.starId = -1;
