@@ -81,7 +81,7 @@ public class SceneBundleManager : SingletonBehaviour<SceneBundleManager>
         }
 
         meshlist.Clear();
-        if (sh != null && sh.transform != null && SystemInfo.systemMemorySize > 600 && sh.mflist.Count > 10)
+        if (sh != null && sh.transform != null && SystemInfo.systemMemorySize > 600 && sh.mflist != null && sh.mflist.Count > 10)
             StaticBatchingUtility.Combine(sh.transform.root.gameObject);
 
         if (callback != null)
