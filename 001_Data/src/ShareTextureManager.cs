@@ -75,7 +75,7 @@ public class ShareTextureManager : SingletonBehaviour<ShareTextureManager>
         if (DeviceProfiler.CurrDeviceLevel == DeviceProfiler.DeviceLevel.LOW)
             clearLimit = 20;
 
-        int destroy_count = Mathf.Min(0, loadedTexs.Count - clearLimit);
+        int destroy_count = Mathf.Max(0, loadedTexs.Count - clearLimit);
 
         foreach (var kv in loadedTexs)
         {
