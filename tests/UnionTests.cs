@@ -243,13 +243,16 @@ public class UnionWarTests
         screens = GameRun.Screens(GameRun.Host(MapTests.Again + "click MenuAlliance\nwait 2\nscreen\nclick BackButton\nwait 1\n" +
             "click MenuTroop\nwait 1\nclick UIRoot/CityView/CityListPanel/CityInfoPanel(Clone)/SkipButton\nwait 2\n" +
             "click UIRoot/BuildingInterfaceView/ShuhuiBtn\nwait 1\nclick " + Redeem + "okButton\nwait 1\nscreen\n" +
+            "set " + slider + "1 10000\nset " + slider + "2 14000\nset " + slider + "3 14000\nset " + slider + "1 14000\nscreen\n" +
             "set " + slider + "1 12500\nset " + slider + "2 12500\nset " + slider + "3 12500\nset " + slider + "4 12500\nclick " + Redeem + "okButton\nwait 1\n" +
             "click " + Popup + "okButton\nwait 2\nscreen\n", victim));
         Assert.Contains("UIRoot/UnionMainView/PropertTitle\tText\tUnion bonus(occupied)", screens[1]);    // its leader is occupied
         Assert.Contains("UIRoot/CommonView/NotifyText\tText\tThe total is below the limit", screens[2]);
         Assert.Contains(Redeem + "contentText\tText\tResources to pay  <color=white>0</color>/50000", screens[2]);
-        Assert.DoesNotContain("UIRoot/BuildingInterfaceView/ShuhuiBtn", screens[3]);
-        Assert.DoesNotContain(Redeem, screens[3]);
+        // a slider moved again is checked against the others only: 14000 three times make 42000, within the limit
+        Assert.Contains(Redeem + "contentText\tText\tResources to pay  <color=white>42000</color>/50000", screens[3]);
+        Assert.DoesNotContain("UIRoot/BuildingInterfaceView/ShuhuiBtn", screens[4]);
+        Assert.DoesNotContain(Redeem, screens[4]);
 
         // the war is kept: logged in again, the raider cannot declare it again; the union made hostile shows its renown
         screens = GameRun.Screens(GameRun.Host(MapTests.Again + MapTests.Jump(x + 2, y) + ring + "click declareWar\nwait 1\nscreen\n" +

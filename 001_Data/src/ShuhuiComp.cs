@@ -180,7 +180,7 @@ public class ShuhuiComp : ComponentEx {
 
         for (int i = 0; i < shuhuiResList.Count; i++) {
             if(shuhuiResList[i].curType != type) {
-                shuhuiResList[i].refreshResTo(curNum);
+                shuhuiResList[i].refreshResTo(curNum - shuhuiResList[i].curResNum);
             }
         }
 
