@@ -672,8 +672,8 @@ public class SkillDetailView : ComponentEx
         if (!skillModel.isDecomposed())
         {
             var hero = SingletonEx<DataMgr>.Singleton.getHero(decomposeHeroId);
-            if (hero.secondSkillCId > 0
-                || hero.wakeSkillCId > 0)
+            if (hero != null && (hero.secondSkillCId > 0
+                || hero.wakeSkillCId > 0))
             {
                 SingletonEx<CommonCtr>.Singleton.view.AddNotify(10188);
                 Debug.LogError(BeanFactory.getLanguageContent(10188));
@@ -768,7 +768,7 @@ public class SkillDetailView : ComponentEx
         SingletonTemplate<UIMgr>.Singleton.PopView();
         var hero = SingletonEx<DataMgr>.Singleton.getHero(studyHeroId);
         if (hero.fristSkillCId / 100 == skillModel.skillConfig.baseId
-            || hero.fristSkillCId / 100 == skillModel.skillConfig.baseId
+            || hero.secondSkillCId / 100 == skillModel.skillConfig.baseId
             || hero.wakeSkillCId / 100 == skillModel.skillConfig.baseId)
         {
             SingletonEx<CommonCtr>.Singleton.view.AddNotify(BeanFactory.getLanguageContent(10234));
