@@ -109,7 +109,10 @@ using DG.Tweening;
         }
         public void refreshSkillList(BaseEvent evt)
         {
-            refreshView();
+            if (this.gameObject != null && this.gameObject.activeSelf)
+            {
+                refreshView();
+            }
         }
         public void showSkillPool(params int[] type)
         {
