@@ -40,7 +40,7 @@ public class SoldierEftData
     public void AddHitEftsByBulletEft(List<EftData> bulletEft)
     {
         //hit
-        if (bulletEft.Count > 0)
+        if (bulletEft != null && bulletEft.Count > 0)
         {
             int[] arr = new int[bulletEft.Count];
             for (int i = 0; i < bulletEft.Count; i++)
