@@ -106,7 +106,7 @@ public class StarMapLocation : MonoBehaviour, IPointerUpHandler, IEventSystemHan
 
         Rect spriteRect = sprite.textureRect;
 
-        Vector2 normPos = new Vector2(localPos.x / spriteRect.width, localPos.y / spriteRect.height);
+        Vector2 normPos = new Vector2(localPos.x / pixelRect.width, localPos.y / pixelRect.height);
         float u = Mathf.Lerp(spriteRect.x, spriteRect.xMax, normPos.x) / sprite.texture.width;
         float v = Mathf.Lerp(spriteRect.y, spriteRect.yMax, normPos.y) / sprite.texture.height;
 
