@@ -54,7 +54,7 @@ public class TaskToshowZhanLinMenuTip : SingletonBase<TaskToshowZhanLinMenuTip>
             }
             long curUnionId = SingletonEx<DataMgr>.Singleton.user.myUnion.unionId;
             long curplayerId = SingletonEx<DataMgr>.Singleton.user.userId;
-            if (curplayerId == playerId || unionId == curUnionId || supId == curUnionId)
+            if (curplayerId == playerId || ((unionId == curUnionId || supId == curUnionId) && curUnionId > 0))
             {
                 continue;
             }
