@@ -123,6 +123,7 @@ public class TipNotifier : BaseWindowBehavior
     public void CancelCurrentNofity()
     {
         cancelDelayCall(delayGainId);
+        OnQueueNotifyEnd();
     }
 
     //提示获得  paoma
