@@ -78,7 +78,13 @@ public class TongjiComp : ComponentEx
         selectTileTypeList myList = new selectTileTypeList();
         if(!LocalPlayerPrefs.HasKey(SingletonEx<DataMgr>.Singleton.user.userId.ToString()))
         {
-            myList.list.Add((int)curType);
+            foreach (mapTileType t in System.Enum.GetValues(typeof(mapTileType)))
+            {
+                if (t != curType || isSelect)
+                {
+                    myList.list.Add((int)t);
+                }
+            }
             string json = JsonUtility.ToJson(myList);
             LocalPlayerPrefs.SetString(SingletonEx<DataMgr>.Singleton.user.userId.ToString(), json);
         }
