@@ -237,7 +237,13 @@ public class TroopHeroInfoComponent:ComponentEx
 	}
 
 	public void setStarCount(int count){
-		for (int i = 0; i < 3; i ++) {
+		for (int i = this.ui_StarListPanel.childCount - 1; i >= 0; i --) {
+			Transform child = this.ui_StarListPanel.GetChild(i);
+			if (child == this.ui_StarImage.transform) continue;
+			child.SetParent(null);
+			GameObject.Destroy(child.gameObject);
+		}
+		for (int i = 0; i < count; i ++) {
 			GameObject starGo = GameObject.Instantiate(this.ui_StarImage.gameObject) as GameObject;
 			starGo.SetActive(true);
 			starGo.transform.SetParent(this.ui_StarListPanel);
