@@ -115,7 +115,8 @@ public class c_HeroData
         if (heroConfig != null)
         {
             //士兵数据
-            int soldierUid = SingletonEx<DataMgr>.Singleton.getSoldierdata(heroConfig.amrs).soldierCid;
+            SoldierData soldierData = SingletonEx<DataMgr>.Singleton.getSoldierdata(heroConfig.amrs);
+            int soldierUid = soldierData != null ? soldierData.soldierCid : 0;
 
             if (heroSD != null)
             {
@@ -666,6 +667,10 @@ public class CityTroopGroup
     /// <param name="endCoord">目标终点的坐标</param>
     public void sortWithEndCoord(Vector2 endCoord)
     {
+        if (cityTroop == null)
+        {
+            return;
+        }
         try
         {
             cityTroop.Sort((CityTroopItem item1, CityTroopItem item2) =>
@@ -684,6 +689,10 @@ public class CityTroopGroup
 
     public CityTroopItem getByCityId(int cityId)
     {
+        if (cityTroop == null)
+        {
+            return null;
+        }
         for (int i = 0; i < cityTroop.Count; i++)
         {
             if (cityTroop[i].city.uId == cityId)
