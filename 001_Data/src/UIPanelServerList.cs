@@ -146,9 +146,23 @@ public class UIPanelServerList : BaseWindow
     public static void saveServerToHistory(int id)
     {
         string serverlist = LocalPlayerPrefs.GetString("S_H_L", string.Empty);
-        serverlist = serverlist.Replace(id + "+", string.Empty);
-        serverlist = serverlist.Replace("+" + id, string.Empty);
-        if (serverlist.Contains(id.ToString()))
+        string[] oldarr = serverlist.split('+');
+        if (oldarr != null)
+        {
+            List<string> kept = new List<string>();
+            foreach (string s in oldarr)
+            {
+                if (s != id.ToString())
+                {
+                    kept.Add(s);
+                }
+            }
+            if (kept.Count > 0)
+            {
+                serverlist = string.Join("+", kept.ToArray());
+            }
+        }
+        if (serverlist == id.ToString())
         {
             return;
         }
