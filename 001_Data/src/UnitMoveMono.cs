@@ -1002,6 +1002,14 @@ public class UnitMoveMono : MonoBehaviour
 
 		GetComponent<Rigidbody>().MovePosition(mSrcPos);
 
+		mSrcPos.y = 0;
+		Vector3 mep = endPos;
+		mep.y = 0;
+		if (Vector3.Distance(mSrcPos, mep) <= mMoveEndDistance || HandleTimeCountIsEnd())
+		{
+			StopMove();
+		}
+
 	}
 
 
