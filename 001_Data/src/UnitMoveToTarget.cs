@@ -50,6 +50,7 @@ public class UnitMoveToTarget : MonoBehaviour {
         nowPos += mTargetDirection * mMoveSpeed * Time.fixedDeltaTime;
         GetComponent<Rigidbody>().MovePosition(nowPos);
         nowPos = this.transform.position;
+        nowPos.y = mTarget.y;
         float dis = Vector3.Distance(nowPos, mTarget);
         if (dis <= mMoveEndDistance)
         {
