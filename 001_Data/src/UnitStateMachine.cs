@@ -78,7 +78,7 @@ public class UnitStateMachine
     {
         for (int i = 0; i < mContinueList.Count; ++i)
         {
-            if (_name == mContinueList[i].ToString())
+            if (_name == mContinueList[i].name)
             {
                 return mContinueList[i];
             }
