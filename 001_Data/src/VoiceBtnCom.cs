@@ -84,7 +84,7 @@ public class VoiceBtnCom : Button {
 
     public override void OnPointerUp(PointerEventData eventData)
     {
-        if (!mHasMicroPhonePermission || !mHasMicroPhone)
+        if (!mHasMicroPhonePermission || !mHasMicroPhone || !mFlag)
         {
             return;
         }
