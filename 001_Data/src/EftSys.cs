@@ -43,7 +43,10 @@ public class EftSys
     public GameObject instantiateEft(string res, Vector3 _bornPos)
     {
         GameObject eftObj = SingletonTemplate<Res>.Singleton.InstantiateCEffect(StrFixed.Add_After_assetbundle(res), mEffectRoot.transform);
-        eftObj.transform.position = _bornPos;
+        if (eftObj != null)
+        {
+            eftObj.transform.position = _bornPos;
+        }
         return eftObj;
     }
 

@@ -48,7 +48,8 @@ public class WarUIEffect : ComponentEx
     {
         GameObject eft = BattleSys.instance.eftSys.instantiateEft(eftRes, pos);
 
-        eft.name = "name: " + eftRes;
+        if (eft != null)
+            eft.name = "name: " + eftRes;
         ShowEffect(eft);
         var animationTime = 0.5f;
         if (eft != null)
@@ -85,8 +86,8 @@ public class WarUIEffect : ComponentEx
         {
             testEft = eftObj;
             eftObj.transform.ResetTransformParent(modelPos);
+            eftObj.setLayer(Const.UIMode);
         }
-        eftObj.setLayer(Const.UIMode);
 
         camera.transform.SetParent(rawImage.transform);
         camera.transform.localPosition = Vector3.one * -1000f;
