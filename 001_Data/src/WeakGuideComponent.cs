@@ -615,7 +615,10 @@ public class WeakGuideComponent : ComponentEx
         {
             if (tile != null && tile.Belong == EnumMapTileBelongType.own && DataMgr.Singleton.user.prestige.value >= BeanFactory.getAnythingBean(225).value)
             {
-                arrowTransform.localPosition = new Vector3(arrowTransform.localPosition.x, arrowTransform.localPosition.y + 27, arrowTransform.localPosition.z);
+                if (arrowTransform != null)
+                {
+                    arrowTransform.localPosition = new Vector3(arrowTransform.localPosition.x, arrowTransform.localPosition.y + 27, arrowTransform.localPosition.z);
+                }
                 CircleTransform.localPosition = new Vector3(CircleTransform.localPosition.x, CircleTransform.localPosition.y + 27, CircleTransform.localPosition.z);
             }
 
