@@ -178,7 +178,10 @@ public class BaseWindow
         Type scriptType = Type.GetType(name);
         if (scriptType != null && typeof(BaseWindowBehavior).IsAssignableFrom(scriptType))
         {
-            mRoot.GetComponent(scriptType);
+            if (mRoot.GetComponent(scriptType) == null)
+            {
+                mRoot.AddComponent(scriptType);
+            }
         }
         mBehaviors.AddRange(mRoot.GetComponentsInChildren<BaseWindowBehavior>(true));
         foreach (BaseWindowBehavior behavior in mBehaviors)
