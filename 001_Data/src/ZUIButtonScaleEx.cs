@@ -66,6 +66,7 @@ public class ZUIButtonScaleEx : MonoBehaviour, IPointerUpHandler, IEventSystemHa
     }
 
 	public void OnPointerExit (PointerEventData eventData) {
+        OnHover(false);
         OnPress(false);
     }
 
