@@ -14,6 +14,9 @@ public class ZUIButtonTextChangeMiaobian : MonoBehaviour {
 	/// </summary>
 	public void changeToGrey()
 	{
+		if (isInit) {
+			return;
+		}
 		isInit = true;
 		
 		mSavedColor.r = transform.GetComponent<Outline> ().effectColor.r;
@@ -40,6 +43,7 @@ public class ZUIButtonTextChangeMiaobian : MonoBehaviour {
 			ToolsExEVDATO.ImageGreyToggle (transform.parent.GetComponent<Image> (), false);
 
 			transform.GetComponent<Outline> ().effectColor = mSavedColor;
+			isInit = false;
 		}
 	}
 }
