@@ -72,7 +72,7 @@ public class ZUITable : MonoBehaviour
 
 		TableTitles.Insert(toIndex, title);
 
-		if(panel != null)
+		if(panel != null || toIndex < TablePanels.Count)
 		{
 			while(TablePanels.Count < toIndex)
 			{
