@@ -135,7 +135,7 @@ public class c_WarSkillEffect
         bean                     = BeanFactory.getSkillBean(skillSD.id);
         //获取技能释放者
         releaseRole           = SingletonEx<BattleCtr>.Singleton.Model.GetWarHeroByID(skillSD.targetHeroId);
-        t_soldierBean reSoldier = BeanFactory.getSoldierBean(releaseRole.heroSD.soldierCId);
+        t_soldierBean reSoldier = releaseRole != null ? BeanFactory.getSoldierBean(releaseRole.heroSD.soldierCId) : null;
 
         if (releaseRole == null) {
             Debug.LogError("Fetal error: 找不到技能释放者");
@@ -178,7 +178,7 @@ public class c_WarSkillEffect
         if (isNormalAttack) {
             bean                     = BeanFactory.getSkillBean(1000000);
             releaseRole           = SingletonEx<BattleCtr>.Singleton.Model.GetWarHeroByID(skillSD.targetHeroId);
-            t_soldierBean reSoldier = BeanFactory.getSoldierBean(releaseRole.heroSD.soldierCId);
+            t_soldierBean reSoldier = releaseRole != null ? BeanFactory.getSoldierBean(releaseRole.heroSD.soldierCId) : null;
 
             if (releaseRole == null) {
                 Debug.LogError("Fetal error: 找不到技能释放者");
