@@ -384,7 +384,7 @@ public enum resType
 	energy = 5,
 }
 
-public enum sss
+public enum TitleShowMode
 {
 	single = 0,
 	mult = 1,

@@ -11,7 +11,7 @@ class TitleshowTx : MonoBehaviour
     long timerID;
     int index;
     int length;
-    public sss type;
+    public TitleShowMode type;
 
     #region Components
 
@@ -31,7 +31,7 @@ class TitleshowTx : MonoBehaviour
         if (length>0)
         {
             hideAllImage();
-            if (type == sss.single)
+            if (type == TitleShowMode.single)
             {
                 timerID = TimeInfoMgr.Singleton.AddTimer_LoopNoStartWait(spaceTime, showTxSingle);
             }
