@@ -69,16 +69,16 @@ public class CityListComp : ComponentEx
         {
             return unUseEmp.Pop();
         }
-        CityInfoEmptyComp ccc = new CityInfoEmptyComp();
-        ccc.DoStart(CreateEmptyObj());
-        return ccc;
+        CityInfoEmptyComp emptyComp = new CityInfoEmptyComp();
+        emptyComp.DoStart(CreateEmptyObj());
+        return emptyComp;
     }
 
-    public void pushEmpty(CityInfoEmptyComp aaa)
+    public void pushEmpty(CityInfoEmptyComp emptyComp)
     {
-        unUseEmp.Push(aaa);
-        removeEmptyChild(aaa);
-        aaa.go.SetParent(SingletonEx<CityViewCtr>.Singleton.view.ui_TempObj);
+        unUseEmp.Push(emptyComp);
+        removeEmptyChild(emptyComp);
+        emptyComp.go.SetParent(SingletonEx<CityViewCtr>.Singleton.view.ui_TempObj);
     }
     GameObject CreateEmptyObj()
     {
