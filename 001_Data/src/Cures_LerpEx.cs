@@ -156,8 +156,7 @@ public class Cures_LerpEx
 
 				float value = dst_value - src_value;
 
-				float abc = src_value + (value * mfacbuf);
-				mBarryCentricCoord = abc;
+				mBarryCentricCoord = src_value + (value * mfacbuf);
 
 				break;
 			}
