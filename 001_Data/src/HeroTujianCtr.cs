@@ -45,23 +45,23 @@ public class HeroTujianCtr : Controller<HeroTujianCtr> {
 		}
 		List<int> heroIdList = new List<int>();
 		if(!string.IsNullOrEmpty(weightStr)){
-			string[] nwei = weightStr.split(';');
-			for(int i=0;i<nwei.Length;i++){
-				if(string.IsNullOrEmpty(nwei[i])){
+			string[] weightEntries = weightStr.split(';');
+			for(int i=0;i<weightEntries.Length;i++){
+				if(string.IsNullOrEmpty(weightEntries[i])){
 					continue;
 				}
-				int[] ennnn = nwei[i].splitToIntArray('+');
-				if(heroIdList.IndexOf(ennnn[0])==-1){
-					heroIdList.add(ennnn[0]);
+				int[] idAndWeight = weightEntries[i].splitToIntArray('+');
+				if(heroIdList.IndexOf(idAndWeight[0])==-1){
+					heroIdList.add(idAndWeight[0]);
 				}
 			}
 		}
 
 		List<c_HeroData> retList = new List<c_HeroData>();
 		foreach(int n in heroIdList){
-			c_HeroData aa = new c_HeroData();
-			aa.initCId(n);
-			retList.Add(aa);
+			c_HeroData heroData = new c_HeroData();
+			heroData.initCId(n);
+			retList.Add(heroData);
 		}
 
 		retList.Sort((a,b)=>{
