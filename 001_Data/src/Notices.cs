@@ -15,8 +15,8 @@ public class Notices
         try
         {
             Notices ret = new Notices();
-            string out21 = ToolsExEVDATO.wwwBytesToString(p);
-            NoticesListJsonData localInfo = JsonUtility.FromJson<NoticesListJsonData>(out21);
+            string json = ToolsExEVDATO.wwwBytesToString(p);
+            NoticesListJsonData localInfo = JsonUtility.FromJson<NoticesListJsonData>(json);
             ret.Notice = localInfo.Notice;
             return ret;
         }

@@ -1444,12 +1444,12 @@ public partial class RecruitHeroView : UIView
             Vector2 curHeroCardLoc = curHeroCard.screenPosition(SingletonEx<CommonCtr>.Singleton.view.ui_Camera_MainUI);    //初始位置
             Vector2 HeroCardPanelLoc = curGo.transform.screenPosition(SingletonEx<CommonCtr>.Singleton.view.ui_Camera_MainUI);   //最终落点
 
-            Vector2 tver001, tver002;
-            RectTransformUtility.ScreenPointToLocalPointInRectangle(ui_HightLevHeroPanel as RectTransform, curHeroCardLoc, SingletonEx<CommonCtr>.Singleton.view.ui_Camera_MainUI, out tver001);
-            RectTransformUtility.ScreenPointToLocalPointInRectangle(ui_HightLevHeroPanel as RectTransform, HeroCardPanelLoc, SingletonEx<CommonCtr>.Singleton.view.ui_Camera_MainUI, out tver002);
+            Vector2 cardLocalPos, panelLocalPos;
+            RectTransformUtility.ScreenPointToLocalPointInRectangle(ui_HightLevHeroPanel as RectTransform, curHeroCardLoc, SingletonEx<CommonCtr>.Singleton.view.ui_Camera_MainUI, out cardLocalPos);
+            RectTransformUtility.ScreenPointToLocalPointInRectangle(ui_HightLevHeroPanel as RectTransform, HeroCardPanelLoc, SingletonEx<CommonCtr>.Singleton.view.ui_Camera_MainUI, out panelLocalPos);
 
             //头顶中点
-            Vector2 startLoc = new Vector2((tver002.x + tver001.x) * 0.5f, tver001.y + curHeroCard.GetComponent<RectTransform>().sizeDelta.y * 0.5f);
+            Vector2 startLoc = new Vector2((panelLocalPos.x + cardLocalPos.x) * 0.5f, cardLocalPos.y + curHeroCard.GetComponent<RectTransform>().sizeDelta.y * 0.5f);
 
             curGo.transform.DOComplete();
             curGo.transform.DOKill();
@@ -1457,18 +1457,18 @@ public partial class RecruitHeroView : UIView
 
 
             //算法计算
-            Vector3 moveDirection1 = new Vector3(startLoc.x - tver002.x, startLoc.y - tver002.y);
-            float halfParabola = moveDirection1.magnitude / 2 * Mathf.Abs(startLoc.x - tver002.x) / Mathf.Abs(startLoc.y - tver002.y);  //左右偏移方式 根据0.3s 结束点方向调整
+            Vector3 moveDirection1 = new Vector3(startLoc.x - panelLocalPos.x, startLoc.y - panelLocalPos.y);
+            float halfParabola = moveDirection1.magnitude / 2 * Mathf.Abs(startLoc.x - panelLocalPos.x) / Mathf.Abs(startLoc.y - panelLocalPos.y);  //左右偏移方式 根据0.3s 结束点方向调整
             Vector3 midVerR;
-            if (tver002.x < tver001.x)
+            if (panelLocalPos.x < cardLocalPos.x)
             {
-                midVerR = (new Vector3(tver002.x + startLoc.x, tver002.y + startLoc.y, 0) * 0.5f) - halfParabola * Vector3.Cross(moveDirection1, new Vector3(0, 0, 1)).normalized;
+                midVerR = (new Vector3(panelLocalPos.x + startLoc.x, panelLocalPos.y + startLoc.y, 0) * 0.5f) - halfParabola * Vector3.Cross(moveDirection1, new Vector3(0, 0, 1)).normalized;
             }
             else
             {
-                midVerR = (new Vector3(tver002.x + startLoc.x, tver002.y + startLoc.y, 0) * 0.5f) + halfParabola * Vector3.Cross(moveDirection1, new Vector3(0, 0, 1)).normalized;
+                midVerR = (new Vector3(panelLocalPos.x + startLoc.x, panelLocalPos.y + startLoc.y, 0) * 0.5f) + halfParabola * Vector3.Cross(moveDirection1, new Vector3(0, 0, 1)).normalized;
             }
-            Vector3[] wps = new Vector3[3] { midVerR, new Vector3(startLoc.x, startLoc.y, 0), new Vector3(tver001.x, tver001.y, 0) };
+            Vector3[] wps = new Vector3[3] { midVerR, new Vector3(startLoc.x, startLoc.y, 0), new Vector3(cardLocalPos.x, cardLocalPos.y, 0) };
             var tweener = curGo.transform.DOLocalPath(wps, 0.5f, PathType.CatmullRom, PathMode.Full3D, 10).SetDelay(0.72f + 0.1f * (idx + 1)).OnComplete(() =>
             {
                 if (idx + 1 == ui_HeroListContent.childCount)

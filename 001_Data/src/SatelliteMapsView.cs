@@ -570,27 +570,27 @@ public class SatelliteMapsView : UIView
             if (isDisplay)
             {
                 var pos = xingxismallMapToRegionMap(each.X, each.Y, ui_MapInfoPanel.GetComponent<RectTransform>().sizeDelta);
-                Image temp1 = new GameObject().AddComponent<Image>();
-                temp1.name = each.starId + each.X + each.Y + string.Empty;
-                SingletonTemplate<Res>.Singleton.SetImageSprite(temp1, each.icon);
+                Image markIcon = new GameObject().AddComponent<Image>();
+                markIcon.name = each.starId + each.X + each.Y + string.Empty;
+                SingletonTemplate<Res>.Singleton.SetImageSprite(markIcon, each.icon);
                 if (each.bType == EnumBelongType.enemy)
                 {
-                    temp1.color = Color.red;
+                    markIcon.color = Color.red;
                 }
                 else if (each.bType == EnumBelongType.friend)
                 {
-                    temp1.color = Color.yellow;
+                    markIcon.color = Color.yellow;
                 }
                 else
                 {
-                    temp1.color = Color.white;
+                    markIcon.color = Color.white;
                 }
 
-                temp1.transform.SetParent(ui_MapInfoPanel);
-                temp1.SetNativeSize();
-                temp1.transform.localScale = Vector3.one / ui_MapInfoPanel.transform.localScale.x;
-                temp1.transform.localPosition = new Vector3(pos.x, pos.y, 0);
-                temp1.gameObject.AddComponent<IgnoreRaycast>();
+                markIcon.transform.SetParent(ui_MapInfoPanel);
+                markIcon.SetNativeSize();
+                markIcon.transform.localScale = Vector3.one / ui_MapInfoPanel.transform.localScale.x;
+                markIcon.transform.localPosition = new Vector3(pos.x, pos.y, 0);
+                markIcon.gameObject.AddComponent<IgnoreRaycast>();
             }
         }
 

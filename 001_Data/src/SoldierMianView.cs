@@ -586,9 +586,9 @@ public class SoldierMianView : UIView
 
 	private RenderTexture createTexture(string name, int width = 536, int heigh = 330)
 	{
-		RenderTexture texture22 = RenderTexture.GetTemporary(width, heigh, 1, RenderTextureFormat.ARGB32, RenderTextureReadWrite.sRGB);
-		texture22.name = name;
-		return texture22;
+		RenderTexture renderTexture = RenderTexture.GetTemporary(width, heigh, 1, RenderTextureFormat.ARGB32, RenderTextureReadWrite.sRGB);
+		renderTexture.name = name;
+		return renderTexture;
 	}
 
 	private void destoryModelObj(ZUISmoothWithMouse mouseCom, Transform Module)

@@ -707,16 +707,16 @@ public class UnitMoveMono : MonoBehaviour
 
 			if (mLastDistan < 99999.0f)
 			{
-				Vector3 mt3 = mGetCastH.point;
-				mt3 -= mDir * 1.0f;
+				Vector3 stopPos = mGetCastH.point;
+				stopPos -= mDir * 1.0f;
 
-				if (Vector3.Distance(mt3, _movePos) > 1.0f)
+				if (Vector3.Distance(stopPos, _movePos) > 1.0f)
 				{
 					return _nowPos;
 				}
 
 
-				return mt3;
+				return stopPos;
 
 			}
 
