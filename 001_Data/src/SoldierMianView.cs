@@ -151,7 +151,7 @@ public class SoldierMianView : UIView
 		SingletonTemplate<Res>.Singleton.SetImageSprite(ui_Icon2, BeanFactory.getIconNameBeanById(propBean1.icon).pic);
 		ui_Icon2.gameObject.getOrAddComponent<ClickTipComp>().setTipId(propBean1.purpose);
 		ui_YulanName.text = BeanFactory.getLanguageContent(19801124);
-		ss();
+		closeYulanPanel();
 		texture = null;
 		qiehuantexture = null;
 		modelTaizitexture = null;
@@ -680,12 +680,12 @@ public class SoldierMianView : UIView
 		ui_YulanRawImage.gameObject.SetActive(false);
 		ToolsEx.hideViewWithAni(ui_YulanPanel.gameObject, delegate
 		{
-			ss();
+			closeYulanPanel();
 			return;
 		});
 	}
 
-	private void ss()
+	private void closeYulanPanel()
 	{
 		ui_YulanPanel.gameObject.SetActive(false);
 	}
