@@ -342,9 +342,9 @@ public class GuideStepInfo : MonoBehaviour, IPointerClickHandler
             meizi.gameObject.getOrAddComponent<CanvasGroup>().interactable = false;
         }
 
-        Transform test = transform.FindChild("PanelContent/PanelMeizi/ImageMeizi/Image");
+        Transform meiziBubble = transform.FindChild("PanelContent/PanelMeizi/ImageMeizi/Image");
         Transform imgDialogText = null;
-        if (test != null)
+        if (meiziBubble != null)
         {
             imgDialogText = transform.FindChild("PanelContent/PanelMeizi/ImageMeizi/Image/Text");
         }
@@ -358,13 +358,13 @@ public class GuideStepInfo : MonoBehaviour, IPointerClickHandler
             imgDialogText1 = transform.FindChild("PanelContent/PanelMeizi/ImageDialog/Text");
         }
 
-        if (test != null && meizi_node != null)
+        if (meiziBubble != null && meizi_node != null)
         {
-            test.GetComponent<Image>().type = Image.Type.Simple;
-            test.GetComponent<Image>().SetNativeSize();
-            test.GetComponent<RectTransform>().anchorMin = new Vector2(0, 1);
-            test.GetComponent<RectTransform>().anchorMax = new Vector2(0, 1);
-            test.GetComponent<RectTransform>().anchoredPosition = new Vector2(213, -58);
+            meiziBubble.GetComponent<Image>().type = Image.Type.Simple;
+            meiziBubble.GetComponent<Image>().SetNativeSize();
+            meiziBubble.GetComponent<RectTransform>().anchorMin = new Vector2(0, 1);
+            meiziBubble.GetComponent<RectTransform>().anchorMax = new Vector2(0, 1);
+            meiziBubble.GetComponent<RectTransform>().anchoredPosition = new Vector2(213, -58);
 
             if(dialog != null)
             {
@@ -372,11 +372,11 @@ public class GuideStepInfo : MonoBehaviour, IPointerClickHandler
                 if (meizi_node.localScale.x > 0.5f)
                 {
                     dialog.localScale = new Vector3(1, 1, 1);
-                    test.localScale = new Vector3(1, 1, 1);
+                    meiziBubble.localScale = new Vector3(1, 1, 1);
                 } else if (meizi_node.localScale.x < 0.5f)
                 {
                     dialog.localScale = new Vector3(-1, 1, 1);
-                    test.localScale = new Vector3(-1, 1, 1);
+                    meiziBubble.localScale = new Vector3(-1, 1, 1);
                 }
              }
 
@@ -471,17 +471,17 @@ public class GuideStepInfo : MonoBehaviour, IPointerClickHandler
 
     private void showRect()
     {
-        Transform test = transform.FindChild("PanelContent/PanelBG/ImageRect");
-        if (test == null)
+        Transform imageRect = transform.FindChild("PanelContent/PanelBG/ImageRect");
+        if (imageRect == null)
         {
-            test = transform.FindChild("PanelContent/PanelBG/arrowGroup/ImageRect");
+            imageRect = transform.FindChild("PanelContent/PanelBG/arrowGroup/ImageRect");
         }
 
         Transform imgBg = transform.FindChild("PanelContent/PanelBG");
         if (imgBg != null)
             imgBg.SetAsFirstSibling();
 
-        if (test == null)
+        if (imageRect == null)
         {
             Content.gameObject.getOrAddComponent<Image>().enabled = true;
             Content.gameObject.getOrAddComponent<Image>().color = Color.clear;
@@ -497,7 +497,7 @@ public class GuideStepInfo : MonoBehaviour, IPointerClickHandler
             var canvasWidth = canvas.GetComponent<RectTransform>().rect.width;
             var canvasHeight = canvas.GetComponent<RectTransform>().rect.height;
 
-            Image image = test.GetComponent<Image>();
+            Image image = imageRect.GetComponent<Image>();
             Vector2 pivot = image.rectTransform.pivot;
 
             Rect rect = new Rect();
