@@ -353,9 +353,9 @@ public class EffectMono : MonoBehaviour {
             HandleEndLive();
         }).OnUpdate(() =>
         {
-            Vector3 TestForward = this.transform.position - prePos;
-            TestForward.Normalize();
-            Quaternion tq = Quaternion.LookRotation(TestForward);
+            Vector3 moveDir = this.transform.position - prePos;
+            moveDir.Normalize();
+            Quaternion tq = Quaternion.LookRotation(moveDir);
             this.transform.rotation = Quaternion.Lerp(this.transform.rotation, tq, Time.fixedDeltaTime * 10);
             prePos = this.transform.position;
         });
