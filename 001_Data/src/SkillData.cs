@@ -97,7 +97,7 @@ public class SkillData
 	{
 	}
 
-    public void initTest(t_soldierBean soldierBean)
+    public void initNormalAttack(t_soldierBean soldierBean)
 	{
         skillDamage = new c_WarSkillEffect(null);
         skillDamage.InitNormalAttack(SingletonEx<BattleCtr>.Singleton.Model.GetSoldierEft(soldierBean.t_id));

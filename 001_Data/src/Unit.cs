@@ -88,9 +88,9 @@ public class Unit
         unitSkill = new UnitSkill();
         unitSkill.SetUnit(this);
 
-        SkillData tempTestSkillData = new SkillData();
-        tempTestSkillData.initTest(rolePos.soldierBean);
-        unitSkill.AddSkill(tempTestSkillData);
+        SkillData normalAttack = new SkillData();
+        normalAttack.initNormalAttack(rolePos.soldierBean);
+        unitSkill.AddSkill(normalAttack);
 
         SetDead(false);
 
