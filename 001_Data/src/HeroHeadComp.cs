@@ -166,7 +166,7 @@ public class HeroHeadComp : ComponentEx {
                 for (int i = 0; i < list.Count; i++)
                 {
                     UnitPlayer player = list[i];
-                    BattleCtr.Singleton.delayCall(0.3f, () => { player.testConvertToDead(); });
+                    BattleCtr.Singleton.delayCall(0.3f, () => { player.convertToDead(); });
                 }
             }
         }

@@ -292,12 +292,12 @@ public class Unit
     #endregion
     #region Function
     //转换为受伤状态
-    public void testConverToInjure(Unit from)
+    public void convertToInjure(Unit from)
     {
     }
 
     //转换为死亡状态
-    public void testConvertToDead()
+    public void convertToDead()
     {
     }
 
