@@ -13,7 +13,7 @@ public static class GameRun
 {
     // A port of the run's own, so that several runs can go on at once: the server stand-in listens on it and a
     // copy of the host, whose shipped server list names it, connects there. That copy has the newbie guide off
-    // (appconfig OpenGuide 0), as for a player past it, so that each job's test starts from the main city itself.
+    // (appconfig OpenGuide 0), as for a player past it, so that each test starts from the main city itself.
     static readonly Lazy<string> hostFolder = new Lazy<string>(() =>
     {
         TcpListener probe = new TcpListener(IPAddress.Loopback, 0);

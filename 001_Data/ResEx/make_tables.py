@@ -57,7 +57,7 @@ COLUMNS = {
     "t_ui_music": "t_id:i t_music:s",
     "t_icon_building": "t_id:i iconSmall:s",
 }
-# tables the game loads that no start or job looks a row up in: shipped without rows
+# tables the game loads but never looks a row up in: shipped without rows
 EMPTY = ["t_Interstellar_caravan", "t_account_whitelist", "t_activity", "t_battle_effect", "t_biaoqing", "t_buff",
          "t_build", "t_chronicle", "t_event_rank_reward", "t_exercise", "t_facebook_url", "t_formation",
          "t_guardTroop", "t_item", "t_newbie", "t_newbie_data", "t_newbie_step", "t_notify",
@@ -370,7 +370,7 @@ BUTTONS = [
 for bid, zh, en in BUTTONS:
     row("t_battleButton", t_id=bid, name=L(zh, en), pic="tile_btn_%d" % bid)
 
-# ================================================================ each job area's rows, in its own part
+# ================================================================ each game area's rows, in its own part
 
 # ---------------------------------------------------------------- area: login and profile
 LANG.update({
