@@ -101,13 +101,13 @@ public class GuideCtr : Controller<GuideCtr>
     {
         weakGuideRmoveLister();
         listenBean = bean;
-        SingletonTemplate<GlobalED>.Singleton.ED.addListener(2, onWeakGuideNext);
+        SingletonTemplate<GlobalED>.Singleton.ED.addListener((int)WeakGuideEventId.WeakGuideStep, onWeakGuideNext);
     }
 
     public void weakGuideRmoveLister()
     {
         listenBean = null;
-        SingletonTemplate<GlobalED>.Singleton.ED.removeListener(2, onWeakGuideNext);
+        SingletonTemplate<GlobalED>.Singleton.ED.removeListener((int)WeakGuideEventId.WeakGuideStep, onWeakGuideNext);
     }
 
     void onWeakGuideNext(BaseEvent evt)
