@@ -97,7 +97,7 @@ namespace GameServer
 
         static bool Recharge(int activityId)
         {
-            return activityId % 2 == 0 || activityId == 13;
+            return activityId % 2 == 0 || activityId == World.LastRecharge;
         }
 
         static t_event_rank_rewardBean RankReward(int eventId)

@@ -94,7 +94,7 @@ namespace GameServer
             if (info.remainCount > 0)
             {
                 info.remainCount--;
-                if (info.recoverTime == 0) info.recoverTime = (now / 86400000 + 1) * 86400000;
+                if (info.recoverTime == 0) info.recoverTime = (now / World.Day + 1) * World.Day;
             }
             info.cdTime = now + Tables.Any(ChatCooldown) * 1000L;
             ChannelInfoNotice changed = new ChannelInfoNotice { type = DataHandleType.modify };

@@ -87,7 +87,7 @@ namespace GameServer
             if (p.UnionId > 0) { Refuse(20019); return; }
             if (name.Length == 0) { Refuse(20053); return; }
             if (world.UnionNamed(name) != null) { Refuse(20281); return; }
-            int coin = Tables.Any(68);
+            int coin = Tables.Any((int)AnyThingKey.Union_CREATE_COIN);
             if (p.Coin < coin) { Refuse(20056); return; }
             p.Coin -= coin;
             world.CreateUnion(p, name);

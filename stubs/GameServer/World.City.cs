@@ -25,7 +25,7 @@ namespace GameServer
         /// <summary>The tax view as the client keeps it; the list is the day's (server time).</summary>
         public TaxViewInfo TaxView(long now)
         {
-            Taxes.RemoveAll(t => t.taxTime / 86400000L != now / 86400000L);
+            Taxes.RemoveAll(t => t.taxTime / World.Day != now / World.Day);
             TaxViewInfo info = new TaxViewInfo { curTaxCityNum = Effect(TaxBase), LastTaxTime = LastTaxTime };
             info.taxInfoList.AddRange(Taxes);
             return info;

@@ -280,7 +280,7 @@ namespace GameServer
                 city.armyList.Add(new Message.Army { uid = slot, troopid = -1 });
             }
             p.LastSync = p.DecreeRecoveTime = Now();
-            p.NewbieBuffDeadline = p.LastSync + NewbieBuffDays * 24 * 3600 * 1000L;
+            p.NewbieBuffDeadline = p.LastSync + NewbieBuffDays * Day;
             p.Cities.Add(city);
             StartSoldiersAndHeroes(p);
             Players[p.UserId] = p;
