@@ -67,7 +67,7 @@ public class BattleReportListCellComp : ComponentEx
         loadChild(false);
         foreach (WarReport report in moreReport)
         {
-            GameObject go = GameObject.Instantiate(gameObject) as GameObject;
+            GameObject go = GameObject.Instantiate(gameObject);
             go.transform.SetParent(ui_MoreReportPanel);
             go.transform.localScale = Vector3.one;
             BattleReportListCellComp cell = new BattleReportListCellComp();

@@ -61,7 +61,7 @@ public class BattleView : UIView
 
     public void CreateHeroHeadIcon(UnitTeam team)
     {
-        GameObject go = GameObject.Instantiate(ui_HeroHeadItem.gameObject) as GameObject;
+        GameObject go = GameObject.Instantiate(ui_HeroHeadItem.gameObject);
         go.transform.SetParent(ui_heroHeadPanel);
         go.transform.localScale = Vector3.one;
         HeroHeadComp comp = new HeroHeadComp();
@@ -96,7 +96,7 @@ public class BattleView : UIView
         }
         else
         {
-            text = GameObject.Instantiate(ui_buffTextItem) as RectTransform;
+            text = GameObject.Instantiate(ui_buffTextItem);
             text.SetParent(ui_dynamicPanel);
             text.localScale = Vector3.one;
         }

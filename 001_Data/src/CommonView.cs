@@ -202,7 +202,7 @@ public class CommonView : UIView
     public void addEffect(string name, RawImage rawimage, string eftName)
     {
         removeEffect(name);
-        GameObject eft = (GameObject)Object.Instantiate(Resources.Load<GameObject>(eftName));
+        GameObject eft = Object.Instantiate(Resources.Load<GameObject>(eftName));
         eft.name = name;
         eft.transform.SetParent(ui_EffectPanel, false);
         mEffects[name] = eft;

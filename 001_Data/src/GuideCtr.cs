@@ -89,7 +89,7 @@ public class GuideCtr : Controller<GuideCtr>
         {
             return;
         }
-        GameObject go = (GameObject)Object.Instantiate(Resources.Load<GameObject>("UI/Guide/WeakGuide"));
+        GameObject go = Object.Instantiate(Resources.Load<GameObject>("UI/Guide/WeakGuide"));
         go.getOrAddComponent<WeakGuideComponent>().DoStart(go, guideId, evt);
         SingletonEx<CommonCtr>.Singleton.createWeakGuide(go, guideId, evt);
     }

@@ -21,7 +21,7 @@ public class GuideNewbie
 
     public void start()
     {
-        GameObject go = (GameObject)Object.Instantiate(Resources.Load<GameObject>("UI/Guide/Step_" + bean.steps));
+        GameObject go = Object.Instantiate(Resources.Load<GameObject>("UI/Guide/Step_" + bean.steps));
         CurStep = go.getOrAddComponent<GuideStepInfo>();
         CurStep.Guide = this;
         CurStep.Trigger = GuideEventId.AutoTrigger;

@@ -15,7 +15,7 @@ public class ScrollPage : MonoBehaviour
         get
         {
             ScrollRect scroll = GetComponent<ScrollRect>();
-            Transform content = scroll != null && scroll.content != null ? (Transform)scroll.content : transform;
+            Transform content = scroll != null && scroll.content != null ? scroll.content : transform;
             int count = 0;
             for (int i = 0; i < content.childCount; i++)
             {

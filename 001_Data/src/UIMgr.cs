@@ -203,7 +203,7 @@ public class UIMgr : SingletonTemplate<UIMgr>
     /// </summary>
     public void PushScene(string sceneName, UnityAction callback)
     {
-        GameObject scene = (GameObject)UnityEngine.Object.Instantiate(Resources.Load<GameObject>(sceneName));
+        GameObject scene = UnityEngine.Object.Instantiate(Resources.Load<GameObject>(sceneName));
         scene.name = sceneName;
         if (callback != null)
         {
@@ -240,7 +240,7 @@ public class UIMgr : SingletonTemplate<UIMgr>
     private void load(View view)
     {
         string name = view.GetType().Name;
-        GameObject go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load<GameObject>(name));
+        GameObject go = UnityEngine.Object.Instantiate(Resources.Load<GameObject>(name));
         go.name = name;
         go.transform.SetParent(Root.transform, false);
         view.RootObject = go;

@@ -165,7 +165,7 @@ public class BaseWindow
     internal void show(Transform parent, UILayer layer, object param)
     {
         this.layer = layer;
-        mRoot = (GameObject)UnityEngine.Object.Instantiate(Resources.Load<GameObject>(name));
+        mRoot = UnityEngine.Object.Instantiate(Resources.Load<GameObject>(name));
         mRoot.name = name;
         mRoot.transform.SetParent(parent, false);
         mWinPrefab = mRoot;
