@@ -195,7 +195,7 @@ public class StarInfoComp : ComponentEx
                 this.ui_ProgressSlider.gameObject.SetActive(true);
                 ui_ProgressText.gameObject.SetActive(true);
                 ui_ProgressText.text = curInfo.baseInfo.rate / 100 + "%";
-                ui_ProgressSlider.value = (float)curInfo.baseInfo.rate / 10000f;
+                ui_ProgressSlider.value = curInfo.baseInfo.rate / 10000f;
                 this.ui_CompleteTime.gameObject.SetActive(false);
                 ui_YaosaiScrollView.gameObject.SetActive(false);
             }

@@ -78,7 +78,7 @@ public class UnitTeam
 
     public void UpdatePlayerCount(int remainHp)
     {
-        var playerCount = Mathf.CeilToInt((float)remainHP / (float)Mathf.Max(1, limitInfo.modelRate)) + limitInfo.deadParam;
+        var playerCount = Mathf.CeilToInt((float)remainHP / Mathf.Max(1, limitInfo.modelRate)) + limitInfo.deadParam;
         var actorCount = GetCurLivePlayerCount();
         int changeActorCount;
         if (remainHp > 0)
