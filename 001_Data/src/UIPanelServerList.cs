@@ -146,28 +146,13 @@ public class UIPanelServerList : BaseWindow
     public static void saveServerToHistory(int id)
     {
         string serverlist = LocalPlayerPrefs.GetString("S_H_L", string.Empty);
-        string[] oldarr = serverlist.split('+');
-        if (oldarr != null)
-        {
-            List<string> kept = new List<string>();
-            foreach (string s in oldarr)
-            {
-                if (s != id.ToString())
-                {
-                    kept.Add(s);
-                }
-            }
-            if (kept.Count > 0)
-            {
-                serverlist = string.Join("+", kept.ToArray());
-            }
-        }
         if (serverlist == id.ToString())
         {
             return;
         }
         else
         {
+            serverlist = ("+" + serverlist + "+").Replace("+" + id + "+", "+").Trim('+');
             string[] listarr = serverlist.split('+');
             if (listarr != null && listarr.Length >= 1)
             {
