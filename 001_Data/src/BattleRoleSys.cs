@@ -41,6 +41,7 @@ public class BattleRoleSys : RoleSys
         enemyActors = new Map<long, Unit>();
         liveEnemy = new List<Unit>();
         liveSelf = new List<Unit>();
+        dynamicStrings = new Dictionary<int, List<string>>();
 
     }
     public void initBattleData()
@@ -313,7 +314,7 @@ public class BattleRoleSys : RoleSys
                 }
                 if (list.Count > 0)
                 {
-                    player = getUnitPlayer(batPos, ToolsEx.GetSameRandom(0, list.Count, seed));
+                    player = list[ToolsEx.GetSameRandom(0, list.Count, seed)];
                 }
             }
             else
@@ -348,16 +349,16 @@ public class BattleRoleSys : RoleSys
         _list.Clear();
         if (_role.camp == CampEnum.enemy)
         {
-            for (int i = 0; i < this.mEnemyList.Count; i++)
+            for (int i = 0; i < this.mAlliedList.Count; i++)
             {
-                _list.Add(this.mEnemyList[i]);
+                _list.Add(this.mAlliedList[i]);
             }
         }
         else
         {
-            for (int i = 0; i < this.mAlliedList.Count; i++)
+            for (int i = 0; i < this.mEnemyList.Count; i++)
             {
-                _list.Add(this.mAlliedList[i]);
+                _list.Add(this.mEnemyList[i]);
             }
         }
     }
@@ -492,17 +493,17 @@ public class BattleRoleSys : RoleSys
     // 随机获取一个角色
     public UnitPlayer GetRandomUnit()
     {
-        UnitPlayer role;
+        UnitPlayer role = null;
         int _camp = ToolsEx.GetSameRandom(0, 2, 1);
         if (_camp == 0)
         {
             int _index = ToolsEx.GetSameRandom(0, this.mEnemyList.Count, 1);
-            role = this.mEnemyList[_index];
+            if (this.mEnemyList.Count > 0) role = this.mEnemyList[_index];
         }
         else
         {
             int _index = ToolsEx.GetSameRandom(0, this.mAlliedList.Count, 1);
-            role = this.mAlliedList[_index];
+            if (this.mAlliedList.Count > 0) role = this.mAlliedList[_index];
         }
         return role;
     }
@@ -526,6 +527,7 @@ public class BattleRoleSys : RoleSys
     {
         if (!txt.isNullOrEmpty())
         {
+            if (!dynamicStrings.ContainsKey(batPos)) dynamicStrings[batPos] = new List<string>();
             dynamicStrings[batPos].Add(txt);
         }
     }
@@ -697,7 +699,8 @@ public class BattleRoleSys : RoleSys
                         continue;
                     }
                     var distance = (cellinfo.units[i].RootTS.position - root.position);
-                    if (distance.x * distance.x + distance.z * distance.z < cellinfo.units[i].BodyRadius + 0.5f)
+                    float hitRadius = cellinfo.units[i].BodyRadius + 0.5f;
+                    if (distance.x * distance.x + distance.z * distance.z < hitRadius * hitRadius)
                         return cellinfo.units[i];
                 }
             }

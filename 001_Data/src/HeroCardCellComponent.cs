@@ -122,7 +122,8 @@ public class HeroCardCellComponent : ComponentEx
             ui_ZhengbingText.gameObject.SetActive(true);
             ui_ZhengbingText.gameObject.GetComponent<Text>().text = BeanFactory.getLanguageContent(10068);
             ui_SoldierNumText.text = curHeroInfo.heroSD.military.ToString();
-            ui_Numbg.fillAmount = (float)curHeroInfo.heroSD.military / (float)curHeroInfo.heroSD.military;
+            Message.CityBuff buff = DataMgr.Singleton.getCityBuff(curHeroInfo.city.uId);
+            ui_Numbg.fillAmount = (float)curHeroInfo.heroSD.military / (curHeroInfo.Level * 100 + (buff == null ? 0 : buff.heroArmyCount));
             ui_CityNameBg.gameObject.SetActive(true);
             ui_CityNameText.text = curHeroInfo.city.name;
         }

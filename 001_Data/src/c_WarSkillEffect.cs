@@ -177,6 +177,7 @@ public class c_WarSkillEffect
         //当技能为普通攻击时
         if (isNormalAttack) {
             bean                     = BeanFactory.getSkillBean(1000000);
+            attackEftId              = bean.eftId;
             releaseRole           = SingletonEx<BattleCtr>.Singleton.Model.GetWarHeroByID(skillSD.targetHeroId);
             t_soldierBean reSoldier = releaseRole != null ? BeanFactory.getSoldierBean(releaseRole.heroSD.soldierCId) : null;
 
